@@ -1,0 +1,203 @@
+using System;
+using System.ComponentModel;
+using CrystalDecisions.CrystalReports.Engine;
+using CrystalDecisions.Shared;
+using CrystalDecisions.ReportSource;
+
+namespace BribeRix
+{
+	/// <summary>
+	/// Summary description for RptEquipmentList.
+	/// </summary>
+	public class RptEquipmentList : ReportClass
+	{
+		public RptEquipmentList()
+		{
+		}
+
+		/// <summary>
+		/// Names the embedded .rpt the engine loads; the setter ignores assignments so the name
+		/// stays fixed.
+		/// </summary>
+		public override string ResourceName
+		{
+			get 
+			{ 
+				return "RptEquipmentList.rpt";
+			}
+			set
+			{
+				// do nothing
+			}
+		}
+
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Section Section1
+		{
+			get
+			{
+				// Each index must match section order in the .rpt layout, nine sections here, or
+				// the getter throws or returns another section.
+				return ReportDefinition.Sections[0];
+			}
+		}
+
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Section Section2
+		{
+			get
+			{
+				return ReportDefinition.Sections[1];
+			}
+		}
+
+		/// <summary>
+		/// Names do not follow position: Section11 is index 2, Section8 index 4, Section12 index 5,
+		/// Section9 index 6, Section4 index 7, Section5 index 8.
+		/// </summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Section Section11
+		{
+			get
+			{
+				return ReportDefinition.Sections[2];
+			}
+		}
+
+
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Section Section3
+		{
+			get
+			{
+				return ReportDefinition.Sections[3];
+			}
+		}
+
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Section Section8
+		{
+			get
+			{
+				return ReportDefinition.Sections[4];
+			}
+		}
+
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Section Section12
+		{
+			get
+			{
+				return ReportDefinition.Sections[5];
+			}
+		}
+
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Section Section9
+		{
+			get
+			{
+				return ReportDefinition.Sections[6];
+			}
+		}
+
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Section Section4
+		{
+			get
+			{
+				return ReportDefinition.Sections[7];
+			}
+		}
+
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Section Section5
+		{
+			get
+			{
+				return ReportDefinition.Sections[8];
+			}
+		}
+
+	}
+
+	/// <summary>
+	/// Supplies this report to a cache host; settings below are fixed and their setters ignore
+	/// assignments.
+	/// </summary>
+	[System.Drawing.ToolboxBitmap(typeof(CrystalDecisions.Shared.ExportOptions), "report.bmp")]
+	public class CachedRptEquipmentList : System.ComponentModel.Component, ICachedReport
+	{
+		public CachedRptEquipmentList()
+		{
+		}
+
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public virtual bool IsCacheable 
+		{
+			get
+			{ 
+				return true; 
+			} 
+			set
+			{
+				// Do nothing
+			}
+		}
+
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public virtual bool ShareDBLogonInfo
+		{
+			get
+			{ 
+				return false; 
+			} 
+			set
+			{} 
+		} 
+    
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public virtual System.TimeSpan CacheTimeOut
+		{
+			get
+			{ 
+				// Uses the shared default timeout rather than a per-report value.
+				return  CachedReportConstants.DEFAULT_TIMEOUT;
+			} 
+			set
+			{} 
+		}
+    
+		/// <summary>
+		/// Builds a fresh report on each call; copying Site keeps it in the same container as this
+		/// component.
+		/// </summary>
+		public virtual ReportDocument CreateReport()
+		{
+			RptEquipmentList rptEquipmentList = new RptEquipmentList();
+			rptEquipmentList.Site = this.Site;
+			return rptEquipmentList;
+		}
+    
+		/// <summary>
+		/// Returning null supplies no custom key for any request.
+		/// </summary>
+		public virtual string GetCustomizedCacheKey(RequestContext request)
+		{
+			string key = null;
+			return key;
+		}
+	}
+}
