@@ -2,7 +2,6 @@ using System.Diagnostics;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
-using Tachograph;
 namespace GenerateXMLStream
 {
     /// <summary>

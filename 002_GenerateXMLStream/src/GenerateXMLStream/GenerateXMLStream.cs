@@ -1678,6 +1678,7 @@ namespace GenerateXMLStream
                     }
                 }
 
+                {
                 // Activities are always extracted, from the pointer list the parse produced, with
                 // no length check. The arrays below are sized from totals taken across every daily
                 // block.
@@ -1954,6 +1955,7 @@ namespace GenerateXMLStream
                             vuDetails.Activities.SpecificConditions.SpecificCondition[y].SpecificConditionType = strIDSCE;
                         y++;
                     }
+                }
                 }
                 if (objDTCOVUFile.LengthOfDetailedSpeedBlock != 0)
                 {

@@ -1,0 +1,120 @@
+#!/usr/bin/env bash
+# Starts the program as a user would: builds if needed, starts PostgreSQL and the SQL Server stand-in,
+# lays out TISOffice_HOME, writes the registry settings, creates the databases on the first run, and runs
+# TISOffice.exe (under Xvfb when there is no display).
+#   ./start.sh            build, prepare and run the program
+#   ./start.sh upgrade    the same, but run the database upgrade tool
+#   ./start.sh prepare    build and prepare only (used by test.sh)
+#   ./start.sh stop       stop PostgreSQL and the stand-in
+set -u
+cd "$(dirname "$0")"
+ROOT=$(pwd)
+RUN=$ROOT/.run
+HOME_DIR=$RUN/TISOffice_HOME
+PGPORT=${PGPORT:-55432}
+TDSPORT=${TDSPORT:-14330}
+export MONO_IOMAP=all
+export MONO_REGISTRY_PATH=$RUN/registry
+mkdir -p "$RUN"
+
+install_missing() {
+	local need=()
+	dpkg -s mono-complete >/dev/null 2>&1 || need+=(mono-complete)
+	command -v xvfb-run >/dev/null 2>&1 || need+=(xvfb xauth)
+	ls /usr/lib/postgresql/*/bin/postgres >/dev/null 2>&1 || need+=(postgresql)
+	if [ ${#need[@]} -gt 0 ]; then
+		apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null
+	fi
+}
+
+build() {
+	dotnet build "$ROOT/005_SiemensQUARIREXFleet/TISOffice.csproj" -nologo -v q -clp:NoSummary &&
+	dotnet build "$ROOT/006_UpgradeDatabase/UpgradeDatabase.csproj" -nologo -v q -clp:NoSummary
+}
+
+# TISOffice_HOME: Bin/ (MainWindow loads its pages by reflection from Bin/TISOffice.exe), resources, scripts.
+layout() {
+	mkdir -p "$HOME_DIR/Bin" "$HOME_DIR/Log"
+	cp -f "$ROOT"/005_SiemensQUARIREXFleet/bin/Debug/*.{dll,exe} "$HOME_DIR/Bin/" 2>/dev/null
+	cp -f "$ROOT"/006_UpgradeDatabase/bin/Debug/*.{dll,exe} "$HOME_DIR/Bin/" 2>/dev/null
+	[ -d "$ROOT/005_SiemensQUARIREXFleet/Resources" ] && cp -rf "$ROOT/005_SiemensQUARIREXFleet/Resources" "$HOME_DIR/"
+	[ -d "$ROOT/005_SiemensQUARIREXFleet/DBScripts" ] && cp -rf "$ROOT/005_SiemensQUARIREXFleet/DBScripts" "$HOME_DIR/"
+	return 0
+}
+
+# The registry settings file (Windows .reg text) becomes Mono's registry files under $MONO_REGISTRY_PATH.
+registry() {
+	local reg=$ROOT/005_SiemensQUARIREXFleet/Settings/TISOffice.reg
+	[ -f "$reg" ] || return 0
+	python3 - "$reg" "$MONO_REGISTRY_PATH" "$HOME_DIR" "$TDSPORT" <<'PY'
+import os, sys, re
+from xml.sax.saxutils import escape
+reg, root, home, port = sys.argv[1:]
+keys, cur = {}, None
+for line in open(reg, encoding="utf-8-sig"):
+	line = line.strip()
+	m = re.match(r"^\[HKEY_LOCAL_MACHINE\\(.*)\]$", line)
+	if m:
+		cur = keys.setdefault(m.group(1), {})
+		continue
+	m = re.match(r'^"([^"]*)"=(.*)$', line)
+	if m and cur is not None:
+		name, val = m.group(1), m.group(2)
+		if val.startswith("dword:"):
+			cur[name] = ("int", str(int(val[6:], 16)))
+		else:
+			val = val[1:-1].replace("\\\\", "\\").replace("@TISOFFICE_HOME@", home).replace("@TDSPORT@", port)
+			cur[name] = ("string", val)
+for path, values in keys.items():
+	d = os.path.join(root, "LocalMachine", *[p.lower() for p in path.split("\\")])
+	os.makedirs(d, exist_ok=True)
+	with open(os.path.join(d, "values.xml"), "w") as f:
+		f.write("<values>\n")
+		for n, (t, v) in sorted(values.items()):
+			f.write('<value name="%s"\ntype="%s">%s</value>\n' % (escape(n, {'"': "&quot;"}), t, escape(v)))
+		f.write("</values>\n")
+PY
+}
+
+# PostgreSQL and the SQL Server stand-in; the databases are created through it on the first run.
+services() {
+	local svc=$ROOT/stubs/SqlServer/service.sh
+	[ -x "$svc" ] || return 0
+	"$svc" start "$PGPORT" "$TDSPORT" "$RUN" || return 1
+	local scripts=$ROOT/005_SiemensQUARIREXFleet/DBScripts
+	if [ ! -f "$RUN/databases.created" ] && [ -f "$scripts/create.list" ]; then
+		# create.list: one line "CATALOG FILE.sql" per script, in order.
+		while read -r cat file; do
+			[ -n "$cat" ] || continue
+			"$svc" script "$RUN" "$cat" "$scripts/$file" || return 1
+		done < "$scripts/create.list"
+		touch "$RUN/databases.created"
+	fi
+}
+
+prepare() {
+	install_missing && build && layout && registry && services
+}
+
+run_gui() {
+	if [ -n "${DISPLAY:-}" ]; then "$@"; else xvfb-run -a -s "-screen 0 1280x1024x24" "$@"; fi
+}
+
+case "${1:-}" in
+	stop)
+		[ -x stubs/SqlServer/service.sh ] && stubs/SqlServer/service.sh stop "$RUN"
+		;;
+	prepare)
+		prepare
+		;;
+	upgrade)
+		prepare || exit 1
+		[ -f "$HOME_DIR/Bin/UpgradeDatabase.exe" ] || { echo "UpgradeDatabase.exe is not built yet"; exit 1; }
+		cd "$ROOT/006_UpgradeDatabase" && run_gui mono "$HOME_DIR/Bin/UpgradeDatabase.exe"
+		;;
+	*)
+		prepare || exit 1
+		[ -f "$HOME_DIR/Bin/TISOffice.exe" ] || { echo "TISOffice.exe is not built yet (the program still builds as a library)"; exit 0; }
+		cd "$HOME_DIR/Bin" && run_gui mono TISOffice.exe
+		;;
+esac
