@@ -268,6 +268,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 			}
 		}
 
+		public enum enumDBType { AdminDBSQL, CompanyDBSQL }
+		public enum enumConnectionType { SQLFlag }
+
+		public SqlConnection GetConnection( enumDBType dbType , enumConnectionType connType )
+		{
+			return GetConnection( dbType.ToString() , connType.ToString() );
+		}
+
 		public SqlConnection GetConnection( string strConnType , string SQLFlag )
 		{
 			// An unknown key or an entry never added gives null, and null is returned without any

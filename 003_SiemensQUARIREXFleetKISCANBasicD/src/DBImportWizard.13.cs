@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
+using VOIWDriverVehicleChart = Siemens.QUARIREX.Fleet.KISCAN.Basic.VO.VOIWDriverVehicleChart;
 using System.Windows.Forms;
 #endregion
 

@@ -11,7 +11,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
     /// This class groups the import-wizard database calls. The transactional methods use the
     /// connection of the SqlTransaction they are given.
     /// </summary>
-    public class DBImportWizard
+    public partial class DBImportWizard
     {
         public int GetDriverConflicts(ref DataTable dt)
         {            

@@ -8,7 +8,7 @@ using Siemens.QUARIREX.Fleet.KISCAN.Common;
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 {
     //Class to update the Process flag in KT_DOWNLOAD_FILES to 'E' for conflicting Files else 'A'
-    public class DBImportWizard
+    public partial class DBImportWizard
     {
         //Member Variables for DataAdapters
         public SqlDataAdapter m_daFileList;

@@ -3,6 +3,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
+using VOIWDriverVehicleChart = Siemens.QUARIREX.Fleet.KISCAN.Basic.VO.VOIWDriverVehicleChart;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using System.Globalization;
 #endregion
@@ -19,7 +20,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
         /// </summary>
         private DataSet GetOffendingChartDetails(int inintChartCode)
         {
-            DataSet objDSOffendingChart = null;
+            DataSet objDSOffendingChart = new DataSet();
 
             try
             {

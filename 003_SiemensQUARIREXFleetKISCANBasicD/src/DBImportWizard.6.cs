@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Siemens.QUARIREX.Fleet.KISCAN.Arch;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using System.Data.SqlClient;
 using System.Data.OleDb;

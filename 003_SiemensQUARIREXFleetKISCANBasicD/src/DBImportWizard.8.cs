@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Data;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessObjects;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 {

@@ -10,8 +10,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
     public partial class DBImportWizard
     {
        
-        public SqlDataAdapter m_daFileList;
-        public SqlDataAdapter m_daMatchDrv;
         int m_intVU202DriverCode = 0;
         string strFileType = "DC";
         private string m_sXMLFormat = "";

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using KISCANBasicVO;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer

@@ -19,7 +19,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
     /// that code as text. Integer lookups return their code on success, and dataset loaders return
     /// 0.
     /// </summary>
-    public class DBMaster
+    public partial class DBMaster
     {
         #region DA Object
         /// <summary>

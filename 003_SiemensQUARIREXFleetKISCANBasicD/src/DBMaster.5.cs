@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.CommonLogic;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 {

@@ -7,13 +7,12 @@ using mvo = Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 {
-    public class DBMaster
+    public partial class DBMaster
     {
         private string m_UpdateQuery = null;
         private string m_InsertEquipmentQry = null;
         private string m_UpdateEquipmentQry = null;
         private int m_iRetExecuteQry = 0;
-        SqlCommand m_command;
 
         /// <summary>
         /// Null values are sent as empty strings, not DBNull, so a null field is stored as an empty

@@ -12,9 +12,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
     {
         #region Member Variables
         
-        public SqlDataAdapter m_daDriverList;
         public SqlDataAdapter m_daVehicleList;
-        public SqlDataAdapter m_daSite;
         public SqlDataAdapter m_daDrvGrp;
         public SqlDataAdapter m_daAvlDrv;
         public SqlDataAdapter m_daAvlVhl;
@@ -26,22 +24,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
         public SqlDataAdapter m_daTransportType;
         public SqlDataAdapter m_daRegNo;
         public SqlDataAdapter m_daLicenseType;
-        public SqlDataAdapter m_daCountry;
-        public SqlDataAdapter m_daLicenseInfo;
-        public SqlDataAdapter m_daCardInfo;
         private DataColumn m_dCol;
         private long m_dColIndex;
         private string m_InsertQuery;
-        private string m_UpdateQuery;
         private string m_InsertLicenseQry;
-        private string m_InsertEquipmentQry;
         private string m_UpdateLicenseQry;
-        private string m_UpdateEquipmentQry;        
         private string m_SelectEquipmentQry;
-        int m_iRetExecuteQry;
         private string m_sDBNumber;
-        DataColumn dCol;
-        private long dColIndex;
         #endregion
         public int GetSiteList(ref DataSet dSetSites)
         {

@@ -9,7 +9,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 	#region
 
     /// <summary> Summary description for DBReports. </summary>
-	public class DBReports
+	public partial class DBReports
 	{
 	    #region Variables
 

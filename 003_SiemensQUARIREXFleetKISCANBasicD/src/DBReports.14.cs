@@ -524,15 +524,5 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             return names;
         }
-
-        private static void AddDriverCodeParameters(SqlCommand command, string[] codes)
-        {
-            for (int i = 0; i < codes.Length; i++)
-            {
-                // A null code becomes an empty string and the codes are trimmed, so " A1 " matches
-                // A1.
-                command.Parameters.AddWithValue("@DrvCode" + i, (codes[i] ?? string.Empty).Trim());
-            }
-        }
     }
 }

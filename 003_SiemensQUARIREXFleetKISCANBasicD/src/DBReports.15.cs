@@ -11,7 +11,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
     /// <summary>
     /// Report Data Base Access class
     /// </summary>
-    public class DBReports
+    public partial class DBReports
     {
         #region Public methods
 

@@ -8,7 +8,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
     /// <summary>
     /// This class is Database Layer for Management Reports.
     /// </summary>
-    public class DBReports
+    public partial class DBReports
     {
         /// <summary>
         /// This method returns Vehicle Graph List.

@@ -13,7 +13,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
     /// Builds the report queries behind the driver and vehicle lists. Each method hands back an
     /// open SqlDataReader through a ref parameter, and the caller must read it and then close it.
     /// </summary>
-    public class DBReports
+    public partial class DBReports
     {
         public int GetCDriverList(string startDate,string strEvaluationMonth,string strSiteID, string strType, string strDateFormat,ref SqlDataReader dataReader)
         {

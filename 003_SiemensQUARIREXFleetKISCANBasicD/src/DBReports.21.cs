@@ -6,7 +6,7 @@ using Siemens.QUARIREX.Fleet.KISCAN.Common;
  
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 {
-    public class DBReports
+    public partial class DBReports
 	{
         /// <summary>
         /// Fills dsMissingChart with each driver's expected working dates in the range, minus dates

@@ -10,7 +10,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 	/// <summary>
 	/// Layer provides a collection of resources for getting the data required for the Reports screen
 	/// </summary>
-	public class DBReports
+	public partial class DBReports
 	{
 		/// <summary>
 		/// Returns a DataSet containing the driver tacho summary details.

@@ -9,7 +9,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
     /// <summary>
     /// Report helpers that reshape queried telematics data in place before it is bound to a report.
     /// </summary>
-    public class DBReports
+    public partial class DBReports
     {
         /// <summary>
         /// For Harsh Acc&Break Driving Style Report

@@ -1,10 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using Siemens.QUARIREX.Fleet.KISCAN.Common.VO;
-using Siemens.QUARIREX.Fleet.KISCAN.Common.DBLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.Common.UILayer;
 
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
@@ -293,18 +290,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 // of 0 means success.
                 Logger.GetInstance().Log("Error: " + exp.Message, "GetDriverSpeedProtocol", "DBReports.cs");
                 return -1;
-            }
-        }
-
-        /// <summary>
-        /// Adds one parameter per driver code, in the same order as the placeholders. A null code
-        /// is sent as DBNull.
-        /// </summary>
-        private static void AddDriverCodeParameters(SqlCommand command, String[] strDrvCode)
-        {
-            for (int intIndex = 0; intIndex < strDrvCode.Length; intIndex++)
-            {
-                command.Parameters.AddWithValue("@drvCode" + intIndex, (object)strDrvCode[intIndex] ?? DBNull.Value);
             }
         }
     }

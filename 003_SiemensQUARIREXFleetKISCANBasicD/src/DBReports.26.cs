@@ -1,11 +1,10 @@
 using System;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.VOLayer;
 using System.Data;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 {
-    public class DBReports
+    public partial class DBReports
     {
         /// <summary>
         /// Expands KT_DRIVER_SPEED into 1440 one-minute rows (minute 0 to 1439) for each driver,

@@ -10,7 +10,7 @@ using Siemens.QUARIREX.Fleet.KISCAN.Common;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 {
-	public class DBReports
+	public partial class DBReports
 	{
 		/*
 		 * This function is used to get the 1 second based driver speed for the download CSV

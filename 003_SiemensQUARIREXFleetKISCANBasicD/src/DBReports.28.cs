@@ -10,7 +10,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
     /// Reads driver working-time summaries for the daily driver activity report, including up to
     /// three configured time-of-day periods.
     /// </summary>
-    public class DBReports
+    public partial class DBReports
     { 
         /// <summary>
         /// Fills table "V_DRIVER_OVERVIEW" in ds with one row per driver and day (or chart) and

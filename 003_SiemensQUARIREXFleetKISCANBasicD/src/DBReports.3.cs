@@ -3,11 +3,10 @@ using System.Data;
 using System.Data.SqlClient;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.VO;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 {
-    public class DBReports
+    public partial class DBReports
     {
         /// <summary>
         /// Builds and runs the vehicle list for one site (strType "S") or one vehicle group (any

@@ -6,7 +6,7 @@ using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 {
-    public class DBReports
+    public partial class DBReports
     {
         #region "Download Reminder "  
 

@@ -10,7 +10,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
     /// <summary>
     /// Database layer for Reports
     /// </summary>
-    public class DBReports
+    public partial class DBReports
     {
         #region Driver Attestation Report
 

@@ -6,7 +6,7 @@ using Siemens.QUARIREX.Fleet.KISCAN.Common;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 {
-    public class DBReports
+    public partial class DBReports
     {
         /// <summary>
         /// Each kept row in KT_APP_PARAM_SETTINGS is a report type that passes two filters: its

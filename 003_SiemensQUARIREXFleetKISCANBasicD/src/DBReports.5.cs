@@ -163,7 +163,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
 		}
 
-		private static void AddDriverCodeParameters(SqlCommand objCommand, string[] strDrvCode)
+		private static void AddDrvParameters(SqlCommand objCommand, string[] strDrvCode)
 		{
 			for( int idrv = 0; idrv < strDrvCode.Length; idrv++)
 			{
@@ -179,7 +179,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				string strLanguage = "";
 
 				// This builds a placeholder list such as "@Drv0,@Drv1,@Drv2" for three drivers,
-				// which must line up with the names AddDriverCodeParameters adds. With an empty
+				// which must line up with the names AddDrvParameters adds. With an empty
 				// array the list stays null and the IN () clause is invalid SQL.
 				for( int idrv = 0; idrv < strDrvCode.Length; idrv++)
 				{
@@ -213,7 +213,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 
 				strSQLCommand = "select a.KF_DRV_CODE, a.KF_SITE_CODE,b.KF_DIRECTIVE from KT_DRIVER a, KT_SITES b where KF_DRV_CODE in ("+strDrvList+") AND a.KF_SITE_CODE = b.KF_SITE_CODE ";
 				myCommand = new SqlDataAdapter(strSQLCommand, myConnection);
-				AddDriverCodeParameters(myCommand.SelectCommand, strDrvCode);
+				AddDrvParameters(myCommand.SelectCommand, strDrvCode);
 				//ADD THE TIMEOUT BEFORE FILLING THE DATASET
 				myCommand.SelectCommand.CommandTimeout = Siemens.QUARIREX.Fleet.KISCAN.Common.Globals.GetInstance().CommandTimeout;
 				//ENDS HERE
@@ -255,7 +255,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				}
 
 				myCommand = new SqlDataAdapter(strSQLCommand, myConnection);
-				AddDriverCodeParameters(myCommand.SelectCommand, strDrvCode);
+				AddDrvParameters(myCommand.SelectCommand, strDrvCode);
 				myCommand.SelectCommand.Parameters.Add(new SqlParameter("@AccountId", Convert.ToString(Siemens.QUARIREX.Fleet.KISCAN.Common.Globals.AccountId)));
 				//ADD THE TIMEOUT BEFORE FILLING THE DATASET
 				myCommand.SelectCommand.CommandTimeout = Siemens.QUARIREX.Fleet.KISCAN.Common.Globals.GetInstance().CommandTimeout;
@@ -267,7 +267,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				if(!bSelectType)
 				{
 					myCommand = new SqlDataAdapter(strSQLCommand1, myConnection);
-					AddDriverCodeParameters(myCommand.SelectCommand, strDrvCode);
+					AddDrvParameters(myCommand.SelectCommand, strDrvCode);
 					//ADD THE TIMEOUT BEFORE FILLING THE DATASET
 					myCommand.SelectCommand.CommandTimeout = Siemens.QUARIREX.Fleet.KISCAN.Common.Globals.GetInstance().CommandTimeout;
 					//ENDS HERE
@@ -510,7 +510,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
 					
 				SqlDataAdapter myCommand = new SqlDataAdapter(strSQLCommand , myConnection);
-				AddDriverCodeParameters(myCommand.SelectCommand, strDrvList);
+				AddDrvParameters(myCommand.SelectCommand, strDrvList);
 				
 				//ADD THE TIMEOUT BEFORE FILLING THE DATASET
 				myCommand.SelectCommand.CommandTimeout = Siemens.QUARIREX.Fleet.KISCAN.Common.Globals.GetInstance().CommandTimeout;

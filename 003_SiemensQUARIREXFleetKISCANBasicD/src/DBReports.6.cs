@@ -6,7 +6,7 @@ using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 {
-    public class DBReports
+    public partial class DBReports
     {
         /// <summary>
         /// Counts each selected driver's faults, events, overspeeds and infringements for the

@@ -5,13 +5,12 @@ using System.Data;
 
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using KiscanBasicVO = Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO.CutEventData;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.Utility;
 using System.Globalization;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 {
-	public class DBReports
+	public partial class DBReports
 	{			
 		/**
 			NAME: GetDriverListCompanyCSV

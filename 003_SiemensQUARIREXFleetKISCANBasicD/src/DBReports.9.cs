@@ -12,7 +12,7 @@ using Siemens.QUARIREX.Fleet.KISCAN.Common;
 
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer{
-    public class DBReports
+    public partial class DBReports
     {
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
     /// <summary>
     /// Builds and runs the driver list report queries for one site and period.
     /// </summary>
-    public class DBReports
+    public partial class DBReports
     {
         #region Constructor
         public DBReports()

@@ -3,7 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 {
-	public class DBSettings
+	public partial class DBSettings
 	{
 		public int GetTachographSetting(string strUserId,ref DataSet dsDefaultValues)
 		{

@@ -10,7 +10,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 	/// <summary>
 	/// Database methods related to the Server Settings and User Settings.
 	/// </summary>
-	public class DBSettings
+	public partial class DBSettings
 	{
 		/// <summary>
 		/// This method is for getting Report Settings based upon User Id.

@@ -742,5 +742,210 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 return -1;
             }
         }
+
+        /// <summary>
+        /// Reads the highest number of analysis threads allowed at once (admin parameter
+        /// MaxHLawThreads). Returns the number, 0 when it is not set, and -1 on error.
+        /// </summary>
+        public int GetMaxHLawThreads()
+        {
+            try
+            {
+                Logger.GetInstance().Log("Enter Function", "GetMaxHLawThreads", "DBUtilities");
+                SqlConnection Conn = DBConn.GetInstance().GetConnection("AdminDBSQL", "SQLFlag");
+                SqlCommand objCommand = new SqlCommand("SELECT KF_PARAM_VALUE FROM KT_DEFAULT_PARAM_SETTINGS WHERE KF_PARAM_NAME = @ParamName", Conn);
+                objCommand.Parameters.AddWithValue("@ParamName", "MaxHLawThreads");
+                object objValue = objCommand.ExecuteScalar();
+                return (objValue == null || objValue == DBNull.Value) ? 0 : Convert.ToInt32(objValue);
+            }
+            catch (Exception exc)
+            {
+                Logger.GetInstance().Log("Error: " + exc.Message, "GetMaxHLawThreads", "DBUtilities");
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Reads the logged-in operator's "show permissions" flag: 1 shown, 0 not shown, -1 on
+        /// error.
+        /// </summary>
+        public int GetPermission()
+        {
+            try
+            {
+                Logger.GetInstance().Log("Enter Function", "GetPermission", "DBUtilities");
+                SqlConnection Conn = DBConn.GetInstance().GetConnection("AdminDBSQL", "SQLFlag");
+                SqlCommand objCommand = new SqlCommand("SELECT KF_SHOW_PERMISSION FROM KT_LOGIN_DETAILS WHERE KF_OPER_CODE = @OperCode", Conn);
+                objCommand.Parameters.AddWithValue("@OperCode", Globals.OperCode);
+                object objValue = objCommand.ExecuteScalar();
+                return (objValue == null || objValue == DBNull.Value) ? 0 : Convert.ToInt32(objValue);
+            }
+            catch (Exception exc)
+            {
+                Logger.GetInstance().Log("Error: " + exc.Message, "GetPermission", "DBUtilities");
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Stores the logged-in operator's "show permissions" flag. Returns 0, or -1 on error.
+        /// </summary>
+        public int SavePermission(int iPermission)
+        {
+            try
+            {
+                Logger.GetInstance().Log("Enter Function", "SavePermission", "DBUtilities");
+                SqlConnection Conn = DBConn.GetInstance().GetConnection("AdminDBSQL", "SQLFlag");
+                SqlCommand objCommand = new SqlCommand("UPDATE KT_LOGIN_DETAILS SET KF_SHOW_PERMISSION = @Permission WHERE KF_OPER_CODE = @OperCode", Conn);
+                objCommand.Parameters.AddWithValue("@Permission", iPermission);
+                objCommand.Parameters.AddWithValue("@OperCode", Globals.OperCode);
+                return objCommand.ExecuteNonQuery() == 1 ? 0 : -1;
+            }
+            catch (Exception exc)
+            {
+                Logger.GetInstance().Log("Error: " + exc.Message, "SavePermission", "DBUtilities");
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Stores the run time of the expired-data cleanup, the GCRunTime parameter that
+        /// GetCompanyDetails reads. Returns 0, or -1 on error.
+        /// </summary>
+        public int UpdateGCRunTime(string strRunTime)
+        {
+            try
+            {
+                Logger.GetInstance().Log("Enter Function", "UpdateGCRunTime", "DBUtilities");
+                SqlConnection Conn = DBConn.GetInstance().GetConnection("AdminDBSQL", "SQLFlag");
+                SqlCommand objCommand = new SqlCommand("UPDATE TISOffice.dbo.KT_PARAM_SETTINGS SET KF_PARAM_VALUE = @RunTime WHERE KF_PARAM_CODE = '1' AND KF_PARAM_NAME = 'GCRunTime'", Conn);
+                objCommand.Parameters.AddWithValue("@RunTime", (object)strRunTime ?? DBNull.Value);
+                objCommand.ExecuteNonQuery();
+                return 0;
+            }
+            catch (Exception exc)
+            {
+                Logger.GetInstance().Log("Error: " + exc.Message, "UpdateGCRunTime", "DBUtilities");
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Loads the driver letter texts of the languages from the text files in the folder. A
+        /// file is named after the language's file code (KF_FILE_CODE, for example EN.txt) and
+        /// holds the salutation, the introductory text and the conclusion, one to a line.
+        /// Returns 0, -2 when the folder holds no text file, and -1 on error.
+        /// </summary>
+        public int AddDriverLetterText(string strFolderPath)
+        {
+            SqlTransaction objTrans = null;
+            try
+            {
+                Logger.GetInstance().Log("Enter Function", "AddDriverLetterText", "DBUtilities");
+                string[] arFiles = System.IO.Directory.GetFiles(strFolderPath, "*.txt");
+                if (arFiles.Length == 0)
+                    return -2;
+                SqlConnection Conn = DBConn.GetInstance().GetConnection("AdminDBSQL", "SQLFlag");
+                objTrans = Conn.BeginTransaction();
+                foreach (string strFile in arFiles)
+                {
+                    string[] arLines = System.IO.File.ReadAllLines(strFile);
+                    SqlCommand objCommand = new SqlCommand("UPDATE KT_LANGUAGE SET KF_SALUTATION_TEXT = @Salutation, KF_INTRODUCTORY_TEXT = @Introductory, KF_CONCLUSION_TEXT = @Conclusion, " +
+                        "KF_UPDATE_USER = @UpdateUser, KF_UPDATE_DATE = getdate() WHERE KF_FILE_CODE = @FileCode", Conn, objTrans);
+                    objCommand.Parameters.AddWithValue("@Salutation", arLines.Length > 0 ? arLines[0] : "");
+                    objCommand.Parameters.AddWithValue("@Introductory", arLines.Length > 1 ? arLines[1] : "");
+                    objCommand.Parameters.AddWithValue("@Conclusion", arLines.Length > 2 ? arLines[2] : "");
+                    objCommand.Parameters.AddWithValue("@UpdateUser", Globals.UserCode);
+                    objCommand.Parameters.AddWithValue("@FileCode", System.IO.Path.GetFileNameWithoutExtension(strFile));
+                    objCommand.ExecuteNonQuery();
+                }
+                objTrans.Commit();
+                return 0;
+            }
+            catch (Exception exc)
+            {
+                if (objTrans != null) objTrans.Rollback();
+                Logger.GetInstance().Log("Error: " + exc.Message, "AddDriverLetterText", "DBUtilities");
+                return -1;
+            }
+        }
+
+        public int SaveSite(ref DataSet dsFile, string[] arFields, ref string strRejMsg, ref int iRejected)
+        {
+            return ImportRows("KT_SITES", "KF_SITE_CODE", dsFile, arFields, ref strRejMsg, ref iRejected, "SaveSite");
+        }
+
+        public int SaveVehicle(ref DataSet dsFile, string[] arFields, ref string strRejMsg, ref int iRejected)
+        {
+            return ImportRows("KT_VEHICLE", "KF_VEH_CODE", dsFile, arFields, ref strRejMsg, ref iRejected, "SaveVehicle");
+        }
+
+        public int SaveDriver(ref DataSet dsFile, string[] arFields, ref string strRejMsg, ref int iRejected)
+        {
+            return ImportRows("KT_DRIVER", "KF_DRV_CODE", dsFile, arFields, ref strRejMsg, ref iRejected, "SaveDriver");
+        }
+
+        /// <summary>
+        /// Inserts the rows of the "Import" table (row 0 is the file's header) into strTable; the
+        /// columns are named by arFields in file order. The key column gets the next free code
+        /// unless the file gives it. A row the database refuses is added to strRejMsg with the
+        /// reason and counted in iRejected. Returns 0, or -1 when the import could not run.
+        /// </summary>
+        private int ImportRows(string strTable, string strKeyColumn, DataSet dsFile, string[] arFields, ref string strRejMsg, ref int iRejected, string strMethod)
+        {
+            try
+            {
+                Logger.GetInstance().Log("Enter Function", strMethod, "DBUtilities");
+                DataTable dtImport = dsFile.Tables["Import"];
+                SqlConnection Conn = DBConn.GetInstance().GetConnection("CompanyDBSQL", "SQLFlag");
+                string strColumns = "";
+                string strValues = "";
+                bool bKeyGiven = false;
+                int iFields = Math.Min(arFields.Length, dtImport.Columns.Count);
+                for (int i = 0; i < iFields; i++)
+                {
+                    if (arFields[i] == null || arFields[i].Trim() == "")
+                        continue;
+                    bKeyGiven |= arFields[i].Trim().ToUpper() == strKeyColumn;
+                    strColumns += arFields[i].Trim() + ",";
+                    strValues += "@F" + i + ",";
+                }
+                if (!bKeyGiven)
+                {
+                    strColumns += strKeyColumn + ",";
+                    strValues += "isnull(max(" + strKeyColumn + "),0)+1,";
+                }
+                string strQuery = "INSERT INTO " + strTable + " (" + strColumns + "KF_UPDATE_USER,KF_UPDATE_DATE) SELECT " + strValues + "@UpdateUser,getdate() FROM " + strTable;
+                Logger.GetInstance().Log("Query = " + strQuery, strMethod, "DBUtilities");
+                for (int iRow = 1; iRow < dtImport.Rows.Count; iRow++)
+                {
+                    SqlCommand objCommand = new SqlCommand(strQuery, Conn);
+                    for (int i = 0; i < iFields; i++)
+                    {
+                        if (arFields[i] == null || arFields[i].Trim() == "")
+                            continue;
+                        string strValue = Convert.ToString(dtImport.Rows[iRow][i]);
+                        objCommand.Parameters.AddWithValue("@F" + i, strValue == "" ? (object)DBNull.Value : strValue);
+                    }
+                    objCommand.Parameters.AddWithValue("@UpdateUser", Globals.UserCode);
+                    try
+                    {
+                        objCommand.ExecuteNonQuery();
+                    }
+                    catch (SqlException sqlExc)
+                    {
+                        Logger.GetInstance().Log("Error: " + sqlExc.Message, strMethod, "DBUtilities");
+                        strRejMsg = string.Join("\t", Array.ConvertAll(dtImport.Rows[iRow].ItemArray, Convert.ToString)) + "\t" + sqlExc.Message + "\r\n" + strRejMsg;
+                        iRejected++;
+                    }
+                }
+                return 0;
+            }
+            catch (Exception exc)
+            {
+                Logger.GetInstance().Log("Error: " + exc.Message, strMethod, "DBUtilities");
+                return -1;
+            }
+        }
     }
 }

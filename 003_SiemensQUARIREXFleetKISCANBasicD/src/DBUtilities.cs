@@ -24,6 +24,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 		/// </summary>
 		DataColumn m_dCol;
 		long	   m_dColIndex = 0;
+		SqlCommand m_commandSQL;
+		string	   m_strAdminDBCatalog = RegistryHandler.ReadValueLM("AdminDBCatalog", "SOFTWARE\\QUARIREX\\TISOffice\\Common");
 
 	#endregion 
 

@@ -8,7 +8,7 @@ using System.Data.SqlClient;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Common;
 
-namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.UI
+namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
 	/// <summary>
 	/// Dialog used to modify the description and file path of a language.

@@ -4,10 +4,10 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer;
-using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.DataVO;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Common;
 
-namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.UI
+namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
     /// <summary>
     ///    Driver Report will be generated in crystal 

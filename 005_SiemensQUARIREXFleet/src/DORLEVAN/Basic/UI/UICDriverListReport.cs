@@ -5,12 +5,11 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
-using Siemens.QUARIREX.Fleet.DORLEVAN.BusinessEntities;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer;
-using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.UI.ButtonHandling;
+using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Common;
 
-namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.UI
+namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
 	public partial class UICDriverListReport : Form
 	{

@@ -5,11 +5,11 @@ using System.Drawing;
 using System.Collections;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Common;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer;
-using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.VO;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using System.Data;
 using System.Globalization; 
 
-namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.UI
+namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
 	/// <summary>
 	/// Summary description for UIDownloadOptions

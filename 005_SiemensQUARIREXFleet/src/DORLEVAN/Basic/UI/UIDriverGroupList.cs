@@ -1,4 +1,4 @@
-namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.UI 
+namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI 
 {
 	using System;
 	using System.Drawing;
@@ -51,7 +51,7 @@ namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.UI
 		private int m_igridRowIndex;
 		private System.Drawing.Font m_strFont;
 		private Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer.BOMasterData m_DrvGrpListBO;//KF027
-		private Siemens.QUARIREX.Fleet.DORLEVAN.Basic.VO.VOPrivileges voPrivs = new Siemens.QUARIREX.Fleet.DORLEVAN.Basic.VO.VOPrivileges();
+		private Siemens.QUARIREX.Fleet.KISCAN.Basic.VO.VOPrivileges voPrivs = new Siemens.QUARIREX.Fleet.KISCAN.Basic.VO.VOPrivileges();
 
 		/// <summary>
 		/// Constructor for the UIDriverGroupList class.
@@ -721,7 +721,7 @@ namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.UI
 				Logger.GetInstance().Log("Showing the buttons for the previous operation performed","ShowButtons","UIDriverGroupList");
 				// Privileges are looked up under the same MDG key as the help topic. A missing
 				// entry makes the cast or property read fail into the catch.
-				voPrivs = (Siemens.QUARIREX.Fleet.DORLEVAN.Basic.VO.VOPrivileges)Globals.GetInstance().Privileges["MDG"];
+				voPrivs = (Siemens.QUARIREX.Fleet.KISCAN.Basic.VO.VOPrivileges)Globals.GetInstance().Privileges["MDG"];
 				if(voPrivs.AddEnabled == false)
 				{
 					cmdAdd.Enabled = false;

@@ -3,13 +3,11 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Common;
-using Siemens.QUARIREX.Fleet.DORLEVAN.NetCommon;
-using Siemens.QUARIREX.Fleet.DORLEVAN.VO;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.DBLayer;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer;
-using Siemens.QUARIREX.DorlevanTIS;
 
-namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.UI
+namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
 	public class UIDriverList
 	{

@@ -15,7 +15,7 @@ using Siemens.QUARIREX.Fleet.DORLEVAN.Common;
 
 
 
-namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.UI
+namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
     public partial class UIDriverReportsModule : Form
     {

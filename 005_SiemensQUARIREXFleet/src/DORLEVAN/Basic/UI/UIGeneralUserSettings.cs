@@ -2,9 +2,9 @@ using System;
 using System.Windows.Forms;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Common;
-using Siemens.QUARIREX.Fleet.DORLEVAN.VO;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 
-namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.UI
+namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
 	public partial class UIGeneralUserSettings
 	{

@@ -7,10 +7,10 @@ using System.ComponentModel;
 
 using Siemens.QUARIREX.Fleet.DORLEVAN.Common;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer;
-using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.VO;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.DBLayer;
 
-namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.UI
+namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
     public class UIMainScreen
     {

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Common;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer;
 
-namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.UI
+namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
     /// <summary>
     /// Summary description for UISpeedGraph.

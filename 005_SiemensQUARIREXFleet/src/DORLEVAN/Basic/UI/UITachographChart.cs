@@ -5,12 +5,12 @@ using System.Windows.Forms;
 using System.Data;
 using System.Resources;
 using System.Threading;
-using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.VO;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.DBLayer;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Common;
 
-namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.UI
+namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
 	/// <summary>
 	/// Summary description for UITachographChart.

@@ -3,11 +3,11 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Data;
 using System.Globalization;
-using Siemens.QUARIREX.Fleet.DORLEVAN.VO;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Common;
-using Siemens.QUARIREX.Fleet.DORLEVAN.BusinessLayer;
+using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.DBLayer;
-namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.UI
+namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
 	/// <summary>
 	/// UI for viewing and editing vehicle details

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
+using VOIWDriverVehicleChart = Siemens.QUARIREX.Fleet.KISCAN.Basic.VO.VOIWDriverVehicleChart;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 using System.Data;
 

@@ -12,8 +12,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
     using Siemens.QUARIREX.Fleet.KISCAN;
     using Siemens.QUARIREX.Fleet.KISCAN.Common;
-    using Siemens.QUARIREX.Fleet.KISCAN.Common.Valueobjects;
-    using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessHandler;
+    using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
     using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
     using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 

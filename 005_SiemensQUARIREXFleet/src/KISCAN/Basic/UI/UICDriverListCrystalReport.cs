@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Data;
-using Dundas.Charting.WinControl;
 using System.Diagnostics;
 using System.Security;
 using CrystalDecisions.Windows.Forms;

@@ -6,9 +6,8 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Threading;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.BasicVO;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.PresentationLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.UI;
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {

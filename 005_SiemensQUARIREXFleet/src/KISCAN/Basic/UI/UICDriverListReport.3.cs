@@ -6,7 +6,6 @@ using System.Data;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
-using KiscanTISInterface;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {

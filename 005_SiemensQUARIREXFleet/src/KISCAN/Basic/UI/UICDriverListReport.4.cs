@@ -5,11 +5,7 @@ using Microsoft.Win32;
 using System.Globalization;
 using System.Text;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.BasicVO;
-using Siemens.QUARIREX.Fleet.KISCAN.VO.Import;
-using Siemens.QUARIREX.Fleet.KISCAN.KcnException;
-using Siemens.QUARIREX.Fleet.KISCAN.TIS.Interface;
-using Siemens.QUARIREX.Fleet.KISCAN.UTIL;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI

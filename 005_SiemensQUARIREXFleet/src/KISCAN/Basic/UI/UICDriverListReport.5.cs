@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.UIRemoting;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 #endregion
 

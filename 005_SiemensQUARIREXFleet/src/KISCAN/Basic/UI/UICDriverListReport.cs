@@ -5,8 +5,7 @@ using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.VOLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.BasicLog;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using System.Data.OleDb;
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {

@@ -18,7 +18,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
         #region UI_CompanyDetails
 
-        private VOCompanyDetails m_CompanyDetailsVO;
         private string m_strDeleteExpired = "";
         private int m_iCurRec = 0;
         private int m_iSaveNow = 0;
@@ -94,13 +93,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         #endregion
         private String m_strCountryName = null;
         private String m_strCountryCode = null;
-        private String m_strTimeZone = null;
-        private String m_strTimeZone_text = null;
         
         /// <summary>
         /// Daylight saving adjustment is on unless a loaded record says otherwise.
         /// </summary>
-        private bool m_bDaylightChanges = true;
 
         #region Tooltip
 
@@ -115,8 +111,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
         #region Time Zone
         private DataSet m_dsTimeZone = null;
-        private String m_strCurrentTimeZone = null;
-        private String m_strCurrentTimeZone_GMT = null;
         private ToolTip tpTimeZone = new ToolTip();
 
         #endregion
@@ -130,8 +124,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         #region Site
 
         private DataSet m_dsSiteList = null;
-        private String m_strSiteCode = null;
-        private String m_strSiteName = null;
 
         #endregion
 
@@ -145,74 +137,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
         private System.ComponentModel.Container components = null;
 
-        private Panel panelCountryIdentifier;
-        private Panel panelContentNavBar;
-        private Button cmdNextRecord;
-        private Button cmdLastRecord;
-        private Button cmdAdd;
-        private Button cmdPreviousRecord;
-        private Button cmdFirstRecord;
-        private Button cmdBack;
-        private Button cmdModify;
-        private Button cmdSave;
-        private Button cmdClear;
-        private Button cmdDelete;
-        private Panel pnlContent;
-        private GroupBox grpbxDatabase;
-        private RadioButton optCreateNew;
-        private RadioButton optExisting;
-        private TextBox txtDatabase;
-        private ComboBox cboDBName;
-        private Label lblDays;
-        private Label lblExpiredDate;
-        private DomainUpDown dudExpiredDate;
-        private NumericUpDown numupdownRemindAfter;
-        private Label lblRemindAfter;
-        private NumericUpDown numupdownStorageMonth;
-        private Label lblStorageMonth;
-        private Label lblDatabase;
-        private GroupBox grpContact;
-        private TextBox txtContact;
-        private TextBox txtFax;
-        private TextBox txtTelephone;
-        private TextBox txtEMail;
-        private TextBox txtCity;
-        private TextBox txtPostalCode;
-        private TextBox txtAddress2;
-        private Label lblPostalCode;
-        private Label lblEMail;
-        private Label lblTelephone;
-        private Label lblContact;
-        private Label lblAddress2;
-        private Label lblAddress1;
-        private TextBox txtAddress1;
-        private GroupBox grpGeneral;
-        private TextBox txtCompanyDesc;
-        private TextBox txtCompanyCode;
-        private Label lblCompanyDesc;
-        private Label lblCompanyCode;
-        private Splitter sptCmn2;
-        private Splitter sptCmn1;
-        private ComboBox cboCountry;
-        private ComboBox cboTimeZone;
-        private Label lblCountry;
-        private Label lblTimeZone;
-        private CheckBox chkDaylghtAdjstmt;
-        private GroupBox grpRetentionPrd;
-        private Label lblIFSDays;
-        private Label lblArchiveMonths;
-        private Label lblIFSVUFile;
-        private Label lblArchiveVUFile;
-        private Label lblIFSDCFile;
-        private Label lblArchiveDCFile;
-        private Label lblIFSSVFile;
-        private TextBox txtIFSDCFile;
-        private TextBox txtIFSVUFile;
-        private TextBox txtIFSSVFile;
-        private TextBox txtArchiveDCFile;
-        private TextBox txtArchiveVUFile;
-        private Label lblDefaultSite;
-        private ComboBox cboDefaultSite;
 
         #endregion
 

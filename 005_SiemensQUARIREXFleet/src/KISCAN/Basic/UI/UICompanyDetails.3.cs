@@ -17,58 +17,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 	/// </summary>
 	public partial class UICompanyDetails : Form
 	{
-		private string m_strDeleteExpired;
-		private int m_iCurRec;
-		private int m_iSaveNow;
-		private bool m_bResult;
-		private int m_iChangesMade;
-		private string m_strCode = "";
-		private string m_strDesc = "";
-		private bool m_bSaveSuccess;
-		private DataSet dsCompanyDetails;
-		private MainWindow m_appWindow;
-		private int m_iPageSaved;
-		private bool blnTimeStampError;
-		private VOPrivileges voPrivs;
-		private string m_strAddress1 = "";
-		private string m_strAddress2 = "";
-		private string m_strCompanyCode = "";
-		private string m_strCompanyDesc = "";
-		private string m_strContact = "";
-		private string m_strDatabase = "";
-		private string m_strEMail = "";
-		private string m_strFax = "";
-		private string m_strCity = "";
-		private string m_strPostalCode = "";
-		private string m_strTelephone = "";
-		private string m_strnumupdownStorageMonth = "";
-		private string m_strnumupdownRemindAfter = "";
-		private DataSet DsTimestamp = null;
-		private DataSet dsDatabases = null;
-		private string m_strCountryName;
-		private string m_strCountryCode;
 		private string m_strTimeZone = "";
 		private string m_strTimeZone_text = "";
-		private string m_strIFSVUFile = "";
-		private string m_strIFSDCFile = "";
-		private string m_strIFSSVFile = "";
-		private string m_strArchiveVUFile = "";
-		private string m_strArchiveDCFile = "";
 		private bool m_bDaylightChanges = false;
-		private ToolTip m_toolTipDrvGrpDetials;
-		private bool m_bShowTooltip = true;
 		
-		private DataSet m_dsCountryList;
-		private DataSet m_dsTimeZone;
 		private string m_strCurrentTimeZone = "";
 		private string m_strCurrentTimeZone_GMT = "";
-		private ToolTip tpTimeZone;
 		
-		private DBGlobals objDBGlobals;
-		private DataSet m_dsSiteList;
 		private string m_strSiteCode = "";
 		private string m_strSiteName = "";
-		private System.ComponentModel.Container components;
 		
 		/// <summary>
 		/// Called before the user leaves the screen. Returning cmdSave asks the caller to save
@@ -148,14 +105,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				}
 			}
 			base.Dispose(disposing);
-		}
-		
-		private void InitializeComponent()
-		{
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
-			this.ClientSize = new System.Drawing.Size(608, 358);
-			this.Name = "UICompanyDetails";
-			this.Load += new System.EventHandler(this.UICompanyDetails_Load);
 		}
 		
 		#region Private Methods

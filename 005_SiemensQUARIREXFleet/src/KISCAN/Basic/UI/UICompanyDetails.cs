@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.CommonLib;
 using System.Data;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using System.Data.SqlClient;
@@ -115,7 +114,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		/// <summary>
 		/// Both references are null until assigned; nothing in this part sets them.
 		/// </summary>
-		private BOUtilities m_UtilitiesBO;
 		private VOCompanyDetails m_CompanyDetailsVO; 
 		#endregion
 	}

@@ -6,11 +6,10 @@ using System.Text.RegularExpressions;
 using System.IO;
 
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.BL;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.DB;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.UI;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.BL.DVD;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {

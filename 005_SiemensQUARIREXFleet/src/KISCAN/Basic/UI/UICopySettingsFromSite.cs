@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.CommonLib;
 using System.Data;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using System.Data.SqlClient;

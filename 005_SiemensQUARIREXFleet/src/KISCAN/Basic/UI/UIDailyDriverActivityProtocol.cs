@@ -7,7 +7,7 @@ using BribeRix;
 using System.Data.SqlClient;
 using System.Data;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.BLL;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using CrystalDecisions.CrystalReports.Engine;
 using System.Resources;
 using System.Globalization;

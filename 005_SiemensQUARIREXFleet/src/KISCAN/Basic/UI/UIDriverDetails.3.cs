@@ -20,60 +20,17 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 	{
 		#region Variable Declaration
 
-		private DataSet m_dsFillCombo;
-		private DataSet m_dsFillComboAdmin; 		
-		private DataSet m_dsDriverDetails;
-		private DataSet	m_dsSite;   
-		private DataSet m_dsFillLicense;
-		private DataSet m_dsFillCard;
-		private DataSet m_VehicleDS;
      
-		private int    m_iSaveNow;
-		private int    m_iCurRec;
-		private bool   m_bSaveonTabChange = false;
-		private bool   m_bSaveSuccess = false;
-		private int    iRetValue = 0;
 
-		private int    m_iLicenseCurIndex;
-		private int    m_iCardCurIndex;
-		private int    m_iTbGeneralSaved;
-		private int    m_iTbPersonnelSaved;
-		private int    m_iTbLicenseSaved;
-		private int    m_iSendToOriginalTab;
-		private int    m_iChangesMade;
-		private int    m_iOldTabIndex;
-		private int    m_iNewTabIndex;
 
-		private bool   m_bShowTooltip;
 		
-		private Hashtable m_arrLicenseType;
-		private Hashtable m_arrMaritalStatus;		
-		private Hashtable m_arrTitle;
-		private Hashtable m_arrTransportType;
 
-		private string m_strVehicleCode;
-		private string m_strAssignSite ;
-		private DateTime m_dtCurrentDateServer;
 		
-		private bool m_bResult;
 
-		private string m_strSiteCode;
 
-		private DBMaster	m_DBMaster;
-		private VOPrivileges voPrivs;
 
-		private System.Windows.Forms.DataGridTableStyle tsLicenseList;
-		private System.Windows.Forms.DataGridTableStyle tsCardList;
-		private System.Windows.Forms.ToolTip m_toolTipDriverDetails;
-		private System.Globalization.CultureInfo m_Culture;
 		
-		private bool            blnTimeStampError ;
-		private string	        LicenseNumber;
-		private string	        LicenseType ;
-		private bool            bChkAddLicenseBtn = false;
-		private DataSet         DsTimestamp ;
 		
-		private string			m_strSiteText;		
 		#endregion Variable Declaration
 			
 		

@@ -12,11 +12,9 @@ using CrystalDecisions.Shared;
 
 
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.CommonVO;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.TISInterface;
 
 
 

@@ -5,10 +5,8 @@ using System.Windows.Forms;
 using System.Resources;
 
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.BasicUI;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.BasicFactory;
-using Siemens.QUARIREX.Fleet.KISCAN.BasicVO;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {

@@ -3,15 +3,9 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.MasterControl;
-using Siemens.QUARIREX.Fleet.KISCAN.BasicVO;
-using Siemens.QUARIREX.Fleet.KISCAN.TIS.Business;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.Business.Semaphore;
-using Siemens.QUARIREX.Fleet.KISCAN.Outlook;
-using Siemens.QUARIREX.Fleet.KISCAN.Report;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.Business;
-using Siemens.QUARIREX.Fleet.KISCAN.Dundas.Charting.WinControl;
-using Siemens.QUARIREX.Fleet.KISCAN.Menu;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {

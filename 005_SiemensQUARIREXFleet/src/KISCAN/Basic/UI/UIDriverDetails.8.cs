@@ -1,13 +1,9 @@
 using System;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using Siemens.QUARIREX.Fleet.KISCAN.BusinessLayer;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.VO;
-using Siemens.QUARIREX.Fleet.KISCAN.DataAccessLayer;
-using Event = Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer.Event;
 using Siemens.QUARIREX.Fleet.KISCAN.Interface;
-using Siemens.QUARIREX.Fleet.KISCAN.UI;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 

@@ -4,11 +4,11 @@ using System.Data;
 using System.Globalization;
 
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.BO;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.BL;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.VO;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI 
 { 

@@ -1,17 +1,12 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Siemens.Presentation.Windows.Components.Controls;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.UI;
 using System.Data.OleDb;
-using Siemens.Fleet.KiscanCommonLibrary.Common;
 using System.Data;
-using Siemens.Presentation.Windows.Components.Navigator;
-using KISCAN_CSV_LIB_NS2;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
-using Siemens.Basic.Logging;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
@@ -220,7 +215,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		private string m_strDownloadMassMemory;
 		private System.Windows.Forms.CheckBox chkNightWorker;
 		private string m_strNightWorker;
-        private BusinessLayer.BOMasterData m_DrvWorkingDir;
         /// <summary>
         /// These three counters start at zero. They are ints rather than bools, so they can hold
         /// values other than 0 and 1.

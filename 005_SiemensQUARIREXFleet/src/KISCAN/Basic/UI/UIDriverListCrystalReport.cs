@@ -8,7 +8,6 @@ using System.Resources;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using System.Data;
 using BribeRix;
-using Siemens.QUARIREX.Fleet.KISCAN.UI;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI

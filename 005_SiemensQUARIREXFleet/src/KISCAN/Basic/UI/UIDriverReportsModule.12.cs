@@ -5,7 +5,6 @@ using System.Resources;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 
-using Siemens.QUARIREX.Fleet.KISCAN.BasicControls;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 

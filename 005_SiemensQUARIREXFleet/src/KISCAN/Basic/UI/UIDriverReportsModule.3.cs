@@ -2,12 +2,9 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.ApplicationMessage;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using CrystalDecisions.Shared;
-using Siemens.QUARIREX.Fleet.KISCAN.Toolbar;
-using MileageCalculator;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.UI;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI

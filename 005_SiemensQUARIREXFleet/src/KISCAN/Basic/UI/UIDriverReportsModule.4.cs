@@ -6,13 +6,8 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.BLL;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.BLL.Implementation;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.Common.DB;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.Common.Log;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.Common.MultiLanguage;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.Common.VILOGIC;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Crystal = CrystalDecisions.Windows.Forms;
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI

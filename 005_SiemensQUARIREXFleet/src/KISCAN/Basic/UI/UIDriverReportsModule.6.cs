@@ -15,8 +15,6 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.DataLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.Connection;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using BribeRix;
 

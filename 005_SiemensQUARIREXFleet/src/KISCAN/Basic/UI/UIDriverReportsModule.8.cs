@@ -10,15 +10,9 @@ using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using BribeRix;
-using KiscanBasic.UI;
-using KiscanCommon;
-using GenerateXMLStreamUI;
-using Siemens.QUARIREX.Fleet.KISCAN.API;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.CommonLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.Framework;
 
 #endregion
 

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.BasicVO;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 #endregion
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI

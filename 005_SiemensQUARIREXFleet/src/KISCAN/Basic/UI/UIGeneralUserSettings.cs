@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Resources;
-using Siemens.QUARIREX.KISCAN.Common;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {

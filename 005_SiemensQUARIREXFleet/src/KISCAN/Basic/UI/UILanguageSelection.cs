@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.BasicVO;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using System.Data;
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI

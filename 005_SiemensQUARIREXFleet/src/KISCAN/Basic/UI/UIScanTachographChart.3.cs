@@ -5,7 +5,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.Diagnostics;
 using AxSVCHARTCONTROLLib;
-using SVCHARTCONTROLLib;
 
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;

@@ -5,10 +5,8 @@ using System.Data;
 using System.IO;
 
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.Utilities;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.BL;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.DB;
 
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI

@@ -7,9 +7,7 @@ using System.IO;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
-using TisonicsDongle;
 using CrystalDecisions.CrystalReports.Engine;
-using Logica.TachoPro;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Data;
 
 
-using Siemens.QUARIREX.Fleet.KISCAN .Basic.Vo ;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.KISCAN .Basic.BusinessLayer ;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.UI;

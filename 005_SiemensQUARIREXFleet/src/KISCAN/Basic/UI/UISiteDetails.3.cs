@@ -6,10 +6,7 @@ using System.Xml.Xsl;
 using System.Data;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.CommonLibrary;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.Common.Datatype;
-using EclipseLibrary.Controls;
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
 	/// <summary>

@@ -4,7 +4,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 	using System.Windows.Forms;
 	using Siemens.QUARIREX.Fleet.KISCAN.Common;
 	using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
-	using Siemens.QUARIREX.Fleet.KISCAN.Common.Flags;
 	using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 	using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
     using System.Data;

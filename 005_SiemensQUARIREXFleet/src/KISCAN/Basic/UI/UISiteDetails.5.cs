@@ -2,8 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 
-using Siemens.Protal.GenericClasses;
-using Siemens.QUARIREX.Fleet.KISCAN.BasicVO;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 

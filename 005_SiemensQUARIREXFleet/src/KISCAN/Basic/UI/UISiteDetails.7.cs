@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Data;
 
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.Common;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {

@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using System.IO.Ports;
 
 
-using KiscanCommonLibrary.LogWriter;
-using KiscanCommonLibrary.ExceptionHandler;
 
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.UI;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;

@@ -7,7 +7,6 @@ using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.AppWindow;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
@@ -31,7 +30,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				currentCursor = Cursor.Current;
 				Cursor.Current = Cursors.WaitCursor;
 
-				DBGlobals			objDBGlobals = new DBGlobals();  
 
 				try
 				{

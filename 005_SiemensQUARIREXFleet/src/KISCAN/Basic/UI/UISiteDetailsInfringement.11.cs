@@ -1,11 +1,9 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using AxSHDocVw;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.VOManager;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.BOCode;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using System.Resources;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI

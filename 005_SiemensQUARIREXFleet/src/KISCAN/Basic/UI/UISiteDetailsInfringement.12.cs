@@ -5,7 +5,7 @@ using System.Data.OleDb;
 
 
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.BL;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI

@@ -20,21 +20,16 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
         #region Varaiable s
 
-        BOMasterData m_SiteDetailsBO = null;
-        BOMasterData m_NightWorkerBO = null;
         DataSet m_dsSiteDetails = null;
         DataSet m_dsSiteDrivers = null;
         DataSet m_dsSiteVehicles = null;
         DataSet m_dsSettings = null;
         DataSet m_dsCheckSite = null;
-        clsUI_V_FilePrevligesVO voPrivs = null;
         byte m_strWeeklyDatvolatility;
         byte m_strFortNightlyDatvolatility;
-        byte[] m_arrWorkingDays = new byte[8];
         bool m_bSaveonTabChange = false;
         bool m_bSaveSuccess = false;
         bool m_bShowTooltip = true;
-        bool m_bResult = false;
         int m_iCurRec = 0;
         int m_iSaveNow = 0;
         int m_iTbGeneralSaved = 0;
@@ -77,11 +72,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         string m_strMinWorkingTime = string.Empty;
         string m_strThresHold = string.Empty;
         string m_strTotalNightWorker = string.Empty;
-        string strDisplyRegulation = "1";
         DataGridTableStyle tablestyle_Driver = new DataGridTableStyle();
         DataGridTableStyle tablestyle_Vehicle = new DataGridTableStyle();
         ToolTip m_toolTipVehicleDetials = new ToolTip();
-        bool blnTimeStampError = false;
         DataSet DsTimestamp = new DataSet();
         DBMaster m_DBMaster = new DBMaster();
         DBGlobals objDBGlobals = new DBGlobals();

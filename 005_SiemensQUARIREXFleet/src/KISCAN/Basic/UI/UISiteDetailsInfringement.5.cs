@@ -3,9 +3,9 @@ using System.Windows.Forms;
 using System.Data;
 using System.Globalization;
 
-using Siemens.QUARIREX.Fleet.KISCAN.BusinessLayer;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.VO;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 
 using CrystalDecisions.Shared;

@@ -1,15 +1,10 @@
 using System;
 using System.Windows.Forms;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinesslayerVO;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.DataBaseLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.Global;
-using Siemens.QUARIREX.Fleet.KISCAN.Support.DBAccess;
 using System.Globalization;
 using System.Data;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.CommonLibrary;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
@@ -17,17 +12,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 	{
         #region Form Controls
 
-		internal System.Windows.Forms.Button cmdSave;
-		internal System.Windows.Forms.Button cmdClear;
-		internal System.Windows.Forms.Button cmdModify;
-		internal System.Windows.Forms.Button cmdDelete;
-		internal System.Windows.Forms.Button cmdAdd;
-		internal System.Windows.Forms.Button cmdLast;
-		internal System.Windows.Forms.Button cmdFirst;
-		internal System.Windows.Forms.Button cmdPrevious;
-        private System.Windows.Forms.TabControl tbcSite;
-        private System.Windows.Forms.Button cmdNext;
-        private System.Windows.Forms.TextBox txtReference;
        
         private MainWindow appWindow = null;
         #endregion

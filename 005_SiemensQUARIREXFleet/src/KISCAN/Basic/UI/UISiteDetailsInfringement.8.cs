@@ -4,7 +4,7 @@ using System.Data;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.VO;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
 	/// <summary>

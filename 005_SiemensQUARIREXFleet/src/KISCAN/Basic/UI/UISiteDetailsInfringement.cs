@@ -6,15 +6,8 @@ using CrystalDecisions.Shared;
 using System.Resources;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.MessageService;
-using Siemens.QUARIREX.Fleet.KISCAN.BasicDBLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.BasicBusinessLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.AnalysisBusinessLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.CommonUI;
-using Siemens.QUARIREX.Fleet.KISCAN.CommonLibrary;
-using Siemens.QUARIREX.Fleet.KISCAN.OfficeAnalysis;
-using Siemens.QUARIREX.Fleet.KISCAN.TachoImport;
-using Siemens.QUARIREX.Fleet.KISCAN.DriverCard;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
@@ -98,8 +91,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         private DataColumn dCol = new DataColumn();
         private long dColIndex = 0;
 
-        private Font m_Font;
-        private MainWindow appWindow;
         private System.Windows.Forms.Panel pnlContent;
         private System.Windows.Forms.Panel pnlContentNavBar;
         private System.Windows.Forms.Panel pnlCountryIdentifier;
@@ -122,26 +113,16 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         private Label lblMaxhours;
         private Label lblgoods;
         private Label lblpassanger;
-        private TextBox txtstarttime;
-        private TextBox txtFinishtime;
-        private TextBox txtMaxhours;
         /// <summary>
         /// The HGV start and finish times are separate fields from txtstarttime and txtFinishtime,
         /// so the two pairs can hold different values.
         /// </summary>
-        private TextBox txtstarttimeHGV;
-        private TextBox txtFinishtimeHGV;
         private Label lblDirective;
         private Label lblHolidayAllocation;
         private Label lblMinWorkingTime;
         private Label lblTotalNightWorkers;
         private Label lblThreshold;
-        private TextBox txtHolidayAllocation;
-        private TextBox txtMinWorkingTime;
-        private TextBox txtTotalNightWorkers;
         private TextBox txtThreshold;
-        private ComboBox cboDirective;
-        private NumericUpDown m_numMaxLength;
         private GroupBox grpbxWorkinghour;
 
         #endregion

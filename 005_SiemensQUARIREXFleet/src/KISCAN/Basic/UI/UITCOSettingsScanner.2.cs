@@ -9,7 +9,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
     using Siemens.QUARIREX.Fleet.KISCAN.Common;
     using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
     using Siemens.QUARIREX.Fleet.KISCAN;
-    using Siemens.QUARIREX.Fleet.KISCAN.DataStorageVO;
+    using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
     public partial class UITCOSettingsScanner
     {
         //User Tab Variables

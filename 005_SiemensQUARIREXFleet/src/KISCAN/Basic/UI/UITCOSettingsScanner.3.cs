@@ -14,88 +14,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 	public partial class UITCOSettingsScanner 
 	{
 		#region "GLOBAL DECLERATIONS"
-		private bool m_flag;
-		private bool m_bResult;
 
-		private DataSet m_dsFillCombo;
-		private DataSet m_dsComboFill;
 
 		//These Hash tables are used to maitian the values in the dropdown list
-		private Hashtable m_arrTachographIndex;
-		private Hashtable m_arrTachographName;
-		private Hashtable m_arrChart;
 
 		//To display in combofill
-		private bool m_bDriverNameFS;
-		private bool m_bDriverCodeFS;
-		private bool m_bshiftFS;
-		private bool m_bDrivingFS;
-		private bool m_bActiveFS;
-		private bool m_bPassiveFS;
-		private bool m_bRestingFS;
-		private bool m_bDistanceFS;
-		private bool m_bStartTime;
-		private bool m_bConsumptionFS;
-		private bool m_bNumberOfChartFS;
-		private bool m_bDateOfLastChartFS;
-		private bool m_bEndLocationFS;
-		private bool m_bEndOdometerFS;
-		private bool m_bDriverNameDO;
-		private bool m_bDriverCodeDO;
-		private bool m_bStartingTimeDO;
-		private bool m_bFinishTimeDO;
-		private bool m_bShiftDO;
-		private bool m_bDrivingDO;
-		private bool m_bActiveDO;
-		private bool m_bPassiveDO;
-		private bool m_bRestingDO;
-		private bool m_bDAPDO;
-		private bool m_bDistanceDO;
-		private bool m_bEnteredDistanceDO;
-		private bool m_bReadDistanceDO;
-		private bool m_bConsumptionDO;
-		private bool m_bVehicleAN;
-		private bool m_bOdometerAN;
-		private bool m_bLocationAN;
-		private bool m_bDistancePerModuleAN;
-		private bool m_bConsumptionAN;
-		private bool m_bEventsFaultsAN;
-		private bool m_bDoubleManningAN;
-		private bool m_bPortOperationAN;
-		private bool m_bOnlyForSelectedSiteAN;
-		private bool m_bLocationChartAN;
-		private bool m_bOdometerChartAN;
-		private bool m_bAutoChartOverLapAN;
-		private int m_iAutoChartOverLapAN;
-		private bool m_bInfringementWarningAllAN;
-		private bool m_bInsufficientBreakWarningAN;
-		private int m_iInsufficientBreakWarningAN;
-		private bool m_bExcessivrDrivingWarningAN;
-		private int m_iExcessivrDrivingWarningAN;
-		private bool m_bExcessiveDailyDrivingAN;
-		private bool m_bHighlightWaringAN;
-		private bool m_bWarningPopMessagesAN;
-		private bool m_bChartAnalyserAN;
-		private bool m_bKeyboardAN;
-		private bool m_bQFOSAN;
-		private bool m_bConsumptionNoneANS;
-		private bool m_bConsumptionTwoLANS;
-		private bool m_bConsumptionFiveLANS;
-		private int m_iFliterANS;
-		private bool m_bDateWeekANS;
-		private bool m_bDateDayANS;
-		private bool m_bPosition1ANS;
-		private bool m_bPosition2ANS;
-		private bool m_bPosition3ANS;
-		private bool m_bPosition4ANS;
-		private bool m_bPosition5ANS;
-		private bool m_bPosition6ANS;
-		private string m_strTachographANS;
-		private string m_strChartANS;
-		private bool m_bDialogANS;
-		private bool m_bApplyAutomaticANS;
 
-		int iRetValue;
 		#endregion
 
 		#region "LOAD PARAMETERS"

@@ -3,7 +3,6 @@ using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using System;
 using System.Windows.Forms;
 
-using Siemens.QUARIREX.Fleet.KISCAN.Common.ApplicationProtocol;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {

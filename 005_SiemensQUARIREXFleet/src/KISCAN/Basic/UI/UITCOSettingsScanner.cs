@@ -2,10 +2,7 @@ using System;
 using System.Windows.Forms;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.UI;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
-using Siemens.QUARIREX.Fleet.KISCAN.Common.Library;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
-using TachoCard;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.UI.Utility;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI

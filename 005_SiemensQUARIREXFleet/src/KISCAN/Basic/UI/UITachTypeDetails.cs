@@ -10,7 +10,7 @@ using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.UI;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer.Interfaces;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 #endregion
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI

@@ -2,16 +2,10 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.BL;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.Report;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.Files;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.UCL;
-using Siemens.QUARIREX.Fleet.KISCAN.Report;
-using Siemens.QUARIREX.Fleet.KISCAN.ControlManipulation.Tacho32Wrapper;
 using CrystalDecisions.CrystalReports.Engine;
-using SVCHARTCONTROLLib ;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {

@@ -2,9 +2,8 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.BusinessLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.DBLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.VO;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {

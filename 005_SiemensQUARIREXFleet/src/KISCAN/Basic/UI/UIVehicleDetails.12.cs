@@ -1,13 +1,10 @@
 using System;
 using System.Windows.Forms;
 using System.Data;
-using KISCAN_Common_Library;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 using CrystalDecisions.CrystalReports.Engine;
-using KISCAN_TIS_Interface;
-using KISCAN_Common_Library.clsLayer.Login;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {

@@ -2,10 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.Bll;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.Bo;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.TCO;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
@@ -21,7 +18,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
         #region DTCO
         
-        private System.Windows.Forms.TextBox txtDTCOEndDate;
 
         private void cmdDTCOEndDateClick(object sender, System.EventArgs e)
         {

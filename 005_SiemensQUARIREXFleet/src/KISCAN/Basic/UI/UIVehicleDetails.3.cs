@@ -5,47 +5,19 @@ using System.Resources;
 using System.Collections;
 using System.Security;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.BL.ControllerBL;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.BL;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
     public partial class UIVehicleDetails : System.Windows.Forms.Form
 	{
-		private DataSet dsVehicleDetails;
-		private DataSet dsSite;
-		private DataSet dsFillCombo;
-		private DataSet dsVehEquipment;
-		private DataSet dsEquipmentComment;
-		private DataSet dsTCODetails;
-		private DataSet dsDTCODetails;
-		VOPrivileges voPrivs;
-		int m_iCurRec, m_iSaveNow, iRetValue ;
-		bool m_bSaveonTabChange, m_bSaveSuccess ;
-		int m_iTbGeneralSaved, m_iTbEquipmentSaved, m_iTbLicenseSave, m_iSendToOriginalTab, m_iChangesMade;
-		bool m_bShowTooltip;
-		string m_strRegNo, m_strVehCode, m_strRegDate,m_strMake,m_strModel,m_strVIN,m_strLastODOEntry,m_strDtLastODOEntry,m_strAssignSite,m_strTransType,m_strComments,m_strEquipType,m_str2DrvTCO;
-		string m_strTCOType,m_strUsedTCOChart,m_strMeasRange,m_strConsRecord,m_strEquipComments,m_strRegCountry,m_strTyreSize,m_strPuchaseDt,m_strDisposalDt,m_strHarshBkBorder;
-		string m_strTargetCons,m_strFreightCap,m_strNetLoad,m_strMaxWeight,m_strGreenBandMin,m_strGreenBandMax,m_strIdleRangeMin,m_strIdleRangeMax,m_strRPMProfile,m_strSpdProfile,m_strStatusOne,m_strStatusOneValue,m_strStatusTwo,m_strStatusTwoValue;
-		string m_strEquipName;
-		bool m_bResult;
-		string m_strSiteCode;
-		int m_index;
-		int m_iSelIndex;
+		int iRetValue;
+		bool m_bSaveSuccess;
+		int m_iChangesMade;
 
-        System.Windows.Forms.ToolTip m_toolTipVehicleDetails;
-		Hashtable m_arrEquipmentType, m_arrMeasuringRange,m_arrTachographType,m_arrTransportType,m_arrUsedTcoChart;
-		string strDTCOAct,strEndDate,strStDate;
-		bool blnTimeStampError;
-		DataSet DsTimestamp;
-		private System.ComponentModel.Container components;
-        private DBMaster m_DBMaster;
-        private System.Windows.Forms.DataGridTableStyle m_tsEquipmentList;
-        private System.Windows.Forms.DataGridTableStyle m_tsCalibData;
-        string strOthers, strGoods, strPass;
-        bool blnDoubleClick;
 
         /// <summary>
         /// Frees the designer component container when disposing; the base form then releases its

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
-using KiscanBasicVO;
-using KiscanBasicBusinessLayer;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using System.Data;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using System.Globalization;

@@ -8,9 +8,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
 	using System.Resources;	
 	using System.Globalization;		
 	using Siemens.QUARIREX.Fleet.KISCAN.Common;
-	using Siemens.QUARIREX.Fleet.KISCAN.Security;
 	using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
-	using Siemens.QUARIREX.Fleet.KISCAN.DataLayer.BasicTableVO;
+	using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 	
 	
     /// <summary>

@@ -10,12 +10,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
     using System.Windows.Forms;
 
     using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
-    using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer.DashboardSPs;
+    using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
     using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
     using Siemens.QUARIREX.Fleet.KISCAN.Common;
     using System.Resources;
-    using Siemens.QUARIREX.Fleet.KISCAN.Common.CommonVO;
-    using Siemens.QUARIREX.Fleet.KISCAN.Common.CommonUI;
 
     #endregion
 

@@ -12,7 +12,6 @@ using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using AxSVDOTachoSmartCardLib;
 using System.Runtime.CompilerServices;
 using Crystal = CrystalDecisions.Shared;
-using TISInterface;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {

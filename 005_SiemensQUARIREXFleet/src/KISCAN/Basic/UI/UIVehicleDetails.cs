@@ -4,10 +4,7 @@ using System.Windows.Forms;
 using System.Net.Sockets;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.Utility;
 using System.Resources;
-using Siemens.QUARIREX.Fleet.KISCAN.Common.Utility;
-using Siemens.QUARIREX.Fleet.KISCAN.Common.Operation;
 
 
 
@@ -175,7 +172,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		/// private fields around them.
 		/// </summary>
 		BOMasterData m_VehDetailsBO;
-		VOVehicle m_VehicleVO;
 		DateTime m_dtCurrentDate;
 		private System.Windows.Forms.TextBox txtDTCOEndDate;
 		private System.Windows.Forms.Label lblDTCOEndDate;

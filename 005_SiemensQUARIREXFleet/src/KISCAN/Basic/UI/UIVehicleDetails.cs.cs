@@ -3,16 +3,10 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Windows.Forms;
-using SVMConversions;
-using Siemens.QUARIREX.Fleet.KISCAN.DBLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DataAccessLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.Common.LogicalLayer;
-using TISInterface = Siemens.QUARIREX.Fleet.KISCAN.TISInterface;
-using GetBinaryStream;
-using GenerateXMLStreamApp;
 #endregion //USING DIRECTIVES
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI

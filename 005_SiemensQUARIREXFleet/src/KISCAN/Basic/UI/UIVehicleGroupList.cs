@@ -7,7 +7,6 @@ using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using System.Data;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.UIServices.Driver;
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
     /// <summary>

@@ -11,7 +11,6 @@ using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.UI;  
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer; 
-using Siemens.QUARIREX.Fleet.KISCAN.ZentaRio;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {

@@ -3,14 +3,14 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Windows.Forms;
-using Siemens.QUARIREX.Fleet.DORLEVAN.Common;
-using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.VO;
+using Siemens.QUARIREX.Fleet.KISCAN.Common;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using System.IO;
 using System.Text;
 using System.Xml;
 using System.Globalization;
 
-namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.DBLayer
+namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 {
 	public partial class DBUtilities
 	{
@@ -78,7 +78,7 @@ namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.DBLayer
 						progbar.progressBar1.Maximum =10000; 
 						progbar.progressBar1.Step = 1;
 											
-						string strTISCommonPath = RegistryHandler.ReadValueLM("TISOFFICE_HOME","SOFTWARE\\QUARIREX\\TISOFFICE\\Common");
+						string strTISCommonPath = RegistryHandler.ReadValueLM("TISOffice_HOME","SOFTWARE\\QUARIREX\\TISOffice\\Common");
 						string strWorkingDir = strTISCommonPath + "\\DBScripts";
 					
 						StringBuilder strQ = new StringBuilder();

@@ -1,0 +1,26 @@
+namespace BribeRix {
+    using CrystalDecisions.CrystalReports.Engine;
+
+    /// <summary>
+    /// Report class of the DriverListReport report. Its layout (DriverListReport.rpt) is not part of the sources;
+    /// the report takes its data, formula fields and subreports from the code that fills it.
+    /// </summary>
+    public class DriverListReport : ReportClass {
+
+        public DriverListReport() {
+        }
+
+        /// <summary>
+        /// Name of the embedded .rpt definition. The setter ignores assigned values, so the name
+        /// stays fixed.
+        /// </summary>
+        public override string ResourceName {
+            get {
+                return "DriverListReport.rpt";
+            }
+            set {
+                // do nothing
+            }
+        }
+    }
+}

@@ -1,0 +1,26 @@
+namespace BribeRix {
+    using CrystalDecisions.CrystalReports.Engine;
+
+    /// <summary>
+    /// Report class of the RptDrvEvntFault report. Its layout (RptDrvEvntFault.rpt) is not part of the sources;
+    /// the report takes its data, formula fields and subreports from the code that fills it.
+    /// </summary>
+    public class RptDrvEvntFault : ReportClass {
+
+        public RptDrvEvntFault() {
+        }
+
+        /// <summary>
+        /// Name of the embedded .rpt definition. The setter ignores assigned values, so the name
+        /// stays fixed.
+        /// </summary>
+        public override string ResourceName {
+            get {
+                return "RptDrvEvntFault.rpt";
+            }
+            set {
+                // do nothing
+            }
+        }
+    }
+}

@@ -1,0 +1,26 @@
+namespace BribeRix {
+    using CrystalDecisions.CrystalReports.Engine;
+
+    /// <summary>
+    /// Report class of the rptDrvActP report. Its layout (rptDrvActP.rpt) is not part of the sources;
+    /// the report takes its data, formula fields and subreports from the code that fills it.
+    /// </summary>
+    public class rptDrvActP : ReportClass {
+
+        public rptDrvActP() {
+        }
+
+        /// <summary>
+        /// Name of the embedded .rpt definition. The setter ignores assigned values, so the name
+        /// stays fixed.
+        /// </summary>
+        public override string ResourceName {
+            get {
+                return "rptDrvActP.rpt";
+            }
+            set {
+                // do nothing
+            }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Data;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
+using Siemens.QUARIREX.Fleet.KISCAN.Common;
+namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer
+{
+	/// <summary>
+	/// The DORLEVAN screens' business object: the same operations as KISCAN's, on the same data layer.
+	/// </summary>
+	public class BOSettings : Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer.BOSettings
+	{
+	}
+}

@@ -1,0 +1,199 @@
+namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.VO
+{
+	/// <summary>
+	/// Company details for creating or updating a company and its database: the
+	/// account (CompanyID), the database name and the company settings.
+	/// </summary>
+	public class VOCompanyDetails
+	{
+		private string m_strCompanyID;
+		private string m_strDBName;
+		private string m_strCompanyCode;
+		private string m_strCompanyDescription;
+		private string m_strAddress1;
+		private string m_strAddress2;
+		private string m_strPostalcode;
+		private string m_strCity;
+		private string m_strEMail;
+		private string m_strTelephone;
+		private string m_strFAX;
+		private string m_strContact;
+		private string m_strCountryCode;
+		private string m_strTimeZone;
+		private string m_strTimeZoneOffset;
+		private string m_strDefSiteCode;
+		private string m_strFileExtn;
+		private string m_strFileExtnDC;
+		private string m_strFileExtnVU;
+		private bool m_bDaylightChange;
+		private ushort m_usStorageMonths;
+		private ushort m_usRemindAfter;
+		private ushort m_usIFSVUFile;
+		private ushort m_usIFSDCFile;
+		private ushort m_usIFSSVFile;
+		private ushort m_usArchiveVUFile;
+		private ushort m_usArchiveDCFile;
+
+		public string CompanyID
+		{
+			get { return m_strCompanyID; }
+			set { m_strCompanyID = value; }
+		}
+
+		public string DBName
+		{
+			get { return m_strDBName; }
+			set { m_strDBName = value; }
+		}
+
+		public string CompanyCode
+		{
+			get { return m_strCompanyCode; }
+			set { m_strCompanyCode = value; }
+		}
+
+		public string CompanyDescription
+		{
+			get { return m_strCompanyDescription; }
+			set { m_strCompanyDescription = value; }
+		}
+
+		public string Address1
+		{
+			get { return m_strAddress1; }
+			set { m_strAddress1 = value; }
+		}
+
+		public string Address2
+		{
+			get { return m_strAddress2; }
+			set { m_strAddress2 = value; }
+		}
+
+		public string Postalcode
+		{
+			get { return m_strPostalcode; }
+			set { m_strPostalcode = value; }
+		}
+
+		public string City
+		{
+			get { return m_strCity; }
+			set { m_strCity = value; }
+		}
+
+		public string EMail
+		{
+			get { return m_strEMail; }
+			set { m_strEMail = value; }
+		}
+
+		public string Telephone
+		{
+			get { return m_strTelephone; }
+			set { m_strTelephone = value; }
+		}
+
+		public string FAX
+		{
+			get { return m_strFAX; }
+			set { m_strFAX = value; }
+		}
+
+		public string Contact
+		{
+			get { return m_strContact; }
+			set { m_strContact = value; }
+		}
+
+		public string CountryCode
+		{
+			get { return m_strCountryCode; }
+			set { m_strCountryCode = value; }
+		}
+
+		public string TimeZone
+		{
+			get { return m_strTimeZone; }
+			set { m_strTimeZone = value; }
+		}
+
+		public string TimeZoneOffset
+		{
+			get { return m_strTimeZoneOffset; }
+			set { m_strTimeZoneOffset = value; }
+		}
+
+		public string DefSiteCode
+		{
+			get { return m_strDefSiteCode; }
+			set { m_strDefSiteCode = value; }
+		}
+
+		public string FileExtn
+		{
+			get { return m_strFileExtn; }
+			set { m_strFileExtn = value; }
+		}
+
+		public string FileExtnDC
+		{
+			get { return m_strFileExtnDC; }
+			set { m_strFileExtnDC = value; }
+		}
+
+		public string FileExtnVU
+		{
+			get { return m_strFileExtnVU; }
+			set { m_strFileExtnVU = value; }
+		}
+
+		public bool DaylightChange
+		{
+			get { return m_bDaylightChange; }
+			set { m_bDaylightChange = value; }
+		}
+
+		public ushort StorageMonths
+		{
+			get { return m_usStorageMonths; }
+			set { m_usStorageMonths = value; }
+		}
+
+		public ushort RemindAfter
+		{
+			get { return m_usRemindAfter; }
+			set { m_usRemindAfter = value; }
+		}
+
+		public ushort IFSVUFile
+		{
+			get { return m_usIFSVUFile; }
+			set { m_usIFSVUFile = value; }
+		}
+
+		public ushort IFSDCFile
+		{
+			get { return m_usIFSDCFile; }
+			set { m_usIFSDCFile = value; }
+		}
+
+		public ushort IFSSVFile
+		{
+			get { return m_usIFSSVFile; }
+			set { m_usIFSSVFile = value; }
+		}
+
+		public ushort ArchiveVUFile
+		{
+			get { return m_usArchiveVUFile; }
+			set { m_usArchiveVUFile = value; }
+		}
+
+		public ushort ArchiveDCFile
+		{
+			get { return m_usArchiveDCFile; }
+			set { m_usArchiveDCFile = value; }
+		}
+	}
+}
