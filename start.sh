@@ -37,7 +37,12 @@ layout() {
 	mkdir -p "$HOME_DIR/Bin" "$HOME_DIR/Log"
 	cp -f "$ROOT"/005_SiemensQUARIREXFleet/bin/Debug/*.{dll,exe} "$HOME_DIR/Bin/" 2>/dev/null
 	cp -f "$ROOT"/006_UpgradeDatabase/bin/Debug/*.{dll,exe} "$HOME_DIR/Bin/" 2>/dev/null
-	[ -d "$ROOT/005_SiemensQUARIREXFleet/Resources" ] && cp -rf "$ROOT/005_SiemensQUARIREXFleet/Resources" "$HOME_DIR/"
+	# The string resources (ResourcePath/LanguageFileName): the program's texts and the file viewer's
+	# labels (002), which the program hands to ResourceHandlerXML under the same settings.
+	mkdir -p "$HOME_DIR/Resources"
+	awk -F= '!/^#/ && NF && !seen[$1]++' "$ROOT/005_SiemensQUARIREXFleet/Resources/TISOffice.txt" \
+		"$ROOT/002_GenerateXMLStream/Resources/FileViewer.txt" > "$RUN/TISOffice.txt" &&
+	resgen "$RUN/TISOffice.txt" "$HOME_DIR/Resources/TISOffice.resources" >/dev/null || return 1
 	[ -d "$ROOT/005_SiemensQUARIREXFleet/DBScripts" ] && cp -rf "$ROOT/005_SiemensQUARIREXFleet/DBScripts" "$HOME_DIR/"
 	return 0
 }

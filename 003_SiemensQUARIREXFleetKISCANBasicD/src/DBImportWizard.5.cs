@@ -654,5 +654,144 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				return -602;
 			}
 		}
+
+		/// <summary>
+		/// Fills dsIWOptions with the import wizard's archive options of the operator (parameter
+		/// code 19), ordered by name, so that the driver card option comes first. Returns 0, the
+		/// SQL Server error number on a SqlException, and -602 otherwise.
+		/// </summary>
+		public int GetImportWizardArchiveOptions(string strUserID, ref DataSet dsIWOptions)
+		{
+			try
+			{
+				SqlConnection objSqlConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL", "SQLFlag");
+				string strQuery = "SELECT a.KF_PARAM_CODE,a.KF_PARAM_NAME,a.KF_PARAM_VALUE,a.KF_UPDATE_USER,a.KF_UPDATE_DATE FROM KT_PARAM_SETTINGS a WHERE a.KF_PARAM_CODE = 19 AND a.KF_OPER_CODE = @OperCode " +
+					"AND a.KF_PARAM_NAME IN ('DCProcNewAutoArchive','VUProcNewAutoArchive','VUArchiveBlock','VUSpeedBlockArchive','VUEventFaultBlockArchive','VUTechnicalBlockArchive') ORDER BY a.KF_PARAM_NAME";
+				Logger.GetInstance().Log("Query = " + strQuery, "GetImportWizardArchiveOptions", "DBImportWizard");
+				SqlDataAdapter objSqlDataAdapter = new SqlDataAdapter(strQuery, objSqlConnection);
+				objSqlDataAdapter.SelectCommand.Parameters.AddWithValue("@OperCode", strUserID ?? string.Empty);
+				dsIWOptions = new DataSet();
+				objSqlDataAdapter.Fill(dsIWOptions, "KT_PARAM_SETTINGS");
+				return 0;
+			}
+			catch (SqlException sqlex)
+			{
+				Logger.GetInstance().Log("Error :" + sqlex.Message, "GetImportWizardArchiveOptions", "DBImportWizard");
+				return sqlex.Number;
+			}
+			catch (Exception ex)
+			{
+				Logger.GetInstance().Log("Error :" + ex.Message, "GetImportWizardArchiveOptions", "DBImportWizard");
+				return -602;
+			}
+		}
+
+		/// <summary>
+		/// Saves the driver card tab of the import wizard options (parameter code 17, read by
+		/// GetImportWizardOptions). Return codes as in SaveOptions.
+		/// </summary>
+		public int SaveIWizardDC(string strUserID, VOImportWizardOptions voOptions)
+		{
+			return SaveOptions("SaveIWizardDC", "17", "0", voOptions.dtIWopt,
+				new string[] { "DCProcNewDCAuto", "DCContAct", "DCEvents", "DCFaults", "DCBirthDate", "DCDriveLic", "DCPromptUnknownVeh", "DCAssignBlkVeh",
+					"DCIgnoreUnknownVeh", "DCAutoAdjChart", "DCAutoAdjChartval", "DCMaxShiftVal", "DCIncludSucc", "DCAddUnDriver", "DCAddUnVehicle" },
+				new object[] { voOptions.autoProcessNewDCFiles, voOptions.ImportDCCtrlActivities, voOptions.ImportDCEvents, voOptions.ImportDCFaults, voOptions.updateBirtDate,
+					voOptions.updatedriverLisc, voOptions.unknownVehPrompt, voOptions.unknownVehAssignBlank, voOptions.unknownVehIgnore, voOptions.autoAdjustChartDC,
+					voOptions.minDCChartAdjust, voOptions.maxDCChartadjust, voOptions.includeSuccessDCfiles, voOptions.addUnknownDriverDC, voOptions.unknownVehicleAddDC });
+		}
+
+		public int SaveIWizardVU(string strUserID, VOImportWizardOptions voOptions)
+		{
+			return SaveOptions("SaveIWizardVU", "17", "0", voOptions.dtIWopt,
+				new string[] { "VUProcNewVUAuto", "VUContAct", "VUEvents", "VUFaults", "VUPromptUnknownDriv", "VUIgnoreUnknownDriv", "VUIncludSucc", "VUAddUnVehicle",
+					"VUIgnoreDrvCardAct", "VUIgnoreDrvCardActVal", "VUAddUnDriver" },
+				new object[] { voOptions.autoProcessNewVUFiles, voOptions.ImportVUCtrlActivities, voOptions.ImportVUEvents, voOptions.ImportVUFaults, voOptions.unknownDrivPrompt,
+					voOptions.unknownDrivIgnore, voOptions.includeSuccessVUfiles, voOptions.addUnknownVehicleVU, voOptions.ignDrvActVU, voOptions.ignDrvActVUVal, voOptions.unknownDriverAddVU });
+		}
+
+		public int SaveIWizardSV(string strUserID, VOImportWizardOptions voOptions)
+		{
+			return SaveOptions("SaveIWizardSV", "17", "0", voOptions.dtIWopt,
+				new string[] { "SVProcNewAuto", "SVPromptUnknownDriv", "SVIgnoreUnknownDriv", "SVIncludSucc", "SVSplDataBlock", "SVDetailedDataBlock" },
+				new object[] { voOptions.processNewSVfiles, voOptions.unknownSVDrivPrompt, voOptions.unknownSVDrivIgnore, voOptions.successSV, voOptions.bspecialDataBlkSV, voOptions.bdetailedDataBlkSV });
+		}
+
+		public int SaveIWizardArchDC(string strUserID, VOImportArchiveOptions voOptions)
+		{
+			return SaveOptions("SaveIWizardArchDC", "19", strUserID, voOptions.dtIWAOpt,
+				new string[] { "DCProcNewAutoArchive" }, new object[] { voOptions.ProcessNewDCFilesAuto });
+		}
+
+		public int SaveIWizardArchVU(string strUserID, VOImportArchiveOptions voOptions)
+		{
+			return SaveOptions("SaveIWizardArchVU", "19", strUserID, voOptions.dtIWAOpt,
+				new string[] { "VUProcNewAutoArchive", "VUArchiveBlock", "VUSpeedBlockArchive", "VUEventFaultBlockArchive", "VUTechnicalBlockArchive" },
+				new object[] { voOptions.ProcessNewVUFilesAuto, voOptions.VUArchiveBlock, voOptions.VUSpeedBlock, voOptions.VUEventFaultBlock, voOptions.VUTechnicalBlock });
+		}
+
+		/// <summary>
+		/// Writes the named parameters of one options tab in one transaction, adding a name that is
+		/// not stored yet. dtStamp is the update date the page read; when one of the names was
+		/// saved after it, nothing is written and -613 is returned. The new update date is kept to
+		/// the second, as the page reads it back through its text. Returns 0, -613, the SQL Server
+		/// error number on a SqlException, and -602 otherwise.
+		/// </summary>
+		private int SaveOptions(string strMethod, string strParamCode, string strOperCode, DateTime dtStamp, string[] arNames, object[] arValues)
+		{
+			SqlTransaction objTrans = null;
+			try
+			{
+				Logger.GetInstance().Log("Enter Function", strMethod, "DBImportWizard");
+				SqlConnection objSqlConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL", "SQLFlag");
+				objTrans = objSqlConnection.BeginTransaction();
+				string strNames = "";
+				SqlCommand objCommand = new SqlCommand("", objSqlConnection, objTrans);
+				for (int i = 0; i < arNames.Length; i++)
+				{
+					strNames += (i > 0 ? "," : "") + "@Name" + i;
+					objCommand.Parameters.AddWithValue("@Name" + i, arNames[i]);
+				}
+				objCommand.CommandText = "SELECT COUNT(*) FROM KT_PARAM_SETTINGS WHERE KF_PARAM_CODE = @Code AND KF_OPER_CODE = @OperCode AND KF_PARAM_NAME IN (" + strNames + ") AND KF_UPDATE_DATE > @Stamp";
+				objCommand.Parameters.AddWithValue("@Code", strParamCode);
+				objCommand.Parameters.AddWithValue("@OperCode", strOperCode ?? string.Empty);
+				objCommand.Parameters.AddWithValue("@Stamp", dtStamp);
+				if (Convert.ToInt32(objCommand.ExecuteScalar()) > 0)
+				{
+					objTrans.Rollback();
+					return -613;
+				}
+				DateTime dtNow = DateTime.Now;
+				dtNow = dtNow.AddTicks(-(dtNow.Ticks % TimeSpan.TicksPerSecond));
+				for (int i = 0; i < arNames.Length; i++)
+				{
+					objCommand = new SqlCommand("UPDATE KT_PARAM_SETTINGS SET KF_PARAM_VALUE = @Value, KF_UPDATE_USER = @User, KF_UPDATE_DATE = @Now WHERE KF_PARAM_CODE = @Code AND KF_OPER_CODE = @OperCode AND KF_PARAM_NAME = @Name", objSqlConnection, objTrans);
+					objCommand.Parameters.AddWithValue("@Value", Convert.ToString(arValues[i]));
+					objCommand.Parameters.AddWithValue("@User", Globals.UserCode);
+					objCommand.Parameters.AddWithValue("@Now", dtNow);
+					objCommand.Parameters.AddWithValue("@Code", strParamCode);
+					objCommand.Parameters.AddWithValue("@OperCode", strOperCode ?? string.Empty);
+					objCommand.Parameters.AddWithValue("@Name", arNames[i]);
+					if (objCommand.ExecuteNonQuery() == 0)
+					{
+						objCommand.CommandText = "INSERT INTO KT_PARAM_SETTINGS (KF_PARAM_CODE, KF_PARAM_NAME, KF_OPER_CODE, KF_PARAM_VALUE, KF_UPDATE_USER, KF_UPDATE_DATE) VALUES (@Code, @Name, @OperCode, @Value, @User, @Now)";
+						objCommand.ExecuteNonQuery();
+					}
+				}
+				objTrans.Commit();
+				return 0;
+			}
+			catch (SqlException sqlex)
+			{
+				if (objTrans != null) objTrans.Rollback();
+				Logger.GetInstance().Log("Error :" + sqlex.Message, strMethod, "DBImportWizard");
+				return sqlex.Number;
+			}
+			catch (Exception ex)
+			{
+				if (objTrans != null) objTrans.Rollback();
+				Logger.GetInstance().Log("Error :" + ex.Message, strMethod, "DBImportWizard");
+				return -602;
+			}
+		}
 	}
 }

@@ -5,7 +5,6 @@ using System.Data;
 
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using KiscanBasicVO = Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.Utility;
 using System.Globalization;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer

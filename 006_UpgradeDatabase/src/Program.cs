@@ -7,6 +7,7 @@ using System.Text;
 using System.Xml;
 using System.Runtime.InteropServices;
 using System.Data;
+using Siemens.QUARIREX.Fleet.KISCAN.Common;
 
 namespace Upgrade_Database
 {

@@ -6,8 +6,8 @@ using Siemens.QUARIREX.Fleet.KISCAN.Common;
 namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer
 {
 	/// <summary>
-	/// The DORLEVAN chart screen's business object: the KISCAN operations, and the site, driver
-	/// and chart lists handed back as value objects built from the data layer's rows.
+	/// The DORLEVAN chart screen's business object: the KISCAN operations, the site and driver
+	/// lists through out arrays, and the chart list as value objects built from the data layer's rows.
 	/// </summary>
 	public class BOTachograph : Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer.BOTachograph
 	{
@@ -25,45 +25,16 @@ namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer
 			return dbCall.GetLastModifiedTimeOfChart(chartcode, ref ds);
 		}
 
-		/// <summary>The sites the operator may see, one VOSiteTag each (KF_SITE_CODE).</summary>
 		public int GetSiteList(out VOSiteTag[] out_arrSites, string p_strOrderBy)
 		{
-			DBTachograph dbCall = new DBTachograph();
-			DataSet dsSites = new DataSet();
 			out_arrSites = new VOSiteTag[0];
-			int nResult = dbCall.GetSiteList(ref dsSites, p_strOrderBy);
-			if (nResult != 0 || dsSites.Tables.Count == 0)
-				return nResult;
-			DataRowCollection rows = dsSites.Tables[0].Rows;
-			out_arrSites = new VOSiteTag[rows.Count];
-			for (int i = 0; i < rows.Count; i++)
-			{
-				out_arrSites[i] = new VOSiteTag();
-				out_arrSites[i].SiteCode = Convert.ToInt32(rows[i]["KF_SITE_CODE"]);
-			}
-			return 0;
+			return GetSiteList(ref out_arrSites, p_strOrderBy);
 		}
 
-		/// <summary>The drivers of the site, one VODriverTag each.</summary>
 		public int GetDriverList(long p_lSiteCode, out VODriverTag[] out_arrDrivers, string p_strOrderBy)
 		{
-			DBTachograph dbCall = new DBTachograph();
-			DataSet dsDrivers = new DataSet();
 			out_arrDrivers = new VODriverTag[0];
-			int nResult = dbCall.GetDriverList(ref dsDrivers, p_lSiteCode, p_strOrderBy);
-			if (nResult != 0 || dsDrivers.Tables.Count == 0)
-				return nResult;
-			DataRowCollection rows = dsDrivers.Tables[0].Rows;
-			out_arrDrivers = new VODriverTag[rows.Count];
-			for (int i = 0; i < rows.Count; i++)
-			{
-				out_arrDrivers[i] = new VODriverTag();
-				out_arrDrivers[i].DriverCode = Convert.ToInt32(rows[i]["KF_DRV_CODE"]);
-				out_arrDrivers[i].Reference = Convert.ToString(rows[i]["KF_DRV_ID_NO"]);
-				out_arrDrivers[i].ForeName = Convert.ToString(rows[i]["KF_FOR_NM"]);
-				out_arrDrivers[i].SurName = Convert.ToString(rows[i]["KF_SUR_NM"]);
-			}
-			return 0;
+			return GetDriverList(p_lSiteCode, ref out_arrDrivers, p_strOrderBy);
 		}
 
 		/// <summary>

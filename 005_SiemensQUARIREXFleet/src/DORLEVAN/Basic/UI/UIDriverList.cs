@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Common;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
-using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.DBLayer;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI

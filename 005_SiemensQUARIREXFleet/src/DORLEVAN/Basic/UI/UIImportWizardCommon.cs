@@ -8,7 +8,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 	using System.Windows.Forms;
 	using Siemens.QUARIREX.Fleet.DORLEVAN.Common;
 	using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer;
-	using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.DBLayer;
+	using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 		
 	/// <summary>
 	/// Summary description for UIImportWizardCommon.

@@ -8,7 +8,7 @@ using System.ComponentModel;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Common;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
-using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.DBLayer;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {

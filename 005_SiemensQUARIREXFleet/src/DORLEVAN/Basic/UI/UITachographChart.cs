@@ -6,7 +6,7 @@ using System.Data;
 using System.Resources;
 using System.Threading;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
-using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.DBLayer;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Common;
 

@@ -13,6 +13,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 	/// </summary>
 	public class BOMasterData
 	{
+		public int CheckAssociatedDTCOArchiveFile(String strDTCOid)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.CheckAssociatedDTCOArchiveFile(strDTCOid);
+		}
+
 		public int CheckAssociatedDrvArchiveFile(int inDrvCode)
 		{
 			DBMaster dbCall = new DBMaster();
@@ -23,6 +29,18 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 		{
 			DBMaster dbCall = new DBMaster();
 			return dbCall.CheckAssociatedVehArchiveFile(inVehCode);
+		}
+
+		public int CheckChartExists(VOVehicle inVOVehicle)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.CheckChartExists(inVOVehicle);
+		}
+
+		public int CheckDTCOExist(int inVehCode)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.CheckDTCOExist(inVehCode);
 		}
 
 		public int CheckDriverAssigned(int inSiteCode)
@@ -49,16 +67,64 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			return dbCall.CheckDriverGrpAssignedtoDriver(inDrvCode);
 		}
 
+		public int CheckDuplicateDriver(string inSurname, string inForename, string inDriverCode)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.CheckDuplicateDriver(inSurname, inForename, inDriverCode);
+		}
+
 		public int CheckDuplicateDriverGrpCode(string inDriverGrpCode)
 		{
 			DBMaster dbCall = new DBMaster();
 			return dbCall.CheckDuplicateDriverGrpCode(inDriverGrpCode);
 		}
 
+		public int CheckDuplicateDriverReference(string inDriverReference)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.CheckDuplicateDriverReference(inDriverReference);
+		}
+
+		public int CheckDuplicateLicense(string inNumber, string inState, string inAuthority)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.CheckDuplicateLicense(inNumber, inState, inAuthority);
+		}
+
+		public int CheckDuplicateSite(string inSiteName)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.CheckDuplicateSite(inSiteName);
+		}
+
+		public int CheckDuplicateSiteReference(string inSiteReference)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.CheckDuplicateSiteReference(inSiteReference);
+		}
+
+		public int CheckDuplicateVehicle(string inVehicleRegNo, string inSiteName)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.CheckDuplicateVehicle(inVehicleRegNo, inSiteName);
+		}
+
+		public int CheckDuplicateVehicleCode(string inVehicleCode)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.CheckDuplicateVehicleCode(inVehicleCode);
+		}
+
 		public int CheckDuplicateVehicleGrpCode(string inVehicleGrpCode)
 		{
 			DBMaster dbCall = new DBMaster();
 			return dbCall.CheckDuplicateVehicleGrpCode(inVehicleGrpCode);
+		}
+
+		public int CheckFileStatusDTCO(string strDTCOID)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.CheckFileStatusDTCO(strDTCOID);
 		}
 
 		public int CheckFileStatusDriver(int iDrvCode)
@@ -83,6 +149,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 		{
 			DBMaster dbCall = new DBMaster();
 			return dbCall.CheckSiteAssigned(strSiteCode);
+		}
+
+		public int CheckStartDateRange(VOVehicle inVOVehicle)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.CheckStartDateRange(inVOVehicle);
 		}
 
 		public int CheckVehicleAssigned(int inSiteCode)
@@ -115,6 +187,18 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			return dbCall.CheckVehicleGrpAssignedtoVehicle(inVehCode);
 		}
 
+		public int CheckWorkingDirectiveAssigned(string strSiteCode)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.CheckWorkingDirectiveAssigned(strSiteCode);
+		}
+
+		public int DeleteDTCO(String strDTCOid)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.DeleteDTCO(strDTCOid);
+		}
+
 		public int DeleteDriver(int gridRowIndex, ref DataSet dSetDrvList)
 		{
 			DBMaster dbCall = new DBMaster();
@@ -131,6 +215,24 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 		{
 			DBMaster dbCall = new DBMaster();
 			return dbCall.DeleteDrvGrp(gridRowIndex, ref dSetDrvGrpList);
+		}
+
+		public int DeleteEquipmentDetails(int iVehCode, int iEquipCode, string strEquipName)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.DeleteEquipmentDetails(iVehCode, iEquipCode, strEquipName);
+		}
+
+		public int DeleteLicense(int gridRowIndex, string m_drvCode, ref DataSet dSetLicense)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.DeleteLicense(gridRowIndex, m_drvCode, ref dSetLicense);
+		}
+
+		public int DeleteNightWorker(int iSiteCode)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.DeleteNightWorker(iSiteCode);
 		}
 
 		public int DeleteSite(int gridRowIndex, ref DataSet dSetSiteList)
@@ -157,10 +259,22 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			return dbCall.DeleteVehiclesVehGrp(gridRowIndex, ref dSetVehGrpList);
 		}
 
+		public int FillAssignedDrivers(string instrSiteName, ref DataSet dsSiteDrivers)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.FillAssignedDrivers(instrSiteName, ref dsSiteDrivers);
+		}
+
 		public int FillAssignedDrvrs(ref DataSet dSetDrvGrp, string DrvGrpID)
 		{
 			DBMaster dbCall = new DBMaster();
 			return dbCall.FillAssignedDrvrs(ref dSetDrvGrp, DrvGrpID);
+		}
+
+		public int FillAssignedVehicles(string instrSiteName, ref DataSet dsSiteVehicles)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.FillAssignedVehicles(instrSiteName, ref dsSiteVehicles);
 		}
 
 		public int FillAssignedVehiclesList(ref DataSet dSetVehGrp, string VehGrpID)
@@ -217,6 +331,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			return dbCall.FillVehicleBySite(ref dAvlVhl, strSiteID);
 		}
 
+		public int FillcboTransportType(string strVehicle, ref string strTransportType)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.FillcboTransportType(strVehicle, ref strTransportType);
+		}
+
 		public int GetAppInfo(ref string ModNumber)
 		{
 			DBMaster dbCall = new DBMaster();
@@ -227,6 +347,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 		{
 			DBMaster dbCall = new DBMaster();
 			return dbCall.GetAppName(ref strModuleNumber, ref strModuleName);
+		}
+
+		public int GetCardInfo(int inDriverCode, ref DataSet indsCardInfo)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.GetCardInfo(inDriverCode, ref indsCardInfo);
 		}
 
 		public int GetCountry(ref DataSet indsCountry)
@@ -265,6 +391,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			return dbCall.GetEquipmentType(ref dsEquipMaster);
 		}
 
+		public int GetLicenseInfo(int inDriverCode, ref DataSet indsLicenseInfo)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.GetLicenseInfo(inDriverCode, ref indsLicenseInfo);
+		}
+
 		public int GetLicenseType(ref DataSet indsLicenseType)
 		{
 			DBMaster dbCall = new DBMaster();
@@ -283,10 +415,22 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			return dbCall.GetServerDate(ref dtCurr);
 		}
 
+		public int GetSiteList(ref DataSet dSetSites)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.GetSiteList(ref dSetSites);
+		}
+
 		public int GetSitePanelList(ref DataSet dSetSites)
 		{
 			DBMaster dbCall = new DBMaster();
 			return dbCall.GetSitePanelList(ref dSetSites);
+		}
+
+		public int GetTotalNightWorker()
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.GetTotalNightWorker();
 		}
 
 		public int GetTransportType(ref DataSet indsTransportType)
@@ -313,10 +457,40 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			return dbCall.GetVehicleList(m_SiteID, ref dSetVehList);
 		}
 
+		public int InsertTBLicense(ref VODriver inVODriver)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.InsertTBLicense(ref inVODriver);
+		}
+
+		public int LoadDTCODetails(string strVehcode, string strStDate, string strDTCOID, ref DataSet dsTCODetails)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.LoadDTCODetails(strVehcode, strStDate, strDTCOID, ref dsTCODetails);
+		}
+
+		public int LoadEquipmentInfo(int inVehicleCode, ref DataSet dsVehEquipment)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.LoadEquipmentInfo(inVehicleCode, ref dsVehEquipment);
+		}
+
+		public int LoadTachographDetails(int inVehicleCode, ref DataSet dsVehicleEquipment)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.LoadTachographDetails(inVehicleCode, ref dsVehicleEquipment);
+		}
+
 		public int MoveChartForDeleteDriver(int inDriverCode)
 		{
 			DBMaster dbCall = new DBMaster();
 			return dbCall.MoveChartForDeleteDriver(inDriverCode);
+		}
+
+		public int SaveDriver(ref VODriver inVODriver)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.SaveDriver(ref inVODriver);
 		}
 
 		public int SaveDriverGroup(ref VODriverGroup inVODrvGrp, ref DataSet AssignedDrvs)
@@ -325,16 +499,64 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			return dbCall.SaveDriverGroup(ref inVODrvGrp, ref AssignedDrvs);
 		}
 
+		public int SaveDriverTBGeneral(ref VODriver inVODriver)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.SaveDriverTBGeneral(ref inVODriver);
+		}
+
+		public int SaveSite(ref VOSite inVOSite)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.SaveSite(ref inVOSite);
+		}
+
+		public int SaveTBEquipment(ref VOVehicle inVOVehicle, int iFlag)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.SaveTBEquipment(ref inVOVehicle, iFlag);
+		}
+
+		public int SaveTBGeneral(ref VOVehicle inVOVehicle)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.SaveTBGeneral(ref inVOVehicle);
+		}
+
+		public int SaveVehicle(ref VOVehicle inVOVehicle, int i)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.SaveVehicle(ref inVOVehicle, i);
+		}
+
 		public int SaveVehicleGroup(ref VOVehicleGroup inVOVehGrp, ref DataSet AssignedVehs)
 		{
 			DBMaster dbCall = new DBMaster();
 			return dbCall.SaveVehicleGroup(ref inVOVehGrp, ref AssignedVehs);
 		}
 
+		public int SetHLaw(int iSiteCode)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.SetHLaw(iSiteCode);
+		}
+
+		public int UpdateActivityLog()
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.UpdateActivityLog();
+		}
+
 		public int UpdateChartForDeleteVehicle(int inVehicleCode)
 		{
 			DBMaster dbCall = new DBMaster();
 			return dbCall.UpdateChartForDeleteVehicle(inVehicleCode);
+		}
+
+		public int UpdateDriver(ref VODriver inVODriver, string strAuthority, string strState)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.UpdateDriver(ref inVODriver, strAuthority, strState);
 		}
 
 		public int UpdateDriverForDeleteVehicle(int inVehicleCode)
@@ -355,6 +577,42 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			return dbCall.UpdateDriverSite(ref inVODrv, ref dsAssignedDrvs, strSiteCode);
 		}
 
+		public int UpdateDriverTBGeneral(ref VODriver inVODriver)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.UpdateDriverTBGeneral(ref inVODriver);
+		}
+
+		public int UpdateSite(ref VOSite inVOSite)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.UpdateSite(ref inVOSite);
+		}
+
+		public int UpdateTBGeneral(ref VOVehicle inVOVehicle)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.UpdateTBGeneral(ref inVOVehicle);
+		}
+
+		public int UpdateTBLicense(ref VODriver inVODriver)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.UpdateTBLicense(ref inVODriver);
+		}
+
+		public int UpdateTBPersonnel(ref VODriver inVODriver)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.UpdateTBPersonnel(ref inVODriver);
+		}
+
+		public int UpdateVehicle(ref VOVehicle inVOVehicle, int iFlag, string strOperation)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.UpdateVehicle(ref inVOVehicle, iFlag, strOperation);
+		}
+
 		public int UpdateVehicleGroup(ref VOVehicleGroup inVOVehGrp, ref DataSet AssignedVehs)
 		{
 			DBMaster dbCall = new DBMaster();
@@ -371,6 +629,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 		{
 			DBMaster dbCall = new DBMaster();
 			return dbCall.GetFuelConsumption(ref dsFuelCombo);
+		}
+
+		public int UpdateTBEquipment(ref VOVehicle inVOVehicle, int iFlag)
+		{
+			DBMaster dbCall = new DBMaster();
+			return dbCall.UpdateEquipmentTab(ref inVOVehicle, iFlag);
 		}
 	}
 }

@@ -116,6 +116,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			return dbCall.GetCDriverGpList(strType, strSiteCode, ref ds);
 		}
 
+		public int GetCDriverList(string startDate, string strEvaluationMonth, string strSiteID, string strType, string strDateFormat, ref SqlDataReader dataReader)
+		{
+			DBReports dbCall = new DBReports();
+			return dbCall.GetCDriverList(startDate, strEvaluationMonth, strSiteID, strType, strDateFormat, ref dataReader);
+		}
+
 		public int GetCUserList(string strActive, string strInActive, ref DataSet ds)
 		{
 			DBReports dbCall = new DBReports();
@@ -228,6 +234,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 		{
 			DBReports dbCall = new DBReports();
 			return dbCall.GetDriverList(startDate, strEvaluationMonth, strSiteID, strDateFormat, ref dataReader);
+		}
+
+		public int GetDriverListCompanyCSV(string strStartDate, string strEndDate, string strSiteCode, string strType, ref DataSet dataSet)
+		{
+			DBReports dbCall = new DBReports();
+			return dbCall.GetDriverListCompanyCSV(strStartDate, strEndDate, strSiteCode, strType, ref dataSet);
 		}
 
 		public int GetDriverListReport(String strFromDate, String strToDate, String strType, int strSiteCode, ref DataSet ds)
@@ -398,9 +410,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			return dbCall.GetCEquipmentListCSV(strSiteCode, startDate, endDate, strType, ref dataSet);
 		}
 
-		public int GetCVehicleList(string startDate, string strEvaluationMonth, string strSiteID, string strType, string strDateFormat, ref SqlDataReader dataReader)
+		public int GetCVehicleList(string startDate, string strEvaluationMonth, string strSiteID, string strType, string strDateFormat, out SqlDataReader dataReader)
 		{
 			DBReports dbCall = new DBReports();
+			dataReader = null;
 			return dbCall.GetCVehicleList(startDate, strEvaluationMonth, strSiteID, strType, strDateFormat, ref dataReader);
 		}
 
@@ -431,23 +444,22 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			return dbCall.GetDailyVehicleActivityProtocol(strSiteID, iDisp, startDate, endDate, strVehicleList, strVehicleListDate, strVehicleCode, strDateFormat, ref dataSet);
 		}
 
-		public int GetDirVehicle(ref DataSet ds)
-		{
-			DBReports dbCall = new DBReports();
-			return dbCall.GetDirVehicle(ref ds);
-		}
-
-		public int GetDirriver(out DataSet ds)
+		public int GetDirVehicle(out DataSet ds)
 		{
 			DBReports dbCall = new DBReports();
 			ds = new DataSet();
+			return dbCall.GetDirVehicle(ref ds);
+		}
+
+		public int GetDirriver(ref DataSet ds)
+		{
+			DBReports dbCall = new DBReports();
 			return dbCall.GetDirriver(ref ds);
 		}
 
-		public int GetDriverDateFormat(string strAccountID, out DataSet dataSet)
+		public int GetDriverDateFormat(string strAccountID, ref DataSet dataSet)
 		{
 			DBReports dbCall = new DBReports();
-			dataSet = new DataSet();
 			return dbCall.GetDriverDateFormat(strAccountID, ref dataSet);
 		}
 
@@ -456,6 +468,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			DBReports dbCall = new DBReports();
 			dataSet = new DataSet();
 			return dbCall.GetDriverListCSV(strStartDate, strEndDate, strSiteCode, ref dataSet);
+		}
+
+		public int GetHLAnalysisDrivers(ref DataTable dtDrivers)
+		{
+			DBReports dbCall = new DBReports();
+			return dbCall.GetHLAnalysisDrivers(ref dtDrivers);
 		}
 
 		public int GetVehicleListCSV(string strSiteCode, string startDate, string endDate, out DataSet dataSet)

@@ -37,6 +37,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			return dbCall.DisplayShiftValue(iChartCode);
 		}
 
+		public int GetChartTypeSettings(ref DataSet inDataSet)
+		{
+			DBTachograph dbCall = new DBTachograph();
+			return dbCall.GetChartTypeSettings(ref inDataSet);
+		}
+
 		public string GetCurrentLanguageCode(int iOperCode)
 		{
 			DBTachograph dbCall = new DBTachograph();
@@ -55,10 +61,61 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			return dbCall.GetFleetSummary(strMonth, strSite, ref dataReader, ref objDataTable);
 		}
 
+		public int GetTachographTypeSettings(ref DataSet inDataSet)
+		{
+			DBTachograph dbCall = new DBTachograph();
+			return dbCall.GetTachographTypeSettings(ref inDataSet);
+		}
+
+		public bool HasTable(string inTableName, ref long rows)
+		{
+			DBTachograph dbCall = new DBTachograph();
+			return dbCall.HasTable(inTableName, ref rows);
+		}
+
 		public int GetCardStatus(int iChartCode, ref DataSet dsChartDrivingDetails)
 		{
 			DBTachograph dbCall = new DBTachograph();
 			return dbCall.GetCardStatus(iChartCode, ref dsChartDrivingDetails);
+		}
+
+		/// <summary>The sites the operator may see, one VOSiteTag each (KF_SITE_CODE).</summary>
+		public int GetSiteList(ref VOSiteTag[] p_arrSites, string p_strOrderBy)
+		{
+			DBTachograph dbCall = new DBTachograph();
+			DataSet dsSites = new DataSet();
+			int nResult = dbCall.GetSiteList(ref dsSites, p_strOrderBy);
+			if (nResult != 0 || dsSites.Tables.Count == 0)
+				return nResult;
+			DataRowCollection rows = dsSites.Tables[0].Rows;
+			p_arrSites = new VOSiteTag[rows.Count];
+			for (int i = 0; i < rows.Count; i++)
+			{
+				p_arrSites[i] = new VOSiteTag();
+				p_arrSites[i].SiteCode = Convert.ToInt32(rows[i]["KF_SITE_CODE"]);
+			}
+			return 0;
+		}
+
+		/// <summary>The drivers of the site, one VODriverTag each.</summary>
+		public int GetDriverList(long p_lSiteCode, ref VODriverTag[] p_arrDrivers, string p_strOrderBy)
+		{
+			DBTachograph dbCall = new DBTachograph();
+			DataSet dsDrivers = new DataSet();
+			int nResult = dbCall.GetDriverList(ref dsDrivers, p_lSiteCode, p_strOrderBy);
+			if (nResult != 0 || dsDrivers.Tables.Count == 0)
+				return nResult;
+			DataRowCollection rows = dsDrivers.Tables[0].Rows;
+			p_arrDrivers = new VODriverTag[rows.Count];
+			for (int i = 0; i < rows.Count; i++)
+			{
+				p_arrDrivers[i] = new VODriverTag();
+				p_arrDrivers[i].DriverCode = Convert.ToInt32(rows[i]["KF_DRV_CODE"]);
+				p_arrDrivers[i].Reference = Convert.ToString(rows[i]["KF_DRV_ID_NO"]);
+				p_arrDrivers[i].ForeName = Convert.ToString(rows[i]["KF_FOR_NM"]);
+				p_arrDrivers[i].SurName = Convert.ToString(rows[i]["KF_SUR_NM"]);
+			}
+			return 0;
 		}
 	}
 }

@@ -2,7 +2,6 @@ using System;
 
 using System.Data;
 using System.Windows.Forms;
-using DBGlobalresources = Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer.DBGlobalResources;
 using CommonGlobals = Siemens.QUARIREX.Fleet.KISCAN.Common.Globals;
 using DBGlobals = Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer.DBGlobals;
 using CommonFunctions = Siemens.QUARIREX.Fleet.KISCAN.Common.CommonFunctions;
@@ -11,7 +10,6 @@ using ErrorHandler = Siemens.QUARIREX.Fleet.KISCAN.Common.ErrorHandler;
 using ResourceHandler = Siemens.QUARIREX.Fleet.KISCAN.Common.ResourceHandler;
 using Validator = Siemens.QUARIREX.Fleet.KISCAN.Common.Validator;
 using BOObject = Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
-using TISCommonUI = Siemens.QUARIREX.Fleet.KISCAN.Common.UI;
 
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI

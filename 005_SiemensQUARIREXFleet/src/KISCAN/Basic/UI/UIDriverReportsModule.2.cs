@@ -7,7 +7,6 @@ using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using BribeRix;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
-using DataLib=Siemens.QUARIREX.Fleet.KISCAN.Basic.DataLayer.KiscanDB;
 using System.IO;
 using System.Timers;
 using System.Text;

@@ -86,7 +86,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             if (Globals.GetInstance().NotLoggedIn)
             {
                 // Login required                                                                                      
-                UICompanyUtilities LoginScreen = new UICompanyUtilities(true, false);
+                UICompanyUtilities LoginScreen = new UICompanyUtilities(true);
                 LoginScreen.AttachToContentPanel(m_AppWindow, ref pnlContent, ref pnlContentNavBar, ref pnlCountryIdentifier);
             }
             else

@@ -34,7 +34,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         private DataSet dsEquipmentComment;
         private DataSet dsTCODetails;
         private DataSet dsDTCODetails;
-        private Priviledges voPrivs;
+        private VOPrivileges voPrivs;
         private int m_iCurRec;
         private int m_iSaveNow;
         private bool m_bSaveonTabChange;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.DataAccessLayer;
 #endregion //USING DIRECTIVES
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
