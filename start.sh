@@ -36,7 +36,11 @@ build() {
 layout() {
 	mkdir -p "$HOME_DIR/Bin" "$HOME_DIR/Log"
 	cp -f "$ROOT"/005_SiemensQUARIREXFleet/bin/Debug/*.{dll,exe} "$HOME_DIR/Bin/" 2>/dev/null
-	cp -f "$ROOT"/006_UpgradeDatabase/bin/Debug/*.{dll,exe} "$HOME_DIR/Bin/" 2>/dev/null
+	cp -f "$ROOT"/006_UpgradeDatabase/bin/Debug/*.{dll,exe,config} "$HOME_DIR/Bin/" 2>/dev/null
+	# The upgrade tool reads Patch.xml and the 2.7.x script folders beside its exe, and copies them
+	# into these folders of the install.
+	cp -rf "$ROOT/006_UpgradeDatabase/DBScripts" "$HOME_DIR/Bin/"
+	mkdir -p "$HOME_DIR/DBScripts/Phase 2.7" "$HOME_DIR/DBUpgrades/Application Upgrade/2.7"
 	# The string resources (ResourcePath/LanguageFileName): the program's texts and the file viewer's
 	# labels (002), which the program hands to ResourceHandlerXML under the same settings.
 	mkdir -p "$HOME_DIR/Resources"
@@ -58,9 +62,10 @@ reg, root, home, port = sys.argv[1:]
 keys, cur = {}, None
 for line in open(reg, encoding="utf-8-sig"):
 	line = line.strip()
-	m = re.match(r"^\[HKEY_LOCAL_MACHINE\\(.*)\]$", line)
+	m = re.match(r"^\[HKEY_(LOCAL_MACHINE|CURRENT_USER)\\(.*)\]$", line)
 	if m:
-		cur = keys.setdefault(m.group(1), {})
+		hive = "LocalMachine" if m.group(1) == "LOCAL_MACHINE" else "CurrentUser"
+		cur = keys.setdefault((hive, m.group(2)), {})
 		continue
 	m = re.match(r'^"([^"]*)"=(.*)$', line)
 	if m and cur is not None:
@@ -70,8 +75,8 @@ for line in open(reg, encoding="utf-8-sig"):
 		else:
 			val = val[1:-1].replace("\\\\", "\\").replace("@TISOFFICE_HOME@", home).replace("@TDSPORT@", port)
 			cur[name] = ("string", val)
-for path, values in keys.items():
-	d = os.path.join(root, "LocalMachine", *[p.lower() for p in path.split("\\")])
+for (hive, path), values in keys.items():
+	d = os.path.join(root, hive, *[p.lower() for p in path.split("\\")])
 	os.makedirs(d, exist_ok=True)
 	with open(os.path.join(d, "values.xml"), "w") as f:
 		f.write("<values>\n")
@@ -91,7 +96,8 @@ services() {
 		# create.list: one line "CATALOG FILE.sql" per script, in order.
 		while read -r cat file; do
 			[ -n "$cat" ] || continue
-			"$svc" script "$RUN" "$cat" "$scripts/$file" || return 1
+			sed "s/@TDSPORT@/$TDSPORT/g" "$scripts/$file" > "$RUN/script.sql" &&
+			"$svc" script "$RUN" "$cat" "$RUN/script.sql" || return 1
 		done < "$scripts/create.list"
 		touch "$RUN/databases.created"
 	fi

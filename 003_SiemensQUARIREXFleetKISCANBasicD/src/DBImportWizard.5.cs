@@ -731,9 +731,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
 		/// <summary>
 		/// Writes the named parameters of one options tab in one transaction, adding a name that is
-		/// not stored yet. dtStamp is the update date the page read; when one of the names was
-		/// saved after it, nothing is written and -613 is returned. The new update date is kept to
-		/// the second, as the page reads it back through its text. Returns 0, -613, the SQL Server
+		/// not stored yet. dtStamp is the update date the page read (to the second); when one of
+		/// the names was saved after it, nothing is written and -613 is returned. Returns 0, -613, the SQL Server
 		/// error number on a SqlException, and -602 otherwise.
 		/// </summary>
 		private int SaveOptions(string strMethod, string strParamCode, string strOperCode, DateTime dtStamp, string[] arNames, object[] arValues)
@@ -751,17 +750,17 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					strNames += (i > 0 ? "," : "") + "@Name" + i;
 					objCommand.Parameters.AddWithValue("@Name" + i, arNames[i]);
 				}
-				objCommand.CommandText = "SELECT COUNT(*) FROM KT_PARAM_SETTINGS WHERE KF_PARAM_CODE = @Code AND KF_OPER_CODE = @OperCode AND KF_PARAM_NAME IN (" + strNames + ") AND KF_UPDATE_DATE > @Stamp";
+				objCommand.CommandText = "SELECT MAX(KF_UPDATE_DATE) FROM KT_PARAM_SETTINGS WHERE KF_PARAM_CODE = @Code AND KF_OPER_CODE = @OperCode AND KF_PARAM_NAME IN (" + strNames + ")";
 				objCommand.Parameters.AddWithValue("@Code", strParamCode);
 				objCommand.Parameters.AddWithValue("@OperCode", strOperCode ?? string.Empty);
-				objCommand.Parameters.AddWithValue("@Stamp", dtStamp);
-				if (Convert.ToInt32(objCommand.ExecuteScalar()) > 0)
+				object objLastSaved = objCommand.ExecuteScalar();
+				// Compared through its text, as the page reads the stamp.
+				if (objLastSaved != null && objLastSaved != DBNull.Value && Convert.ToDateTime(objLastSaved.ToString()) > dtStamp)
 				{
 					objTrans.Rollback();
 					return -613;
 				}
 				DateTime dtNow = DateTime.Now;
-				dtNow = dtNow.AddTicks(-(dtNow.Ticks % TimeSpan.TicksPerSecond));
 				for (int i = 0; i < arNames.Length; i++)
 				{
 					objCommand = new SqlCommand("UPDATE KT_PARAM_SETTINGS SET KF_PARAM_VALUE = @Value, KF_UPDATE_USER = @User, KF_UPDATE_DATE = @Now WHERE KF_PARAM_CODE = @Code AND KF_OPER_CODE = @OperCode AND KF_PARAM_NAME = @Name", objSqlConnection, objTrans);

@@ -1,10 +1,6 @@
 /* Data of the seeded company TIS in its database tisoffice (catalog TISOffice). Run after CompanySeed.sql and after */
 /* AdminSeed.sql (it copies the administrator's parameter settings from the admin database). */
-INSERT INTO KT_SITES (KF_SITE_CODE, KF_SITE_ID, KF_SITE_NAME, KF_SITE_DESC, KF_ADDRESS_LINE1, KF_ADDRESS_LINE2, KF_POST_CODE, KF_CITY, KF_PHONE_NO, KF_FAX_NO, KF_EMAIL_ID, KF_CONTACT, KF_DIRECTIVE, KF_WORKING_DAYS, KF_UPDATE_USER, KF_UPDATE_DATE) VALUES (1, 'HQ', 'Head Office', 'Head Office', '1 High Street', '', 'AB1 2CD', 'London', '', '', '', 'Administrator', 0, 5, 'ADMIN', GETDATE())
-GO
-UPDATE KT_SEQUENCE SET KF_SEQ_VALUE = 1 WHERE KF_SEQ_NAME = 'KF_SITE_CODE'
-GO
-UPDATE KT_SITECOUNT SET KF_SITECOUNT = 1
+UPDATE KT_SITES SET KF_SITE_ID = 'TIS', KF_SITE_NAME = 'Head Office', KF_SITE_DESC = 'Head Office', KF_ADDRESS_LINE1 = '1 High Street', KF_POST_CODE = 'AB1 2CD', KF_CITY = 'London', KF_CONTACT = 'Administrator' WHERE KF_SITE_CODE = 1
 GO
 INSERT INTO KT_USER_SITES (KF_OPER_CODE, KF_SITE_CODE, KF_UPDATE_USER, KF_UPDATE_DATE) VALUES (1, 1, 'ADMIN', GETDATE())
 GO

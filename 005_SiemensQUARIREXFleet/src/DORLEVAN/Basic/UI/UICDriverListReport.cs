@@ -59,12 +59,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					if (len.Equals(i + 1))
 					{
 						isLast = true;
-						iReturn = boReports.GetDailyDriverActivityProtocol(strSelective, m_strType, i, startDate, endDate, strDriverName, strDriverDate, strDriverChartCode, strDriverIdNumber, dateFormat, isLast, isIndividual, ref dataSet);
+						iReturn = boReports.GetDailyDriverActivityProtocol(strSelective, m_strType, i, startDate, endDate, strDriverName, strDriverDate, strDriverChartCode, strDriverIdNumber, dateFormat, isLast, isIndividual, out dataSet);
 					}
 					else
 					{
 						isLast = false;
-						iReturn = boReports.GetDailyDriverActivityProtocol(strSelective, m_strType, i, startDate, endDate, strDriverName, strDriverDate, strDriverChartCode, strDriverIdNumber, dateFormat, isLast, isIndividual, ref dataSet);
+						iReturn = boReports.GetDailyDriverActivityProtocol(strSelective, m_strType, i, startDate, endDate, strDriverName, strDriverDate, strDriverChartCode, strDriverIdNumber, dateFormat, isLast, isIndividual, out dataSet);
 					}
 
 				}
@@ -73,12 +73,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					if (len.Equals(i + 1))
 					{
 						isLast = true;
-						iReturn = boReports.GetDailyDriverDateOfChart(strSelective, m_strType, i, startDate, endDate, strDriverName, strDriverDate, strDriverChartCode, strDriverIdNumber, dateFormat, isLast, isIndividual, ref dataSet);
+						iReturn = boReports.GetDailyDriverDateOfChart(strSelective, m_strType, i, startDate, endDate, strDriverName, strDriverDate, strDriverChartCode, strDriverIdNumber, dateFormat, isLast, isIndividual, out dataSet);
 					}
 					else
 					{
 						isLast = false;
-						iReturn = boReports.GetDailyDriverDateOfChart(strSelective, m_strType, i, startDate, endDate, strDriverName, strDriverDate, strDriverChartCode, strDriverIdNumber, dateFormat, isLast, isIndividual, ref dataSet);
+						iReturn = boReports.GetDailyDriverDateOfChart(strSelective, m_strType, i, startDate, endDate, strDriverName, strDriverDate, strDriverChartCode, strDriverIdNumber, dateFormat, isLast, isIndividual, out dataSet);
 					}
 				}
 				else if (dateFormat.Equals(readingDate))
@@ -86,12 +86,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					if (len.Equals(i + 1))
 					{
 						isLast = true;
-						iReturn = boReports.GetDailyDriverReadingDate(strSelective, m_strType, i, startDate, endDate, strDriverName, strDriverDate, strDriverChartCode, strDriverIdNumber, dateFormat, isLast, isIndividual, ref dataSet);
+						iReturn = boReports.GetDailyDriverReadingDate(strSelective, m_strType, i, startDate, endDate, strDriverName, strDriverDate, strDriverChartCode, strDriverIdNumber, dateFormat, isLast, isIndividual, out dataSet);
 					}
 					else
 					{
 						isLast = false;
-						iReturn = boReports.GetDailyDriverReadingDate(strSelective, m_strType, i, startDate, endDate, strDriverName, strDriverDate, strDriverChartCode, strDriverIdNumber, dateFormat, isLast, isIndividual, ref dataSet);
+						iReturn = boReports.GetDailyDriverReadingDate(strSelective, m_strType, i, startDate, endDate, strDriverName, strDriverDate, strDriverChartCode, strDriverIdNumber, dateFormat, isLast, isIndividual, out dataSet);
 					}
 				}
 				// A non-zero result from any driver stops the whole export. The error branch at

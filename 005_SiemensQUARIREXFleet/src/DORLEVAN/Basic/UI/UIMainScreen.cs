@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Globalization;
 using System.ComponentModel;
 
-using Siemens.QUARIREX.Fleet.DORLEVAN.Common;
+using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;

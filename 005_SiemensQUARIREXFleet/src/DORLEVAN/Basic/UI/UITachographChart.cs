@@ -8,7 +8,7 @@ using System.Threading;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer;
-using Siemens.QUARIREX.Fleet.DORLEVAN.Common;
+using Siemens.QUARIREX.Fleet.KISCAN.Common;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
@@ -142,7 +142,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // Get the database details of the account
                 DBConn.AccountId = Globals.AccountId;
                 DBConn.DBDetails oDBDetails = new DBConn.DBDetails();
-                DBConn.GetInstance().GetDBValues(Globals.AccountId, out oDBDetails);
+                DBConn.GetInstance().GetDBValues(Globals.AccountId, ref oDBDetails);
                 string sDatabase = oDBDetails.m_strDBCatalog;
                 string sDBServerName = oDBDetails.m_strDBServer;
                 string sDBUser = oDBDetails.m_strDBUser;

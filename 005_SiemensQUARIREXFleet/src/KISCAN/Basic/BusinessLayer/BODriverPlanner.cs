@@ -10,6 +10,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 	/// <summary>
 	/// Business object for the DriverPlanner operations: each method creates DBDriverPlanner and forwards to the
 	/// method of the same purpose, passing back its return code and its ref/out results.
+	/// The planner calendar gets the period's events as one row per day.
 	/// </summary>
 	public class BODriverPlanner
 	{
@@ -65,12 +66,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 		{
 			DBDriverPlanner dbCall = new DBDriverPlanner();
 			return dbCall.GetAttestationUsage(ref dsAttestationUsage);
-		}
-
-		public int GetCalendarEvents(string strDrvCode, string strSiteCode, string strStartDate, string strEndDate, ref DataSet dsDrvEvents)
-		{
-			DBDriverPlanner dbCall = new DBDriverPlanner();
-			return dbCall.GetCalendarEvents(strDrvCode, strSiteCode, strStartDate, strEndDate, ref dsDrvEvents);
 		}
 
 		public int GetDriverEvents(int iDrvCode, string strStartDate, string strEndDate, ref DataSet dsDrvEvents)
@@ -137,6 +132,42 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 		{
 			DBDriverPlanner dbCall = new DBDriverPlanner();
 			return dbCall.UpdateFlagOrNot(strStartDate, iStartTime, strEndDate, iEndTime, iDrvCode);
+		}
+
+		/// <summary>
+		/// The planner calendar's view: the data layer's events, charts and statutory holidays of
+		/// the period, each spread over its days as one row per day (KF_EVENT_DATE) within the
+		/// period, with its type, abbreviation (KF_EVENT_DESC) and name. Returns the data layer's
+		/// code.
+		/// </summary>
+		public int GetCalendarEvents(string p_strDrvCode, string p_strSiteCode, string p_strStartDate, string p_strEndDate, ref DataView p_dvEvents)
+		{
+			DBDriverPlanner dbCall = new DBDriverPlanner();
+			DataSet dsEvents = new DataSet();
+			int nResult = dbCall.GetCalendarEvents(p_strDrvCode, p_strSiteCode, p_strStartDate, p_strEndDate, ref dsEvents);
+			DataTable dtDays = new DataTable("KT_DP_EVENT_DAYS");
+			dtDays.Columns.Add("KF_EVENT_DATE", typeof(DateTime));
+			dtDays.Columns.Add("KF_EVENT_TYPE", typeof(string));
+			dtDays.Columns.Add("KF_EVENT_DESC", typeof(string));
+			dtDays.Columns.Add("KF_EVENT_NAME", typeof(string));
+			dtDays.Columns.Add("KF_EVENT_DRIVER_NAME_TEXT", typeof(string));
+			dtDays.Columns.Add("KF_EVENT_DRIVER_CARD_NUM", typeof(string));
+			if (nResult == 0 && dsEvents.Tables["KT_DP_EVENTS"] != null)
+			{
+				DateTime dtFrom = DateTime.Parse(p_strStartDate).Date;
+				DateTime dtTo = DateTime.Parse(p_strEndDate).Date;
+				foreach (DataRow row in dsEvents.Tables["KT_DP_EVENTS"].Rows)
+				{
+					if (row["KF_START_DATE"] == DBNull.Value || row["KF_END_DATE"] == DBNull.Value)
+						continue;
+					DateTime dtStart = Convert.ToDateTime(row["KF_START_DATE"]).Date;
+					DateTime dtEnd = Convert.ToDateTime(row["KF_END_DATE"]).Date;
+					for (DateTime dtDay = (dtStart < dtFrom ? dtFrom : dtStart); dtDay <= dtEnd && dtDay <= dtTo; dtDay = dtDay.AddDays(1))
+						dtDays.Rows.Add(new object[] { dtDay, Convert.ToString(row["KF_EVENT_TYPE"]), Convert.ToString(row["KF_ABBREVIATION"]), Convert.ToString(row["KF_EVENT_NAME"]), "", "" });
+				}
+			}
+			p_dvEvents = dtDays.DefaultView;
+			return nResult;
 		}
 	}
 }

@@ -68,6 +68,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			return dbCall.GetIWSummaryCounts(inSiteCode);
 		}
 
+		public int GetImportWizardArchiveOptions(string strUserID, ref DataSet dsIWOptions)
+		{
+			DBImportWizard dbCall = new DBImportWizard();
+			return dbCall.GetImportWizardArchiveOptions(strUserID, ref dsIWOptions);
+		}
+
 		public int GetImportWizardOptions(string strUserID, ref DataSet dsIWOptions)
 		{
 			DBImportWizard dbCall = new DBImportWizard();
@@ -84,6 +90,36 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 		{
 			DBImportWizard dbCall = new DBImportWizard();
 			return dbCall.SaveAssignDriver(inobjVODriver, instrDataStream, inintDownloadID, instrFileSource, indtCurUpdateDate, inintImportID, inintMessageCode);
+		}
+
+		public int SaveIWizardArchDC(string strUserID, VOImportArchiveOptions voOptions)
+		{
+			DBImportWizard dbCall = new DBImportWizard();
+			return dbCall.SaveIWizardArchDC(strUserID, voOptions);
+		}
+
+		public int SaveIWizardArchVU(string strUserID, VOImportArchiveOptions voOptions)
+		{
+			DBImportWizard dbCall = new DBImportWizard();
+			return dbCall.SaveIWizardArchVU(strUserID, voOptions);
+		}
+
+		public int SaveIWizardDC(string strUserID, VOImportWizardOptions voOptions)
+		{
+			DBImportWizard dbCall = new DBImportWizard();
+			return dbCall.SaveIWizardDC(strUserID, voOptions);
+		}
+
+		public int SaveIWizardSV(string strUserID, VOImportWizardOptions voOptions)
+		{
+			DBImportWizard dbCall = new DBImportWizard();
+			return dbCall.SaveIWizardSV(strUserID, voOptions);
+		}
+
+		public int SaveIWizardVU(string strUserID, VOImportWizardOptions voOptions)
+		{
+			DBImportWizard dbCall = new DBImportWizard();
+			return dbCall.SaveIWizardVU(strUserID, voOptions);
 		}
 
 		public int SaveNewDriver(VOIWDriverVehicleChart.VOIWDriver inobjVODriver, string instrDataStream, int inintDownloadID, string instrFileSource, DateTime indtCurUpdateDate, int inintImportID, int inintMessageCode)
@@ -168,42 +204,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			out_dsFiles = new DataSet();
 			out_bSuccessOption = false;
 			return dbCall.GetCommonFileList(p_strFileSource, p_strSiteCode, ref out_dsFiles, ref out_bSuccessOption);
-		}
-
-		public int GetImportWizardArchiveOptions(string p_strUserID, ref DataSet p_dsIWOptions)
-		{
-			DBImportWizard dbCall = new DBImportWizard();
-			return dbCall.GetImportWizardArchiveOptions(p_strUserID, ref p_dsIWOptions);
-		}
-
-		public int SaveIWizardDC(string p_strUserID, VOImportWizardOptions p_voOptions)
-		{
-			DBImportWizard dbCall = new DBImportWizard();
-			return dbCall.SaveIWizardDC(p_strUserID, p_voOptions);
-		}
-
-		public int SaveIWizardVU(string p_strUserID, VOImportWizardOptions p_voOptions)
-		{
-			DBImportWizard dbCall = new DBImportWizard();
-			return dbCall.SaveIWizardVU(p_strUserID, p_voOptions);
-		}
-
-		public int SaveIWizardSV(string p_strUserID, VOImportWizardOptions p_voOptions)
-		{
-			DBImportWizard dbCall = new DBImportWizard();
-			return dbCall.SaveIWizardSV(p_strUserID, p_voOptions);
-		}
-
-		public int SaveIWizardArchDC(string p_strUserID, VOImportArchiveOptions p_voOptions)
-		{
-			DBImportWizard dbCall = new DBImportWizard();
-			return dbCall.SaveIWizardArchDC(p_strUserID, p_voOptions);
-		}
-
-		public int SaveIWizardArchVU(string p_strUserID, VOImportArchiveOptions p_voOptions)
-		{
-			DBImportWizard dbCall = new DBImportWizard();
-			return dbCall.SaveIWizardArchVU(p_strUserID, p_voOptions);
 		}
 	}
 }

@@ -10,6 +10,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 	/// <summary>
 	/// Business object for the Login operations: each method creates DBLogin and forwards to the
 	/// method of the same purpose, passing back its return code and its ref/out results.
+	/// The licence checks of the modules use the keys that KT_MODULE holds; the dongle calls stand
+	/// in for a dongle this program does not have and find none.
 	/// </summary>
 	public class BOLogin
 	{
@@ -138,8 +140,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 
 		/// <summary>
 		/// Checks a module whose key is kept in the database only (key type "0"): the module's
-		/// key must stand in KT_MODULE, must not be revoked (DBRegistration.ValidateKey) and must
-		/// be inside its start and end dates. Any key that cannot be verified so is refused.
+		/// key in KT_MODULE must read as a key of that module for the module's software number
+		/// (BORegistration.ReadKey), must not be revoked (DBRegistration.ValidateKey) and must be
+		/// inside its start and end dates. Any key that cannot be verified so is refused.
 		/// </summary>
 		public bool ValidateLoginKey(int p_nIndex, string p_strKeyType, int p_nModuleId, ref DataSet p_dsModule)
 		{
@@ -152,7 +155,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 				if (Convert.ToString(row["KF_ENABLED_FLAG"]).Trim() == "N")
 					return false;
 				string strKey = Convert.ToString(row["KF_SOFTWARE_KEY"]).Trim();
-				if (strKey.Length == 0 || row["KF_START_DATE"] == DBNull.Value)
+				if (strKey.Length != 20 || row["KF_START_DATE"] == DBNull.Value)
+					return false;
+				string strContent = BORegistration.ReadKey(strKey);
+				if (strContent == null || strContent.Substring(7, 2) != p_nModuleId.ToString("00")
+					|| strContent.Substring(0, 6) != Convert.ToString(row["KF_SOFTWARE_NUMBER"]).Trim())
 					return false;
 				DateTime dtStart = Convert.ToDateTime(row["KF_START_DATE"]);
 				if (new DBRegistration().ValidateKey(strKey, dtStart, false) != 0)

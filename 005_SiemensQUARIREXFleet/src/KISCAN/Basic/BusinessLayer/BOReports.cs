@@ -11,6 +11,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 	/// <summary>
 	/// Business object for the Reports operations: each method creates DBReports and forwards to the
 	/// method of the same purpose, passing back its return code and its ref/out results.
+	/// The CSV header and row writers write the report files that the report pages open.
 	/// </summary>
 	public class BOReports
 	{
@@ -24,6 +25,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 		{
 			DBReports dbCall = new DBReports();
 			return dbCall.CheckImportWizardAccess(ref dataSet);
+		}
+
+		public int CurrentThreadCount(ref int iThreadCount)
+		{
+			DBReports dbCall = new DBReports();
+			return dbCall.CurrentThreadCount(ref iThreadCount);
 		}
 
 		public int DCArchiveSummaryReport(string strStDate, string strEdDate, string[] strCode, ref DataSet ds, string SiteCode)
@@ -595,6 +602,17 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 		public int GenerateVehRPMProfileCSV(string p_strSeparator, bool p_bSelectInd, ref StreamWriter p_sw, ref DataSet p_dsReport)
 		{
 			return WriteCSVRows(p_strSeparator, p_sw, p_dsReport);
+		}
+
+		/// <summary>
+		/// The driver letter rows; the data layer's display-language argument is not asked for by
+		/// the callers and is left to it.
+		/// </summary>
+		public int GetDriverLetterrpt(string strStartDate, string strEndDate, string strDateFormat, bool bSelectType, string[] strDrvCode, ref DataSet dsDrvLetter)
+		{
+			DBReports dbCall = new DBReports();
+			string strDisplayLang = "";
+			return dbCall.GetDriverLetterrpt(strStartDate, strEndDate, strDateFormat, bSelectType, strDrvCode, ref dsDrvLetter, ref strDisplayLang);
 		}
 	}
 }

@@ -10,6 +10,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 	/// <summary>
 	/// Business object for the Settings operations: each method creates DBSettings and forwards to the
 	/// method of the same purpose, passing back its return code and its ref/out results.
+	/// The current settings are handed to the pages as a table by parameter name.
 	/// </summary>
 	public class BOSettings
 	{
@@ -35,6 +36,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 		{
 			DBSettings dbCall = new DBSettings();
 			return dbCall.GetCompanySetting(strCompanyId, ref dsMultiValues);
+		}
+
+		public int GetCurrentSettings(ref DataSet dsCurrentValues)
+		{
+			DBSettings dbCall = new DBSettings();
+			return dbCall.GetCurrentSettings(ref dsCurrentValues);
 		}
 
 		public int GetDefaultTachographSetting(string strUserId, ref DataSet dsDefaultValues)
@@ -101,6 +108,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 		{
 			DBSettings dbCall = new DBSettings();
 			return dbCall.SaveTachographType(ref inVOTachType);
+		}
+
+		public int SaveUserSettingTab1(string strUserID, VOGeneralUserSetting voUserSetting)
+		{
+			DBSettings dbCall = new DBSettings();
+			return dbCall.SaveUserSettingTab1(strUserID, voUserSetting);
 		}
 
 		public int SaveUserSettingTab2(string strUserID, VOGeneralUserSetting voUserSetting)

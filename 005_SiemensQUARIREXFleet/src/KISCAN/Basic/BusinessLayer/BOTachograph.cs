@@ -10,6 +10,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 	/// <summary>
 	/// Business object for the Tachograph operations: each method creates DBTachograph and forwards to the
 	/// method of the same purpose, passing back its return code and its ref/out results.
+	/// The site and driver lists are handed back as value objects.
 	/// </summary>
 	public class BOTachograph
 	{

@@ -10,9 +10,17 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 	/// <summary>
 	/// Business object for the Utilities operations: each method creates DBUtilities and forwards to the
 	/// method of the same purpose, passing back its return code and its ref/out results.
+	/// The dongle calls and the white-list sending stand in for devices this program does not have:
+	/// no dongle is found and nothing is sent.
 	/// </summary>
 	public class BOUtilities
 	{
+		public int AddDriverLetterText(string strFolderPath)
+		{
+			DBUtilities dbCall = new DBUtilities();
+			return dbCall.AddDriverLetterText(strFolderPath);
+		}
+
 		public int CheckDuplicateCompanyCode(string inCompanyCode)
 		{
 			DBUtilities dbCall = new DBUtilities();
@@ -151,6 +159,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			return dbCall.GetLanguagesDate(ref ds, strCode);
 		}
 
+		public int GetMaxHLawThreads()
+		{
+			DBUtilities dbCall = new DBUtilities();
+			return dbCall.GetMaxHLawThreads();
+		}
+
 		public int GetModuleList(ref SqlDataReader dataReaderModuleList)
 		{
 			DBUtilities dbCall = new DBUtilities();
@@ -167,6 +181,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 		{
 			DBUtilities dbCall = new DBUtilities();
 			return dbCall.GetParamValue(strKey, ref strValue, ref dateTime);
+		}
+
+		public int GetPermission()
+		{
+			DBUtilities dbCall = new DBUtilities();
+			return dbCall.GetPermission();
 		}
 
 		public int GetRemindAfter(ref string strRemind)
@@ -247,10 +267,28 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			return dbCall.SaveConfirmationDetails(m_index, strConfirm);
 		}
 
+		public int SaveDriver(ref DataSet dsFile, string[] arFields, ref string strRejMsg, ref int iRejected)
+		{
+			DBUtilities dbCall = new DBUtilities();
+			return dbCall.SaveDriver(ref dsFile, arFields, ref strRejMsg, ref iRejected);
+		}
+
 		public int SaveNewPassword(VO.VOUser voUser)
 		{
 			DBUtilities dbCall = new DBUtilities();
 			return dbCall.SaveNewPassword(voUser);
+		}
+
+		public int SavePermission(int iPermission)
+		{
+			DBUtilities dbCall = new DBUtilities();
+			return dbCall.SavePermission(iPermission);
+		}
+
+		public int SaveSite(ref DataSet dsFile, string[] arFields, ref string strRejMsg, ref int iRejected)
+		{
+			DBUtilities dbCall = new DBUtilities();
+			return dbCall.SaveSite(ref dsFile, arFields, ref strRejMsg, ref iRejected);
 		}
 
 		public int SaveUserLanguage(VO.VOUser voUser)
@@ -259,10 +297,22 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			return dbCall.SaveUserLanguage(voUser);
 		}
 
+		public int SaveVehicle(ref DataSet dsFile, string[] arFields, ref string strRejMsg, ref int iRejected)
+		{
+			DBUtilities dbCall = new DBUtilities();
+			return dbCall.SaveVehicle(ref dsFile, arFields, ref strRejMsg, ref iRejected);
+		}
+
 		public int UpdateActivityLog()
 		{
 			DBUtilities dbCall = new DBUtilities();
 			return dbCall.UpdateActivityLog();
+		}
+
+		public int UpdateGCRunTime(string strRunTime)
+		{
+			DBUtilities dbCall = new DBUtilities();
+			return dbCall.UpdateGCRunTime(strRunTime);
 		}
 
 		public int VerifyOldPassword(ref string strOldPassword)
@@ -295,54 +345,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 				Logger.GetInstance().Log("Error : " + ex.Message, "GetServerInfo", "BOUtilities");
 				return "";
 			}
-		}
-
-		public int GetMaxHLawThreads()
-		{
-			DBUtilities dbCall = new DBUtilities();
-			return dbCall.GetMaxHLawThreads();
-		}
-
-		public int GetPermission()
-		{
-			DBUtilities dbCall = new DBUtilities();
-			return dbCall.GetPermission();
-		}
-
-		public int SavePermission(int p_nPermission)
-		{
-			DBUtilities dbCall = new DBUtilities();
-			return dbCall.SavePermission(p_nPermission);
-		}
-
-		public int UpdateGCRunTime(string p_strRunTime)
-		{
-			DBUtilities dbCall = new DBUtilities();
-			return dbCall.UpdateGCRunTime(p_strRunTime);
-		}
-
-		public int AddDriverLetterText(string p_strFolderPath)
-		{
-			DBUtilities dbCall = new DBUtilities();
-			return dbCall.AddDriverLetterText(p_strFolderPath);
-		}
-
-		public int SaveSite(ref DataSet p_dsFile, string[] p_arFields, ref string p_strRejMsg, ref int p_nRejected)
-		{
-			DBUtilities dbCall = new DBUtilities();
-			return dbCall.SaveSite(ref p_dsFile, p_arFields, ref p_strRejMsg, ref p_nRejected);
-		}
-
-		public int SaveVehicle(ref DataSet p_dsFile, string[] p_arFields, ref string p_strRejMsg, ref int p_nRejected)
-		{
-			DBUtilities dbCall = new DBUtilities();
-			return dbCall.SaveVehicle(ref p_dsFile, p_arFields, ref p_strRejMsg, ref p_nRejected);
-		}
-
-		public int SaveDriver(ref DataSet p_dsFile, string[] p_arFields, ref string p_strRejMsg, ref int p_nRejected)
-		{
-			DBUtilities dbCall = new DBUtilities();
-			return dbCall.SaveDriver(ref p_dsFile, p_arFields, ref p_strRejMsg, ref p_nRejected);
 		}
 
 		// The dongle and the dongle server are outside devices that this program does not have.

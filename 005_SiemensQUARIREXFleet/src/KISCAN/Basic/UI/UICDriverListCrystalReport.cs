@@ -9,6 +9,7 @@ using System.Diagnostics;
 using System.Security;
 using CrystalDecisions.Windows.Forms;
 using CrystalDecisions.Shared;
+using BribeRix;
 #endregion
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {

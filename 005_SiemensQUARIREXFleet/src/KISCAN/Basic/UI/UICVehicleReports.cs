@@ -918,7 +918,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                             // m_strType is "S" for a site or "V" for a vehicle group, and siteCode
                             // is the selected value without that prefix, as set in
                             // m_cboSite_SelectedValueChanged.
-                            iReturn = objBoReport.GetCVehicleList(strStartDate, strEndDate, siteCode, m_strType, strcboDateFormat, ref VLReader);
+                            iReturn = objBoReport.GetCVehicleList(strStartDate, strEndDate, siteCode, m_strType, strcboDateFormat, out VLReader);
 
                             if (iReturn == 0)
                             {
@@ -1676,7 +1676,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
                     DataSet dsGetStartupFolder = new DataSet();
                     BOReports objBOReports = new BOReports();
-                    int iReturn = objBOReports.GetDirVehicle(ref dsGetStartupFolder);
+                    int iReturn = objBOReports.GetDirVehicle(out dsGetStartupFolder);
                     if (iReturn == 0)
                     {
                         // Only the first column of the first row is read; an empty table throws

@@ -793,7 +793,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						m_bDirty = false;
 						m_bResult = true;
 						// load back the fields
-						objBORnFSetting.GetCurrentSettings(out objCurrTISWebSettings);
+						objBORnFSetting.GetCurrentSettings(ref objCurrTISWebSettings);
 						// Replace the global settings with a fresh read so that other screens see
 						// the new values.
 						Globals.GetInstance().Settings = objCurrTISWebSettings;

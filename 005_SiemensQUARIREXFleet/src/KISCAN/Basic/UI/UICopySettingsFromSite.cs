@@ -145,6 +145,46 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		}
 		#endregion
 
+		/// <summary>
+		/// Lays out the copy controls: the source and target site combos under their labels and
+		/// the start button.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.lblCopyFrom = new System.Windows.Forms.Label();
+			this.lblCopyTo = new System.Windows.Forms.Label();
+			this.cmbSiteFrom = new System.Windows.Forms.ComboBox();
+			this.cmbSiteTo = new System.Windows.Forms.ComboBox();
+			this.cmbStart = new System.Windows.Forms.Button();
+			this.SuspendLayout();
+			this.lblCopyFrom.Location = new System.Drawing.Point(16, 16);
+			this.lblCopyFrom.Name = "lblCopyFrom";
+			this.lblCopyFrom.Size = new System.Drawing.Size(120, 16);
+			this.lblCopyTo.Location = new System.Drawing.Point(152, 16);
+			this.lblCopyTo.Name = "lblCopyTo";
+			this.lblCopyTo.Size = new System.Drawing.Size(120, 16);
+			this.cmbSiteFrom.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.cmbSiteFrom.Location = new System.Drawing.Point(16, 40);
+			this.cmbSiteFrom.Name = "cmbSiteFrom";
+			this.cmbSiteFrom.Size = new System.Drawing.Size(120, 21);
+			this.cmbSiteTo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.cmbSiteTo.Location = new System.Drawing.Point(152, 40);
+			this.cmbSiteTo.Name = "cmbSiteTo";
+			this.cmbSiteTo.Size = new System.Drawing.Size(120, 21);
+			this.cmbStart.Location = new System.Drawing.Point(197, 80);
+			this.cmbStart.Name = "cmbStart";
+			this.cmbStart.Size = new System.Drawing.Size(75, 23);
+			this.cmbStart.Click += new System.EventHandler(this.cmbStart_Click);
+			this.ClientSize = new System.Drawing.Size(292, 120);
+			this.Controls.Add(this.lblCopyFrom);
+			this.Controls.Add(this.lblCopyTo);
+			this.Controls.Add(this.cmbSiteFrom);
+			this.Controls.Add(this.cmbSiteTo);
+			this.Controls.Add(this.cmbStart);
+			this.Name = "UICopySettingsFromSite";
+			this.ResumeLayout(false);
+		}
+
 		#region Form Methods
 		/// <summary>
 		/// Click handler for cmbStart. It does nothing at present, so pressing the button leaves

@@ -192,7 +192,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // and clock adjust "Y".
                 string strTimeZone = "+00:00";
                 string sAdjust = "Y";
-                int retVal = new BODownLoadData().GetCompanydetails(out ds);
+                int retVal = new BODownLoadData().GetCompanydetails(ref ds);
                 if (retVal != 0)
                 {
                     MessageBox.Show(ErrorHandler.GetErrorMessage(retVal, Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -52,7 +52,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 				// When this lookup fails only an error box is shown. The three format strings stay
 				// null and export continues, so no date-format branch further down can match.
-				int reDateFormat = objBOReports.GetDriverDateFormat("0",out objDSKT_PARAM_SETTINGS);
+				int reDateFormat = objBOReports.GetDriverDateFormat("0",ref objDSKT_PARAM_SETTINGS);
 				
 					if (reDateFormat == 0)
 					{
@@ -96,7 +96,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				}
 				DataSet objDataSetKT_PARAM_SETTING = new DataSet();				
 				BOReports objBusinessLayerBOReports = new BOReports();
-				int iReturn=objBusinessLayerBOReports.GetDirriver(out objDataSetKT_PARAM_SETTING);
+				int iReturn=objBusinessLayerBOReports.GetDirriver(ref objDataSetKT_PARAM_SETTING);
 				string strDate=null;
 				if(iReturn==(int)ErrorCodes.SUCCESSFUL_OPERATION)
 				{
@@ -762,7 +762,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						string accId = Globals.AccountId;
 						strDrivNum = new string[strDriverIdNumber.Length];
 						DataSet objDSDrvHours = new DataSet();
-						int iDrvHours = new BOReports().CheckDrvHours(out objDSDrvHours);
+						int iDrvHours = new BOReports().CheckDrvHours(ref objDSDrvHours);
 						// A nonzero result only writes a log entry. The user sees no message and
 						// no export runs.
 						if(iDrvHours == 0)
@@ -780,7 +780,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							StringBuilder sbuild = new StringBuilder(strEvaluatedDrivers);
 							// Drivers returned by this query are listed to the user and left out
 							// of the analysis.
-							int iEvalStatus = new BOReports().CheckEvaluationStatus(strDriverList, out objDSEvaluation);
+							int iEvalStatus = new BOReports().CheckEvaluationStatus(strDriverList, ref objDSEvaluation);
 							if(iEvalStatus == 0)
 							{
 								// Drivers not found in the evaluation result are packed from index
@@ -832,7 +832,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 								}
 							}
 							DataSet objDataSetKT_DRIVER_INF_ANAL = new DataSet();
-							int iRetVal = objBusinessLayerBOReports.NewDriverList(out objDataSetKT_DRIVER_INF_ANAL,selectedDriverList);
+							int iRetVal = objBusinessLayerBOReports.NewDriverList(ref objDataSetKT_DRIVER_INF_ANAL,selectedDriverList);
 							if(iRetVal==0)
 							{
 								for(int i=0;i<strDrivNum.Length;i++)
@@ -897,13 +897,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 								int iHLThrCurCnt = 0;
 								// Refuses to start when the running analysis threads already reach
 								// the configured maximum.
-								CurrentThreadCount( out iHLThrCurCnt );
+								CurrentThreadCount( ref iHLThrCurCnt );
                                 if (iHLThrCurCnt >= Globals.GetInstance().MaxHLawThreads)
 								{
 									MessageBox.Show(ResourceHandler.GetValue("HLAW.MaxHLThreads" ,Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),MessageBoxButtons.OK,MessageBoxIcon.Error);
 									return;
 								}
-								else if(boReports.GetHLAnalysisDrivers(out objDataTableDRIVER_ANAL_EXIST) == 0)
+								else if(boReports.GetHLAnalysisDrivers(ref objDataTableDRIVER_ANAL_EXIST) == 0)
 								{
 									foreach(DataRow objDataRowDat in  objDataTableDRIVER_ANAL_EXIST.Rows)
 									{
@@ -989,7 +989,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 								// The admin parameter row is written before the per-driver rows
 								// and before the service is started, so the engine finds the full
 								// request when it starts.
-								iRetVal = objBusinessLayerBOReports.InsertAdminParam(accId,startDate,endDate,extended_reg,dbl_mng,excludeFWD,strDrvLst,HL_rep_type,out objDataTable);
+								iRetVal = objBusinessLayerBOReports.InsertAdminParam(accId,startDate,endDate,extended_reg,dbl_mng,excludeFWD,strDrvLst,HL_rep_type,ref objDataTable);
 								if(iRetVal==0)
 								{
 									// The progress bar maximum counts every slot of the array,
@@ -1166,7 +1166,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						string accId = Globals.AccountId;
 						strDrivNum = new string[strDriverIdNumber.Length];
 						DataSet objDSDrvHours = new DataSet();
-						int iDrvHours = new BOReports().CheckDrvHours(out objDSDrvHours);
+						int iDrvHours = new BOReports().CheckDrvHours(ref objDSDrvHours);
 						if(iDrvHours == 0)
 						{
 							bRunAgain = false;
@@ -1178,7 +1178,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							bool flagNotEvaluated = true;
 							string strEvaluatedDrivers = null;
 							StringBuilder sbuild = new StringBuilder(strEvaluatedDrivers);
-							int iEvalStatus = new BOReports().CheckEvaluationStatus(strDriverList, out objDSEvaluation);
+							int iEvalStatus = new BOReports().CheckEvaluationStatus(strDriverList, ref objDSEvaluation);
 							if(iEvalStatus == 0)
 							{
 								for(int k=0;k<strDriverIdNumber.Length;k++)
@@ -1224,7 +1224,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 								}
 							}
 							DataSet objDataSetKT_DRIVER_INF_ANAL = new DataSet();
-							int iRetVal = objBusinessLayerBOReports.NewDriverList(out objDataSetKT_DRIVER_INF_ANAL,selectedDriverList);
+							int iRetVal = objBusinessLayerBOReports.NewDriverList(ref objDataSetKT_DRIVER_INF_ANAL,selectedDriverList);
 							if(iRetVal==0)
 							{
 								for(int i=0;i<strDrivNum.Length;i++)
@@ -1328,7 +1328,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 								DataSet objDataTable = new DataSet();
 						
-								iRetVal = objBusinessLayerBOReports.InsertAdminParam(accId,startDate,endDate,extended_reg,dbl_mng,excludeFWD,strDrvLst,HL_rep_type,out objDataTable);
+								iRetVal = objBusinessLayerBOReports.InsertAdminParam(accId,startDate,endDate,extended_reg,dbl_mng,excludeFWD,strDrvLst,HL_rep_type,ref objDataTable);
 								if(iRetVal==0)
 								{
 									m_pBar.Maximum= strDriverNumber.Length;	

@@ -85,14 +85,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
                     m_strEndDate = m_txtToDate.Text;
                     // Column 3 of each checked list row holds the driver code that every report
                     // uses. Column 1 holds the name and column 2 the date.
-                    this.strDriverIdNumber = new string[this.m_lvwDriverList.CheckedItems.Count];
+                    strDriverIdNumber = new string[this.m_lvwDriverList.CheckedItems.Count];
                     int j1 = 0;
                     foreach (int i1 in this.m_lvwDriverList.CheckedIndices) {
-                        this.strDriverIdNumber[j1] = this.m_lvwDriverList.Items[i1].SubItems[3].Text;
+                        strDriverIdNumber[j1] = this.m_lvwDriverList.Items[i1].SubItems[3].Text;
                         j1++;
                     }
 
-                    if (this.strDriverIdNumber.Length > 0) {
+                    if (strDriverIdNumber.Length > 0) {
                         UIDriverListCrystalReport UIDriverListCrystalReport = new UIDriverListCrystalReport();
 
                         //Fix for PIMS_60755
@@ -131,9 +131,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
                         strDriverIdNumber = new String[this.m_lvwDriverList.CheckedItems.Count];
                         int j = 0;
                         foreach (int i in this.m_lvwDriverList.CheckedIndices) {
-                            this.strDriverName[j] = this.m_lvwDriverList.Items[i].SubItems[1].Text;
-                            this.strDriverDate[j] = this.m_lvwDriverList.Items[i].SubItems[2].Text;
-                            this.strDriverIdNumber[j] = this.m_lvwDriverList.Items[i].SubItems[3].Text;
+                            strDriverName[j] = this.m_lvwDriverList.Items[i].SubItems[1].Text;
+                            strDriverDate[j] = this.m_lvwDriverList.Items[i].SubItems[2].Text;
+                            strDriverIdNumber[j] = this.m_lvwDriverList.Items[i].SubItems[3].Text;
                             j++;
                         }
 
@@ -182,9 +182,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
                         int j = 0;
                         hrs = 0;
                         foreach (int i in this.m_lvwDriverList.CheckedIndices) {
-                            this.strDriverName[j] = this.m_lvwDriverList.Items[i].SubItems[1].Text;
-                            this.strDriverDate[j] = this.m_lvwDriverList.Items[i].SubItems[2].Text;
-                            this.strDriverIdNumber[j] = this.m_lvwDriverList.Items[i].SubItems[3].Text;
+                            strDriverName[j] = this.m_lvwDriverList.Items[i].SubItems[1].Text;
+                            strDriverDate[j] = this.m_lvwDriverList.Items[i].SubItems[2].Text;
+                            strDriverIdNumber[j] = this.m_lvwDriverList.Items[i].SubItems[3].Text;
                             j++;
                         }
 
@@ -237,13 +237,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
                     m_bIndCheck = m_optIndividual.Checked;
                     m_strEval = m_txtEvaluationMonth.Text;
                     m_strDateFormat = m_cboDateFormat.Text;
-                    this.strDriverIdNumber = new string[this.m_lvwDriverList.CheckedItems.Count];
+                    strDriverIdNumber = new string[this.m_lvwDriverList.CheckedItems.Count];
                     int j1 = 0;
                     foreach (int i1 in this.m_lvwDriverList.CheckedIndices) {
-                        this.strDriverIdNumber[j1] = this.m_lvwDriverList.Items[i1].SubItems[3].Text;
+                        strDriverIdNumber[j1] = this.m_lvwDriverList.Items[i1].SubItems[3].Text;
                         j1++;
                     }
-                    if (this.strDriverIdNumber.Length > 0) {
+                    if (strDriverIdNumber.Length > 0) {
                         int errCode = 0;
                         //Fix for PIMS_53694
                         LAP oLap = new LAP(m_strStartDate, m_strEndDate, strDriverIdNumber, "B", ref errCode);
@@ -267,10 +267,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
                     }
 
                 } else {
-                    this.strDriverIdNumber = new string[this.m_lvwDriverList.CheckedItems.Count];
+                    strDriverIdNumber = new string[this.m_lvwDriverList.CheckedItems.Count];
                     int j1 = 0;
                     foreach (int i1 in this.m_lvwDriverList.CheckedIndices) {
-                        this.strDriverIdNumber[j1] = this.m_lvwDriverList.Items[i1].SubItems[3].Text;
+                        strDriverIdNumber[j1] = this.m_lvwDriverList.Items[i1].SubItems[3].Text;
                         j1++;
                     }
 
@@ -316,7 +316,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
                         m_strStartDate = CommonFunctions.DateToString(datestart);
                         m_strEndDate = CommonFunctions.DateToString(dateend);
                     }
-                    if (this.strDriverIdNumber.Length > 0) {
+                    if (strDriverIdNumber.Length > 0) {
                         // Only the infringement graph, infringement report and letter report need
                         // a working-time analysis first. Every other type opens the crystal report
                         // directly.
@@ -329,9 +329,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
                             // Builds a comma-separated list of all checked driver codes with no
                             // trailing comma. Example: {"11","12"} gives "11,12". It stays null
                             // only if the array were empty, which the enclosing check rules out.
-                            for (int i = 0; i < this.strDriverIdNumber.Length; i++) {
-                                strDriverID += this.strDriverIdNumber[i];
-                                if (i != (this.strDriverIdNumber.Length - 1)) {
+                            for (int i = 0; i < strDriverIdNumber.Length; i++) {
+                                strDriverID += strDriverIdNumber[i];
+                                if (i != (strDriverIdNumber.Length - 1)) {
                                     strDriverID += ",";
                                 }
                             }
@@ -339,7 +339,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
                             // start below is skipped when this returned 1.
                             int iHLServiceFlag = new BOReports().GetHLServiceStatus();
                             string sCompanyIdentifier = Globals.AccountId;
-                            strDrivNum = new string[this.strDriverIdNumber.Length];
+                            strDrivNum = new string[strDriverIdNumber.Length];
                             DataSet dsCheckDrvHours = new DataSet();
                             int iDrvHours = new BOReports().CheckDrvHours(ref dsCheckDrvHours);
                             // Evaluation checks and queuing run only when CheckDrvHours returns 0.
@@ -365,10 +365,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
                                     // A driver whose code appears in KT_DRIVER is marked found.
                                     // Every code not found goes into strDrivNum, filled from the
                                     // front, so any null slots are only at the end.
-                                    for (int i = 0; i < this.strDriverIdNumber.Length; i++) {
+                                    for (int i = 0; i < strDriverIdNumber.Length; i++) {
                                         bDrvFlag2 = false;
                                         for (int k = 0; k < dsCheckEvalStatus.Tables["KT_DRIVER"].Rows.Count; k++) {
-                                            if (dsCheckEvalStatus.Tables["KT_DRIVER"].Rows[k]["KF_DRV_CODE"].ToString() == this.strDriverIdNumber[i]) {
+                                            if (dsCheckEvalStatus.Tables["KT_DRIVER"].Rows[k]["KF_DRV_CODE"].ToString() == strDriverIdNumber[i]) {
                                                 bDrvFlag2 = true;
                                             } else {
                                                 // Names are added to the message list only while the
@@ -385,7 +385,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
                                             checkFlag = true;
                                         }
                                         if (bDrvFlag2 == false) {
-                                            strDrivNum[x] = this.strDriverIdNumber[i];
+                                            strDrivNum[x] = strDriverIdNumber[i];
                                             x++;
                                         }
                                     }
@@ -478,13 +478,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
                                                 {
                                                     if (!dr.IsNull(0))
                                                     {
-                                                        for (int k = 0; k < this.strDriverIdNumber.Length; k++)
+                                                        for (int k = 0; k < strDriverIdNumber.Length; k++)
                                                         {
                                                             // Wrapping both sides in commas makes the match
                                                             // cover whole codes only. Example: "12" is found in
                                                             // ",11,12," but not in ",112,".
                                                             string strDriverIDHLawRun = "," + dr[0].ToString() + ",";
-                                                            if (strDriverIDHLawRun.IndexOf("," + this.strDriverIdNumber[k].Trim() + ",") != -1)
+                                                            if (strDriverIDHLawRun.IndexOf("," + strDriverIdNumber[k].Trim() + ",") != -1)
                                                             {
                                                                 System.Windows.Forms.MessageBox.Show(ResourceHandler.GetValue("HLAW.DriverExist", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                                                 return;

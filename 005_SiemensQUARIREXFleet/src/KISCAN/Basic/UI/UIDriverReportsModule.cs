@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using BribeRix;
+using CrystalDecisions.CrystalReports.Engine;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 
@@ -18,7 +19,198 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		{
 			InitializeComponent();
 		}
+
+		private void InitializeComponent()
+		{
+			this.components = new System.ComponentModel.Container();
+			this.Name = "UIDriverReportsModule";
+			this.Text = "UIDriverReportsModule";
+		}
         #endregion
+
+		#region Report helpers
+		// Fills the formula fields that the driver reports share: company, period, site or group,
+		// analyser, date and page captions.
+		private void SetCommonFormulaFields(ReportClass rpt, string strStDate, string strEdDate, string strSiteGroup, string strSiteName)
+		{
+			string strHeader = null;
+			if (strSiteGroup == "S")
+				strHeader = ResourceHandler.CrystalGetValue("CrstRpt.Site", Globals.GetInstance().Culture);
+			else if (strSiteGroup == "D")
+				strHeader = ResourceHandler.CrystalGetValue("CrstRpt.Group", Globals.GetInstance().Culture);
+			string strSite = (strSiteName == null) ? null : strSiteName.Replace("'", "''");
+			string strAccount = Convert.ToString(Globals.GetInstance().AccountDesc).Replace("'", "''");
+			string strAnalyser = Convert.ToString(Globals.GetInstance().UserName).Replace("'", "''");
+			string strPeriod = ResourceHandler.CrystalGetValue("CrstRpt.PeriodFrom", Globals.GetInstance().Culture) + " " + strStDate + " "
+				+ ResourceHandler.CrystalGetValue("CrstRpt.To", Globals.GetInstance().Culture) + " " + strEdDate;
+			rpt.DataDefinition.FormulaFields["CompanyName"].Text = "'" + ResourceHandler.CrystalGetValue("CrstRpt.CompanyName", Globals.GetInstance().Culture) + "' + ' ' + '" + strAccount + "'";
+			rpt.DataDefinition.FormulaFields["From"].Text = "'" + strPeriod + "'";
+			rpt.DataDefinition.FormulaFields["Site"].Text = "'" + strHeader + "' + ' ' + '" + strSite + "'";
+			rpt.DataDefinition.FormulaFields["AnalysedBy"].Text = "'" + ResourceHandler.CrystalGetValue("CrstRpt.AnalysedBy", Globals.GetInstance().Culture) + "' + ' ' + '" + strAnalyser + "'";
+			rpt.DataDefinition.FormulaFields["RDate"].Text = "'" + ResourceHandler.CrystalGetValue("CrstRpt.Date", Globals.GetInstance().Culture) + "'";
+			rpt.DataDefinition.FormulaFields["Page"].Text = "'" + ResourceHandler.CrystalGetValue("LAP.Page", Globals.GetInstance().Culture) + "'";
+			rpt.DataDefinition.FormulaFields["Of"].Text = "'" + ResourceHandler.CrystalGetValue("LAP.Of", Globals.GetInstance().Culture) + "'";
+		}
+
+		private int ReportQueryFailed(string strReport, string strMethod)
+		{
+			Logger.GetInstance().Log("Query For " + strReport + " Failed", strMethod, "UIDriverReportsModule.cs");
+			MessageBox.Show(ResourceHandler.GetValue("Reports.Error", Globals.GetInstance().Culture),
+				ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Error);
+			return -1;
+		}
+
+		private void ShowNoData()
+		{
+			MessageBox.Show(ResourceHandler.GetValue("DriverReport.Data", Globals.GetInstance().Culture),
+				ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+		}
+		#endregion
+
+		#region DriverEvntFaults
+		/// <summary>
+		/// Driver Event and Fault Protocol: 0 when rpt is filled, 300 when there is no data, -1 when the query fails.
+		/// </summary>
+		public int DriverEvntFaults(string strStDate, string strEdDate, string[] strDrvList, string strSiteGroup, int iSiteCode, string strSiteName, string strRptType, bool bSelectInd, ref RptDrvEvntFault rpt)
+		{
+			Logger.GetInstance().Log("Enter Function", "DriverEvntFaults", "UIDriverReportsModule.cs");
+			DataSet dsEvntFault = new BribeRix.dsDrvEventFault();
+			int iRetValue = new BOReports().GetDrvEventFaultReport(strStDate, strEdDate, strRptType, strDrvList, strSiteGroup, iSiteCode, bSelectInd, ref dsEvntFault);
+			if (iRetValue != 0)
+				return ReportQueryFailed("Driver Event and Fault Protocol Report", "DriverEvntFaults");
+			if (dsEvntFault.Tables["KT_CHART_FAULTS"].Rows.Count == 0 && dsEvntFault.Tables["KT_DRIVER"].Rows.Count == 0)
+			{
+				ShowNoData();
+				return 300;
+			}
+			foreach (DataRow drFault in dsEvntFault.Tables["KT_CHART_FAULTS"].Rows)
+			{
+				drFault["KF_FAULT_DESC"] = ResourceHandler.GetValue("TCO.IDS_FAULTS" + drFault["KF_FAULT_ID"], Globals.GetInstance().Culture);
+			}
+			rpt.SetDataSource(dsEvntFault.Tables["KT_CHART_FAULTS"]);
+			rpt.SummaryInfo.ReportTitle = ResourceHandler.GetValue("DriverReport.DriverEventAndFaultProtocol", Globals.GetInstance().Culture);
+			SetCommonFormulaFields(rpt, strStDate, strEdDate, strSiteGroup, strSiteName);
+			rpt.DataDefinition.FormulaFields["SelectionType"].Text = bSelectInd ? "1" : "0";
+			return 0;
+		}
+		#endregion
+
+		#region DriverLetterrpt
+		/// <summary>
+		/// Driver Letter Report: 0 when rpt is filled, 300 when there is no data, -1 when the query fails.
+		/// </summary>
+		public int DriverLetterrpt(string strStDate, string strEdDate, string[] strDrvList, string strSiteGroup, string strSiteName, bool bSelectInd, string strRptType, ref RptDrvLetter rpt)
+		{
+			Logger.GetInstance().Log("Enter Function", "DriverLetterrpt", "UIDriverReportsModule.cs");
+			DataSet dsDrvLetter = new DataSet();
+			int iRetValue = new BOReports().GetDriverLetterrpt(strStDate, strEdDate, strRptType, bSelectInd, strDrvList, ref dsDrvLetter);
+			if (iRetValue != 0)
+				return ReportQueryFailed("Driver Letter Report", "DriverLetterrpt");
+			if (dsDrvLetter.Tables["KT_Infringement_letter"].Rows.Count == 0)
+			{
+				ShowNoData();
+				return 300;
+			}
+			rpt.SetDataSource(dsDrvLetter.Tables["KT_Infringement_letter"]);
+			rpt.SummaryInfo.ReportTitle = ResourceHandler.GetValue("DriverReport.DriverLetterReport", Globals.GetInstance().Culture);
+			SetCommonFormulaFields(rpt, strStDate, strEdDate, strSiteGroup, strSiteName);
+			return 0;
+		}
+		#endregion
+
+		#region DriverInfringementrpt
+		/// <summary>
+		/// Driver Infringement Report: 0 when rpt is filled, 300 when there is no data, -1 when the query fails.
+		/// </summary>
+		public int DriverInfringementrpt(string strStDate, string strEdDate, string[] strDrvList, string strSiteGroup, string strSiteName, bool bSelectInd, ref RptDrvInfringement rpt)
+		{
+			Logger.GetInstance().Log("Enter Function", "DriverInfringementrpt", "UIDriverReportsModule.cs");
+			DataSet dsDrvInf = new dsDrvInfringement();
+			int iRetValue = new BOReports().GetDriverInfringementrpt(strStDate, strEdDate, strDrvList, bSelectInd, ref dsDrvInf);
+			if (iRetValue != 0)
+				return ReportQueryFailed("Driver Infringement Report", "DriverInfringementrpt");
+			if (dsDrvInf.Tables["KT_Infringement_letter"].Rows.Count == 0)
+			{
+				ShowNoData();
+				return 300;
+			}
+			calculateSeriousness(dsDrvInf, Convert.ToString(Globals.GetInstance().Settings["SeriousnessInd"]).Trim());
+			rpt.SetDataSource(dsDrvInf.Tables["KT_Infringement_letter"]);
+			rpt.SummaryInfo.ReportTitle = ResourceHandler.GetValue("DriverReport.DriverInfringementReport", Globals.GetInstance().Culture);
+			SetCommonFormulaFields(rpt, strStDate, strEdDate, strSiteGroup, strSiteName);
+			rpt.DataDefinition.FormulaFields["SelectionType"].Text = bSelectInd ? "0" : "1";
+			return 0;
+		}
+		#endregion
+
+		#region DriverSpeedProtocolCSV
+		/// <summary>
+		/// Writes the Detailed Driver Speed Protocol to a CSV or text file that the user chooses.
+		/// </summary>
+		public void DriverSpeedProtocolCSV(string strStDate, string strEdDate, string[] strDrvList, string strSiteGroup, string strSiteCode, string strName, bool bSelectInd)
+		{
+			Logger.GetInstance().Log("Enter Function", "DriverSpeedProtocolCSV", "UIDriverReportsModule.cs");
+			if (strDrvList == null || strDrvList.Length == 0)
+			{
+				MessageBox.Show(ResourceHandler.GetValue("DriverReport.selection", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			BOReports objBOReports = new BOReports();
+			DataSet dsDrvSpeed = new dsDailyDriverSpeedProtocol();
+			int iRetValue = objBOReports.GetDriverSpeedProtocol(strStDate, strEdDate, null, strDrvList, strSiteGroup, strSiteCode, bSelectInd, ref dsDrvSpeed);
+			if (iRetValue != 0)
+			{
+				ReportQueryFailed("Driver Speed Protocol CSV", "DriverSpeedProtocolCSV");
+				return;
+			}
+			if (dsDrvSpeed.Tables["KT_DRIVER_SPEED"].Rows.Count == 0 && dsDrvSpeed.Tables["KT_SPEED_SUMMARY"].Rows.Count == 0)
+			{
+				ShowNoData();
+				return;
+			}
+			string strSeperator = Convert.ToString(Globals.GetInstance().Settings["FieldSeperator"]).Trim();
+			if (strSeperator == "Tab")
+				strSeperator = "\t";
+			SaveFileDialog saveFileDialog = new SaveFileDialog();
+			saveFileDialog.InitialDirectory = strName;
+			saveFileDialog.Filter = "txt files (*.txt)|*.txt|txt files (*.csv)|*.csv";
+			saveFileDialog.FilterIndex = 1;
+			saveFileDialog.RestoreDirectory = true;
+			if (saveFileDialog.ShowDialog() != DialogResult.OK)
+				return;
+			if (saveFileDialog.FilterIndex == 2)
+				strSeperator = ",";
+			System.IO.StreamWriter sw = null;
+			try
+			{
+				sw = new System.IO.StreamWriter(saveFileDialog.FileName, false, System.Text.Encoding.UTF8);
+			}
+			catch (Exception ex)
+			{
+				Logger.GetInstance().Log("Error: " + ex.Message, "DriverSpeedProtocolCSV", "UIDriverReportsModule.cs");
+				MessageBox.Show(ResourceHandler.GetValue("SecurityReport.FileAlreadyOpen", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			Cursor.Current = Cursors.WaitCursor;
+			objBOReports.WriteCSVHeadersDriver(strSeperator, ResourceHandler.GetValue("DriverReport.DetailedDriverSpeedProtocol", Globals.GetInstance().Culture), ref sw);
+			foreach (string strTable in new string[] { "KT_DRIVER_SPEED", "KT_SPEED_SUMMARY" })
+			{
+				foreach (DataRow dr in dsDrvSpeed.Tables[strTable].Rows)
+				{
+					for (int j = 0; j < dr.ItemArray.Length; j++)
+					{
+						sw.Write(dr[j].ToString());
+						sw.Write(strSeperator);
+					}
+					sw.WriteLine();
+				}
+				sw.WriteLine();
+			}
+			sw.Close();
+			Cursor.Current = Cursors.Default;
+			MessageBox.Show(ResourceHandler.GetValue("DriverReport.CSVSuccessful", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Information);
+		}
+		#endregion
 
         #region DriverActivityProtocol
         public int HHMMtoSS(String sHHMM)

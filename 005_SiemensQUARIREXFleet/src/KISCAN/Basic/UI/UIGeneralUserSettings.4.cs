@@ -12,6 +12,70 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
     public partial class UIGeneralUserSettings
     {
         /// <summary>
+        /// Saves the display settings (main window, reference displays, colours and
+        /// abbreviations) for the current operator and sets m_statusTab1 on success.
+        /// </summary>
+        private void SaveParametersTab1()
+        {
+            System.Collections.Hashtable hasSettings = null;
+            try
+            {
+                m_statusTab1 = false;
+                VOGeneralUserSetting voSettings = new VOGeneralUserSetting();
+                voSettings.MainWindow = m_arrMainWindow[m_cboMainWindow.SelectedIndex];
+                voSettings.DriverNameReferenceDisplay = m_arrDriverReferenceName[m_cboDriverName.SelectedIndex];
+                voSettings.VehicleRegistrationReferenceDisplay = m_arrVehicleRegistrationDisplay[m_cboVehicleRegistration.SelectedIndex];
+                voSettings.SiteDisplay = m_arrSiteDisplay[m_cboSiteDisplay.SelectedIndex];
+                voSettings.GraphColour = new System.Collections.Hashtable();
+                voSettings.GraphColour["BackgroundColour"] = GetRGBColor(m_txtBackgroundColour.BackColor);
+                voSettings.GraphColour["TextColour"] = GetRGBColor(m_txtTextColour.BackColor);
+                voSettings.GraphColour["MarkingColour"] = GetRGBColor(m_txtMarkingColour.BackColor);
+                voSettings.GraphColour["SelectionColour"] = GetRGBColor(m_txtSelectionColour.BackColor);
+                voSettings.Activities = new System.Collections.Hashtable();
+                voSettings.Activities["AbbrDriving"] = GetRGBColor(m_txtAbbrDriving.BackColor);
+                voSettings.Activities["AbbrActiveTime"] = GetRGBColor(m_txtAbbrActiveTime.BackColor);
+                voSettings.Activities["AbbrPassiveTime"] = GetRGBColor(m_txtAbbrPassiveTime.BackColor);
+                voSettings.Activities["RestingTime"] = GetRGBColor(m_txtRestingTime.BackColor);
+                voSettings.AbbrForDriving = m_txtAbbrDriving.Text;
+                voSettings.AbbrForActive = m_txtAbbrActiveTime.Text;
+                voSettings.AbbrForPassive = m_txtAbbrPassiveTime.Text;
+                voSettings.AbbrForResting = m_txtRestingTime.Text;
+                voSettings.Hint = m_chkShow.Checked;
+                voSettings.AutoSaveBtTabPages = m_chkAutoSave.Checked;
+                voSettings.dtPage1 = dtpage1DT;
+                string strUserName = Globals.OperCode;
+                BOSettings boSettings = new BOSettings();
+                m_iRetval = boSettings.SaveUserSettingTab1(strUserName, voSettings);
+                if (m_iRetval == 0)
+                {
+                    m_statusTab1 = true;
+                    boSettings.GetCurrentSettings(ref hasSettings);
+                    Globals.GetInstance().Settings = hasSettings;
+                }
+                else
+                {
+                    Logger.GetInstance().Log("Error :+Problem with Saving Combo Boxes", "SaveParametersTab1", "UIGeneralUserSettings.cs");
+                    MessageBox.Show(ResourceHandler.GetValue("Conncurrency.error", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    LoadParameters();
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.GetInstance().Log("Error :" + ex.Message, "SaveParametersTab1", "UIGeneralUserSettings.cs");
+                MessageBox.Show(ResourceHandler.GetValue("UserSetting.Fail", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
+        }
+
+        private VORGBColor GetRGBColor(Color color)
+        {
+            VORGBColor rgbColor = new VORGBColor();
+            rgbColor.Red = color.R;
+            rgbColor.Green = color.G;
+            rgbColor.Blue = color.B;
+            return rgbColor;
+        }
+
+        /// <summary>
         /// Validates and saves the report folder settings for the current operator. On success it
         /// sets m_statusTab2, which m_cmdOk_Click requires before it runs SaveParametersTab3. The
         /// folders are checked in a fixed order: driver, vehicle, then security, export and import

@@ -21,6 +21,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         #region Varaiable s
 
         DataSet m_dsSiteDetails = null;
+        /// <summary>
+        /// Column positions in the KT_SITES table of GetSitePanelList: kf_site_code stands at 6.
+        /// </summary>
+        private enum siteColumns { SiteKey = 6 }
         DataSet m_dsSiteDrivers = null;
         DataSet m_dsSiteVehicles = null;
         DataSet m_dsSettings = null;

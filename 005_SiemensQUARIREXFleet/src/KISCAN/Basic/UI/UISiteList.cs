@@ -37,6 +37,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 		private DataGridTableStyle tsSiteList = new DataGridTableStyle();
 		/// <summary>
+		/// Column positions in the KT_SITES table of GetSitePanelList: the six shown columns first,
+		/// kf_site_code at 6, then the hidden columns and the infringement columns.
+		/// </summary>
+		private enum FieldPositionForDgrid
+		{
+			ID, Name, SiteCreDate, Fax, Email, SiteCode, kfSite, Remarks, Address1, Address2, Address3, City, KreisBerirk, Postal_Code, ContPerson,
+			Inf_Street, Inf_City, Inf_PostalCode, Inf_Telephone, Inf_Fax, Inf_Email, Inf_Name, Inf_P_O_Box, Inf_SVN, Inf_Remarks
+		}
+		/// <summary>
 		/// Static, so the last clicked site code outlives this instance. The list is rebuilt each
 		/// time the user returns to it, and the constructor uses this value to reselect that site.
 		/// Zero means nothing has been chosen yet.

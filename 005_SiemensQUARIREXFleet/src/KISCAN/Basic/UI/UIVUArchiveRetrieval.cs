@@ -1185,8 +1185,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{
 				GetSelectedArchive();
 				string strEvalMonth = m_txtEvaluationMonth.Text;
-				// This uses the form-level dialog dt. The local dt declared further down shadows
-				// it only later in the method.
+				// This uses the form-level dialog dt; the month date further down is dtMonth.
 				dt.SetMonth(strEvalMonth,1);
 				dt.ShowDialog();
 				string sYear = dt.GetYear().ToString();
@@ -1225,9 +1224,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				string strTemp =m_strEvaluationMonthDate;
 				// The boxes were blanked above, so the first FillVehicleList ran with empty dates.
 				// This second fill uses the full month range.
-				DateTime dt =CommonFunctions.MonthYearToDate(strTemp);
-				int intMonth =dt.Month;
-				int intYear =dt.Year;
+				DateTime dtMonth =CommonFunctions.MonthYearToDate(strTemp);
+				int intMonth =dtMonth.Month;
+				int intYear =dtMonth.Year;
 				int intDays =DateTime.DaysInMonth(intYear,intMonth);
 				DateTime dt1 = new DateTime(intYear,intMonth,1);
 				DateTime dt2 = new DateTime(intYear,intMonth,intDays);

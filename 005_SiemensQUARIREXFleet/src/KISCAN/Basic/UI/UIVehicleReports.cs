@@ -1601,7 +1601,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                             endDate = CommonFunctions.DateToString(End);
                             startDate = CommonFunctions.DateToString(Start);
 
-                            int iRetVal1 = l_obReport.GetCEquipmentListCSV( l_strSourceTargetMap, startDate, endDate, "S", out l_myDataSet);
+                            int iRetVal1 = l_obReport.GetCEquipmentListCSV( l_strSourceTargetMap, startDate, endDate, "S", ref l_myDataSet);
                             if (iRetVal1 == (int)ErrorCodes.Success)
                             {
                                 l_objBOReports.WriteCSVHeadersVehicle(strField, m_cboVehicleReportType.Text, "S", ref sw);  
@@ -1803,7 +1803,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 // checked and exported.
                                 for (int j = 0; j < strVehicleList.Length; j++)
                                 {
-                                    l_iRetValDVAP = l_obReport.GetDailyVehicleActivityProtocol(l_strSourceTargetMap, j, startDate, endDate, strVehicleList, strVehicleListDate, strVehicleCode, m_strDateFormat, out l_myDataSet);
+                                    l_iRetValDVAP = l_obReport.GetDailyVehicleActivityProtocol(l_strSourceTargetMap, j, startDate, endDate, strVehicleList, strVehicleListDate, strVehicleCode, m_strDateFormat, ref l_myDataSet);
                                 }
 
                                 if (l_iRetValDVAP == (int)ErrorCodes.Success)

@@ -1,0 +1,13 @@
+namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
+    using System.Data;
+
+    /// <summary>
+    /// Data set of the driver card archive summary. The report screens create it and the query that fills it adds the tables and their columns.
+    /// </summary>
+    public class dsDCArchiveSummary : DataSet {
+
+        public dsDCArchiveSummary() {
+            this.DataSetName = "dsDCArchiveSummary";
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
+    using System.Data;
+
+    /// <summary>
+    /// Data set of the detailed driver speed protocol. The report screens create it and the query that fills it adds the tables and their columns.
+    /// </summary>
+    public class dsDailyDriverSpeedProtocol : DataSet {
+
+        public dsDailyDriverSpeedProtocol() {
+            this.DataSetName = "dsDailyDriverSpeedProtocol";
+        }
+    }
+}

@@ -1,0 +1,191 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
+using Siemens.QUARIREX.Fleet.KISCAN.Common;
+using Xunit;
+
+/// <summary>
+/// The data layer on the seeded databases, through DBConn as the program connects: the admin
+/// database from the registry settings (AdminDBServer points at the SQL Server stand-in), the
+/// company database through the account's row in KT_ACCOUNT. Company TIS, user ADMIN, password
+/// ADMIN are the seed's administrator.
+/// </summary>
+public class DataLayerTests
+{
+	private static VOUser LoginAs(string company, string user, string password, out int result)
+	{
+		VOUser voUser = new VOUser();
+		voUser.CompanyCode = company;
+		voUser.UserCode = user;
+		voUser.Password = EncryptionHandler.Encrypt(password.ToUpperInvariant());
+		result = new DBLogin().ValidateLogin(ref voUser);
+		return voUser;
+	}
+
+	/// <summary>
+	/// Logs the administrator in and opens the company database, as Login does.
+	/// </summary>
+	private static void OpenCompany()
+	{
+		int result;
+		VOUser voUser = LoginAs("TIS", "ADMIN", "ADMIN", out result);
+		Assert.Equal(0, result);
+		Globals.OperCode = voUser.OperCode;
+		Globals.UserCode = "ADMIN";
+		if (DBConn.AccountId != voUser.AccountId)
+			DBConn.AccountId = voUser.AccountId;
+		Assert.False(DBConn.InvalidCompanyDB);
+	}
+
+	[Fact]
+	public void AdminDatabaseIsReachedThroughTheRegistrySettings()
+	{
+		DBConn.GetInstance();
+		Assert.False(DBConn.InvalidAdminDB);
+		SqlConnection conn = DBConn.GetInstance().GetConnection("AdminDBSQL", "SQLFlag");
+		Assert.Equal(ConnectionState.Open, conn.State);
+		Assert.Equal("TISAdminDB", conn.Database);
+		// The pages that name the connection by enum get the same connection.
+		Assert.Same(conn, DBConn.GetInstance().GetConnection(DBConn.enumDBType.AdminDBSQL, DBConn.enumConnectionType.SQLFlag));
+		// A closed connection is opened again on the next request.
+		DBConn.Close("AdminDBSQL");
+		Assert.Equal(ConnectionState.Open, DBConn.GetInstance().GetConnection("AdminDBSQL", "SQLFlag").State);
+	}
+
+	[Fact]
+	public void UnreachableServerMarksTheAdminDatabaseInvalid()
+	{
+		// DBConn connects once per process (application domain), so a fresh domain reads the
+		// settings pointing at a port where nothing listens.
+		const string CommonKey = "SOFTWARE\\QUARIREX\\TISOffice\\Common";
+		string server = RegistryHandler.ReadValueLM("AdminDBServer", CommonKey);
+		var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		AppDomain domain = AppDomain.CreateDomain("unreachable", null, AppDomain.CurrentDomain.SetupInformation);
+		try
+		{
+			RegistryHandler.WriteValueLM("AdminDBServer", "127.0.0.1," + port, CommonKey);
+			Probe probe = (Probe)domain.CreateInstanceAndUnwrap(typeof(Probe).Assembly.FullName, typeof(Probe).FullName);
+			Assert.True(probe.InvalidAdminDB());
+		}
+		finally
+		{
+			RegistryHandler.WriteValueLM("AdminDBServer", server, CommonKey);
+			AppDomain.Unload(domain);
+		}
+	}
+
+	public class Probe : MarshalByRefObject
+	{
+		public bool InvalidAdminDB()
+		{
+			DBConn.GetInstance();
+			return DBConn.InvalidAdminDB;
+		}
+	}
+
+	[Fact]
+	public void LoginFindsTheSeededAdministratorAndTellsTheRejectionsApart()
+	{
+		int result;
+		VOUser voUser = LoginAs(" tis ", "admin", "admin", out result);
+		Assert.Equal(0, result);
+		Assert.Equal("1", voUser.OperCode);
+		Assert.False(string.IsNullOrEmpty(voUser.AccountId));
+
+		LoginAs("NOSUCH", "ADMIN", "ADMIN", out result);
+		Assert.Equal((int)VALIDATION.INVALID_COMPANY, result);
+		LoginAs("TIS", "NOSUCH", "ADMIN", out result);
+		Assert.Equal((int)VALIDATION.INVALID_USER, result);
+		LoginAs("TIS", "ADMIN", "WRONG", out result);
+		Assert.Equal(4, result);
+	}
+
+	[Fact]
+	public void MainMenuIsReadFromTheMenuView()
+	{
+		DataSet dsMenu = new DataSet();
+		Assert.Equal(0, new DBMainScreen().GetMainMenu(ref dsMenu));
+		Assert.True(dsMenu.Tables["V_MENU"].Rows.Count > 0);
+		Assert.True(dsMenu.Tables["V_MENU"].Columns.Contains("KF_CLASS_NAME"));
+	}
+
+	[Fact]
+	public void CompanyDatabaseOpensForTheAccountAndListsItsSites()
+	{
+		OpenCompany();
+		DataSet dsSites = new DataSet();
+		Assert.Equal(0, new DBMaster().GetSiteList(ref dsSites));
+		int count = dsSites.Tables["KT_SITES"].Rows.Count;
+		Assert.True(count > 0);
+		Assert.Equal(1, Convert.ToInt32(dsSites.Tables["KT_SITES"].Select("KF_SITE_CODE = 1").Length));
+		// A second call replaces the rows instead of adding to them.
+		new DBMaster().GetSiteList(ref dsSites);
+		Assert.Equal(count, dsSites.Tables["KT_SITES"].Rows.Count);
+	}
+
+	[Fact]
+	public void VehicleGroupIsAddedValidatedEditedAndDeleted()
+	{
+		OpenCompany();
+		DBGroup dbGroup = new DBGroup();
+		string code = "G" + DateTime.Now.Ticks % 100000000;
+		BODataGroup group = new BODataGroup();
+		group.GroupCode = code;
+		group.Description = "test group";
+		int before = dbGroup.IGetTotalGroups();
+
+		int groupId;
+		Assert.Equal(0, dbGroup.IAddGroupInfo(group, out groupId));
+		Assert.True(groupId > 0);
+		Assert.Equal(before + 1, dbGroup.IGetTotalGroups());
+		Assert.Equal(1, dbGroup.IValidateGroupCode(code.ToLowerInvariant()));
+
+		group.Description = "edited";
+		Assert.Equal(0, dbGroup.IEditGroupInfo(group, groupId));
+		Assert.Equal("edited", dbGroup.DSGetGroupAttributes(groupId).Tables["KT_CONFIGURATION_GROUP"].Rows[0]["kf_group_desc"]);
+		Assert.Equal(0, dbGroup.IGetTotalVehicleCount(groupId));
+
+		Assert.Equal(0, dbGroup.IDeleteGroupInfo(groupId));
+		Assert.Equal(0, dbGroup.IValidateGroupCode(code));
+		// A group that is gone can be neither edited nor deleted.
+		Assert.Equal(-1, dbGroup.IEditGroupInfo(group, groupId));
+		Assert.Equal(-1, dbGroup.IDeleteGroupInfo(groupId));
+	}
+
+	[Fact]
+	public void ImportArchiveOptionsAreSavedAndAStaleSaveIsRefused()
+	{
+		OpenCompany();
+		DBImportWizard dbWizard = new DBImportWizard();
+		DataSet dsOptions = new DataSet();
+		Assert.Equal(0, dbWizard.GetImportWizardArchiveOptions(Globals.OperCode, ref dsOptions));
+		DateTime stamp = dsOptions.Tables["KT_PARAM_SETTINGS"].Rows.Count > 0
+			? Convert.ToDateTime(dsOptions.Tables["KT_PARAM_SETTINGS"].Rows[0]["KF_UPDATE_DATE"].ToString())
+			: new DateTime(2000, 1, 1);
+
+		VOImportArchiveOptions voOptions = new VOImportArchiveOptions();
+		voOptions.dtIWAOpt = stamp;
+		voOptions.ProcessNewDCFilesAuto = true;
+		Assert.Equal(0, dbWizard.SaveIWizardArchDC(Globals.OperCode, voOptions));
+
+		// The page reads the stamp back through its text, as here, and saves with it.
+		dsOptions = new DataSet();
+		dbWizard.GetImportWizardArchiveOptions(Globals.OperCode, ref dsOptions);
+		DataRow row = dsOptions.Tables["KT_PARAM_SETTINGS"].Rows[0];
+		Assert.Equal("DCProcNewAutoArchive", row["KF_PARAM_NAME"]);
+		Assert.Equal("True", row["KF_PARAM_VALUE"]);
+		voOptions.dtIWAOpt = Convert.ToDateTime(row["KF_UPDATE_DATE"].ToString());
+		voOptions.ProcessNewDCFilesAuto = false;
+		Assert.Equal(0, dbWizard.SaveIWizardArchDC(Globals.OperCode, voOptions));
+
+		// Saving again with the stamp read before the last save is refused.
+		voOptions.dtIWAOpt = stamp;
+		Assert.Equal(-613, dbWizard.SaveIWizardArchDC(Globals.OperCode, voOptions));
+	}
+}
