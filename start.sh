@@ -11,6 +11,8 @@ cd "$(dirname "$0")"
 ROOT=$(pwd)
 RUN=$ROOT/.run
 HOME_DIR=$RUN/TISOffice_HOME
+# PostgreSQL's cluster and the stand-in's files: a folder the user postgres can reach, wherever the checkout is.
+SVC_RUN=${TMPDIR:-/tmp}/tisoffice-$(printf %s "$ROOT" | md5sum | cut -c1-8)
 PGPORT=${PGPORT:-55432}
 TDSPORT=${TDSPORT:-14330}
 export MONO_IOMAP=all
@@ -90,16 +92,16 @@ PY
 services() {
 	local svc=$ROOT/stubs/SqlServer/service.sh
 	[ -x "$svc" ] || return 0
-	"$svc" start "$PGPORT" "$TDSPORT" "$RUN" || return 1
+	"$svc" start "$PGPORT" "$TDSPORT" "$SVC_RUN" || return 1
 	local scripts=$ROOT/005_SiemensQUARIREXFleet/DBScripts
-	if [ ! -f "$RUN/databases.created" ] && [ -f "$scripts/create.list" ]; then
+	if [ ! -f "$SVC_RUN/databases.created" ] && [ -f "$scripts/create.list" ]; then
 		# create.list: one line "CATALOG FILE.sql" per script, in order.
 		while read -r cat file; do
 			[ -n "$cat" ] || continue
-			sed "s/@TDSPORT@/$TDSPORT/g" "$scripts/$file" > "$RUN/script.sql" &&
-			"$svc" script "$RUN" "$cat" "$RUN/script.sql" || return 1
+			sed "s/@TDSPORT@/$TDSPORT/g" "$scripts/$file" > "$SVC_RUN/script.sql" &&
+			"$svc" script "$SVC_RUN" "$cat" "$SVC_RUN/script.sql" || return 1
 		done < "$scripts/create.list"
-		touch "$RUN/databases.created"
+		touch "$SVC_RUN/databases.created"
 	fi
 }
 
@@ -113,7 +115,7 @@ run_gui() {
 
 case "${1:-}" in
 	stop)
-		[ -x stubs/SqlServer/service.sh ] && stubs/SqlServer/service.sh stop "$RUN"
+		[ -x stubs/SqlServer/service.sh ] && stubs/SqlServer/service.sh stop "$SVC_RUN"
 		;;
 	prepare)
 		prepare

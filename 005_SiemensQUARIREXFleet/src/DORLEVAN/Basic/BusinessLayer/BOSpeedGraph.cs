@@ -2,20 +2,20 @@ using System;
 using System.Data;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
+using System.Collections;
 using StructuralParse;
+using ZentaRio;
 namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer
 {
 	/// <summary>
 	/// The speed graph of one vehicle unit download: the file's details come from DBSpeedGraph,
-	/// and the speeds from the detailed speed block of the archived file (a count of blocks, each
-	/// a start time in seconds since 1970 UTC and the speeds of its 60 seconds in km/h), moved to
-	/// local time by the data layer's time-zone offset. The file does not say which card was
-	/// inserted for a speed here, so the card number of every speed is empty (unknown driver).
+	/// and the speeds of each second from the detailed speed block of the archived file, moved
+	/// to local time by the data layer's time-zone offset and put under the driver card that was
+	/// in the driver slot then.
 	/// </summary>
 	public class BOSpeedGraph
 	{
-		private const int LENGTH_OF_SPEED_BLOCK = 64;
-		private const int SECONDS_PER_SPEED_BLOCK = 60;
+		private const byte DRIVER_SLOT = 0;
 
 		private DBSpeedGraph m_dbSpeedGraph;
 		private DataTable m_dtSpeeds;
@@ -102,8 +102,11 @@ namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer
 		}
 
 		/// <summary>
-		/// Reads the speeds of the file once: a row (date, time, card, speed) per second. A file
-		/// that cannot be read or has no detailed speed block gives no rows.
+		/// Reads the speeds of the file once: a row (date, time, card, speed) per second. The
+		/// file's blocks are found by CDTCOVUFile and read by CVehicleUnit; the card of a second
+		/// is the card in the driver slot then (from the card insertion records of the activity
+		/// days), empty when none was inserted. A file that cannot be read or has no detailed
+		/// speed block gives no rows.
 		/// </summary>
 		private DataTable GetSpeeds()
 		{
@@ -121,23 +124,29 @@ namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer
 					return m_dtSpeeds;
 				CDTCOVUFile objVUFile = new CDTCOVUFile();
 				objVUFile.StructuralParse(arrFile);
-				int nPtr = objVUFile.PtrDetailedSpeedBlock;
-				if (nPtr <= 0 || nPtr + 2 > arrFile.Length)
+				if (objVUFile.PtrDetailedSpeedBlock <= 0)
 					return m_dtSpeeds;
-				int nBlocks = (arrFile[nPtr] << 8) + arrFile[nPtr + 1];
-				DateTime dtEpoch = new DateTime(1970, 1, 1, 0, 0, 0);
-				for (int nBlock = 0; nBlock < nBlocks; nBlock++)
+				CVehicleUnit objVehicleUnit = new CVehicleUnit();
+				objVehicleUnit.ExtractActivities(arrFile, objVUFile.ActivityPointers, objVUFile.IsRussianFile);
+				objVehicleUnit.ExtractSpeed(objVUFile.PtrDetailedSpeedBlock, arrFile, objVUFile.LengthOfDetailedSpeedBlock, objVUFile.IsRussianFile);
+
+				ArrayList arrDriverCards = new ArrayList();
+				foreach (CVUActivityBlock objDay in objVehicleUnit.ActivityList)
 				{
-					int nStart = nPtr + 2 + nBlock * LENGTH_OF_SPEED_BLOCK;
-					if (nStart + LENGTH_OF_SPEED_BLOCK > arrFile.Length)
-						break;
-					long lSeconds = ((long)arrFile[nStart] << 24) + (arrFile[nStart + 1] << 16) + (arrFile[nStart + 2] << 8) + arrFile[nStart + 3];
-					DateTime dtUtc = dtEpoch.AddSeconds(lSeconds);
-					DateTime dtLocal = dtUtc.AddMinutes(m_dbSpeedGraph.Offset(dtUtc));
-					for (int nSecond = 0; nSecond < SECONDS_PER_SPEED_BLOCK; nSecond++)
+					foreach (CVUCardIWRecord objCard in objDay.VUCardIWList)
 					{
-						DateTime dtSecond = dtLocal.AddSeconds(nSecond);
-						m_dtSpeeds.Rows.Add(new object[] { dtSecond.Date, (int)dtSecond.TimeOfDay.TotalSeconds, "", (int)arrFile[nStart + 4 + nSecond] });
+						if (objCard.CardSlotNumber == DRIVER_SLOT)
+							arrDriverCards.Add(objCard);
+					}
+				}
+
+				foreach (CVUDetailedSpeed objBlock in objVehicleUnit.DetailedSpeedBlock.VUDetailedSpeedBlockList)
+				{
+					for (int nSecond = 0; nSecond < objBlock.SpeedsPerSecond.Count; nSecond++)
+					{
+						DateTime dtUtc = objBlock.SpeedBlockBeginDate.AddSeconds(nSecond);
+						DateTime dtLocal = dtUtc.AddMinutes(m_dbSpeedGraph.Offset(dtUtc));
+						m_dtSpeeds.Rows.Add(new object[] { dtLocal.Date, (int)dtLocal.TimeOfDay.TotalSeconds, CardAt(arrDriverCards, dtUtc), Convert.ToInt32(objBlock.SpeedsPerSecond[nSecond]) });
 					}
 				}
 			}
@@ -146,6 +155,21 @@ namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer
 				Logger.GetInstance().Log("Error : " + ex.Message, "GetSpeeds", "BOSpeedGraph");
 			}
 			return m_dtSpeeds;
+		}
+
+		/// <summary>
+		/// The number of the card inserted at the time; a record whose withdrawal time is not after
+		/// its insertion time stands for a card still inserted.
+		/// </summary>
+		private static string CardAt(ArrayList p_arrCards, DateTime p_dtUtc)
+		{
+			foreach (CVUCardIWRecord objCard in p_arrCards)
+			{
+				bool bStillInserted = objCard.CardWithdrawalTime <= objCard.CardInsertionTime;
+				if (objCard.CardInsertionTime <= p_dtUtc && (bStillInserted || p_dtUtc < objCard.CardWithdrawalTime))
+					return objCard.FullCardNumber.sCardNumber;
+			}
+			return "";
 		}
 	}
 }
