@@ -141,7 +141,16 @@ CREATE TABLE KT_HLSER_PARAM (
 GO
 
 CREATE TABLE KT_INFRINGEMENT_SERIOUSNESS_RANGE (
-	KF_LEVEL nvarchar(255) NULL
+	KF_InfringementID nvarchar(50) NULL,
+	KF_LEVEL nvarchar(255) NULL,
+	KF_Minor_LowerRange int NULL,
+	KF_Minor_UpperRange int NULL,
+	KF_Substantial_LowerRange int NULL,
+	KF_Substantial_UpperRange int NULL,
+	KF_Severe_LowerRange int NULL,
+	KF_Severe_UpperRange int NULL,
+	KF_Critical_LowerRange int NULL,
+	KF_Critical_UpperRange int NULL
 )
 GO
 

@@ -135,6 +135,16 @@ CREATE OR REPLACE FUNCTION public.tsql_int(bigint) RETURNS bigint LANGUAGE sql I
 CREATE OR REPLACE FUNCTION public.tsql_int(boolean) RETURNS bigint LANGUAGE sql IMMUTABLE AS $$SELECT CASE WHEN $1 THEN 1 ELSE 0 END$$;
 CREATE OR REPLACE FUNCTION public.tsql_int(timestamp) RETURNS bigint LANGUAGE sql IMMUTABLE AS $$SELECT ($1::date - date '1900-01-01')::bigint$$;
 
+CREATE OR REPLACE FUNCTION public.tsql_isnull(integer, numeric) RETURNS integer LANGUAGE sql IMMUTABLE AS $$SELECT coalesce($1, trunc($2)::integer)$$;
+CREATE OR REPLACE FUNCTION public.tsql_isnull(bigint, numeric) RETURNS bigint LANGUAGE sql IMMUTABLE AS $$SELECT coalesce($1, trunc($2)::bigint)$$;
+CREATE OR REPLACE FUNCTION public.tsql_isnull(smallint, numeric) RETURNS smallint LANGUAGE sql IMMUTABLE AS $$SELECT coalesce($1, trunc($2)::smallint)$$;
+CREATE OR REPLACE FUNCTION public.tsql_isnull(numeric, numeric) RETURNS numeric LANGUAGE sql IMMUTABLE AS $$SELECT coalesce($1, $2)$$;
+CREATE OR REPLACE FUNCTION public.tsql_isnull(double precision, numeric) RETURNS double precision LANGUAGE sql IMMUTABLE AS $$SELECT coalesce($1, $2::double precision)$$;
+CREATE OR REPLACE FUNCTION public.tsql_isnull(real, numeric) RETURNS real LANGUAGE sql IMMUTABLE AS $$SELECT coalesce($1, $2::real)$$;
+CREATE OR REPLACE FUNCTION public.tsql_isnull(boolean, numeric) RETURNS boolean LANGUAGE sql IMMUTABLE AS $$SELECT coalesce($1, $2 <> 0)$$;
+CREATE OR REPLACE FUNCTION public.tsql_isnull(timestamp, numeric) RETURNS timestamp LANGUAGE sql IMMUTABLE AS $$SELECT coalesce($1, timestamp '1900-01-01' + $2 * interval '1 day')$$;
+CREATE OR REPLACE FUNCTION public.tsql_isnull(citext, numeric) RETURNS citext LANGUAGE sql IMMUTABLE AS $$SELECT coalesce($1, $2::text::citext)$$;
+CREATE OR REPLACE FUNCTION public.tsql_isnull(text, numeric) RETURNS text LANGUAGE sql IMMUTABLE AS $$SELECT coalesce($1, $2::text)$$;
 CREATE OR REPLACE FUNCTION public.tsql_concat(text, text) RETURNS text LANGUAGE sql IMMUTABLE STRICT AS $$SELECT $1 || $2$$;
 CREATE OR REPLACE FUNCTION public.tsql_concat_ci(citext, citext) RETURNS citext LANGUAGE sql IMMUTABLE STRICT AS $$SELECT ($1::text || $2::text)::citext$$;
 CREATE OR REPLACE FUNCTION public.tsql_ts_plus(timestamp, double precision) RETURNS timestamp(3) LANGUAGE sql IMMUTABLE AS $$SELECT $1 + $2 * interval '1 day'$$;
@@ -171,7 +181,7 @@ BEGIN
 	END IF;
 END $$;
 DO $$
-DECLARE op text; ops text[] := ARRAY['=', '<>', '<', '>', '<=', '>=']; fn text; i integer := 0;
+DECLARE op text; ops text[] := ARRAY['=', '<>', '<', '>', '<=', '>=']; fn text; i integer := 0; k integer; st text; nt text[] := ARRAY['bigint', 'numeric', 'double precision'];
 BEGIN
 	FOREACH op IN ARRAY ops LOOP
 		i := i + 1;
@@ -184,6 +194,19 @@ BEGIN
 		EXECUTE format('CREATE OR REPLACE FUNCTION public.tsql_cmp_it%s(integer, text) RETURNS boolean LANGUAGE sql IMMUTABLE AS $f$SELECT $1 %s public.tsql_num($2)$f$', i, op);
 		PERFORM public.tsql_op(op, 'text', 'integer', 'public.tsql_cmp_ti' || i);
 		PERFORM public.tsql_op(op, 'integer', 'text', 'public.tsql_cmp_it' || i);
+		-- the same with bigint, numeric and float
+		FOR k IN 1 .. 3 LOOP
+			FOREACH st IN ARRAY ARRAY['citext', 'text'] LOOP
+				EXECUTE format('CREATE OR REPLACE FUNCTION public.tsql_cmp_%s_%s%s(%s, %s) RETURNS boolean LANGUAGE sql IMMUTABLE AS $f$SELECT public.tsql_num($1::text) %s $2$f$', st, k, i, st, nt[k], op);
+				EXECUTE format('CREATE OR REPLACE FUNCTION public.tsql_cmp_%s_%s%s(%s, %s) RETURNS boolean LANGUAGE sql IMMUTABLE AS $f$SELECT $1 %s public.tsql_num($2::text)$f$', k, st, i, nt[k], st, op);
+				PERFORM public.tsql_op(op, st::regtype, nt[k]::regtype, format('public.tsql_cmp_%s_%s%s', st, k, i));
+				PERFORM public.tsql_op(op, nt[k]::regtype, st::regtype, format('public.tsql_cmp_%s_%s%s', k, st, i));
+			END LOOP;
+		END LOOP;
+		EXECUTE format('CREATE OR REPLACE FUNCTION public.tsql_cmp_tt%s(text, timestamp) RETURNS boolean LANGUAGE sql STABLE AS $f$SELECT public.tsql_datetime($1) %s $2$f$', i, op);
+		EXECUTE format('CREATE OR REPLACE FUNCTION public.tsql_cmp_mt%s(timestamp, text) RETURNS boolean LANGUAGE sql STABLE AS $f$SELECT $1 %s public.tsql_datetime($2)$f$', i, op);
+		PERFORM public.tsql_op(op, 'text', 'timestamp', 'public.tsql_cmp_tt' || i);
+		PERFORM public.tsql_op(op, 'timestamp', 'text', 'public.tsql_cmp_mt' || i);
 		-- string and datetime: the string is read as a datetime
 		EXECUTE format('CREATE OR REPLACE FUNCTION public.tsql_cmp_st%s(citext, timestamp) RETURNS boolean LANGUAGE sql STABLE AS $f$SELECT public.tsql_datetime($1::text) %s $2$f$', i, op);
 		EXECUTE format('CREATE OR REPLACE FUNCTION public.tsql_cmp_ts%s(timestamp, citext) RETURNS boolean LANGUAGE sql STABLE AS $f$SELECT $1 %s public.tsql_datetime($2::text)$f$', i, op);
@@ -202,6 +225,26 @@ BEGIN
 		PERFORM public.tsql_op(op, 'text', 'double precision', 'public.tsql_ar_td' || i);
 		PERFORM public.tsql_op(op, 'numeric', 'text', 'public.tsql_ar_nt' || i);
 		PERFORM public.tsql_op(op, 'text', 'numeric', 'public.tsql_ar_tn' || i);
+	END LOOP;
+END $$;
+-- SQL Server's default collation compares strings without regard to case. Columns are citext, but functions
+-- (upper, ltrim, replace, +, coalesce, ...) return text, and citext against text compares as text: so the comparisons of
+-- text in public, ahead of pg_catalog on each session's search_path, compare as citext does.
+DO $$
+DECLARE op text; fn text; ops text[] := ARRAY['=', '<>', '<', '>', '<=', '>=']; fns text[] := ARRAY['citext_eq', 'citext_ne', 'citext_lt', 'citext_gt', 'citext_le', 'citext_ge'];
+	neg text[] := ARRAY['<>', '=', '>=', '<=', '>', '<']; com text[] := ARRAY['=', '<>', '>', '<', '>=', '<=']; i integer;
+BEGIN
+	FOR i IN 1 .. 6 LOOP
+		EXECUTE format('CREATE OR REPLACE FUNCTION public.tsql_ci_%s(text, text) RETURNS boolean LANGUAGE c IMMUTABLE STRICT PARALLEL SAFE AS %L, %L',
+			substr(fns[i], 8), '$libdir/citext', fns[i]);
+	END LOOP;
+	FOR i IN 1 .. 6 LOOP
+		IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = ops[i] AND oprleft = 'text'::regtype AND oprright = 'text'::regtype AND oprnamespace = 'public'::regnamespace AND oprcode <> 0) THEN
+			EXECUTE format('CREATE OPERATOR public.%s (LEFTARG = text, RIGHTARG = text, FUNCTION = public.tsql_ci_%s, COMMUTATOR = OPERATOR(public.%s), NEGATOR = OPERATOR(public.%s), RESTRICT = %s, JOIN = %s)',
+				ops[i], substr(fns[i], 8), com[i], neg[i],
+				CASE WHEN i = 1 THEN 'eqsel' WHEN i = 2 THEN 'neqsel' WHEN i IN (3, 5) THEN 'scalarltsel' ELSE 'scalargtsel' END,
+				CASE WHEN i = 1 THEN 'eqjoinsel' WHEN i = 2 THEN 'neqjoinsel' WHEN i IN (3, 5) THEN 'scalarltjoinsel' ELSE 'scalargtjoinsel' END);
+		END IF;
 	END LOOP;
 END $$;
 CREATE OR REPLACE VIEW public.sysobjects AS

@@ -318,7 +318,36 @@ namespace SqlServerStandIn
 		// PostgreSQL cannot always infer the type of an untyped (string) parameter; such commands run again with text.
 		static bool NeedsTypedText(PostgresException e) => e.SqlState == "42P18" || e.SqlState == "42P08" || e.SqlState == "42725";
 
+		// SQL Server gives UNION, CASE and COALESCE branches of a string and a number (or datetime) the type of higher
+		// precedence, converting the string; PostgreSQL refuses them. Such a statement runs again with the branch that
+		// PostgreSQL names converted, once for each column.
 		T Retry<T>(string sql, Translator tr, Scope scope, Func<NpgsqlCommand, T> run)
+		{
+			bool mixed = sql.Contains("union", StringComparison.OrdinalIgnoreCase) || sql.Contains("case", StringComparison.OrdinalIgnoreCase)
+				|| sql.Contains("coalesce", StringComparison.OrdinalIgnoreCase) || sql.Contains("except", StringComparison.OrdinalIgnoreCase)
+				|| sql.Contains("intersect", StringComparison.OrdinalIgnoreCase);
+			for (int attempt = 0; ; attempt++)
+			{
+				bool guard = mixed && TranCount > 0;
+				if (guard) Exec("SAVEPOINT tds_types");
+				try
+				{
+					var res = RetryTyped(sql, tr, scope, run);
+					if (guard) Exec("RELEASE SAVEPOINT tds_types");
+					return res;
+				}
+				catch (PostgresException e) when (mixed && attempt < 32 && e.SqlState == "42804")
+				{
+					string fixedSql = CommonTypes.Fix(sql, e.MessageText, e.Position);
+					Log("types: " + e.MessageText + (fixedSql == null ? ", left as it is" : ", converted at " + e.Position));
+					if (guard) { Exec("ROLLBACK TO SAVEPOINT tds_types"); Exec("RELEASE SAVEPOINT tds_types"); }
+					if (fixedSql == null) throw;
+					sql = fixedSql;
+				}
+			}
+		}
+
+		T RetryTyped<T>(string sql, Translator tr, Scope scope, Func<NpgsqlCommand, T> run)
 		{
 			bool guard = false;
 			try
@@ -1078,9 +1107,10 @@ namespace SqlServerStandIn
 			m_attrCache ??= new Dictionary<string, (long, short, string, bool, bool, bool, string)>();
 			string k = table + ":" + attnum;
 			if (m_attrCache.TryGetValue(k, out var hit)) return hit;
-			using var cmd = new NpgsqlCommand(@"SELECT a.attname, EXISTS (SELECT 1 FROM pg_constraint c WHERE c.conrelid = a.attrelid AND c.contype = 'p' AND a.attnum = ANY (c.conkey))
+			// a view or a table without a primary key or unique index has no key columns (ANY of no array is NULL)
+			using var cmd = new NpgsqlCommand(@"SELECT a.attname, coalesce(EXISTS (SELECT 1 FROM pg_constraint c WHERE c.conrelid = a.attrelid AND c.contype = 'p' AND a.attnum = ANY (c.conkey))
 					OR (NOT EXISTS (SELECT 1 FROM pg_constraint c WHERE c.conrelid = a.attrelid AND c.contype = 'p')
-						AND a.attnum = ANY ((SELECT i.indkey::smallint[] FROM pg_index i WHERE i.indrelid = a.attrelid AND i.indisunique AND i.indexprs IS NULL ORDER BY i.indexrelid LIMIT 1)::smallint[])),
+						AND a.attnum = ANY ((SELECT i.indkey::smallint[] FROM pg_index i WHERE i.indrelid = a.attrelid AND i.indisunique AND i.indexprs IS NULL ORDER BY i.indexrelid LIMIT 1)::smallint[])), false),
 				a.attidentity <> '' OR coalesce(pg_get_expr(d.adbin, d.adrelid), '') LIKE 'nextval%', a.attnotnull, col_description(a.attrelid, a.attnum)
 				FROM pg_attribute a LEFT JOIN pg_attrdef d ON d.adrelid = a.attrelid AND d.adnum = a.attnum WHERE a.attrelid = $1 AND a.attnum = $2", m_conn);
 			cmd.Parameters.Add(new NpgsqlParameter { Value = table, NpgsqlDbType = NpgsqlDbType.Oid });

@@ -52,6 +52,11 @@ namespace SqlServerStandIn
 				toks = RewriteUpdateSet(toks.GetRange(start, end - start));
 				start = 0; end = toks.Count;
 			}
+			if (m_firstWord == "SELECT" || m_firstWord == "(")
+			{
+				toks = RewriteSetOrderBy(toks.GetRange(start, end - start));
+				start = 0; end = toks.Count;
+			}
 			if (toks.Skip(start).Take(end - start).Any(x => x.IsOp("=")) && toks.Skip(start).Take(end - start).Any(x => x.Is("SELECT")))
 			{
 				var part = RewriteAliases(toks.GetRange(start, end - start));
@@ -97,6 +102,27 @@ namespace SqlServerStandIn
 				else if (depth == 0 && tk.IsOp(",")) itemStart = true;
 				res.Add(tk);
 				k++;
+			}
+			return res;
+		}
+
+		// The ORDER BY of a UNION names the result's columns: T-SQL takes "alias.column" there, PostgreSQL the column alone.
+		static List<Token> RewriteSetOrderBy(List<Token> t)
+		{
+			int depth = 0, lastSet = -1, order = -1;
+			for (int i = 0; i < t.Count; i++)
+			{
+				if (t[i].IsOp("(")) depth++;
+				else if (t[i].IsOp(")")) depth--;
+				else if (depth == 0 && (t[i].Is("UNION") || t[i].Is("EXCEPT") || t[i].Is("INTERSECT"))) { lastSet = i; order = -1; }
+				else if (depth == 0 && lastSet >= 0 && t[i].Is("ORDER") && i + 1 < t.Count && t[i + 1].Is("BY")) order = i;
+			}
+			if (order < 0) return t;
+			var res = t.GetRange(0, order);
+			for (int i = order; i < t.Count; i++)
+			{
+				if (t[i].IsName && i + 2 < t.Count && t[i + 1].IsOp(".") && t[i + 2].IsName) { i++; continue; }
+				res.Add(t[i]);
 			}
 			return res;
 		}
@@ -462,7 +488,14 @@ namespace SqlServerStandIn
 			switch (u)
 			{
 				case "ISNULL":
-					return "COALESCE(" + string.Join(",", Args(t, open, close)) + ")";
+					{
+						// ISNULL(x, 0) gives x's type (a datetime's 0 is 1900-01-01): a function of the stand-in's, by x's type
+						var a = SplitArgs(t, open + 1, close);
+						if (a.Count == 2 && (a[1].Item2 - a[1].Item1 == 1 && t[a[1].Item1].Kind == TokKind.Num
+							|| a[1].Item2 - a[1].Item1 == 2 && t[a[1].Item1].IsOp("-") && t[a[1].Item1 + 1].Kind == TokKind.Num))
+							return "tsql_isnull(" + string.Join(",", Args(t, open, close)) + ")";
+						return "COALESCE(" + string.Join(",", Args(t, open, close)) + ")";
+					}
 				case "CONVERT":
 					{
 						var a = SplitArgs(t, open + 1, close);

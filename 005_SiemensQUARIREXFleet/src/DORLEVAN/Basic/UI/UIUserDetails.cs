@@ -108,7 +108,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				{
 					Globals.UserDetCode = "";
 					m_txtActiveFrom.Text = CommonFunctions.DateToString(DateTime.Now);
-					LoadSites("");
+					// Operator code 0 is no user: every site is available and none assigned.
+					LoadSites("0");
 				}
 				SetEditable(m_strOperation != "DoubleClick");
 			}
@@ -232,7 +233,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		}
 
 		/// <summary>
-		/// Fills the site lists of the user strOperCode ("" for a new user).
+		/// Fills the site lists of the user strOperCode.
 		/// </summary>
 		private int LoadSites(string strOperCode)
 		{

@@ -481,8 +481,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			// The choices of the last report run are put back.
 			if (m_strTypeOfReport != null)
 				m_cboDriverReportType.Text = m_strTypeOfReport;
-			if (m_strSite != null)
-				m_cboSite.Text = m_strSite;
 			if (m_strEval != null)
 			{
 				m_txtEvaluationMonth.Text = m_strEval;

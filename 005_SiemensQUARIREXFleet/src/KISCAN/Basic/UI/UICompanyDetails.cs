@@ -597,10 +597,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				m_CompanyDetailsVO.Contact = txtContact.Text.Replace("\"", "");
 				m_CompanyDetailsVO.StorageMonths = Convert.ToUInt16(numupdownStorageMonth.Value);
 				m_CompanyDetailsVO.RemindAfter = Convert.ToUInt16(numupdownRemindAfter.Value);
-				m_CompanyDetailsVO.DBName = (txtDatabase.Visible && txtDatabase.Text.Trim() != "") ? txtDatabase.Text.Trim() : cboDBName.Text.Trim();
+				// A new database is typed in txtDatabase; an existing one is chosen in cboDBName,
+				// except for company 1, whose database is only shown in txtDatabase.
+				bool bTypedDB = (strOperation == "Add") ? optCreateNew.Checked : (Convert.ToInt32(Globals.CompanyID) == 1);
+				m_CompanyDetailsVO.DBName = bTypedDB ? txtDatabase.Text.Trim() : cboDBName.Text.Trim();
 				m_CompanyDetailsVO.CountryCode = (cboCountry.SelectedValue == null) ? "" : cboCountry.SelectedValue.ToString();
 				m_CompanyDetailsVO.TimeZone = (cboTimeZone.SelectedValue == null) ? "" : cboTimeZone.SelectedValue.ToString();
-				m_CompanyDetailsVO.TimeZoneOffset = ((DataRowView)cboTimeZone.SelectedItem)["KF_TIMEZONE_OFFSET"].ToString();
+				DataRow[] arrZone = m_dsTimeZone.Tables[0].Select("KF_TIMEZONE = '" + m_CompanyDetailsVO.TimeZone.Replace("'", "''") + "'");
+				m_CompanyDetailsVO.TimeZoneOffset = (arrZone.Length > 0) ? arrZone[0]["KF_TIMEZONE_OFFSET"].ToString() : "";
 				m_CompanyDetailsVO.DaylightChange = chkDaylghtAdjstmt.Checked;
 				m_CompanyDetailsVO.DefSiteCode = (cboDefaultSite.SelectedValue == null) ? "0" : cboDefaultSite.SelectedValue.ToString();
 				m_CompanyDetailsVO.IFSVUFile = Convert.ToUInt16(txtIFSVUFile.Text.Trim());

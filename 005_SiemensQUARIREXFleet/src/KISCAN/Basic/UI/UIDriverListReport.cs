@@ -661,6 +661,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
         private void m_cboSite_SelectedIndexChanged(object sender, System.EventArgs e)
         {
+            // bWindow is true while the constructor fills the combo; the list is filled there.
+            if (!bWindow)
+            {
+                GetSelectedDrivers();
+                FillListView();
+            }
             if(m_optAll.Checked)
             {
                 for(int i=0;i<m_lvwDriverList.Items.Count;i++)
@@ -860,8 +866,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			// The choices of the last report run are put back.
 			if (m_strTypeOfReport != null)
 				m_cboDriverReportType.Text = m_strTypeOfReport;
-			if (m_strSite != null)
-				m_cboSite.Text = m_strSite;
 			if (m_strEval != null)
 			{
 				m_txtEvaluationMonth.Text = m_strEval;
