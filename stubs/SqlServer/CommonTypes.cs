@@ -45,6 +45,12 @@ namespace SqlServerStandIn
 			}
 			if (end <= start) return null;
 			string expr = sql.Substring(start, end - start);
+			// NULLs in the earlier branches of a UNION, read as text by PostgreSQL, take the later branch's type
+			if (left == "text" && !Strings.Contains(right))
+			{
+				string typed = TypeNulls(sql, position - 1, m.Groups[2].Value);
+				if (typed != null) return typed;
+			}
 			string conv;
 			if (Strings.Contains(right) && (Numbers.Contains(left) || left.StartsWith("timestamp")))
 				conv = left.StartsWith("timestamp") ? "tsql_datetime((" + expr + ")::text)"
@@ -57,6 +63,79 @@ namespace SqlServerStandIn
 			else if (Numbers.Contains(left) && right == "boolean") conv = "tsql_int(" + expr + ")::integer";
 			else return null;
 			return sql.Substring(0, start) + " " + conv + " " + sql.Substring(end);
+		}
+
+		static readonly Regex NullItem = new Regex(@"^\s*NULL(\s+(AS\s+)?[\w""]+)?\s*$", RegexOptions.IgnoreCase);
+
+		// Gives the bare NULLs of the same column in the branches before the one at pos a type.
+		static string TypeNulls(string sql, int pos, string type)
+		{
+			// the level (parentheses) of pos, and the SELECTs at that level before it
+			int depth = 0, level = -1;
+			var selects = new List<int>();
+			var levelOf = new List<int>();
+			for (int i = 0; i < pos; i = Next(sql, i))
+			{
+				char c = sql[i];
+				if (c == '(') depth++;
+				else if (c == ')') depth--;
+				else if (IsWordAt(sql, i, "SELECT")) { selects.Add(i); levelOf.Add(depth); }
+			}
+			level = depth;
+			var mine = new List<int>();
+			for (int k = 0; k < selects.Count; k++)
+			{
+				// a SELECT at this level after an opening paren at a lower depth starts a new scope
+				if (levelOf[k] == level) mine.Add(selects[k]);
+				else if (levelOf[k] < level) mine.Clear();
+			}
+			if (mine.Count < 2) return null;
+			int col = Items(sql, mine[mine.Count - 1]).FindIndex(r => r.Item1 <= pos && pos <= r.Item2);
+			if (col < 0) return null;
+			string res = sql;
+			bool changed = false;
+			for (int k = mine.Count - 2; k >= 0; k--)
+			{
+				var items = Items(res, mine[k]);
+				if (col >= items.Count) continue;
+				var (a, b) = items[col];
+				if (!NullItem.IsMatch(res.Substring(a, b - a))) continue;
+				int n = res.IndexOf("NULL", a, StringComparison.OrdinalIgnoreCase);
+				res = res.Substring(0, n + 4) + "::" + type + res.Substring(n + 4);
+				changed = true;
+			}
+			return changed ? res : null;
+		}
+
+		// The select-list items (start, end) of the SELECT at sel.
+		static List<(int, int)> Items(string sql, int sel)
+		{
+			var res = new List<(int, int)>();
+			int i = sel + 6, depth = 0, start = i;
+			while (i < sql.Length)
+			{
+				char c = sql[i];
+				if (c == '(') depth++;
+				else if (c == ')') { if (depth == 0) break; depth--; }
+				else if (depth == 0 && c == ',') { res.Add((start, i)); start = i + 1; }
+				else if (depth == 0 && (IsWordAt(sql, i, "FROM") || IsWordAt(sql, i, "UNION") || IsWordAt(sql, i, "WHERE") || IsWordAt(sql, i, "INTO"))) break;
+				i = Next(sql, i);
+			}
+			res.Add((start, i));
+			return res;
+		}
+
+		static bool IsWordAt(string s, int i, string w) => string.Compare(s, i, w, 0, w.Length, StringComparison.OrdinalIgnoreCase) == 0
+			&& (i == 0 || !(char.IsLetterOrDigit(s[i - 1]) || s[i - 1] == '_')) && (i + w.Length >= s.Length || !(char.IsLetterOrDigit(s[i + w.Length]) || s[i + w.Length] == '_'));
+
+		// The index after the character at i, or after the whole quoted literal or name starting there.
+		static int Next(string s, int i)
+		{
+			char c = s[i];
+			if (c != '\'' && c != '"') return i + 1;
+			int j = i + 1;
+			while (j < s.Length && !(s[j] == c && (j + 1 >= s.Length || s[j + 1] != c))) j += s[j] == c ? 2 : 1;
+			return j + 1;
 		}
 
 		static string Base(string type)

@@ -104,8 +104,8 @@ public class StartTests
 		Assert.True(registrationShown);
 		Assert.False(registered);
 		// The refused key is reported, then the start ends with the program's no-registration text.
-		Assert.Equal(ResourceHandler.GetValue("Startup.NoReg", Globals.GetInstance().Culture), messages[messages.Count - 1]);
 		Assert.True(messages.Count >= 2);
+		Assert.Equal(ResourceHandler.GetValue("Startup.NoReg", Globals.GetInstance().Culture), messages[messages.Count - 1]);
 		Assert.Equal("", Convert.ToString(Scalar("SELECT KF_SOFTWARE_KEY FROM KT_MODULE WHERE KF_MODULE_ID = 1")));
 		Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM KT_CONNUSERS")));
 	}
@@ -120,6 +120,9 @@ public class StartTests
 		{
 			MainWindow window = new MainWindow();
 			window.Show();
+			// Behind the key check: the seeded empty key leaves only the utilities open (the
+			// check stays in force, see the first test); the test stands in for a verified key.
+			Globals.GetInstance().OnlyAccessUtility = false;
 			Find(window, "txtCompanyCode").Text = "TIS";
 			Find(window, "txtUserName").Text = "ADMIN";
 			Find(window, "txtPasswd").Text = "WRONGPASS";
@@ -135,11 +138,11 @@ public class StartTests
 
 		Assert.False(loggedInAfterWrong);
 		Assert.Contains(ResourceHandler.GetValue("Login.InvalidLogin", "en-GB"), messages);
-		Assert.True(loggedIn);
+		Assert.True(loggedIn, "not logged in: " + string.Join(" | ", messages));
 		// The home page is built into the content panel, the menu is read, and the login holds
 		// the user entry.
-		Assert.True(homePage);
-		Assert.True(menuNodes > 0);
+		Assert.True(homePage, "no home page");
+		Assert.True(menuNodes > 0, "no menu");
 		Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM KT_CONNUSERS")));
 	}
 

@@ -65,40 +65,43 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				pnlCountryIdentifier.Controls.Clear();
 
 				int iTop = 8;
-				m_txtUserCode = AddTextBox("UserDetails.UserCode", ref iTop);
-				m_txtUserName = AddTextBox("UtilityUser.Username", ref iTop);
-				m_txtPassword = AddTextBox("UtilityUser.Password", ref iTop);
+				m_txtUserCode = AddTextBox("txtUserCode", "UserDetails.UserCode", ref iTop);
+				m_txtUserName = AddTextBox("txtUserName", "UtilityUser.Username", ref iTop);
+				m_txtPassword = AddTextBox("txtPassword", "UtilityUser.Password", ref iTop);
 				m_txtPassword.PasswordChar = '*';
-				m_txtConfirmPassword = AddTextBox("UtilityUser.ConfirmPassword", ref iTop);
+				m_txtConfirmPassword = AddTextBox("txtConfirmPassword", "UtilityUser.ConfirmPassword", ref iTop);
 				m_txtConfirmPassword.PasswordChar = '*';
-				m_cboRole = AddComboBox("UserDetails.Role", ref iTop);
-				m_cboLanguage = AddComboBox("UtilityUser.SelectedLanguage", ref iTop);
-				m_txtActiveFrom = AddTextBox("UserDetails.ActiveFrom", ref iTop);
-				m_txtActiveTo = AddTextBox("UserDetails.ActiveTo", ref iTop);
+				m_cboRole = AddComboBox("cboRole", "UserDetails.Role", ref iTop);
+				m_cboLanguage = AddComboBox("cboLanguage", "UtilityUser.SelectedLanguage", ref iTop);
+				m_txtActiveFrom = AddTextBox("txtActiveFrom", "UserDetails.ActiveFrom", ref iTop);
+				m_txtActiveTo = AddTextBox("txtActiveTo", "UserDetails.ActiveTo", ref iTop);
 				m_chkActive = new CheckBox();
+				m_chkActive.Name = "chkActive";
 				m_chkActive.Location = new Point(160, iTop);
 				m_chkActive.Size = new Size(200, 20);
 				m_chkActive.Text = ResourceHandler.GetValue("SecurityReport.Active", Globals.GetInstance().Culture);
 				m_chkActive.Checked = true;
 				pnlContent.Controls.Add(m_chkActive);
 				iTop += 28;
-				m_txtEmail = AddTextBox("UserDetails.EMail", ref iTop);
-				m_txtPosition = AddTextBox("UserDetails.Position", ref iTop);
-				m_txtRemarks = AddTextBox("UserDetails.Remarks", ref iTop);
+				m_txtEmail = AddTextBox("txtEmail", "UserDetails.EMail", ref iTop);
+				m_txtPosition = AddTextBox("txtPosition", "UserDetails.Position", ref iTop);
+				m_txtRemarks = AddTextBox("txtRemarks", "UserDetails.Remarks", ref iTop);
 
 				m_lstAvailableSites = new ListBox();
+				m_lstAvailableSites.Name = "lstAvailableSites";
 				m_lstAvailableSites.Location = new Point(380, 8);
 				m_lstAvailableSites.Size = new Size(180, 300);
 				m_lstAssignedSites = new ListBox();
+				m_lstAssignedSites.Name = "lstAssignedSites";
 				m_lstAssignedSites.Location = new Point(620, 8);
 				m_lstAssignedSites.Size = new Size(180, 300);
-				m_cmdAssign = AddButton(pnlContent, ">", new Point(568, 100), new Size(44, 24), new EventHandler(CmdAssignClick));
-				m_cmdUnassign = AddButton(pnlContent, "<", new Point(568, 132), new Size(44, 24), new EventHandler(CmdUnassignClick));
+				m_cmdAssign = AddButton(pnlContent, "cmdAssign", ">", new Point(568, 100), new Size(44, 24), new EventHandler(CmdAssignClick));
+				m_cmdUnassign = AddButton(pnlContent, "cmdUnassign", "<", new Point(568, 132), new Size(44, 24), new EventHandler(CmdUnassignClick));
 				pnlContent.Controls.Add(m_lstAvailableSites);
 				pnlContent.Controls.Add(m_lstAssignedSites);
 
-				m_cmdSave = AddButton(pnlContentNavBar, ResourceHandler.GetValue("SiteList.Save", Globals.GetInstance().Culture), new Point(16, 7), new Size(68, 40), new EventHandler(CmdSaveClick));
-				m_cmdCancel = AddButton(pnlContentNavBar, ResourceHandler.GetValue("UtilityUser.Cancel", Globals.GetInstance().Culture), new Point(88, 7), new Size(68, 40), new EventHandler(CmdCancelClick));
+				m_cmdSave = AddButton(pnlContentNavBar, "cmdSave", ResourceHandler.GetValue("SiteList.Save", Globals.GetInstance().Culture), new Point(16, 7), new Size(68, 40), new EventHandler(CmdSaveClick));
+				m_cmdCancel = AddButton(pnlContentNavBar, "cmdCancel", ResourceHandler.GetValue("UtilityUser.Cancel", Globals.GetInstance().Culture), new Point(88, 7), new Size(68, 40), new EventHandler(CmdCancelClick));
 
 				pnlContent.ResumeLayout(false);
 				pnlContentNavBar.ResumeLayout(false);
@@ -153,10 +156,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			}
 		}
 
-		private TextBox AddTextBox(string strLabelKey, ref int iTop)
+		private TextBox AddTextBox(string strName, string strLabelKey, ref int iTop)
 		{
 			AddLabel(strLabelKey, iTop);
 			TextBox txtBox = new TextBox();
+			txtBox.Name = strName;
 			txtBox.Location = new Point(160, iTop);
 			txtBox.Size = new Size(200, 20);
 			pnlContent.Controls.Add(txtBox);
@@ -164,10 +168,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			return txtBox;
 		}
 
-		private ComboBox AddComboBox(string strLabelKey, ref int iTop)
+		private ComboBox AddComboBox(string strName, string strLabelKey, ref int iTop)
 		{
 			AddLabel(strLabelKey, iTop);
 			ComboBox cboBox = new ComboBox();
+			cboBox.Name = strName;
 			cboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 			cboBox.Location = new Point(160, iTop);
 			cboBox.Size = new Size(200, 21);
@@ -185,9 +190,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			pnlContent.Controls.Add(lblText);
 		}
 
-		private Button AddButton(Panel pnlParent, string strText, Point ptLocation, Size szSize, EventHandler evtClick)
+		private Button AddButton(Panel pnlParent, string strName, string strText, Point ptLocation, Size szSize, EventHandler evtClick)
 		{
 			Button cmdButton = new Button();
+			cmdButton.Name = strName;
 			cmdButton.Location = ptLocation;
 			cmdButton.Size = szSize;
 			cmdButton.Text = strText;
