@@ -16,6 +16,8 @@ SVC_RUN=${TMPDIR:-/tmp}/tisoffice-$(printf %s "$ROOT" | md5sum | cut -c1-8)
 PGPORT=${PGPORT:-55432}
 TDSPORT=${TDSPORT:-14330}
 export MONO_IOMAP=all
+# The program's dates are British (dd/MM/yyyy, as the seed and the settings write them).
+export LANG=en_GB.UTF-8
 export MONO_REGISTRY_PATH=$RUN/registry
 mkdir -p "$RUN"
 
@@ -50,7 +52,34 @@ layout() {
 		"$ROOT/002_GenerateXMLStream/Resources/FileViewer.txt" > "$RUN/TISOffice.txt" &&
 	resgen "$RUN/TISOffice.txt" "$HOME_DIR/Resources/TISOffice.resources" >/dev/null || return 1
 	[ -d "$ROOT/005_SiemensQUARIREXFleet/DBScripts" ] && cp -rf "$ROOT/005_SiemensQUARIREXFleet/DBScripts" "$HOME_DIR/"
+	icons || return 1
 	return 0
+}
+
+# IconLocation (TISOffice_HOME/Icons): a blank placeholder for each image the code names, in the
+# spelling it uses; .ico files as icons, the others as PNG (the image loaders look at the content).
+icons() {
+	python3 - "$ROOT/005_SiemensQUARIREXFleet/src" "$HOME_DIR/Icons" <<'PY'
+import os, re, struct, sys, zlib
+src, out = sys.argv[1:]
+os.makedirs(out, exist_ok=True)
+names = set()
+for folder, _, files in os.walk(src):
+	for f in files:
+		if f.endswith(".cs"):
+			text = open(os.path.join(folder, f), encoding="utf-8", errors="replace").read()
+			names.update(re.findall(r'(?:IconLocation|GetIconLocation\(\))\s*\+\s*"([^"]+)"', text))
+def chunk(kind, data):
+	return struct.pack(">I", len(data)) + kind + data + struct.pack(">I", zlib.crc32(kind + data) & 0xffffffff)
+raw = b"".join(b"\0" + b"\xff" * 64 for _ in range(16))
+png = b"\x89PNG\r\n\x1a\n" + chunk(b"IHDR", struct.pack(">IIBBBBB", 16, 16, 8, 6, 0, 0, 0)) + chunk(b"IDAT", zlib.compress(raw)) + chunk(b"IEND", b"")
+dib = struct.pack("<IiiHHIIiiII", 40, 16, 32, 1, 32, 0, 0, 0, 0, 0, 0) + b"\xff" * 1024 + b"\0" * 64
+ico = struct.pack("<HHH", 0, 1, 1) + struct.pack("<BBBBHHII", 16, 16, 0, 0, 1, 32, len(dib), 22) + dib
+for name in names:
+	path = os.path.join(out, name)
+	if not os.path.exists(path):
+		open(path, "wb").write(ico if name.lower().endswith(".ico") else png)
+PY
 }
 
 # The registry settings file (Windows .reg text) becomes Mono's registry files under $MONO_REGISTRY_PATH.

@@ -5,6 +5,7 @@ set -u
 cd "$(dirname "$0")"
 ROOT=$(pwd)
 export MONO_IOMAP=all
+export LANG=en_GB.UTF-8
 export MONO_REGISTRY_PATH=$ROOT/.run/registry
 RUNNER=$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 OUT=$ROOT/tests/TISOffice.Tests/bin/Debug

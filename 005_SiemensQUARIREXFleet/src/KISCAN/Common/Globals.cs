@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Collections;
 using System.Data;
 using System.Data.SqlTypes;
@@ -74,7 +75,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Common
 			CommandTimeout = 300;
 			MinimumChartStartDate = SqlDateTime.MinValue.Value;
 			string strHome = RegistryHandler.GetKiscanRoot();
-			IconLocation = (strHome.Length > 0 ? strHome + "\\" : "") + "Icons\\";
+			// Built with the platform's separator: the image loaders open the path as it is.
+			IconLocation = (strHome.Length > 0 ? strHome + Path.DirectorySeparatorChar : "") + "Icons" + Path.DirectorySeparatorChar;
+			SiteCode = "";
+			DriverCode = "";
+			VehicleCode = "";
 
 			FontName = new Hashtable();
 			FontSize = new Hashtable();

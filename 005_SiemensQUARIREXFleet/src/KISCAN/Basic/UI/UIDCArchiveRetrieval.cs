@@ -3,7 +3,6 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 
@@ -232,7 +231,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			if (strSiteId == null || strSiteId == "" || m_txtFromDate.Text == "" || m_txtToDate.Text == "")
 				return;
 			DataSet dsDriver = new DataSet();
-			int iRet = new BOArchive().GetDriverList(strSiteId, ref dsDriver, m_txtFromDate.Text, m_txtToDate.Text);
+			int iRet = new DBArchive().GetDriverList(strSiteId, ref dsDriver, m_txtFromDate.Text, m_txtToDate.Text);
 			if (iRet != 0)
 			{
 				Logger.GetInstance().Log("Error : " + iRet, "FillDriverList", "UIDCArchiveRetrieval.cs");
