@@ -128,7 +128,8 @@ BEGIN
 	END IF;
 	RETURN s::timestamp;
 END $$;
-CREATE OR REPLACE FUNCTION public.tsql_int(text) RETURNS bigint LANGUAGE sql IMMUTABLE AS $$SELECT trunc(btrim($1)::numeric)::bigint$$;
+CREATE OR REPLACE FUNCTION public.tsql_num(text) RETURNS numeric LANGUAGE sql IMMUTABLE STRICT AS $$SELECT coalesce(nullif(btrim($1), ''), '0')::numeric$$;
+CREATE OR REPLACE FUNCTION public.tsql_int(text) RETURNS bigint LANGUAGE sql IMMUTABLE AS $$SELECT trunc(public.tsql_num($1))::bigint$$;
 CREATE OR REPLACE FUNCTION public.tsql_int(numeric) RETURNS bigint LANGUAGE sql IMMUTABLE AS $$SELECT trunc($1)::bigint$$;
 CREATE OR REPLACE FUNCTION public.tsql_int(double precision) RETURNS bigint LANGUAGE sql IMMUTABLE AS $$SELECT trunc($1)::bigint$$;
 CREATE OR REPLACE FUNCTION public.tsql_int(bigint) RETURNS bigint LANGUAGE sql IMMUTABLE AS $$SELECT $1$$;
@@ -173,7 +174,6 @@ CREATE OR REPLACE FUNCTION public.lower(bigint) RETURNS text LANGUAGE sql IMMUTA
 CREATE OR REPLACE FUNCTION public.rtrim(bigint) RETURNS text LANGUAGE sql IMMUTABLE AS $$SELECT $1::text$$;
 CREATE OR REPLACE FUNCTION public.ltrim(bigint) RETURNS text LANGUAGE sql IMMUTABLE AS $$SELECT $1::text$$;
 CREATE OR REPLACE FUNCTION public.len(bigint) RETURNS integer LANGUAGE sql IMMUTABLE AS $$SELECT length($1::text)$$;
-CREATE OR REPLACE FUNCTION public.tsql_num(text) RETURNS numeric LANGUAGE sql IMMUTABLE STRICT AS $$SELECT btrim($1)::numeric$$;
 CREATE OR REPLACE FUNCTION public.tsql_op(op text, l regtype, r regtype, fn text) RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
 	IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = op AND oprleft = l AND oprright = r) THEN

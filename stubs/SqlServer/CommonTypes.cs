@@ -1,5 +1,6 @@
 // Part of the SQL Server stand-in (see Program.cs): where PostgreSQL finds no common type for the branches of a
-// UNION, CASE or COALESCE ("UNION types integer and citext cannot be matched", at the later branch), converts that
+// UNION, CASE or COALESCE ("UNION types integer and citext cannot be matched", at the later branch), or a value for a
+// column of another type ("column ... is of type integer but expression is of type citext"), converts that
 // branch as SQL Server's type precedence does: a string to the number or datetime beside it, a number beside a string
 // to a string, an int beside a datetime to days from 1900-01-01, a bit beside an int to 0/1.
 using System.Text.RegularExpressions;
@@ -9,6 +10,8 @@ namespace SqlServerStandIn
 	public static class CommonTypes
 	{
 		static readonly Regex Message = new Regex(@"^\w+ types (.+) and (.+) cannot be matched$");
+		// INSERT and UPDATE: the value takes the column's type
+		static readonly Regex Assigned = new Regex(@"^column "".+"" is of type (.+) but expression is of type (.+)$");
 		static readonly HashSet<string> Numbers = new HashSet<string> { "integer", "bigint", "smallint", "numeric", "double precision", "real" };
 		static readonly HashSet<string> Strings = new HashSet<string> { "citext", "text", "character varying", "character", "unknown" };
 		static readonly HashSet<string> StopWords = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
@@ -22,7 +25,9 @@ namespace SqlServerStandIn
 		public static string Fix(string sql, string message, int position)
 		{
 			var m = Message.Match(message ?? "");
-			if (!m.Success || position <= 0 || position > sql.Length) return null;
+			var asg = Assigned.Match(message ?? "");
+			if (!m.Success && !asg.Success || position <= 0 || position > sql.Length) return null;
+			if (asg.Success) m = asg;
 			string left = Base(m.Groups[1].Value), right = Base(m.Groups[2].Value);
 			int start = position - 1, end = ExpressionEnd(sql, start);
 			// PostgreSQL points inside parentheses that a cast or an operator may follow: "( x )::citext"
@@ -46,7 +51,7 @@ namespace SqlServerStandIn
 			if (end <= start) return null;
 			string expr = sql.Substring(start, end - start);
 			// NULLs in the earlier branches of a UNION, read as text by PostgreSQL, take the later branch's type
-			if (left == "text" && !Strings.Contains(right))
+			if (!asg.Success && left == "text" && !Strings.Contains(right))
 			{
 				string typed = TypeNulls(sql, position - 1, m.Groups[2].Value);
 				if (typed != null) return typed;
@@ -138,6 +143,12 @@ namespace SqlServerStandIn
 			return j + 1;
 		}
 
+		// the second word of a type of two: double precision, character varying, timestamp without/with time zone
+		static bool TypeWord(string last, string w) =>
+			last.Equals("double", StringComparison.OrdinalIgnoreCase) && w.Equals("precision", StringComparison.OrdinalIgnoreCase)
+			|| last.Equals("character", StringComparison.OrdinalIgnoreCase) && w.Equals("varying", StringComparison.OrdinalIgnoreCase)
+			|| last.Equals("timestamp", StringComparison.OrdinalIgnoreCase) && (w.Equals("without", StringComparison.OrdinalIgnoreCase) || w.Equals("with", StringComparison.OrdinalIgnoreCase));
+
 		static string Base(string type)
 		{
 			int p = type.IndexOf('(');
@@ -149,6 +160,7 @@ namespace SqlServerStandIn
 		{
 			int depth = 0, cases = 0, i = start;
 			bool operand = false;   // the last thing read can end an operand (name, literal, closing paren)
+			string last = "";
 			while (i < s.Length)
 			{
 				char c = s[i];
@@ -173,9 +185,10 @@ namespace SqlServerStandIn
 						if (w.Equals("CASE", StringComparison.OrdinalIgnoreCase)) cases++;
 						else if (w.Equals("END", StringComparison.OrdinalIgnoreCase) && cases > 0) { cases--; i = j; operand = true; continue; }
 						else if (cases == 0 && StopWords.Contains(w)) return i;
-						else if (cases == 0 && operand && !char.IsDigit(c) && !Operators.Contains(w)) return i;   // an alias
+						else if (cases == 0 && operand && !char.IsDigit(c) && !Operators.Contains(w) && !TypeWord(last, w)) return i;   // an alias
 					}
 					i = j;
+					last = w;
 					operand = !Operators.Contains(w) && !w.Equals("CASE", StringComparison.OrdinalIgnoreCase);
 					continue;
 				}

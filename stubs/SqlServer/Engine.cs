@@ -174,7 +174,8 @@ namespace SqlServerStandIn
 						return near.Length > 0 && near.All(char.IsLetter) && Translator.IsKeyword(near) ? 156 : 102;
 					}
 				case "22012": return 8134;
-				case "22P02": case "22007": case "22008": return 241;
+				case "22P02": return e.MessageText.Contains("timestamp") || e.MessageText.Contains("date") ? 241 : 245;
+				case "22007": case "22008": return 241;
 				case "22001": return 8152;
 				case "22003": return 8115;
 				case "42P07": return 2714;
@@ -316,16 +317,22 @@ namespace SqlServerStandIn
 		}
 
 		// PostgreSQL cannot always infer the type of an untyped (string) parameter; such commands run again with text.
-		static bool NeedsTypedText(PostgresException e) => e.SqlState == "42P18" || e.SqlState == "42P08" || e.SqlState == "42725";
+		static bool NeedsTypedText(PostgresException e) => e.SqlState == "42P18" || e.SqlState == "42P08" || e.SqlState == "42725" || BlankNumber(e);
+
+		// SQL Server reads an empty string as the number 0; PostgreSQL refuses it. Blank string parameters then go as text,
+		// which the stand-in's comparisons of numbers with strings read as 0.
+		static bool BlankNumber(PostgresException e) => e.SqlState == "22P02"
+			&& System.Text.RegularExpressions.Regex.IsMatch(e.MessageText, "^invalid input syntax for type (integer|bigint|smallint|double precision|real|numeric): \"\\s*\"$");
 
 		// SQL Server gives UNION, CASE and COALESCE branches of a string and a number (or datetime) the type of higher
-		// precedence, converting the string; PostgreSQL refuses them. Such a statement runs again with the branch that
-		// PostgreSQL names converted, once for each column.
+		// precedence, converting the string, and converts a value to its column's type; PostgreSQL refuses them. Such a
+		// statement runs again with the expression that PostgreSQL names converted, once for each.
 		T Retry<T>(string sql, Translator tr, Scope scope, Func<NpgsqlCommand, T> run)
 		{
 			bool mixed = sql.Contains("union", StringComparison.OrdinalIgnoreCase) || sql.Contains("case", StringComparison.OrdinalIgnoreCase)
 				|| sql.Contains("coalesce", StringComparison.OrdinalIgnoreCase) || sql.Contains("except", StringComparison.OrdinalIgnoreCase)
-				|| sql.Contains("intersect", StringComparison.OrdinalIgnoreCase);
+				|| sql.Contains("intersect", StringComparison.OrdinalIgnoreCase) || sql.Contains("insert", StringComparison.OrdinalIgnoreCase)
+				|| sql.Contains("update", StringComparison.OrdinalIgnoreCase);
 			for (int attempt = 0; ; attempt++)
 			{
 				bool guard = mixed && TranCount > 0;
@@ -363,7 +370,9 @@ namespace SqlServerStandIn
 			{
 				if (guard) Exec("ROLLBACK TO SAVEPOINT tds_retry");
 				using var cmd = MakeCommand(sql, tr, scope);
-				foreach (NpgsqlParameter p in cmd.Parameters) if (p.NpgsqlDbType == NpgsqlDbType.Unknown) p.NpgsqlDbType = NpgsqlDbType.Text;
+				bool blank = BlankNumber(e);
+				foreach (NpgsqlParameter p in cmd.Parameters)
+					if (p.NpgsqlDbType == NpgsqlDbType.Unknown && (!blank || p.Value is string v && v.Trim().Length == 0)) p.NpgsqlDbType = NpgsqlDbType.Text;
 				var res = run(cmd);
 				if (guard) Exec("RELEASE SAVEPOINT tds_retry");
 				return res;
