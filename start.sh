@@ -57,7 +57,8 @@ layout() {
 }
 
 # IconLocation (TISOffice_HOME/Icons): a blank placeholder for each image the code names, in the
-# spelling it uses; .ico files as icons, the others as PNG (the image loaders look at the content).
+# spelling it uses (the image loaders don't go through MONO_IOMAP); .ico files as icons, the others
+# as PNG (the loaders look at the content).
 icons() {
 	python3 - "$ROOT/005_SiemensQUARIREXFleet/src" "$HOME_DIR/Icons" <<'PY'
 import os, re, struct, sys, zlib
@@ -68,7 +69,9 @@ for folder, _, files in os.walk(src):
 	for f in files:
 		if f.endswith(".cs"):
 			text = open(os.path.join(folder, f), encoding="utf-8", errors="replace").read()
-			names.update(re.findall(r'(?:IconLocation|GetIconLocation\(\))\s*\+\s*"([^"]+)"', text))
+			names.update(re.findall(r'(?:IconLocation|GetIconLocation\(\))\s*\+\s*@?"([^"]+)"', text))
+			# Language flags: IconLocation + language code + ".ICO" (English is the seeded language).
+			names.update("EN" + ext for ext in re.findall(r'IconLocation[^;]*\+\s*"(\.[Ii][Cc][Oo])"', text))
 def chunk(kind, data):
 	return struct.pack(">I", len(data)) + kind + data + struct.pack(">I", zlib.crc32(kind + data) & 0xffffffff)
 raw = b"".join(b"\0" + b"\xff" * 64 for _ in range(16))

@@ -79,7 +79,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Common
 			IconLocation = (strHome.Length > 0 ? strHome + Path.DirectorySeparatorChar : "") + "Icons" + Path.DirectorySeparatorChar;
 			SiteCode = "";
 			DriverCode = "";
-			VehicleCode = "";
 
 			FontName = new Hashtable();
 			FontSize = new Hashtable();
