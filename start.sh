@@ -6,6 +6,7 @@
 #   ./start.sh upgrade    the same, but run the database upgrade tool
 #   ./start.sh prepare    build and prepare only (used by test.sh)
 #   ./start.sh stop       stop PostgreSQL and the stand-in
+#   ./start.sh reset      stop them and drop the databases (the next start creates them again)
 set -u
 cd "$(dirname "$0")"
 ROOT=$(pwd)
@@ -148,6 +149,11 @@ run_gui() {
 case "${1:-}" in
 	stop)
 		[ -x stubs/SqlServer/service.sh ] && stubs/SqlServer/service.sh stop "$SVC_RUN"
+		;;
+	reset)
+		# Stop the services and drop the databases; the next start creates them anew from DBScripts.
+		[ -x stubs/SqlServer/service.sh ] && stubs/SqlServer/service.sh stop "$SVC_RUN"
+		rm -rf "$SVC_RUN"
 		;;
 	prepare)
 		prepare

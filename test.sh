@@ -12,6 +12,8 @@ OUT=$ROOT/tests/TISOffice.Tests/bin/Debug
 
 fail() { echo "$1"; echo "0 passed, 1 failed"; exit 1; }
 
+# The tests run on databases made anew from DBScripts.
+./start.sh reset >/dev/null 2>&1
 ./start.sh prepare || fail "prepare failed"
 dotnet build tests/TISOffice.Tests/TISOffice.Tests.csproj -nologo -v q -clp:NoSummary || fail "test build failed"
 [ -f "$RUNNER" ] || fail "xunit runner missing"

@@ -46,7 +46,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Common
 		#region Logged-in user and company (set by Login)
 		public static string UserCode = "";
 		public static string CompanyCode = "";
-		public static string AccountId = "";
+		/// <summary>The account of the company installed with the program (the first, 1) until Login sets the
+		/// user's; Login's single-company check reads it before that.</summary>
+		public static string AccountId = "1";
 		public static string OperCode = "";
 		public static string UserCategory = "";
 		public static string CompanyID = "";
