@@ -167,6 +167,20 @@ DO $$ BEGIN
 	END IF;
 END $$;
 
+-- a string assigned to a number column (INSERT, UPDATE, variables) converts as T-SQL does: blank is 0
+CREATE OR REPLACE FUNCTION public.tsql_to_int4(citext) RETURNS integer LANGUAGE sql IMMUTABLE STRICT AS $$SELECT trunc(public.tsql_num($1::text))::integer$$;
+CREATE OR REPLACE FUNCTION public.tsql_to_int8(citext) RETURNS bigint LANGUAGE sql IMMUTABLE STRICT AS $$SELECT trunc(public.tsql_num($1::text))::bigint$$;
+CREATE OR REPLACE FUNCTION public.tsql_to_int2(citext) RETURNS smallint LANGUAGE sql IMMUTABLE STRICT AS $$SELECT trunc(public.tsql_num($1::text))::smallint$$;
+CREATE OR REPLACE FUNCTION public.tsql_to_numeric(citext) RETURNS numeric LANGUAGE sql IMMUTABLE STRICT AS $$SELECT public.tsql_num($1::text)$$;
+DO $$ BEGIN
+	IF NOT EXISTS (SELECT 1 FROM pg_cast WHERE castsource = 'public.citext'::regtype AND casttarget = 'integer'::regtype) THEN
+		CREATE CAST (public.citext AS integer) WITH FUNCTION public.tsql_to_int4(public.citext) AS ASSIGNMENT;
+		CREATE CAST (public.citext AS bigint) WITH FUNCTION public.tsql_to_int8(public.citext) AS ASSIGNMENT;
+		CREATE CAST (public.citext AS smallint) WITH FUNCTION public.tsql_to_int2(public.citext) AS ASSIGNMENT;
+		CREATE CAST (public.citext AS numeric) WITH FUNCTION public.tsql_to_numeric(public.citext) AS ASSIGNMENT;
+	END IF;
+END $$;
+
 DROP VIEW IF EXISTS public.is_routines, public.sys_objects, public.sys_tables, public.sys_views, public.sys_procedures, public.sys_columns, public.syscolumns, public.is_tables, public.is_columns CASCADE;
 DROP VIEW IF EXISTS public.sysobjects CASCADE;
 CREATE OR REPLACE FUNCTION public.upper(bigint) RETURNS text LANGUAGE sql IMMUTABLE AS $$SELECT $1::text$$;

@@ -120,16 +120,19 @@ namespace SqlServerStandIn
 			scope ??= new Scope();
 			CurrentModuleText = sql;
 			bool guard = BeginGuard();
+			// SQL Server compiles a batch before running it: one that fails to compile leaves no SET FMTONLY / NO_BROWSETABLE behind
+			var saved = (m_fmtOnly, m_browse);
 			try
 			{
 				var stmts = Parser.Parse(sql);
 				RunList(stmts, scope);
 				EndGuard(guard, false);
 			}
-			catch (TsqlException e) { EndGuard(guard, false); ReportError(e.Number, e.Message, e.Severity, scope); }
-			catch (PostgresException e) { EndGuard(guard, !Recovered); Recovered = false; ReportPg(e, scope); }
+			catch (TsqlException e) { (m_fmtOnly, m_browse) = saved; EndGuard(guard, false); ReportError(e.Number, e.Message, e.Severity, scope); }
+			catch (PostgresException e) { (m_fmtOnly, m_browse) = saved; EndGuard(guard, !Recovered); Recovered = false; ReportPg(e, scope); }
 			catch (Exception e)
 			{
+				(m_fmtOnly, m_browse) = saved;
 				Log("batch failed: " + e);
 				EndGuard(guard, e is NpgsqlException);
 				ReportError(50000, e.Message, 16, scope);

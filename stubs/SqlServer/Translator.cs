@@ -40,6 +40,11 @@ namespace SqlServerStandIn
 		public string Translate(List<Token> toks, int start, int end)
 		{
 			m_firstWord = toks.Count > start ? toks[start].Upper : "";
+			if (toks.Skip(start).Take(end - start).Any(x => x.Is("XML")))
+			{
+				toks = RewriteForXmlPath(toks.GetRange(start, end - start));
+				start = 0; end = toks.Count;
+			}
 			// INSERT t ... / DELETE t WHERE ... : T-SQL leaves out INTO and FROM
 			if ((m_firstWord == "INSERT" || m_firstWord == "DELETE") && end - start > 1 && (toks[start + 1].IsName && !toks[start + 1].Is("INTO") && !toks[start + 1].Is("FROM")))
 			{
@@ -104,6 +109,44 @@ namespace SqlServerStandIn
 				k++;
 			}
 			return res;
+		}
+
+		// "(SELECT [TOP n] expr FROM ... ORDER BY ... FOR XML PATH(''))" joins the rows' text (XML-escaped) in order:
+		// "(SELECT string_agg(escaped v, '') FROM (SELECT [TOP n] expr AS v FROM ... ORDER BY ...) tsql_xml)".
+		static List<Token> RewriteForXmlPath(List<Token> t)
+		{
+			for (int i = 0; i + 5 < t.Count; i++)
+			{
+				if (!(t[i].Is("FOR") && t[i + 1].Is("XML") && t[i + 2].Is("PATH") && t[i + 3].IsOp("(") && t[i + 4].Kind == TokKind.Str && t[i + 4].Text == "" && t[i + 5].IsOp(")"))) continue;
+				int p = i - 1, depth = 0;
+				for (; p >= 0; p--)
+				{
+					if (t[p].IsOp(")")) depth++;
+					else if (t[p].IsOp("(")) { if (depth == 0) break; depth--; }
+				}
+				if (p < 0 || p + 1 >= t.Count || !t[p + 1].Is("SELECT")) continue;
+				int s = p + 2;
+				while (s < i && (t[s].Is("DISTINCT") || t[s].Is("ALL"))) s++;
+				if (s < i && t[s].Is("TOP")) { s++; s = t[s].IsOp("(") ? MatchParen(t, s) + 1 : s + 1; }
+				int e = s;
+				for (depth = 0; e < i; e++)
+				{
+					if (t[e].IsOp("(")) depth++;
+					else if (t[e].IsOp(")")) depth--;
+					else if (depth == 0 && t[e].Kind == TokKind.Word && ListEnd.Contains(t[e].Text)) break;
+				}
+				var res = t.GetRange(0, p + 1);
+				res.AddRange(Lexer.Tokenize("SELECT string_agg(replace(replace(replace(tsql_xml.v, '&', '&amp;'), '<', '&lt;'), '>', '&gt;'), '') FROM ("));
+				res.AddRange(t.GetRange(p + 1, e - p - 1));
+				res.AddRange(Lexer.Tokenize("AS v"));
+				res.AddRange(t.GetRange(e, i - e));
+				res.AddRange(Lexer.Tokenize(") tsql_xml"));
+				int after = res.Count;
+				res.AddRange(t.GetRange(i + 6, t.Count - i - 6));
+				t = res;
+				i = after - 1;
+			}
+			return t;
 		}
 
 		// The ORDER BY of a UNION names the result's columns: T-SQL takes "alias.column" there, PostgreSQL the column alone.
@@ -278,7 +321,11 @@ namespace SqlServerStandIn
 				switch (tk.Kind)
 				{
 					case TokKind.Str:
-						sb.Append(' ').Append(Quote(tk.Text));
+						// "expr AS 'alias'": a quoted alias
+						if (i > start && t[i - 1].Is("AS")) sb.Append(' ').Append(Ident(tk.Text, true));
+						// a blank literal beside a comparison, in an IN or VALUES list: a string, so that an int column reads it as 0
+						else if (tk.Text.Trim() == "" && IsBlankCompared(t, i)) sb.Append(' ').Append(Quote(tk.Text)).Append("::citext");
+						else sb.Append(' ').Append(Quote(tk.Text));
 						break;
 					case TokKind.Num:
 						sb.Append(' ').Append(tk.Text);
@@ -297,7 +344,8 @@ namespace SqlServerStandIn
 						i = EmitName(t, i, end, sb) - 1;
 						break;
 					case TokKind.Op:
-						if (tk.Text == "!<") sb.Append(" >=");
+						if (tk.Text == "+" && IsUnaryPosition(t, i, start)) { }   // unary plus: no-op (on a string too)
+						else if (tk.Text == "!<") sb.Append(" >=");
 						else if (tk.Text == "!>") sb.Append(" <=");
 						else if (tk.Text == "(" && i + 2 < end && t[i + 1].Kind == TokKind.Word && TableHints.Contains(t[i + 1].Text) && i > start && (t[i - 1].IsName || t[i - 1].Is("WITH")))
 						{
@@ -312,6 +360,46 @@ namespace SqlServerStandIn
 			}
 			if (pendingLimit != null) sb.Append(" LIMIT ").Append(pendingLimit);
 			return sb.ToString();
+		}
+
+		static readonly HashSet<string> BeforeOperand = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
+			"SELECT", "THEN", "ELSE", "WHEN", "AND", "OR", "NOT", "RETURN", "IN", "LIKE", "BY", "ON", "WHERE", "SET", "VALUES", "DISTINCT", "CASE", "HAVING" };
+
+		static readonly HashSet<string> Comparisons = new HashSet<string> { "=", "<>", "!=", "<", ">", "<=", ">=" };
+
+		static bool IsBlankCompared(List<Token> t, int i)
+		{
+			const int start = 0; int end = t.Count;   // the whole statement: an IN or VALUES list is emitted on its own
+			if (i > start && t[i - 1].Kind == TokKind.Op && Comparisons.Contains(t[i - 1].Text)) return true;
+			if (i + 1 < end && t[i + 1].Kind == TokKind.Op && Comparisons.Contains(t[i + 1].Text)) return true;
+			if (!(i > start && (t[i - 1].IsOp("(") || t[i - 1].IsOp(",")))) return false;
+			int depth = 0, k = i - 1;
+			for (; k >= start; k--)
+			{
+				if (t[k].IsOp(")")) depth++;
+				else if (t[k].IsOp("(")) { if (depth == 0) break; depth--; }
+			}
+			return k > start && (t[k - 1].Is("IN") || t[k - 1].Is("VALUES") || t[k - 1].IsOp(",") && k - 2 >= start && t[k - 2].IsOp(")") && IsValuesRow(t, k - 2, start));
+		}
+
+		// ") , (" inside "VALUES (...), (...)"
+		static bool IsValuesRow(List<Token> t, int close, int start)
+		{
+			int depth = 0;
+			for (int k = close; k >= start; k--)
+			{
+				if (t[k].IsOp(")")) depth++;
+				else if (t[k].IsOp("(")) { depth--; if (depth == 0) return k > start && (t[k - 1].Is("VALUES") || t[k - 1].IsOp(",") && k - 2 >= start && t[k - 2].IsOp(")") && IsValuesRow(t, k - 2, start)); }
+			}
+			return false;
+		}
+
+		static bool IsUnaryPosition(List<Token> t, int i, int start)
+		{
+			if (i == start) return true;
+			var prev = t[i - 1];
+			if (prev.Kind == TokKind.Op) return prev.Text != ")" && prev.Text != "*" || prev.Text == "*" && i - 2 >= start && !t[i - 2].IsOp(".") && !t[i - 2].Is("SELECT");
+			return prev.Kind == TokKind.Word && BeforeOperand.Contains(prev.Text);
 		}
 
 		int EmitName(List<Token> t, int i, int end, StringBuilder sb)
