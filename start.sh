@@ -53,6 +53,10 @@ layout() {
 		"$ROOT/002_GenerateXMLStream/Resources/FileViewer.txt" > "$RUN/TISOffice.txt" &&
 	resgen "$RUN/TISOffice.txt" "$HOME_DIR/Resources/TISOffice.resources" >/dev/null || return 1
 	[ -d "$ROOT/005_SiemensQUARIREXFleet/DBScripts" ] && cp -rf "$ROOT/005_SiemensQUARIREXFleet/DBScripts" "$HOME_DIR/"
+	# The folders the settings and the code name: TempPath, the file viewer's XML, the default export,
+	# import, retrieval and download folders; INF holds the fleet-data import's column layouts.
+	mkdir -p "$HOME_DIR"/{Temp,XML,Export,Import,RFS,Download}
+	[ -d "$ROOT/005_SiemensQUARIREXFleet/INF" ] && cp -rf "$ROOT/005_SiemensQUARIREXFleet/INF" "$HOME_DIR/"
 	icons || return 1
 	return 0
 }
@@ -70,7 +74,10 @@ for folder, _, files in os.walk(src):
 	for f in files:
 		if f.endswith(".cs"):
 			text = open(os.path.join(folder, f), encoding="utf-8", errors="replace").read()
-			names.update(re.findall(r'(?:IconLocation|GetIconLocation\(\))\s*\+\s*@?"([^"]+)"', text))
+			# IconLocation, or a variable set to it, joined to one or more literals ("Icon-SV" + ".bmp").
+			loc = "|".join(["IconLocation", r"GetIconLocation\(\)"] + re.findall(r'(\w+)\s*=\s*[^;=]*IconLocation(?:\(\))?\s*;', text))
+			for lits in re.findall(r'(?:%s)\)*\s*\+\s*((?:@?"[^"]*"\s*\+\s*)*@?"[^"]+")' % loc, text):
+				names.add("".join(re.findall(r'"([^"]*)"', lits)))
 			# Language flags: IconLocation + language code + ".ICO" (English is the seeded language).
 			names.update("EN" + ext for ext in re.findall(r'IconLocation[^;]*\+\s*"(\.[Ii][Cc][Oo])"', text))
 def chunk(kind, data):
