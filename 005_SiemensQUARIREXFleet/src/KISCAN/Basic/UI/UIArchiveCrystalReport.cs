@@ -10,8 +10,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
 	/// <summary>
 	/// Report viewer page of the archive reports. Created from the archive report selection it shows
-	/// the report chosen there (UIArchiveListReports' static selection); created with
-	/// Globals.Retrieval = 1 it stays empty and the caller hands the data in through
+	/// the report chosen there (UIArchiveListReports' static selection, Globals.Retrieval = 0); created
+	/// from a retrieval or the home page it stays empty and the caller hands the data in through
 	/// DCRetrievalProtocol, VURetrievalPReport or one of the reminder reports.
 	/// </summary>
 	public class UIArchiveCrystalReport : System.Windows.Forms.Form
@@ -56,9 +56,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			this.Name = "UIArchiveCrystalReport";
 			this.ResumeLayout(false);
 
-			// Retrieval is 1 while a retrieval page or the home page builds this viewer; they pass
-			// the data in afterwards.
-			if (Globals.GetInstance().Retrieval != 1)
+			// Retrieval is 0 from the archive report selection; a retrieval page or the home page
+			// sets another value and passes the data in afterwards.
+			if (Globals.GetInstance().Retrieval == 0)
 			{
 				LoadSelectedReport();
 			}
@@ -73,7 +73,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			try
 			{
 				string strType = UIArchiveListReports.m_strSelectedType;
-				string[] arrCode = UIArchiveListReports.strArchiveCode;
+				// The preview keeps the selected codes (the hidden column) in strArchiveList.
+				string[] arrCode = UIArchiveListReports.strArchiveList;
 				string strSite = UIArchiveListReports.m_iSiteID;
 				string strStart = UIArchiveListReports.startDate;
 				string strEnd = UIArchiveListReports.endDate;
@@ -92,6 +93,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					iRetVal = boReports.GetAVehicleUnitArchivesummary(Convert.ToInt32(strSite), strStart, strEnd, arrCode, ref ds);
 				else if (strType == ResourceHandler.GetValue("ArchiveReport.VehicleUnitDownloadReminder", Globals.GetInstance().Culture))
 					iRetVal = boReports.GetAVehicleUnitDownloadReminder(Convert.ToInt32(strSite), strStart, strEnd, arrCode, ref ds);
+				else if (strType == ResourceHandler.GetValue("ArchiveReport.DriverCardGapOverView", Globals.GetInstance().Culture))
+					iRetVal = boReports.GetDrvGAPOverview(Convert.ToInt32(strSite), strStart, strEnd, arrCode, ref ds);
+				else if (strType == ResourceHandler.GetValue("ArchiveReport.VehicleUnitGapOverview", Globals.GetInstance().Culture))
+					iRetVal = boReports.GetVehGAPOverview(Convert.ToInt32(strSite), strStart, strEnd, arrCode, ref ds);
 				if (iRetVal != 0 || ds.Tables.Count == 0)
 				{
 					Logger.GetInstance().Log("Query For Archive Report Failed: " + strType, "LoadSelectedReport", "UIArchiveCrystalReport.cs");
