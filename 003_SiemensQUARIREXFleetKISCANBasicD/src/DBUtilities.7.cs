@@ -872,6 +872,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
         public int SaveSite(ref DataSet dsFile, string[] arFields, ref string strRejMsg, ref int iRejected)
         {
+            // Imported sites count against the licence as the site page's do: while the site count
+            // check refuses, every row is rejected.
+            if (new DBGlobals().CheckSiteCount() != 0)
+            {
+                for (int iRow = 1; iRow < dsFile.Tables["Import"].Rows.Count; iRow++, iRejected++)
+                    strRejMsg = string.Join("\t", Array.ConvertAll(dsFile.Tables["Import"].Rows[iRow].ItemArray, Convert.ToString)) + "\r\n" + strRejMsg;
+                return 0;
+            }
             return ImportRows("KT_SITES", "KF_SITE_CODE", dsFile, arFields, ref strRejMsg, ref iRejected, "SaveSite");
         }
 
@@ -887,8 +895,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
         /// <summary>
         /// Inserts the rows of the "Import" table (row 0 is the file's header) into strTable; the
-        /// columns are named by arFields in file order. The key column gets the next free code
-        /// unless the file gives it. A row the database refuses is added to strRejMsg with the
+        /// columns are named by arFields in file order; dates are read as the program writes them
+        /// (current culture). The key column gets the next free code unless the file gives it. A row the database refuses is added to strRejMsg with the
         /// reason and counted in iRejected. Returns 0, or -1 when the import could not run.
         /// </summary>
         private int ImportRows(string strTable, string strKeyColumn, DataSet dsFile, string[] arFields, ref string strRejMsg, ref int iRejected, string strMethod)
@@ -915,24 +923,28 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     strColumns += strKeyColumn + ",";
                     strValues += "isnull(max(" + strKeyColumn + "),0)+1,";
                 }
+                DataTable dtColumns = new DataTable();
+                new SqlDataAdapter("SELECT * FROM " + strTable + " WHERE 1 = 0", Conn).Fill(dtColumns);
                 string strQuery = "INSERT INTO " + strTable + " (" + strColumns + "KF_UPDATE_USER,KF_UPDATE_DATE) SELECT " + strValues + "@UpdateUser,getdate() FROM " + strTable;
                 Logger.GetInstance().Log("Query = " + strQuery, strMethod, "DBUtilities");
                 for (int iRow = 1; iRow < dtImport.Rows.Count; iRow++)
                 {
                     SqlCommand objCommand = new SqlCommand(strQuery, Conn);
-                    for (int i = 0; i < iFields; i++)
-                    {
-                        if (arFields[i] == null || arFields[i].Trim() == "")
-                            continue;
-                        string strValue = Convert.ToString(dtImport.Rows[iRow][i]);
-                        objCommand.Parameters.AddWithValue("@F" + i, strValue == "" ? (object)DBNull.Value : strValue);
-                    }
-                    objCommand.Parameters.AddWithValue("@UpdateUser", Globals.UserCode);
                     try
                     {
+                        for (int i = 0; i < iFields; i++)
+                        {
+                            if (arFields[i] == null || arFields[i].Trim() == "")
+                                continue;
+                            string strValue = Convert.ToString(dtImport.Rows[iRow][i]);
+                            DataColumn dcTarget = dtColumns.Columns[arFields[i].Trim()];
+                            objCommand.Parameters.AddWithValue("@F" + i, strValue == "" ? DBNull.Value
+                                : dcTarget != null && dcTarget.DataType == typeof(DateTime) ? (object)Convert.ToDateTime(strValue) : strValue);
+                        }
+                        objCommand.Parameters.AddWithValue("@UpdateUser", Globals.UserCode);
                         objCommand.ExecuteNonQuery();
                     }
-                    catch (SqlException sqlExc)
+                    catch (Exception sqlExc)
                     {
                         Logger.GetInstance().Log("Error: " + sqlExc.Message, strMethod, "DBUtilities");
                         strRejMsg = string.Join("\t", Array.ConvertAll(dtImport.Rows[iRow].ItemArray, Convert.ToString)) + "\t" + sqlExc.Message + "\r\n" + strRejMsg;

@@ -880,14 +880,16 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 									strRejMsg = strRejString+"\t"+strNull+"\r\n"+strRejMsg;
 									flag = true;
 								}
-								// Working days are given as a string of 0/1 digits, with the
-								// rightmost digit as bit 0. The value is rewritten as the number
-								// those bits stand for. For example, "1011" becomes 1 + 2 + 0 + 8
-								// = 11. A non-numeric value makes int.Parse throw, and the catch
-								// below rejects the row.
+								// Working days are given as a string of 0/1 digits, as export
+								// writes them: the leftmost digit is bit 0. The value is rewritten
+								// as the number those bits stand for. For example, "1101" becomes
+								// 1 + 2 + 0 + 8 = 11. A non-numeric value makes int.Parse throw,
+								// and the catch below rejects the row.
 								if(fileDataSet.Tables["Import"].Rows[rtr][rtrCnt].ToString()!=null)
 								{
-									string strVal =(fileDataSet.Tables["Import"].Rows[rtr][rtrCnt].ToString());
+									char[] arrDigits = fileDataSet.Tables["Import"].Rows[rtr][rtrCnt].ToString().ToCharArray();
+									Array.Reverse(arrDigits);
+									string strVal = new string(arrDigits);
 									int intNumber = int.Parse(strVal);
 									int resultVal=0;
 									int iCounter1=0;
