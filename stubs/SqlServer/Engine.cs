@@ -870,7 +870,13 @@ namespace SqlServerStandIn
 				ExecuteSql(call, caller);
 				return 0;
 			}
-			if (lname == "xp_regread") { foreach (var a in args) if (a.Output) a.Result = DBNull.Value; return 0; }
+			if (lname == "xp_regread")
+			{
+				var inputs = args.Where(a => !a.Output).Select(a => ToText(a.Value)).ToList();
+				object value = inputs.Count >= 3 ? RegRead(inputs[0], inputs[1], inputs[2]) : DBNull.Value;
+				foreach (var a in args) if (a.Output) a.Result = value;
+				return 0;
+			}
 			if (lname == "sp_reset_connection") return 0;
 			string body;
 			using (var cmd = new NpgsqlCommand("SELECT body FROM public.tds_procs WHERE schema_name = $1 AND name = $2::citext AND kind = 'P'", m_conn))
@@ -911,6 +917,25 @@ namespace SqlServerStandIn
 			}
 			var rv = scope.ReturnValue;
 			return rv == null || rv is DBNull ? 0 : Convert.ToInt32(rv);
+		}
+
+		// xp_regread root, key, value, @out OUTPUT: the server is this machine, whose registry Mono keeps in files
+		// (MONO_REGISTRY_PATH/LocalMachine/<key, lower case>/values.xml); a missing key or value reads as NULL.
+		static object RegRead(string root, string key, string name)
+		{
+			string hive = root.ToUpperInvariant() switch { "HKEY_LOCAL_MACHINE" or "HKLM" => "LocalMachine", "HKEY_CURRENT_USER" or "HKCU" => "CurrentUser", _ => null };
+			if (hive == null) return DBNull.Value;
+			string dir = Path.Combine(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") ?? "/etc/mono/registry", hive);
+			foreach (var part in key.Split('\\', StringSplitOptions.RemoveEmptyEntries))
+			{
+				dir = Directory.Exists(dir) ? Directory.GetDirectories(dir).FirstOrDefault(d => Path.GetFileName(d).Equals(part, StringComparison.OrdinalIgnoreCase)) : null;
+				if (dir == null) return DBNull.Value;
+			}
+			string file = Path.Combine(dir, "values.xml");
+			if (!File.Exists(file)) return DBNull.Value;
+			var v = System.Xml.Linq.XDocument.Load(file).Root.Elements("value").FirstOrDefault(e => ((string)e.Attribute("name") ?? "").Equals(name, StringComparison.OrdinalIgnoreCase));
+			if (v == null) return DBNull.Value;
+			return (string)v.Attribute("type") == "int" ? int.Parse(v.Value, CultureInfo.InvariantCulture) : v.Value;
 		}
 
 		// sp_executesql @stmt, @params, @p1 = ..., ...
@@ -971,7 +996,7 @@ namespace SqlServerStandIn
 				return;
 			}
 			var tr = NewTranslator();
-			string sql = tr.Translate(t);
+			string sql = tr.Translate(KeyOrder(t));
 			string first = t[0].Upper;
 			bool isSelect = first == "SELECT" || first == "WITH" || first == "(";
 			if (first == "SELECT")
@@ -1022,6 +1047,63 @@ namespace SqlServerStandIn
 				throw;
 			}
 		}
+
+		static readonly HashSet<string> Aggregates = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "COUNT", "COUNT_BIG", "SUM", "MIN", "MAX", "AVG", "STRING_AGG" };
+
+		// SQL Server returns the rows of a SELECT without ORDER BY in the order of the table's clustered primary key;
+		// PostgreSQL in physical order (an updated row moves to the end). A plain SELECT over a table with a primary
+		// key gets "ORDER BY" that key (of the first table in FROM); one with its own ORDER BY, a set operation,
+		// DISTINCT, grouping, aggregates or INTO stays as it is.
+		List<Token> KeyOrder(List<Token> t)
+		{
+			if (!t[0].Is("SELECT")) return t;
+			int depth = 0, from = -1, end = t.Count;
+			for (int i = 1; i < t.Count; i++)
+			{
+				if (t[i].IsOp("(")) depth++;
+				else if (t[i].IsOp(")")) depth--;
+				else if (depth == 0 && (t[i].Is("ORDER") || t[i].Is("UNION") || t[i].Is("EXCEPT") || t[i].Is("INTERSECT") || t[i].Is("GROUP")
+					|| t[i].Is("HAVING") || t[i].Is("INTO") || t[i].Is("DISTINCT") || t[i].Is("FOR"))) return t;
+				else if (depth == 0 && t[i].Is("FROM") && from < 0) from = i;
+				else if (depth == 0 && t[i].Is("OPTION") && end == t.Count) end = i;
+				if (from < 0 && t[i].Kind == TokKind.Word && Aggregates.Contains(t[i].Text) && i + 1 < t.Count && t[i + 1].IsOp("(")) return t;
+			}
+			if (from < 0 || from + 1 >= t.Count || !t[from + 1].IsName || t[from + 1].Kind == TokKind.Temp) return t;
+			int j = from + 1;
+			while (j < t.Count && (t[j].IsName && (j == from + 1 || t[j - 1].IsOp(".")) || t[j].IsOp("."))) j++;
+			string table = NewTranslator().Translate(t, from + 1, j).Trim();
+			var qualifier = t.GetRange(from + 1, j - from - 1);
+			if (j < t.Count && t[j].Is("AS")) j++;
+			if (j < t.Count && t[j].IsName && !(t[j].Kind == TokKind.Word && Translator.IsKeyword(t[j].Text)) && !t[j].Is("OPTION")) qualifier = new List<Token> { t[j] };
+			string cacheKey = Catalog + "|" + table;
+			if (!m_keyCache.TryGetValue(cacheKey, out var keys))
+			{
+				keys = new List<string>();
+				using (var cmd = new NpgsqlCommand(@"SELECT a.attname FROM pg_index i JOIN pg_attribute a ON a.attrelid = i.indrelid AND a.attnum = ANY (i.indkey)
+					WHERE i.indrelid = to_regclass($1) AND i.indisprimary ORDER BY array_position(i.indkey::smallint[], a.attnum)", m_conn))
+				{
+					cmd.Parameters.Add(new NpgsqlParameter { Value = table, NpgsqlDbType = NpgsqlDbType.Text });
+					using var r = cmd.ExecuteReader();
+					while (r.Read()) keys.Add(r.GetString(0));
+				}
+				m_keyCache[cacheKey] = keys;
+			}
+			if (keys.Count == 0) return t;
+			var res = t.GetRange(0, end);
+			res.Add(new Token(TokKind.Word, "ORDER"));
+			res.Add(new Token(TokKind.Word, "BY"));
+			for (int c = 0; c < keys.Count; c++)
+			{
+				if (c > 0) res.Add(new Token(TokKind.Op, ","));
+				res.AddRange(qualifier);
+				res.Add(new Token(TokKind.Op, "."));
+				res.Add(new Token(TokKind.QuotedName, keys[c]));
+			}
+			res.AddRange(t.GetRange(end, t.Count - end));
+			return res;
+		}
+
+		readonly Dictionary<string, List<string>> m_keyCache = new Dictionary<string, List<string>>();
 
 		void SendResult(NpgsqlDataReader r, Translator tr, Scope scope, bool withRows)
 		{
@@ -1134,7 +1216,7 @@ namespace SqlServerStandIn
 			return res;
 		}
 
-		public void ForgetAttrCache() { m_attrCache = null; m_identCache.Clear(); }
+		public void ForgetAttrCache() { m_attrCache = null; m_identCache.Clear(); m_keyCache.Clear(); }
 
 		readonly Dictionary<string, string> m_identCache = new Dictionary<string, string>();
 
