@@ -396,6 +396,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						m_strSiteID = cboSite.Text;
 						m_strSiteCode = DBGlobals.GetSelectedSiteCode(cboSite, dsSite);
 						appWindow.Globals.SiteCode = m_strSiteID;
+                        // Mono's DataGrid stops following row changes when its bound list is refilled under it.
+                        dbgrdDriverList.DataSource = null;
                         dsDriverList.Clear();
                         int iRetCode = m_drvListBO.GetDriverList(m_strSiteCode, ref dsDriverList);
                         // A failed load with an empty site code ends quietly with no message. Any
@@ -419,6 +421,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         if (m_strSiteCode == "" || m_strSiteCode == null || m_strSiteCode.Length == 0)
                             m_strSiteCode = "0";
 
+                        dbgrdDriverList.DataSource = null;
                         dsDriverList.Clear();
                         int iRetCode = m_drvListBO.GetDriverList(m_strSiteCode, ref dsDriverList);
                         if (iRetCode != 0 && m_strSiteCode.Trim() == "")
@@ -483,6 +486,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						// read SessionInfo follow the user's choice.
 						Globals.GetInstance().SessionInfo["Site"] = m_strSiteCode;
 
+                        dbgrdDriverList.DataSource = null;
                         dsDriverList.Clear();
                         int iRetCode = m_drvListBO.GetDriverList(m_strSiteCode, ref dsDriverList);
                         // Same rule as in BindDataGrid, except that on failure the grid keeps its
@@ -784,6 +788,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					{
 						// Clear reloads the list for the site currently chosen in the combo. The
 						// cached site code is not used.
+						dbgrdDriverList.DataSource = null;
 						dsDriverList.Clear();
                         m_strSiteCode = DBGlobals.GetSelectedSiteCode(cboSite, dsSite);
                         int iRetCode = m_drvListBO.GetDriverList(m_strSiteCode, ref dsDriverList);

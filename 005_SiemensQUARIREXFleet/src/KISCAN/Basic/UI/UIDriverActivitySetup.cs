@@ -397,9 +397,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				
 				m_dbgrdTableStyle.MappingName = m_dbEvent.DataMember;
 				
-				// The style is added on every refill, and the lines below always address
-				// TableStyles[0], so the first added style is the one configured.
-				m_dbEvent.TableStyles.Add(m_dbgrdTableStyle);
+				// The style is added on the first fill only, and the lines below always address
+				// TableStyles[0], the style configured here.
+				if (!m_dbEvent.TableStyles.Contains(m_dbgrdTableStyle))
+					m_dbEvent.TableStyles.Add(m_dbgrdTableStyle);
 				m_dbEvent.TableStyles[0].GridColumnStyles[0].ReadOnly = true;
 				m_dbEvent.TableStyles[0].GridColumnStyles[5].ReadOnly = true;
 				m_dbEvent.TableStyles[0].GridColumnStyles[6].ReadOnly = true;
@@ -478,7 +479,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
                 m_dbgrdtsHoliday.MappingName = m_dbHoliday.DataMember;
 
-                m_dbHoliday.TableStyles.Add(m_dbgrdtsHoliday);
+                if (!m_dbHoliday.TableStyles.Contains(m_dbgrdtsHoliday))
+                    m_dbHoliday.TableStyles.Add(m_dbgrdtsHoliday);
                 m_dbHoliday.TableStyles[0].GridColumnStyles[0].ReadOnly = true;
 
                 float iWidth = Screen.PrimaryScreen.Bounds.Width;

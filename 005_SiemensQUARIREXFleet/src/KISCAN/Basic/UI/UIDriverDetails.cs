@@ -851,6 +851,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			try
 			{
 				Logger.GetInstance().Log("Function called to load the license information", "LoadLicenseInfo", "UIDriverDetails");
+				// A driver not saved yet has no code and no licences.
+				if (appWindow.Globals.DriverCode.Trim() == "")
+					return;
 				if (m_DrvDetailsBO.GetLicenseInfo(Convert.ToInt32(appWindow.Globals.DriverCode), ref m_dsFillLicense) == 0)
 				{
 					m_dsFillLicense.Tables["KT_DRIVER_LICENCE"].AcceptChanges();

@@ -140,10 +140,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // The table style only applies when MappingName equals the bound table name, so
                 // this must run after SetDataBinding has set DataMember.
                 m_tsEquipmentList.MappingName = dbgrdEquipment.DataMember;
-                // Adding the same style object on a second load would add it again; the column
-                // settings below always address TableStyles[0], so they assume this is the first
-                // style in the collection.
-                dbgrdEquipment.TableStyles.Add(m_tsEquipmentList);
+                // The style is added on the first load only; the column settings below always
+                // address TableStyles[0], the first style in the collection.
+                if (!dbgrdEquipment.TableStyles.Contains(m_tsEquipmentList))
+                    dbgrdEquipment.TableStyles.Add(m_tsEquipmentList);
                 dbgrdEquipment.TableStyles[0].GridColumnStyles[0].HeaderText = ResourceHandler.GetValue("VehicleDetails.EquipHeader1", Globals.GetInstance().Culture); 
                 dbgrdEquipment.TableStyles[0].GridColumnStyles[1].HeaderText = ResourceHandler.GetValue("VehicleDetails.GrdStartDate", Globals.GetInstance().Culture);				
                 dbgrdEquipment.TableStyles[0].GridColumnStyles[2].HeaderText = ResourceHandler.GetValue("VehicleDetails.GrdEndDate", Globals.GetInstance().Culture);		

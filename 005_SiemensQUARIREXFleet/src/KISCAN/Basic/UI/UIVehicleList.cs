@@ -396,6 +396,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						m_strSiteCode = DBGlobals.GetSelectedSiteCode(cboSite,dsSite);
 						appWindow.Globals.SiteCode = m_strSiteID;
 
+						// Mono's DataGrid stops following row changes when its bound list is refilled under it.
+						dbgrdVehicleList.DataSource = null;
 						dsVehicleList.Clear();
 						retval = m_vehListBO.GetVehicleList(m_strSiteCode,ref dsVehicleList);
 						// When the load fails and the site code is blank, the method returns
@@ -423,6 +425,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						// An empty or null site code is replaced by "0" before the load.
 						if(m_strSiteCode == "" || m_strSiteCode == null || m_strSiteCode.Length == 0)
 							m_strSiteCode = "0";
+						dbgrdVehicleList.DataSource = null;
 						dsVehicleList.Clear();
 						retval = m_vehListBO.GetVehicleList(m_strSiteCode,ref dsVehicleList);
 						try
@@ -692,6 +695,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						Globals.GetInstance().SessionInfo["Site"] = m_strSiteCode;
 						appWindow.Globals.SiteCode = m_strSiteID;
 
+						dbgrdVehicleList.DataSource = null;
 						dsVehicleList.Clear();
 						int retval = m_vehListBO.GetVehicleList(m_strSiteCode,ref dsVehicleList);
 						if(retval != 0 && m_strSiteCode.Trim()=="")
@@ -790,6 +794,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					Logger.GetInstance().Log("Clear button clicked","CmdClearClick","UIVehicleList");
 					// Clearing before the load stops rows from the earlier load from being added
 					// to again.
+					dbgrdVehicleList.DataSource = null;
 					dsVehicleList.Clear();
 					m_strSiteCode = DBGlobals.GetSelectedSiteCode(cboSite,dsSite);
 					int retval = m_vehListBO.GetVehicleList(m_strSiteCode,ref dsVehicleList);
