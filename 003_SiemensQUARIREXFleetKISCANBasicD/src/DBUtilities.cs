@@ -24,7 +24,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 		/// </summary>
 		DataColumn m_dCol;
 		long	   m_dColIndex = 0;
-		SqlCommand m_commandSQL;
+		SqlCommand m_commandSQL = new SqlCommand();
 		string	   m_strAdminDBCatalog = RegistryHandler.ReadValueLM("AdminDBCatalog", "SOFTWARE\\QUARIREX\\TISOffice\\Common");
 
 	#endregion 

@@ -139,6 +139,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				if (bEditing)
 				{
 					EnableAll();
+					// Entering Modify reads the company's time stamp, which the update is checked
+					// against.
+					if (strOperation == "Modify")
+					{
+						FetchNewTimeStamp();
+					}
 				}
 				else
 				{
@@ -614,9 +620,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				m_CompanyDetailsVO.ArchiveDCFile = Convert.ToUInt16(txtArchiveDCFile.Text.Trim());
 
 				DBUtilities objDBUtilities = new DBUtilities();
-				int iResult = (strOperation == "Add")
-					? objDBUtilities.InsertCompanyDetailsUpdateDB(ref m_CompanyDetailsVO)
-					: objDBUtilities.UpdateCompanyDetails(ref m_CompanyDetailsVO, Globals.CompanyID);
+				// "Create new" makes the database and runs DBScripts\NewCompany.XML in it; "existing"
+				// joins the company to a database the server already has.
+				int iResult = (strOperation != "Add")
+					? objDBUtilities.UpdateCompanyDetails(ref m_CompanyDetailsVO, Globals.CompanyID)
+					: optCreateNew.Checked ? objDBUtilities.InsertCompanyDetails(ref m_CompanyDetailsVO)
+					: objDBUtilities.InsertCompanyDetailsUpdateDB(ref m_CompanyDetailsVO);
 				if (iResult == (int)ReturnValues.RC_NOREC_UPD || iResult == (int)ReturnValues.RC_COMPANY_UPD_NOREC)
 				{
 					MessageBox.Show(ResourceHandler.GetValue("Conncurrency.delete", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -26,13 +26,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.VO
 		private string m_strFileExtnDC;
 		private string m_strFileExtnVU;
 		private bool m_bDaylightChange;
-		private ushort m_usStorageMonths;
-		private ushort m_usRemindAfter;
-		private ushort m_usIFSVUFile;
-		private ushort m_usIFSDCFile;
-		private ushort m_usIFSSVFile;
-		private ushort m_usArchiveVUFile;
-		private ushort m_usArchiveDCFile;
+		private int m_iStorageMonths;
+		private int m_iRemindAfter;
+		private int m_iIFSVUFile;
+		private int m_iIFSDCFile;
+		private int m_iIFSSVFile;
+		private int m_iArchiveVUFile;
+		private int m_iArchiveDCFile;
 
 		public string CompanyID
 		{
@@ -154,46 +154,46 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.VO
 			set { m_bDaylightChange = value; }
 		}
 
-		public ushort StorageMonths
+		public int StorageMonths
 		{
-			get { return m_usStorageMonths; }
-			set { m_usStorageMonths = value; }
+			get { return m_iStorageMonths; }
+			set { m_iStorageMonths = value; }
 		}
 
-		public ushort RemindAfter
+		public int RemindAfter
 		{
-			get { return m_usRemindAfter; }
-			set { m_usRemindAfter = value; }
+			get { return m_iRemindAfter; }
+			set { m_iRemindAfter = value; }
 		}
 
-		public ushort IFSVUFile
+		public int IFSVUFile
 		{
-			get { return m_usIFSVUFile; }
-			set { m_usIFSVUFile = value; }
+			get { return m_iIFSVUFile; }
+			set { m_iIFSVUFile = value; }
 		}
 
-		public ushort IFSDCFile
+		public int IFSDCFile
 		{
-			get { return m_usIFSDCFile; }
-			set { m_usIFSDCFile = value; }
+			get { return m_iIFSDCFile; }
+			set { m_iIFSDCFile = value; }
 		}
 
-		public ushort IFSSVFile
+		public int IFSSVFile
 		{
-			get { return m_usIFSSVFile; }
-			set { m_usIFSSVFile = value; }
+			get { return m_iIFSSVFile; }
+			set { m_iIFSSVFile = value; }
 		}
 
-		public ushort ArchiveVUFile
+		public int ArchiveVUFile
 		{
-			get { return m_usArchiveVUFile; }
-			set { m_usArchiveVUFile = value; }
+			get { return m_iArchiveVUFile; }
+			set { m_iArchiveVUFile = value; }
 		}
 
-		public ushort ArchiveDCFile
+		public int ArchiveDCFile
 		{
-			get { return m_usArchiveDCFile; }
-			set { m_usArchiveDCFile = value; }
+			get { return m_iArchiveDCFile; }
+			set { m_iArchiveDCFile = value; }
 		}
 	}
 }
