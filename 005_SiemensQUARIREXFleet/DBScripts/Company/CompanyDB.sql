@@ -1238,10 +1238,10 @@ CREATE TABLE KT_VEHICLE_TCO_DETAILS (
 GO
 
 CREATE TABLE KT_VUFILE_DETAIL (
-	KF_ACTIVITY_BLOCK int NULL,
+	KF_ACTIVITY_BLOCK nvarchar(255) NULL,
 	KF_CTRL_TIME nvarchar(255) NULL,
 	KF_DOWNLOAD_ID int NULL,
-	KF_EVENTFAULT_BLOCK int NULL,
+	KF_EVENTFAULT_BLOCK nvarchar(255) NULL,
 	KF_FIRST_ACTIVITYDATE datetime NULL,
 	KF_FIRST_SPEED_DATE datetime NULL,
 	KF_LASTDOWNLOAD_DATE datetime NULL,
@@ -1251,7 +1251,7 @@ CREATE TABLE KT_VUFILE_DETAIL (
 	KF_LAST_SPEED_DATE datetime NULL,
 	KF_SERIAL_NO nvarchar(255) NULL,
 	KF_SITE_CODE int NULL,
-	KF_SPEED_BLOCK int NULL,
+	KF_SPEED_BLOCK nvarchar(255) NULL,
 	KF_TECHNICAL_DATA nvarchar(4000) NULL,
 	KF_UPDATE_DATE datetime NULL,
 	KF_UPDATE_USER nvarchar(255) NULL,
@@ -1877,12 +1877,13 @@ BEGIN
 END
 GO
 
-/* Status of the evaluation service: 1 running, 0 not running. No such service runs beside */
-/* this database, so it reports 0. */
+/* Status of the evaluation service: 1 running, 0 not running. The service (stubs/EvaluationService) */
+/* writes the time of each pass into the 'TISServiceStatus' row; running means a pass in the last minute. */
 CREATE PROCEDURE SP_TISServiceStatus
 	@RetStatusCode int OUTPUT
 AS
 BEGIN
-	SELECT @RetStatusCode = 0
+	SELECT @RetStatusCode = COUNT(*) FROM KT_APP_PARAM_SETTINGS WHERE KF_PARAM_NAME = 'TISServiceStatus'
+		AND DATEDIFF(second, CONVERT(datetime, KF_PARAM_VALUE, 120), GETDATE()) < 60
 END
 GO

@@ -1,0 +1,58 @@
+// Stand-in for the outside evaluation service (see EvaluationService.cs): a driver card download,
+// read with the project's parsers (004 CDTCODCFile, 001 CTachoCard), becomes its driver and card,
+// the file detail row and a chart of activities for each day the card holds.
+using System;
+using System.Collections;
+using Siemens.QUARIREX.Fleet.KISCAN.Common;
+using StructuralParse;
+using ZentaRio;
+
+namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
+{
+	public class DCEvaluation
+	{
+		/// <summary>Returns 0 when the file was evaluated, -1 when the parsers refuse it.</summary>
+		public int Evaluate(byte[] arrFile, EvaluationDB inDB, DateTime dtDownload)
+		{
+			Logger.GetInstance().Log("Evaluating card file " + inDB.DownloadID, "Evaluate", "DCEvaluation");
+			CDTCODCFile dcFile = new CDTCODCFile();
+			if (dcFile.StructuralParse(arrFile) != CDTCOVUFile.eParseStatus.eValid || dcFile.iPtrEF_Identification == 0)
+				return -1;
+			CTachoCard card = new CTachoCard();
+			card.Extract_EF_Identification(dcFile.iPtrEF_Identification, arrFile);
+			string strCardNo = (card.CardNumber ?? "").Trim();
+			if (strCardNo.Length == 0)
+				return -1;
+			if (dcFile.LengthOfEF_Driver_Activity_Data != 0)
+				card.Extract_EF_Driver_Activity_Data(dcFile.m_iPtrEF_Driver_Activity_Data, arrFile, dcFile.LengthOfEF_Driver_Activity_Data);
+
+			string strSurname = (card.HolderSurname ?? "").Trim();
+			string strForename = (card.HolderForename ?? "").Trim();
+			string strState = card.CardIssuingMemberState.ToString();
+			// The days of activity the card holds, each with its changes in the order of the file.
+			SortedList days = new SortedList();
+			foreach (CActivityMode mode in card.ActivityList)
+			{
+				if (!days.Contains(mode.dtMode))
+					days.Add(mode.dtMode, new ArrayList());
+				((ArrayList)days[mode.dtMode]).Add(mode);
+			}
+			object objFirst = days.Count > 0 ? days.GetKey(0) : null;
+			object objLast = days.Count > 0 ? days.GetKey(days.Count - 1) : null;
+			int iDrvCode = inDB.DriverOfCard(strCardNo, strState, strSurname, strForename, EvaluationDB.DateOrNull(card.CardHolderBirthDate),
+				EvaluationDB.DateOrNull(card.CardIssueDate), EvaluationDB.DateOrNull(card.CardValidityBegin),
+				EvaluationDB.DateOrNull(card.CardExpiryDate), card.CardIssuingAuthorityName, objFirst);
+			inDB.Execute("INSERT INTO KT_DCFILE_DETAIL(KF_DOWNLOAD_ID,KF_DRIVERCARD_NO,KF_DRV_CODE,KF_SUR_NM,KF_FOR_NM,KF_ISSUE_STATE,KF_LASTDOWNLOAD_DATE," +
+				"KF_FIRSTACTIVITYDATE,KF_LAST_ACTIVITYDATE,KF_SITE_CODE,KF_UPDATE_USER,KF_UPDATE_DATE) " +
+				"VALUES(@P0,@P1,@P2,@P3,@P4,@P5,@P6,@P7,@P8,(SELECT KF_SITE_CODE FROM KT_DRIVER WHERE KF_DRV_CODE = @P2),@P9,GETDATE())",
+				inDB.DownloadID, strCardNo, iDrvCode, strSurname, strForename, strState, dtDownload, objFirst, objLast, EvaluationDB.UPDATE_USER);
+
+			foreach (DictionaryEntry day in days)
+			{
+				ArrayList arrModes = (ArrayList)day.Value;
+				inDB.WriteChart((DateTime)day.Key, arrModes, EvaluationDB.Durations(arrModes, false), iDrvCode, null, strCardNo, true, null, null);
+			}
+			return 0;
+		}
+	}
+}

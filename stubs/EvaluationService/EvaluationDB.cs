@@ -1,0 +1,188 @@
+// Stand-in for the outside evaluation service (see EvaluationService.cs): the rows it writes for one
+// evaluated file, in the tables and columns the program's data layer reads, inside one transaction on
+// the company connection of the program's own DBConn.
+using System;
+using System.Collections;
+using System.Data;
+using System.Data.SqlClient;
+using Siemens.QUARIREX.Fleet.KISCAN.Common;
+using ZentaRio;
+
+namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
+{
+	public class EvaluationDB
+	{
+		public const string UPDATE_USER = "TISSERVICE";
+		private SqlConnection m_sqlConn;
+		private SqlTransaction m_sqlTrans;
+		private int m_iDownloadID;
+		private object m_objSiteCode;
+
+		public EvaluationDB(SqlConnection inConn, SqlTransaction inTrans, int inDownloadID, object inSiteCode)
+		{
+			m_sqlConn = inConn;
+			m_sqlTrans = inTrans;
+			m_iDownloadID = inDownloadID;
+			m_objSiteCode = inSiteCode;
+		}
+
+		public int DownloadID
+		{
+			get { return m_iDownloadID; }
+		}
+
+		/// <summary>A command with @P0, @P1, … for the values (null as DBNull).</summary>
+		private SqlCommand Command(string strSql, object[] values)
+		{
+			SqlCommand cmd = new SqlCommand(strSql, m_sqlConn, m_sqlTrans);
+			for (int i = 0; i < values.Length; i++)
+				cmd.Parameters.AddWithValue("@P" + i, values[i] ?? DBNull.Value);
+			return cmd;
+		}
+
+		public int Execute(string strSql, params object[] values)
+		{
+			return Command(strSql, values).ExecuteNonQuery();
+		}
+
+		public object Scalar(string strSql, params object[] values)
+		{
+			object obj = Command(strSql, values).ExecuteScalar();
+			return obj == DBNull.Value ? null : obj;
+		}
+
+		private int NextCode(string strTable, string strColumn)
+		{
+			return Convert.ToInt32(Scalar("SELECT ISNULL(MAX(" + strColumn + "), 0) + 1 FROM " + strTable));
+		}
+
+		/// <summary>
+		/// The driver of a card number (KT_DRIVER_CARD); a card not known yet gets a new driver of the
+		/// file's site, hired from the card's issue date (else from the day it is first seen), and its
+		/// card row.
+		/// </summary>
+		public int DriverOfCard(string strCardNo, string strIssueState, string strSurname, string strForename,
+			object dtBirth, object dtIssue, object dtStart, object dtExpiry, string strAuthority, object dtSeen)
+		{
+			object objDrv = Scalar("SELECT MAX(KF_DRV_CODE) FROM KT_DRIVER_CARD WHERE KF_DRIVERCARD_NO = @P0", strCardNo);
+			if (objDrv != null)
+				return Convert.ToInt32(objDrv);
+			int iDrvCode = NextCode("KT_DRIVER", "KF_DRV_CODE");
+			Logger.GetInstance().Log("New driver " + iDrvCode + " for card " + strCardNo, "DriverOfCard", "EvaluationDB");
+			Execute("INSERT INTO KT_DRIVER(KF_DRV_CODE,KF_SUR_NM,KF_FOR_NM,KF_DOB,KF_RM_CD,KF_SITE_CODE,KF_SITE_VALID_FROM,KF_HIRING_DT,KF_UPDATE_USER,KF_UPDATE_DATE) " +
+				"VALUES(@P0,@P1,@P2,@P3,0,ISNULL(@P4,(SELECT MIN(KF_SITE_CODE) FROM KT_SITES)),GETDATE(),ISNULL(@P5,GETDATE()),@P6,GETDATE())",
+				iDrvCode, strSurname, strForename, dtBirth, m_objSiteCode, dtIssue ?? dtSeen, UPDATE_USER);
+			Execute("INSERT INTO KT_DRIVER_CARD(KF_DRIVERCARD_NO,KF_DRIVERCARD_SHRTNO,KF_ISSUE_STATE,KF_HOLDER_SURNAME,KF_HOLDER_FIRSTNAME,KF_HOLDER_BIRTHDATE," +
+				"KF_ISSUE_DATE,KF_ISSUE_AUTHORITY,KF_START_DATE,KF_EXPIRY_DATE,KF_DRV_CODE,KF_IS_RUSSIAN_CARD,KF_UPDATE_USER,KF_UPDATE_DATE) " +
+				"VALUES(@P0,@P1,@P2,@P3,@P4,@P5,@P6,@P7,@P8,@P9,@P10,0,@P11,GETDATE())",
+				strCardNo, strCardNo.Length > 14 ? strCardNo.Substring(0, 14) : strCardNo, strIssueState, strSurname, strForename, dtBirth,
+				dtIssue, strAuthority, dtStart, dtExpiry, iDrvCode, UPDATE_USER);
+			return iDrvCode;
+		}
+
+		/// <summary>The vehicle of a VIN, else of a registration number; else a new vehicle of the file's site.</summary>
+		public int VehicleOf(string strVIN, string strRegNo, string strRegCountry)
+		{
+			object objVeh = Scalar("SELECT MAX(KF_VEH_CODE) FROM KT_VEHICLE WHERE KF_VIN = @P0", strVIN);
+			if (objVeh == null)
+				objVeh = Scalar("SELECT MAX(KF_VEH_CODE) FROM KT_VEHICLE WHERE KF_VEH_REG_NO = @P0", strRegNo);
+			if (objVeh != null)
+				return Convert.ToInt32(objVeh);
+			int iVehCode = NextCode("KT_VEHICLE", "KF_VEH_CODE");
+			Logger.GetInstance().Log("New vehicle " + iVehCode + " for " + strRegNo, "VehicleOf", "EvaluationDB");
+			Execute("INSERT INTO KT_VEHICLE(KF_VEH_CODE,KF_VIN,KF_VEH_REG_NO,KF_REG_COUNTRY,KF_SITE_CODE,KF_SITE_VALID_FROM,KF_UPDATE_USER,KF_UPDATE_DATE) " +
+				"VALUES(@P0,@P1,@P2,@P3,ISNULL(@P4,(SELECT MIN(KF_SITE_CODE) FROM KT_SITES)),GETDATE(),@P5,GETDATE())",
+				iVehCode, strVIN, strRegNo, strRegCountry, m_objSiteCode, UPDATE_USER);
+			return iVehCode;
+		}
+
+		/// <summary>
+		/// The chart of one day of activity changes (sorted by time) of one driver (or of a vehicle's slot
+		/// with no card): the activities with their minutes, kinds and slots, and the day's totals. A
+		/// driver's day that already has a chart is that chart: a card's activities replace the ones
+		/// there, a VU adds its vehicle and odometers to it.
+		/// </summary>
+		public void WriteChart(DateTime dtDay, ArrayList arrModes, int[] arrDurations, object objDrvCode, object objVehCode,
+			string strCardNo, bool bFromCard, object objStartOdo, object objEndOdo)
+		{
+			int iSlot = (int)((CActivityMode)arrModes[0]).Slot + 1;
+			object objChart = objDrvCode != null
+				? Scalar("SELECT MAX(KF_CHART_CODE) FROM KT_CHART_DRIVER_VEHICLE WHERE KF_DRV_CODE = @P0 AND KF_CHART_ST_DT = @P1", objDrvCode, dtDay)
+				: Scalar("SELECT MAX(KF_CHART_CODE) FROM KT_CHART_DRIVER_VEHICLE WHERE KF_DRV_CODE IS NULL AND KF_VEH_CODE = @P0 AND KF_CHART_ST_DT = @P1 AND KF_SLOT = @P2", objVehCode, dtDay, iSlot);
+			object objDist = objStartOdo != null && objEndOdo != null ? (object)(Convert.ToInt32(objEndOdo) - Convert.ToInt32(objStartOdo)) : null;
+			int iChartCode;
+			if (objChart != null)
+			{
+				iChartCode = Convert.ToInt32(objChart);
+				Execute("UPDATE KT_CHART_DRIVER_VEHICLE SET KF_VEH_CODE = ISNULL(KF_VEH_CODE, @P1), KF_SOURCE_DC = CASE WHEN @P2 = 1 THEN 'Y' ELSE KF_SOURCE_DC END, " +
+					"KF_SOURCE_VU = CASE WHEN @P2 = 1 THEN KF_SOURCE_VU ELSE 'Y' END WHERE KF_CHART_CODE = @P0", iChartCode, objVehCode, bFromCard ? 1 : 0);
+				Execute("UPDATE KT_CHART_CENTER SET KF_ST_ODO = ISNULL(KF_ST_ODO, @P1), KF_FN_ODO = ISNULL(KF_FN_ODO, @P2), KF_DRV_DST = ISNULL(KF_DRV_DST, @P3) WHERE KF_CHART_CODE = @P0",
+					iChartCode, objStartOdo, objEndOdo, objDist);
+				// A vehicle unit's day adds to a card's day; a card's day replaces what is there.
+				if (!bFromCard && Convert.ToInt32(Scalar("SELECT COUNT(*) FROM KT_CHART_ACTIVITY WHERE KF_CHART_CODE = @P0", iChartCode)) > 0)
+					return;
+				Execute("DELETE FROM KT_CHART_ACTIVITY WHERE KF_CHART_CODE = @P0", iChartCode);
+				Execute("DELETE FROM KT_CHART_CENTER WHERE KF_CHART_CODE = @P0", iChartCode);
+			}
+			else
+			{
+				iChartCode = NextCode("KT_CHART_DRIVER_VEHICLE", "KF_CHART_CODE");
+				int iLast = arrModes.Count - 1;
+				Execute("INSERT INTO KT_CHART_DRIVER_VEHICLE(KF_CHART_CODE,KF_DRV_CODE,KF_VEH_CODE,KF_EQUIP_TYPE_CODE,KF_CHART_ST_DT,KF_CHART_ST_TM,KF_CHART_FN_DT,KF_CHART_FN_TM," +
+					"KF_CHART_DAT_SC,KF_CHART_MDF,KF_CHART_OFS,KF_SOURCE_DC,KF_SOURCE_VU,KF_DC_MANUAL,KF_CARDNUMBER,KF_SLOT,KF_DOWNLOAD_ID,KF_IS_RUSSIAN_FILE,KF_TIS_IMPORT_DATE) " +
+					"VALUES(@P0,@P1,@P2,2,@P3,@P4,@P3,@P5,@P6,0,0,@P7,@P8,'N',@P9,@P10,@P11,0,GETDATE())",
+					iChartCode, objDrvCode, objVehCode, dtDay, (int)(((CActivityMode)arrModes[0]).TimeOfChange / 60),
+					(int)(((CActivityMode)arrModes[iLast]).TimeOfChange / 60) + arrDurations[iLast], bFromCard ? 2 : 4,
+					bFromCard ? "Y" : "N", bFromCard ? "N" : "Y", strCardNo, iSlot, m_iDownloadID);
+			}
+			// Activity kinds of KT_CHART_ACTIVITY: 1 driving, 2 available, 3 work, 4 rest.
+			int[] arrType = { 4, 2, 3, 1 };
+			int[] arrTotal = new int[5];
+			bool bDouble = false;
+			for (int i = 0; i < arrModes.Count; i++)
+			{
+				CActivityMode mode = (CActivityMode)arrModes[i];
+				if (arrDurations[i] == 0)
+					continue;
+				int iType = arrType[(int)mode.ActivityMode];
+				arrTotal[iType] += arrDurations[i];
+				bDouble |= mode.DrivingStatus == CActivityMode.eDrivingStatus.Double;
+				Execute("INSERT INTO KT_CHART_ACTIVITY(KF_CHART_CODE,KF_ACT_TYPE,KF_ACT_ST_DT,KF_ACT_ST_TM,KF_ACT_DUR,KF_SPLIT_FLAG,KF_SLOT,KF_DRIVING_STATUS,KF_CARD_STATUS) " +
+					"VALUES(@P0,@P1,@P2,@P3,@P4,0,@P5,@P6,@P7)", iChartCode, iType, dtDay, (int)(mode.TimeOfChange / 60), arrDurations[i],
+					(int)mode.Slot + 1, mode.DrivingStatus.ToString(), mode.DriverCardStatus == CActivityMode.eDriverCardStatus.Inserted ? "Inserted" : "Not inserted");
+			}
+			Execute("INSERT INTO KT_CHART_CENTER(KF_CHART_CODE,KF_TOT_DRIVING,KF_TOT_PASSIVE,KF_TOT_ACTIVE,KF_TOT_RESTING,KF_DBL_USR,KF_ST_ODO,KF_FN_ODO,KF_DRV_DST) " +
+				"VALUES(@P0,@P1,@P2,@P3,@P4,@P5,@P6,@P7,@P8)", iChartCode, arrTotal[1], arrTotal[2], arrTotal[3], arrTotal[4], bDouble, objStartOdo, objEndOdo, objDist);
+		}
+
+		/// <summary>
+		/// The minutes of each change of a day (sorted by time): up to the next change (of its slot, for a
+		/// vehicle unit's changes of both slots), the last one up to the end of the day.
+		/// </summary>
+		public static int[] Durations(ArrayList arrModes, bool bBySlot)
+		{
+			int[] arrDur = new int[arrModes.Count];
+			for (int i = 0; i < arrModes.Count; i++)
+			{
+				CActivityMode mode = (CActivityMode)arrModes[i];
+				int iEnd = 1440;
+				for (int j = i + 1; j < arrModes.Count; j++)
+				{
+					if (!bBySlot || ((CActivityMode)arrModes[j]).Slot == mode.Slot)
+					{
+						iEnd = (int)(((CActivityMode)arrModes[j]).TimeOfChange / 60);
+						break;
+					}
+				}
+				arrDur[i] = Math.Max(0, iEnd - (int)(mode.TimeOfChange / 60));
+			}
+			return arrDur;
+		}
+
+		/// <summary>A date the parsers give, or null where the file holds none (at or before 1970).</summary>
+		public static object DateOrNull(DateTime dt)
+		{
+			return dt > new DateTime(1970, 1, 1) ? (object)dt : null;
+		}
+	}
+}

@@ -1,0 +1,140 @@
+// Stand-in for the outside evaluation service (the TIS service), a host program of its own that can't
+// be had here. It does the part the program's pages read, for real, from the bytes of each transferred
+// file: for every company of the admin database (reached through the program's own DBConn and registry
+// settings, i.e. through the SQL Server stand-in) it
+//  - reports itself running (the row SP_TISServiceStatus reads),
+//  - marks the files the import wizard flagged for archiving (KF_PROCESS_FLAG A or B) as archived,
+//  - evaluates the files flagged for evaluation (E or B) with the project's parsers: drivers, cards,
+//    vehicles, file details, charts and activities (DCEvaluation, VUEvaluation), and sets the parse,
+//    validation and evaluation states the wizard shows ("Success", or "Failure" when the parsers refuse
+//    the file).
+// No infringement analysis: that is the hours-of-law service's. Run: EvaluationService.exe [once]
+// (once: one pass and exit; else a pass every five seconds until stopped).
+using System;
+using System.Collections;
+using System.Data;
+using System.Data.SqlClient;
+using System.Threading;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
+using Siemens.QUARIREX.Fleet.KISCAN.Common;
+
+namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
+{
+	public class EvaluationService
+	{
+		public static int Main(string[] args)
+		{
+			bool bOnce = args.Length > 0 && args[0] == "once";
+			Logger.GetInstance().Log("Started" + (bOnce ? " for one pass" : ""), "Main", "EvaluationService");
+			while (true)
+			{
+				int iRet = new EvaluationService().Run();
+				if (bOnce)
+					return iRet;
+				Thread.Sleep(5000);
+			}
+		}
+
+		/// <summary>One pass over every company; 0, or -1 when the admin database can't be reached.</summary>
+		public int Run()
+		{
+			try
+			{
+				SqlConnection adminConn = DBConn.GetInstance().GetConnection("AdminDBSQL", "SQLFlag");
+				if (adminConn == null)
+				{
+					Logger.GetInstance().Log("Error : no admin database", "Run", "EvaluationService");
+					return -1;
+				}
+				ArrayList arrAccounts = new ArrayList();
+				using (SqlDataReader reader = new SqlCommand("SELECT KF_ACCOUNT_ID FROM KT_ACCOUNT", adminConn).ExecuteReader())
+				{
+					while (reader.Read())
+						arrAccounts.Add(Convert.ToString(reader[0]));
+				}
+				foreach (string strAccount in arrAccounts)
+				{
+					DBConn.AccountId = strAccount;
+					SqlConnection conn = DBConn.GetInstance().GetConnection("CompanyDBSQL", "SQLFlag");
+					// A company database that doesn't open leaves the previous one behind: skip it.
+					if (conn != null && conn.Database.Equals(Globals.GetInstance().CompanyDB, StringComparison.OrdinalIgnoreCase))
+						RunCompany(conn);
+				}
+				return 0;
+			}
+			catch (Exception exp)
+			{
+				Logger.GetInstance().Log("Error : " + exp.Message, "Run", "EvaluationService");
+				return -1;
+			}
+		}
+
+		private void RunCompany(SqlConnection conn)
+		{
+			// Running: the time of this pass, which SP_TISServiceStatus compares with the clock.
+			string strBeat = "UPDATE KT_APP_PARAM_SETTINGS SET KF_PARAM_VALUE = CONVERT(nvarchar(30), GETDATE(), 120) WHERE KF_PARAM_NAME = 'TISServiceStatus'";
+			if (new SqlCommand(strBeat, conn).ExecuteNonQuery() == 0)
+				new SqlCommand("INSERT INTO KT_APP_PARAM_SETTINGS (KF_PARAM_NAME, KF_PARAM_VALUE) VALUES ('TISServiceStatus', CONVERT(nvarchar(30), GETDATE(), 120))", conn).ExecuteNonQuery();
+
+			new SqlCommand("UPDATE KT_DOWNLOAD_FILES SET KF_ARCHIVE_STATUS = 'Success', KF_ARCHIVE_DATE = GETDATE() WHERE KF_PROCESS_FLAG IN ('A', 'B') " +
+				"AND KF_ARCHIVE_STATUS IS NULL AND KF_DOWNLOAD_ID IN (SELECT KF_DOWNLOAD_ID FROM KT_ARCHIVE_DETAIL WHERE KF_ARCHIVE_FILE IS NOT NULL)", conn).ExecuteNonQuery();
+
+			DataTable files = new DataTable();
+			new SqlDataAdapter("SELECT KF_DOWNLOAD_ID, KF_DATA_SOURCE, KF_SITE_CODE, KF_FILE_CREATEDATE FROM KT_DOWNLOAD_FILES " +
+				"WHERE KF_PROCESS_FLAG IN ('E', 'B') AND KF_PARSE_STATUS IS NULL AND KF_DATA_SOURCE IN ('DC', 'VU') " +
+				"AND (KF_ARCHIVE_DELETED IS NULL OR KF_ARCHIVE_DELETED NOT IN ('E', 'B')) ORDER BY KF_DOWNLOAD_ID", conn).Fill(files);
+			foreach (DataRow file in files.Rows)
+				Evaluate(conn, Convert.ToInt32(file["KF_DOWNLOAD_ID"]), Convert.ToString(file["KF_DATA_SOURCE"]),
+					file["KF_SITE_CODE"] == DBNull.Value ? null : file["KF_SITE_CODE"],
+					file["KF_FILE_CREATEDATE"] == DBNull.Value ? DateTime.Now : Convert.ToDateTime(file["KF_FILE_CREATEDATE"]));
+		}
+
+		/// <summary>Evaluates one file: 0 done, -1 refused by the parsers, -2 taken by another pass, -3 a database error.</summary>
+		private int Evaluate(SqlConnection conn, int iDownloadID, string strSource, object objSiteCode, DateTime dtDownload)
+		{
+			SqlCommand claim = new SqlCommand("UPDATE KT_DOWNLOAD_FILES SET KF_PARSE_STATUS = 'In Process' WHERE KF_DOWNLOAD_ID = @P0 AND KF_PARSE_STATUS IS NULL", conn);
+			claim.Parameters.AddWithValue("@P0", iDownloadID);
+			if (claim.ExecuteNonQuery() != 1)
+				return -2;
+			int iRet;
+			SqlTransaction trans = conn.BeginTransaction();
+			try
+			{
+				EvaluationDB db = new EvaluationDB(conn, trans, iDownloadID, objSiteCode);
+				byte[] arrFile = db.Scalar("SELECT KF_ARCHIVE_FILE FROM KT_ARCHIVE_DETAIL WHERE KF_DOWNLOAD_ID = @P0", iDownloadID) as byte[];
+				if (arrFile == null || arrFile.Length == 0)
+					iRet = -1;
+				else if (strSource == "DC")
+					iRet = new DCEvaluation().Evaluate(arrFile, db, dtDownload);
+				else
+					iRet = new VUEvaluation().Evaluate(arrFile, db, dtDownload);
+				if (iRet == 0)
+				{
+					db.Execute("UPDATE KT_DOWNLOAD_FILES SET KF_PARSE_STATUS = 'Success', KF_VALIDATION_STATUS = 'Success', KF_EVALUATION_STATUS = 'Success', " +
+						"KF_EVALUATION_DATE = GETDATE(), KF_UPDATE_USER = @P1, KF_UPDATE_DATE = GETDATE() WHERE KF_DOWNLOAD_ID = @P0", iDownloadID, EvaluationDB.UPDATE_USER);
+					trans.Commit();
+				}
+				else
+					trans.Rollback();
+			}
+			catch (Exception exp)
+			{
+				// A file whose bytes break the parsers counts as refused by them.
+				Logger.GetInstance().Log("Error : " + exp.Message, "Evaluate", "EvaluationService");
+				try { trans.Rollback(); } catch (Exception) { }
+				iRet = exp is SqlException ? -3 : -1;
+			}
+			// Refused by the parsers: "Failure" (Parse Failed); a database error: "Error" (Unknown Error).
+			if (iRet != 0)
+			{
+				SqlCommand status = new SqlCommand("UPDATE KT_DOWNLOAD_FILES SET KF_PARSE_STATUS = @P1, KF_UPDATE_USER = @P2, KF_UPDATE_DATE = GETDATE() WHERE KF_DOWNLOAD_ID = @P0", conn);
+				status.Parameters.AddWithValue("@P0", iDownloadID);
+				status.Parameters.AddWithValue("@P1", iRet == -1 ? "Failure" : "Error");
+				status.Parameters.AddWithValue("@P2", EvaluationDB.UPDATE_USER);
+				status.ExecuteNonQuery();
+			}
+			Logger.GetInstance().Log("File " + iDownloadID + " (" + strSource + "): " + iRet, "Evaluate", "EvaluationService");
+			return iRet;
+		}
+	}
+}

@@ -1,0 +1,117 @@
+// Stand-in for the outside evaluation service (see EvaluationService.cs): a vehicle unit download,
+// read with the project's parsers (004 CDTCOVUFile, 001 CVehicleUnit), becomes its vehicle, the file
+// detail row, and for each day the chart of each slot's card (its driver matched by card number,
+// else created) or of the slot with no card.
+using System;
+using System.Collections;
+using Siemens.QUARIREX.Fleet.KISCAN.Common;
+using StructuralParse;
+using ZentaRio;
+
+namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
+{
+	public class VUEvaluation
+	{
+		private static readonly DateTime Epoch = new DateTime(1970, 1, 1);
+
+		/// <summary>Returns 0 when the file was evaluated, -1 when the parsers refuse it.</summary>
+		public int Evaluate(byte[] arrFile, EvaluationDB inDB, DateTime dtDownload)
+		{
+			Logger.GetInstance().Log("Evaluating VU file " + inDB.DownloadID, "Evaluate", "VUEvaluation");
+			CDTCOVUFile vuFile = new CDTCOVUFile();
+			if (vuFile.StructuralParse(arrFile) != CDTCOVUFile.eParseStatus.eValid || vuFile.LengthOfOverviewBlock == 0)
+				return -1;
+			CVehicleUnit vu = new CVehicleUnit();
+			vu.Is2ndGenRussianFile = vuFile.Is2ndGenRussianFile;
+			vu.ExtractOverview(vuFile.PtrOverviewBlock, arrFile, vuFile.LengthOfOverviewBlock, vuFile.IsRussianFile);
+			vu.ExtractActivities(arrFile, vuFile.ActivityPointers, vuFile.IsRussianFile);
+			CVUOverviewBlock overview = vu.OverviewBlock;
+			string strVIN = (overview.VehicleIdentificationNumber ?? "").Trim();
+			string strRegNo = (overview.VehicleRegistrationIdentification.vehicleRegistrationNumber.VehicleRegNumber ?? "").Trim();
+			if (strVIN.Length == 0 && strRegNo.Length == 0)
+				return -1;
+			int iVehCode = inDB.VehicleOf(strVIN, strRegNo, overview.VehicleRegistrationIdentification.vehicleRegistrationNation.ToString());
+
+			DateTime dtFirst = DateTime.MaxValue, dtLast = DateTime.MinValue;
+			foreach (CVUActivityBlock block in vu.ActivityList)
+			{
+				if (block.TimeReal < dtFirst) dtFirst = block.TimeReal;
+				if (block.TimeReal > dtLast) dtLast = block.TimeReal;
+			}
+			long lDownloaded = overview.VUDownloadActivityData.DownloadingTime;
+			inDB.Execute("INSERT INTO KT_VUFILE_DETAIL(KF_DOWNLOAD_ID,KF_VEH_REG_NO,KF_LASTDOWNLOAD_DATE,KF_FIRST_ACTIVITYDATE,KF_LAST_ACTIVITYDATE," +
+				"KF_ACTIVITY_BLOCK,KF_EVENTFAULT_BLOCK,KF_SPEED_BLOCK,KF_TECHNICAL_DATA,KF_SITE_CODE,KF_UPDATE_USER,KF_UPDATE_DATE) " +
+				"VALUES(@P0,@P1,@P2,@P3,@P4,@P5,@P6,@P7,@P8,(SELECT KF_SITE_CODE FROM KT_VEHICLE WHERE KF_VEH_CODE = @P9),@P10,GETDATE())",
+				inDB.DownloadID, strRegNo, lDownloaded > 0 ? Epoch.AddSeconds(lDownloaded) : dtDownload,
+				vu.ActivityList.Count > 0 ? (object)dtFirst : null, vu.ActivityList.Count > 0 ? (object)dtLast : null,
+				YesNo(vuFile.DataActivities), YesNo(vuFile.EventsFaults), YesNo(vuFile.DetailedSpeed), YesNo(vuFile.TechnicalBlock),
+				iVehCode, EvaluationDB.UPDATE_USER);
+
+			for (int b = 0; b < vu.ActivityList.Count; b++)
+			{
+				CVUActivityBlock block = (CVUActivityBlock)vu.ActivityList[b];
+				CVUActivityBlock next = b + 1 < vu.ActivityList.Count ? (CVUActivityBlock)vu.ActivityList[b + 1] : null;
+				object objNextMidnight = next != null && next.TimeReal == block.TimeReal.AddDays(1) ? (object)next.OdometerValueMidnight : null;
+				int[] arrDur = EvaluationDB.Durations(block.ActivityChangeList, true);
+				// The changes of each slot and card, in the order of the day.
+				ArrayList arrKeys = new ArrayList();
+				Hashtable modes = new Hashtable(), durations = new Hashtable(), cards = new Hashtable();
+				for (int i = 0; i < block.ActivityChangeList.Count; i++)
+				{
+					CActivityMode mode = (CActivityMode)block.ActivityChangeList[i];
+					CVUCardIWRecord card = CardInSlot(block, mode);
+					string strKey = (int)mode.Slot + "|" + (card == null ? "" : card.FullCardNumber.sCardNumber);
+					if (!modes.ContainsKey(strKey))
+					{
+						arrKeys.Add(strKey);
+						modes[strKey] = new ArrayList();
+						durations[strKey] = new ArrayList();
+						cards[strKey] = card;
+					}
+					((ArrayList)modes[strKey]).Add(mode);
+					((ArrayList)durations[strKey]).Add(arrDur[i]);
+				}
+				foreach (string strKey in arrKeys)
+				{
+					CVUCardIWRecord card = (CVUCardIWRecord)cards[strKey];
+					object objDrvCode = null, objStartOdo = block.OdometerValueMidnight, objEndOdo = objNextMidnight;
+					string strCardNo = null;
+					if (card != null)
+					{
+						strCardNo = card.FullCardNumber.sCardNumber.Trim();
+						objDrvCode = inDB.DriverOfCard(strCardNo, card.FullCardNumber.CardIssuingMemberState.ToString(), (card.HolderSurname.Name ?? "").Trim(),
+							(card.HolderFirstNames.Name ?? "").Trim(), null, null, null, EvaluationDB.DateOrNull(card.CardExpiryDate), null, block.TimeReal);
+						if (card.CardInsertionTime >= block.TimeReal)
+							objStartOdo = card.VehicleOdometerValueAtInsertion;
+						if (card.CardWithdrawalTime > block.TimeReal && card.CardWithdrawalTime < block.TimeReal.AddDays(1))
+							objEndOdo = card.VehicleOdometerValueAtWithdrawal;
+					}
+					ArrayList arrDurations = (ArrayList)durations[strKey];
+					inDB.WriteChart(block.TimeReal, (ArrayList)modes[strKey], (int[])arrDurations.ToArray(typeof(int)), objDrvCode, iVehCode,
+						strCardNo, false, objStartOdo, objEndOdo);
+				}
+			}
+			return 0;
+		}
+
+		/// <summary>The card in the change's slot at the time of the change, from the day's insertion records.</summary>
+		private static CVUCardIWRecord CardInSlot(CVUActivityBlock block, CActivityMode mode)
+		{
+			if (mode.DriverCardStatus != CActivityMode.eDriverCardStatus.Inserted)
+				return null;
+			DateTime dtChange = block.TimeReal.AddSeconds(mode.TimeOfChange);
+			foreach (CVUCardIWRecord card in block.VUCardIWList)
+			{
+				if (card.CardSlotNumber == (int)mode.Slot && card.CardInsertionTime <= dtChange
+					&& (card.CardWithdrawalTime <= Epoch || card.CardWithdrawalTime > dtChange))
+					return card;
+			}
+			return null;
+		}
+
+		private static string YesNo(bool bValue)
+		{
+			return bValue ? "Y" : "N";
+		}
+	}
+}
