@@ -34,7 +34,8 @@ install_missing() {
 
 build() {
 	dotnet build "$ROOT/005_SiemensQUARIREXFleet/TISOffice.csproj" -nologo -v q -clp:NoSummary &&
-	dotnet build "$ROOT/006_UpgradeDatabase/UpgradeDatabase.csproj" -nologo -v q -clp:NoSummary
+	dotnet build "$ROOT/006_UpgradeDatabase/UpgradeDatabase.csproj" -nologo -v q -clp:NoSummary &&
+	dotnet build "$ROOT/stubs/EvaluationService/EvaluationService.csproj" -nologo -v q -clp:NoSummary
 }
 
 # TISOffice_HOME: Bin/ (MainWindow loads its pages by reflection from Bin/TISOffice.exe), resources, scripts.
@@ -42,6 +43,7 @@ layout() {
 	mkdir -p "$HOME_DIR/Bin" "$HOME_DIR/Log"
 	cp -f "$ROOT"/005_SiemensQUARIREXFleet/bin/Debug/*.{dll,exe} "$HOME_DIR/Bin/" 2>/dev/null
 	cp -f "$ROOT"/006_UpgradeDatabase/bin/Debug/*.{dll,exe,config} "$HOME_DIR/Bin/" 2>/dev/null
+	cp -f "$ROOT"/stubs/EvaluationService/bin/Debug/EvaluationService.exe* "$HOME_DIR/Bin/" 2>/dev/null
 	# The upgrade tool reads Patch.xml and the 2.7.x script folders beside its exe, and copies them
 	# into these folders of the install.
 	cp -rf "$ROOT/006_UpgradeDatabase/DBScripts" "$HOME_DIR/Bin/"
@@ -136,6 +138,15 @@ services() {
 		done < "$scripts/create.list"
 		touch "$SVC_RUN/databases.created"
 	fi
+	# The evaluation service (stubs/EvaluationService) beside the stand-in, through the same settings.
+	evaluation_stop
+	nohup mono "$HOME_DIR/Bin/EvaluationService.exe" >"$SVC_RUN/evaluation.log" 2>&1 &
+	echo $! >"$SVC_RUN/evaluation.pid"
+}
+
+evaluation_stop() {
+	[ -f "$SVC_RUN/evaluation.pid" ] && kill "$(cat "$SVC_RUN/evaluation.pid")" 2>/dev/null
+	rm -f "$SVC_RUN/evaluation.pid"
 }
 
 prepare() {
@@ -148,10 +159,12 @@ run_gui() {
 
 case "${1:-}" in
 	stop)
+		evaluation_stop
 		[ -x stubs/SqlServer/service.sh ] && stubs/SqlServer/service.sh stop "$SVC_RUN"
 		;;
 	reset)
 		# Stop the services and drop the databases; the next start creates them anew from DBScripts.
+		evaluation_stop
 		[ -x stubs/SqlServer/service.sh ] && stubs/SqlServer/service.sh stop "$SVC_RUN"
 		rm -rf "$SVC_RUN"
 		;;
