@@ -154,10 +154,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Common
 		}
 
 		/// <summary>
-		/// As FormatTimeString(strTime); used where the value may be missing, which gives "".
+		/// As FormatTimeString(strTime); used where the value may be missing (a driver with no
+		/// chart): a missing value gives iDefault minutes (0: "00:00"), which callers convert to a DateTime.
 		/// </summary>
-		public static string FormatTimeString(string strTime, int iUnused)
+		public static string FormatTimeString(string strTime, int iDefault)
 		{
+			if (strTime == null || strTime.Trim().Length == 0)
+				return FormatTime(iDefault.ToString(), false);
 			return FormatTime(strTime, false);
 		}
 

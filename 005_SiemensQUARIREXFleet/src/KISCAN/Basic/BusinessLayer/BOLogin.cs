@@ -60,7 +60,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 		public int Logoff(string strOperCode)
 		{
 			DBLogin dbCall = new DBLogin();
-			return dbCall.Logoff(strOperCode);
+			// The data layer gives the count of audit rows written (1) or an error code; the
+			// main window takes 0 as success.
+			int iReturn = dbCall.Logoff(strOperCode);
+			return iReturn == 1 ? 0 : iReturn;
 		}
 
 		public int SaveRandomNumber(string strRamdomNumber)

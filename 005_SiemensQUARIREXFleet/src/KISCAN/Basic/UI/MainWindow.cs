@@ -2446,7 +2446,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         // the wait cursor shown.
                         Thread.Sleep(5000);
                         this.Cursor = System.Windows.Forms.Cursors.Default;
-                        Application.Exit();
+                        // From Closing (e null) the window is closing already; Mono's Application.Exit
+                        // has no re-entry guard and would raise Closing again.
+                        if (e != null) Application.Exit();
                     }
                 }
             }
