@@ -692,7 +692,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 		/// </summary>
 		public int SaveIWizardDC(string strUserID, VOImportWizardOptions voOptions)
 		{
-			return SaveOptions("SaveIWizardDC", "17", "0", voOptions.dtIWopt,
+			return SaveOptions("SaveIWizardDC", "17", "0", voOptions.dtIWopt, 0,
 				new string[] { "DCProcNewDCAuto", "DCContAct", "DCEvents", "DCFaults", "DCBirthDate", "DCDriveLic", "DCPromptUnknownVeh", "DCAssignBlkVeh",
 					"DCIgnoreUnknownVeh", "DCAutoAdjChart", "DCAutoAdjChartval", "DCMaxShiftVal", "DCIncludSucc", "DCAddUnDriver", "DCAddUnVehicle" },
 				new object[] { voOptions.autoProcessNewDCFiles, voOptions.ImportDCCtrlActivities, voOptions.ImportDCEvents, voOptions.ImportDCFaults, voOptions.updateBirtDate,
@@ -702,7 +702,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
 		public int SaveIWizardVU(string strUserID, VOImportWizardOptions voOptions)
 		{
-			return SaveOptions("SaveIWizardVU", "17", "0", voOptions.dtIWopt,
+			return SaveOptions("SaveIWizardVU", "17", "0", voOptions.dtIWopt, 19,
 				new string[] { "VUProcNewVUAuto", "VUContAct", "VUEvents", "VUFaults", "VUPromptUnknownDriv", "VUIgnoreUnknownDriv", "VUIncludSucc", "VUAddUnVehicle",
 					"VUIgnoreDrvCardAct", "VUIgnoreDrvCardActVal", "VUAddUnDriver" },
 				new object[] { voOptions.autoProcessNewVUFiles, voOptions.ImportVUCtrlActivities, voOptions.ImportVUEvents, voOptions.ImportVUFaults, voOptions.unknownDrivPrompt,
@@ -711,55 +711,48 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
 		public int SaveIWizardSV(string strUserID, VOImportWizardOptions voOptions)
 		{
-			return SaveOptions("SaveIWizardSV", "17", "0", voOptions.dtIWopt,
+			return SaveOptions("SaveIWizardSV", "17", "0", voOptions.dtIWopt, 15,
 				new string[] { "SVProcNewAuto", "SVPromptUnknownDriv", "SVIgnoreUnknownDriv", "SVIncludSucc", "SVSplDataBlock", "SVDetailedDataBlock" },
 				new object[] { voOptions.processNewSVfiles, voOptions.unknownSVDrivPrompt, voOptions.unknownSVDrivIgnore, voOptions.successSV, voOptions.bspecialDataBlkSV, voOptions.bdetailedDataBlkSV });
 		}
 
 		public int SaveIWizardArchDC(string strUserID, VOImportArchiveOptions voOptions)
 		{
-			return SaveOptions("SaveIWizardArchDC", "19", strUserID, voOptions.dtIWAOpt,
+			return SaveOptions("SaveIWizardArchDC", "19", strUserID, voOptions.dtIWAOpt, 0,
 				new string[] { "DCProcNewAutoArchive" }, new object[] { voOptions.ProcessNewDCFilesAuto });
 		}
 
 		public int SaveIWizardArchVU(string strUserID, VOImportArchiveOptions voOptions)
 		{
-			return SaveOptions("SaveIWizardArchVU", "19", strUserID, voOptions.dtIWAOpt,
+			return SaveOptions("SaveIWizardArchVU", "19", strUserID, voOptions.dtIWAOpt, 2,
 				new string[] { "VUProcNewAutoArchive", "VUArchiveBlock", "VUSpeedBlockArchive", "VUEventFaultBlockArchive", "VUTechnicalBlockArchive" },
 				new object[] { voOptions.ProcessNewVUFilesAuto, voOptions.VUArchiveBlock, voOptions.VUSpeedBlock, voOptions.VUEventFaultBlock, voOptions.VUTechnicalBlock });
 		}
 
 		/// <summary>
 		/// Writes the named parameters of one options tab in one transaction, adding a name that is
-		/// not stored yet. dtStamp is the update date the page read (to the second); when one of
-		/// the names was saved after it, nothing is written and -613 is returned. Returns 0, -613, the SQL Server
-		/// error number on a SqlException, and -602 otherwise.
+		/// not stored yet. dtStamp is the update date the page read from row iStampRow of its
+		/// options (to the second); when that row's date differs now, another save came first,
+		/// nothing is written and -613 is returned. Returns 0, -613, the SQL Server error number on a
+		/// SqlException, and -602 otherwise.
 		/// </summary>
-		private int SaveOptions(string strMethod, string strParamCode, string strOperCode, DateTime dtStamp, string[] arNames, object[] arValues)
+		private int SaveOptions(string strMethod, string strParamCode, string strOperCode, DateTime dtStamp, int iStampRow, string[] arNames, object[] arValues)
 		{
 			SqlTransaction objTrans = null;
 			try
 			{
 				Logger.GetInstance().Log("Enter Function", strMethod, "DBImportWizard");
+				// The options as the page reads them; the stamp is compared through its text, as
+				// the page reads it.
+				DataSet dsOptions = new DataSet();
+				int iResult = strParamCode == "17" ? GetImportWizardOptions(strOperCode, ref dsOptions) : GetImportWizardArchiveOptions(strOperCode, ref dsOptions);
+				if (iResult != 0)
+					return iResult;
+				if (Convert.ToDateTime(dsOptions.Tables["KT_PARAM_SETTINGS"].Rows[iStampRow]["KF_UPDATE_DATE"].ToString()).CompareTo(dtStamp) != 0)
+					return -613;
 				SqlConnection objSqlConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL", "SQLFlag");
 				objTrans = objSqlConnection.BeginTransaction();
-				string strNames = "";
-				SqlCommand objCommand = new SqlCommand("", objSqlConnection, objTrans);
-				for (int i = 0; i < arNames.Length; i++)
-				{
-					strNames += (i > 0 ? "," : "") + "@Name" + i;
-					objCommand.Parameters.AddWithValue("@Name" + i, arNames[i]);
-				}
-				objCommand.CommandText = "SELECT MAX(KF_UPDATE_DATE) FROM KT_PARAM_SETTINGS WHERE KF_PARAM_CODE = @Code AND KF_OPER_CODE = @OperCode AND KF_PARAM_NAME IN (" + strNames + ")";
-				objCommand.Parameters.AddWithValue("@Code", strParamCode);
-				objCommand.Parameters.AddWithValue("@OperCode", strOperCode ?? string.Empty);
-				object objLastSaved = objCommand.ExecuteScalar();
-				// Compared through its text, as the page reads the stamp.
-				if (objLastSaved != null && objLastSaved != DBNull.Value && Convert.ToDateTime(objLastSaved.ToString()) > dtStamp)
-				{
-					objTrans.Rollback();
-					return -613;
-				}
+				SqlCommand objCommand;
 				DateTime dtNow = DateTime.Now;
 				for (int i = 0; i < arNames.Length; i++)
 				{

@@ -129,7 +129,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			voLanguage.LanguageDescription = frmAdd.m_strLanguageDescription;
 			voLanguage.LanguageFilePath = frmAdd.m_strLanguageFilePath;
 			voLanguage.Version = frmAdd.m_strFileVersion;
-			voLanguage.FileCode = Convert.ToInt32(frmAdd.m_strFileCode);
+			voLanguage.FileCode = frmAdd.m_strFileCode;
 			voLanguage.dtDate = frmAdd.m_dtDateDT;
 			SaveLanguage(voLanguage);
 		}
@@ -154,8 +154,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			voLanguage.LanguageDescription = frmModify.m_strLanguageDesc;
 			voLanguage.LanguageFilePath = frmModify.m_strLanguageFilePath;
 			voLanguage.Version = Convert.ToString(item.Tag);
-			// The stamp that AddNewLanguage compares, to find a change made meanwhile.
-			voLanguage.dtDate = Convert.ToDateTime(dsDate.Tables["KT_LANGUAGE"].Rows[0]["KF_UPDATE_DATE"]);
+			// The stamp that AddNewLanguage compares, to find a change made meanwhile, read through
+			// its text (to the second) as AddNewLanguage reads it.
+			voLanguage.dtDate = Convert.ToDateTime(dsDate.Tables["KT_LANGUAGE"].Rows[0]["KF_UPDATE_DATE"].ToString());
 			SaveLanguage(voLanguage);
 		}
 	}

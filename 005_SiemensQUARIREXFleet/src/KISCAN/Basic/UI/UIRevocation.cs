@@ -99,14 +99,30 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		}
 
 		/// <summary>
-		/// The revocation key is stored with the module's row, then the confirmation dialog decodes
-		/// it; a key it cannot decode is reported there.
+		/// The revocation key is checked as the confirmation dialog reads it (Base32, compressed hex
+		/// text of at least 28 characters); a key that does not read so is refused and nothing is
+		/// stored. A key that does is stored with the module's row and handed to the dialog.
 		/// </summary>
 		private void m_cmdOk_Click(object sender, System.EventArgs e)
 		{
 			string strRevocationKey = m_txtRevocationKey.Text.Trim().ToUpper(System.Globalization.CultureInfo.InvariantCulture);
 			if (strRevocationKey.Length == 0)
 			{
+				m_txtRevocationKey.Focus();
+				return;
+			}
+			int iLength = -1;
+			try
+			{
+				iLength = EncryptionHandler.ConvertFromHex(EncryptionHandler.Decompress(Base32.FromBase32String(strRevocationKey))).Length;
+			}
+			catch (Exception ex)
+			{
+				Logger.GetInstance().Log("Error :" + ex.Message, "m_cmdOk_Click", "UIRevocation.cs");
+			}
+			if (iLength < 28)
+			{
+				MessageBox.Show(ResourceHandler.GetValue("ConfirmKeypopup.validate", Globals.GetInstance().Culture));
 				m_txtRevocationKey.Focus();
 				return;
 			}

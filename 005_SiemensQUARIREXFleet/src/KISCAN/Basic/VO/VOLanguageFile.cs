@@ -12,7 +12,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.VO
 		private string m_strLanguageDescription;
 		private string m_strLanguageFilePath;
 		private string m_strVersion;
-		private int m_iFileCode;
+		private string m_strFileCode;
 		private DateTime m_dtUpdateDate;
 		private DateTime m_dtDate;
 
@@ -40,10 +40,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.VO
 			set { m_strVersion = value; }
 		}
 
-		public int FileCode
+		public string FileCode
 		{
-			get { return m_iFileCode; }
-			set { m_iFileCode = value; }
+			get { return m_strFileCode; }
+			set { m_strFileCode = value; }
 		}
 
 		public DateTime UpdateDate
