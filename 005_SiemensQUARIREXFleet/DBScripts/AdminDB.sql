@@ -2,38 +2,39 @@
 /* roles and privileges, modules and menus, languages, countries and the default parameter settings. */
 /* Plain T-SQL, batches separated by GO lines. Seed data: AdminSeed.sql. */
 
+/* KT_ACCOUNT's columns stand in the order UICompanyUtilities reads SELECT * by position (1 code ... 11 storage months, 19 remind after). */
 CREATE TABLE KT_ACCOUNT (
 	KF_ACCOUNT_ID int IDENTITY(1,1) NOT NULL,
+	KF_COMPANY_CODE nvarchar(255) NULL,
 	KF_ACCOUNT_DESC nvarchar(255) NULL,
 	KF_ADDRESS_LINE1 nvarchar(255) NULL,
 	KF_ADDRESS_LINE2 nvarchar(255) NULL,
-	KF_ADJUST_CLOCK nvarchar(255) NULL,
+	KF_POST_CODE nvarchar(255) NULL,
 	KF_CITY nvarchar(255) NULL,
-	KF_COMPANY_CODE nvarchar(255) NULL,
+	KF_EMAIL_ID nvarchar(255) NULL,
+	KF_PHONE_NO nvarchar(255) NULL,
+	KF_FAX_NO nvarchar(255) NULL,
 	KF_CONTACT nvarchar(255) NULL,
-	KF_COUNTRY_CODE nvarchar(255) NULL,
+	KF_NO_STORAGE_MONTHS int NULL,
 	KF_DB_NAME nvarchar(255) NULL,
-	KF_DB_PASSWORD nvarchar(255) NULL,
 	KF_DB_SERVER nvarchar(255) NULL,
 	KF_DB_USER nvarchar(255) NULL,
-	KF_DC_ARCHIVEMONTHS int NULL,
-	KF_DC_IFSDAYS int NULL,
-	KF_EMAIL_ID nvarchar(255) NULL,
-	KF_FAX_NO nvarchar(255) NULL,
-	KF_NO_STORAGE_MONTHS int NULL,
-	KF_ODO_STATUS int NULL,
-	KF_PHONE_NO nvarchar(255) NULL,
-	KF_POST_CODE nvarchar(255) NULL,
-	KF_REMIND_AFTER int NULL,
-	KF_SITE_CODE int NULL,
-	KF_SOURCE nvarchar(255) NULL,
-	KF_SV_IFSDAYS int NULL,
-	KF_TIMEZONE nvarchar(255) NULL,
-	KF_TIMEZONE_OFFSET int NULL,
-	KF_UPDATE_DATE datetime NULL,
+	KF_DB_PASSWORD nvarchar(255) NULL,
 	KF_UPDATE_USER nvarchar(255) NULL,
-	KF_VU_ARCHIVEMONTHS int NULL,
+	KF_UPDATE_DATE datetime NULL,
+	KF_SOURCE nvarchar(255) NULL,
+	KF_REMIND_AFTER int NULL,
+	KF_COUNTRY_CODE nvarchar(255) NULL,
+	KF_TIMEZONE nvarchar(255) NULL,
+	KF_TIMEZONE_OFFSET nvarchar(255) NULL,
+	KF_ADJUST_CLOCK nvarchar(255) NULL,
 	KF_VU_IFSDAYS int NULL,
+	KF_DC_IFSDAYS int NULL,
+	KF_SV_IFSDAYS int NULL,
+	KF_VU_ARCHIVEMONTHS int NULL,
+	KF_DC_ARCHIVEMONTHS int NULL,
+	KF_SITE_CODE int NULL,
+	KF_ODO_STATUS int NULL,
 	CONSTRAINT PK_KT_ACCOUNT PRIMARY KEY (KF_ACCOUNT_ID)
 )
 GO
@@ -312,7 +313,7 @@ GO
 
 CREATE TABLE KT_TIMEZONES (
 	KF_TIMEZONE nvarchar(255) NULL,
-	KF_TIMEZONE_OFFSET int NULL
+	KF_TIMEZONE_OFFSET nvarchar(255) NULL
 )
 GO
 
@@ -372,7 +373,7 @@ BEGIN
 END
 GO
 
-/* Time zone offset in minutes of a company (account); one hour more while daylight saving */
+/* Time zone offset in minutes of a company (account), from its KF_TIMEZONE_OFFSET text (+HH:MM); one hour more while daylight saving */
 /* time applies (last Sunday of March to last Sunday of October) when the company adjusts its */
 /* clock. */
 CREATE PROCEDURE TISOFFICE_GetTimeOffset
@@ -381,7 +382,8 @@ CREATE PROCEDURE TISOFFICE_GetTimeOffset
 	@OffSet int OUTPUT
 AS
 BEGIN
-	SELECT @OffSet = ISNULL(KF_TIMEZONE_OFFSET, 0)
+	SELECT @OffSet = (CASE WHEN LEFT(KF_TIMEZONE_OFFSET, 1) = '-' THEN -1 ELSE 1 END)
+		* (CAST(SUBSTRING(KF_TIMEZONE_OFFSET, 2, 2) AS int) * 60 + CAST(SUBSTRING(KF_TIMEZONE_OFFSET, 5, 2) AS int))
 		+ (CASE WHEN KF_ADJUST_CLOCK = 'Y' AND MONTH(@date) > 3 AND MONTH(@date) < 10 THEN 60 ELSE 0 END)
 	FROM KT_ACCOUNT WHERE KF_ACCOUNT_ID = @lAccountID
 	SELECT @OffSet = ISNULL(@OffSet, 0)

@@ -56,11 +56,11 @@ INSERT INTO KT_COUNTRY (KF_COUNTRY_CODE, KF_COUNTRY_NAME, KF_COUNTRY_SHORTCODE, 
 GO
 INSERT INTO KT_COUNTRY (KF_COUNTRY_CODE, KF_COUNTRY_NAME, KF_COUNTRY_SHORTCODE, KF_COUNTRY_SHORTNAME) VALUES ('S', 'Sweden', 'S', 'S')
 GO
-INSERT INTO KT_TIMEZONES (KF_TIMEZONE, KF_TIMEZONE_OFFSET) VALUES ('GMTStandardTime', 0)
+INSERT INTO KT_TIMEZONES (KF_TIMEZONE, KF_TIMEZONE_OFFSET) VALUES ('GMTStandardTime', '+00:00')
 GO
-INSERT INTO KT_TIMEZONES (KF_TIMEZONE, KF_TIMEZONE_OFFSET) VALUES ('W.EuropeStandardTime', 60)
+INSERT INTO KT_TIMEZONES (KF_TIMEZONE, KF_TIMEZONE_OFFSET) VALUES ('W.EuropeStandardTime', '+01:00')
 GO
-INSERT INTO KT_TIMEZONES (KF_TIMEZONE, KF_TIMEZONE_OFFSET) VALUES ('E.EuropeStandardTime', 120)
+INSERT INTO KT_TIMEZONES (KF_TIMEZONE, KF_TIMEZONE_OFFSET) VALUES ('E.EuropeStandardTime', '+02:00')
 GO
 /* Parameter settings every new operator receives (copied into the company's KT_PARAM_SETTINGS). */
 INSERT INTO KT_DEFAULT_PARAM_SETTINGS (KF_PARAM_CODE, KF_PARAM_NAME, KF_PARAM_VALUE) VALUES (2, 'DriverReferenceName', 'Name,Driver Code  Order By Surname, Forname')
@@ -887,7 +887,7 @@ GO
 /* The company TIS with its company database tisoffice (catalog TISOffice) on this machine's stand-in. */
 /* @TDSPORT@ is filled in by the start script, as in Settings\TISOffice.reg. */
 INSERT INTO KT_ACCOUNT (KF_COMPANY_CODE, KF_ACCOUNT_DESC, KF_ADDRESS_LINE1, KF_ADDRESS_LINE2, KF_POST_CODE, KF_CITY, KF_EMAIL_ID, KF_PHONE_NO, KF_FAX_NO, KF_CONTACT, KF_NO_STORAGE_MONTHS, KF_DB_NAME, KF_DB_SERVER, KF_DB_USER, KF_DB_PASSWORD, KF_UPDATE_USER, KF_UPDATE_DATE, KF_REMIND_AFTER, KF_SOURCE, KF_COUNTRY_CODE, KF_TIMEZONE, KF_TIMEZONE_OFFSET, KF_ADJUST_CLOCK, KF_VU_IFSDAYS, KF_DC_IFSDAYS, KF_SV_IFSDAYS, KF_VU_ARCHIVEMONTHS, KF_DC_ARCHIVEMONTHS, KF_SITE_CODE, KF_ODO_STATUS)
-VALUES ('TIS', 'TIS Office Company', '1 High Street', '', 'AB1 2CD', 'London', '', '', '', 'Administrator', 24, 'tisoffice', '127.0.0.1,@TDSPORT@', 'tisadmin', 'tisadmin', 'ADMIN', GETDATE(), 30, 'S', 'UK', 'GMTStandardTime', 0, 'Y', 90, 90, 90, 24, 24, 1, 0)
+VALUES ('TIS', 'TIS Office Company', '1 High Street', '', 'AB1 2CD', 'London', '', '', '', 'Administrator', 24, 'tisoffice', '127.0.0.1,@TDSPORT@', 'tisadmin', 'tisadmin', 'ADMIN', GETDATE(), 30, 'S', 'UK', 'GMTStandardTime', '+00:00', 'Y', 90, 90, 90, 24, 24, 1, 0)
 GO
 /* The administrator: company TIS, user ADMIN, password ADMIN. KF_PASSWORD holds EncryptionHandler.Encrypt of the */
 /* upper-case password, as Login.cs compares it. */

@@ -326,7 +326,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						{
 							if(objCompanyInfo.Tables[0].Rows[iIndex]["KF_SITE_CODE"].ToString() != "0")
 							{
-								cboDefaultSite.SelectedValue=Convert.ToString(objCompanyInfo.Tables[0].Rows[iIndex]["KF_SITE_CODE"]);
+								cboDefaultSite.SelectedValue=objCompanyInfo.Tables[0].Rows[iIndex]["KF_SITE_CODE"];
 								m_strSiteName = cboDefaultSite.Text;
 								m_strSiteCode = cboDefaultSite.SelectedValue.ToString();
 							}
