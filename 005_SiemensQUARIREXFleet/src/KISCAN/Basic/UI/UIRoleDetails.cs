@@ -979,10 +979,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				lstAvailable.ValueMember = "KF_MODULE_ID";
 
 				// In Add mode the checkboxes preview the first available module, unticked and
-				// disabled. SelectedValue throws when no module is available, and the catch
+				// disabled. It is read from the refilled table: under Mono the list keeps no
+				// selection after its rows were cleared. No available module throws, and the catch
 				// reports it.
 				if(m_appWindow.Globals.CurrentOperation=="Add")
-					DisplayUserPrivilegesAvailable(m_appWindow.Globals.RoleDetCode,lstAvailable.SelectedValue.ToString(),0);
+					DisplayUserPrivilegesAvailable(m_appWindow.Globals.RoleDetCode,AvailableModules.Tables["KT_MODULE"].Rows[0]["KF_MODULE_ID"].ToString(),0);
 				
 				
 

@@ -169,6 +169,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					MessageBox.Show(ResourceHandler.GetValue("RoleList.DefaultRole", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Information);
 					return;
 				}
+				// As on the details page: a role that users have stays.
+				if (m_SecurityBO.CheckUserAssociated(m_dsRoleList.Tables["KT_ROLES"].Rows[iRow]["kf_role_code"].ToString()) == 1)
+				{
+					MessageBox.Show(ResourceHandler.GetValue("RoleDetails.UsersAssociated", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Information);
+					return;
+				}
 				if (MessageBox.Show(ResourceHandler.GetValue("SiteList.DeleteQuestion", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
 				{
 					return;
