@@ -328,7 +328,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					DriverActSummary();		
 				}
 			
-			else if (strRptName.Equals(Common.ResourceHandler.GetValue("DriverReport.DriverActivitySpecialPeriodProtocol", Common.Globals.GetInstance().Culture)))
+			else if (strRptName.Equals(Common.ResourceHandler.GetValue("DriverReport.DriverActivitySpecialPeriodProtocol", Common.Globals.GetInstance().Culture))
+				|| strRptName.Equals(Common.ResourceHandler.GetValue("DriverReport.DailyDriverActivitySpecialPeriodSummary", Common.Globals.GetInstance().Culture)))
 				{
 					DailyDrvActSpPeriodSummary();		
 				}

@@ -343,7 +343,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				{
 					VehRPMProfile();
 				}
-				if(UICVehicleReports.m_strSelectedType.Equals(ResourceHandler.GetValue("VehicleReport.DetailedVehicleSpeedProtocol", Globals.GetInstance().Culture)))
+				if(UICVehicleReports.m_strSelectedType.Equals(ResourceHandler.GetValue("VehicleReport.DetailedVehicleSpeedProtocol", Globals.GetInstance().Culture))
+					|| UICVehicleReports.m_strSelectedType.Equals(ResourceHandler.GetValue("VehicleReport.VehicleDailySpeedProtocol", Globals.GetInstance().Culture)))
 				{
 					VehSpeedProtocol();
 				}
