@@ -49,6 +49,70 @@ INSERT INTO KT_CHART_AUDIT_TYPES (KF_AUDIT_CODE, KF_AUDIT_DESC) VALUES (4, 'Char
 GO
 INSERT INTO KT_CHART_AUDIT_TYPES (KF_AUDIT_CODE, KF_AUDIT_DESC) VALUES (5, 'Driver changed')
 GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('0', 2, 'General events', 'No further details')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('1', 2, 'General events', 'Insertion of a non valid card')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('2', 2, 'General events', 'Card conflict')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('3', 2, 'General events', 'Time overlap')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('4', 2, 'General events', 'Driving without an appropriate card')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('5', 2, 'General events', 'Card insertion while driving')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('6', 2, 'General events', 'Last card session not correctly closed')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('7', 2, 'General events', 'Over speeding')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('8', 2, 'General events', 'Power supply interruption')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('9', 2, 'General events', 'Motion data error')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('16', 2, 'Vehicle unit related security breach attempt events', 'Security breach attempt, no further details')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('17', 2, 'Vehicle unit related security breach attempt events', 'Motion sensor authentication failure')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('18', 2, 'Vehicle unit related security breach attempt events', 'Tachograph card authentication failure')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('19', 2, 'Vehicle unit related security breach attempt events', 'Unauthorised change of motion sensor')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('20', 2, 'Vehicle unit related security breach attempt events', 'Card data input integrity error')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('21', 2, 'Vehicle unit related security breach attempt events', 'Stored user data integrity error')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('22', 2, 'Vehicle unit related security breach attempt events', 'Internal data transfer error')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('23', 2, 'Vehicle unit related security breach attempt events', 'Unauthorised case opening')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('24', 2, 'Vehicle unit related security breach attempt events', 'Hardware sabotage')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('32', 2, 'Sensor related security breach attempt events', 'Sensor security breach attempt, no further details')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('33', 2, 'Sensor related security breach attempt events', 'Sensor authentication failure')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('34', 2, 'Sensor related security breach attempt events', 'Sensor stored data integrity error')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('35', 2, 'Sensor related security breach attempt events', 'Sensor internal data transfer error')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('36', 2, 'Sensor related security breach attempt events', 'Sensor unauthorised case opening')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('37', 2, 'Sensor related security breach attempt events', 'Sensor hardware sabotage')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('48', 2, 'Recording equipment faults', 'Recording equipment fault, no further details')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('49', 2, 'Recording equipment faults', 'VU internal fault')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('50', 2, 'Recording equipment faults', 'Printer fault')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('51', 2, 'Recording equipment faults', 'Display fault')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('52', 2, 'Recording equipment faults', 'Downloading fault')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('53', 2, 'Recording equipment faults', 'Sensor fault')
+GO
+INSERT INTO KT_CHART_FAULT_DEF (KF_FAULT_ID, KF_FAULT_CAT_CODE, KF_EVENT_CATEGORY, KF_FAULT_DESC) VALUES ('64', 2, 'Card faults', 'Card fault, no further details')
+GO
 INSERT INTO KT_LICENCE_TYPE (KF_LIC_TYPE_CODE, KF_LIC_TYPE_DESC) VALUES (1, 'B')
 GO
 INSERT INTO KT_LICENCE_TYPE (KF_LIC_TYPE_CODE, KF_LIC_TYPE_DESC) VALUES (2, 'C1')
