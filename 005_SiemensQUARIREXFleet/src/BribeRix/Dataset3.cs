@@ -8,6 +8,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
 
         public Dataset3() {
             this.DataSetName = "Dataset3";
+            this.Tables.Add("V_DDAP1");
+            this.Tables.Add("V_DDAP11");
         }
     }
 }

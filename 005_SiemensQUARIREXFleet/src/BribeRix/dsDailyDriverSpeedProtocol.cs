@@ -8,6 +8,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
 
         public dsDailyDriverSpeedProtocol() {
             this.DataSetName = "dsDailyDriverSpeedProtocol";
+            this.Tables.Add("KT_DRIVER_SPEED").Columns.Add("CountFormula", typeof(string));
+            this.Tables.Add("KT_SPEED_SUMMARY");
         }
     }
 }

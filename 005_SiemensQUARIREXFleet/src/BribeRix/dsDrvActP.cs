@@ -8,6 +8,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
 
         public dsDrvActP() {
             this.DataSetName = "dsDrvActP";
+            this.Tables.Add("KT_DRIVER_OVERVIEW").Columns.Add("KF_DATE", typeof(string));
         }
     }
 }
