@@ -2,7 +2,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
     using System.Data;
 
     /// <summary>
-    /// Data set of the daily driver activity protocol. The report screens create it and the query that fills it adds the tables and their columns.
+    /// Data set of the daily driver activity protocol. The report screens create it; it holds the tables its readers expect, with the columns the code writes beside those the queries add.
     /// </summary>
     public class Dataset3 : DataSet {
 

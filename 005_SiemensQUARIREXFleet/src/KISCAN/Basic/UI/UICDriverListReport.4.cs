@@ -294,6 +294,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 // pass. Otherwise the export runs directly below.
                                 if (iDriverWindow != 0)
                                 {
+                                    if (!HLServiceRunning())
+                                        return;
                                     for (int j1 = 0; j1 < strDriverNumber.Length; j1++)
                                     {
                                         if (strDriverNumber[j1] != null)
@@ -689,6 +691,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
                                 if (iDriverWindow != 0)
                                 {
+                                    if (!HLServiceRunning())
+                                        return;
                                     for (int j1 = 0; j1 < strDriverNumber.Length; j1++)
                                     {
                                         if (strDriverNumber[j1] != null)

@@ -411,6 +411,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                             }
                                         }
 
+                                        if (!HLServiceRunning())
+                                            return;
                                         DataTable dtDrivers = new DataTable();
                                         //** HLAW engine need not start always. When it is already running, no new call should be
                                         // made to HLAW engine.

@@ -333,6 +333,21 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		/// is left, the bar is hidden and a run that was queued (bRunAgain) is started again with
 		/// the button that queued it (iReportClick 1: print, 2: CSV).
 		/// </summary>
+		/// <summary>
+		/// Starts the hours law service when it is not running. When it still is not running, the
+		/// user is told so and false is returned: nothing may be queued for it.
+		/// </summary>
+		private bool HLServiceRunning()
+		{
+			BOReports boReports = new BOReports();
+			if (boReports.GetHLServiceStatus() != 1)
+				boReports.StartHLService();
+			if (boReports.GetHLServiceStatus() == 1)
+				return true;
+			MessageBox.Show(ResourceHandler.GetValue("HLAW.ServiceNotRunning", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			return false;
+		}
+
 		public void Start_Timer()
 		{
 			timer1.Interval = 2000;
