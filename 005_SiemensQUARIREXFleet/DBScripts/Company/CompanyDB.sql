@@ -1544,10 +1544,10 @@ SELECT a.KF_CHART_CODE, a.KF_DRV_CODE, a.KF_VEH_CODE, a.KF_CHART_ST_DT,
 FROM KT_CHART_DRIVER_VEHICLE a LEFT OUTER JOIN KT_CHART_CENTER b ON b.KF_CHART_CODE = a.KF_CHART_CODE
 GO
 
-/* Driver activities one row each, with the minutes split by activity type. */
+/* Driver activities one row each, with the minutes split by activity type; ST is the start of their chart, so the daily summaries group by chart. */
 CREATE VIEW V_DASPP
 AS
-SELECT b.KF_DRV_CODE, a.KF_CHART_CODE, a.KF_ACT_ST_DT, a.KF_ACT_ST_TM, a.KF_ACT_DUR, a.KF_ACT_TYPE, a.KF_ACT_ST_TM AS ST,
+SELECT b.KF_DRV_CODE, a.KF_CHART_CODE, a.KF_ACT_ST_DT, a.KF_ACT_ST_TM, a.KF_ACT_DUR, a.KF_ACT_TYPE, b.KF_CHART_ST_TM AS ST,
 	a.KF_ACT_DUR AS TotShift,
 	CASE WHEN a.KF_ACT_TYPE = 1 THEN a.KF_ACT_DUR ELSE 0 END AS TotDrv,
 	CASE WHEN a.KF_ACT_TYPE = 2 THEN a.KF_ACT_DUR ELSE 0 END AS TotAct,
