@@ -19,6 +19,13 @@ public class ImportArchiveTests
 	private const string Card2 = "DF00009999999900";
 	private static readonly DateTime Epoch = new DateTime(1970, 1, 1);
 
+	public ImportArchiveTests()
+	{
+		// A run of the program starts with the connected-user check off, as Startup sets it; the
+		// window an earlier test closed has taken its KT_CONNUSERS row with it.
+		Globals.GetInstance().checkDBValues = false;
+	}
+
 	private static long Secs(DateTime t)
 	{
 		return (long)(t - Epoch).TotalSeconds;
@@ -178,8 +185,8 @@ public class ImportArchiveTests
 				Assert.Equal("EXPORTED|1|IA 901|1|03/02/2021|17/05/1980", string.Join("|", drv.Rows[0][0], drv.Rows[0][1], drv.Rows[0][2], drv.Rows[0][3],
 					((DateTime)drv.Rows[0][4]).ToString("dd/MM/yyyy"), ((DateTime)drv.Rows[0][5]).ToString("dd/MM/yyyy")));
 			});
-			Assert.Equal("The folder does not exist.", messages[0]);
-			Assert.Contains("Import finished.", messages);
+			Assert.Equal(ResourceHandler.GetValue("UtilityExport.foldExist", Globals.GetInstance().Culture), messages[0]);
+			Assert.Contains(ResourceHandler.GetValue("UtilityImport.ImportFinished", Globals.GetInstance().Culture), messages);
 		}
 		finally
 		{
