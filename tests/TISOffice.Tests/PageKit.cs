@@ -127,6 +127,8 @@ public static class PageKit
 	public static void Login(string company, string user, string password)
 	{
 		new BOLogin().DeleteUser(Dns.GetHostName(), null, DateTime.Now);
+		// As Startup does at each start of the program: the connection check of an earlier login is off.
+		Globals.GetInstance().checkDBValues = false;
 		Window = new MainWindow();
 		Window.Show();
 		Wait(200);
