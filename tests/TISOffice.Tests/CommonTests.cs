@@ -116,7 +116,7 @@ public class CommonTests
 		Assert.Equal("01:05", CommonFunctions.FormatTimeString("65"));
 		Assert.Equal("26:40", CommonFunctions.FormatTimeString("1600"));
 		Assert.Equal("07:05", CommonFunctions.FormatTimeString("7:5"));
-		Assert.Equal("", CommonFunctions.FormatTimeString("", 0));
+		Assert.Equal("00:00", CommonFunctions.FormatTimeString("", 0));
 		Assert.True(Validator.CheckTime("23:59"));
 		Assert.False(Validator.CheckTime("24:00"));
 		Assert.False(Validator.CheckNumericBool("99999999999"));
