@@ -19,13 +19,6 @@ public class ImportArchiveTests
 	private const string Card2 = "DF00009999999900";
 	private static readonly DateTime Epoch = new DateTime(1970, 1, 1);
 
-	public ImportArchiveTests()
-	{
-		// A run of the program starts with the connected-user check off, as Startup sets it; the
-		// window an earlier test closed has taken its KT_CONNUSERS row with it.
-		Globals.GetInstance().checkDBValues = false;
-	}
-
 	private static long Secs(DateTime t)
 	{
 		return (long)(t - Epoch).TotalSeconds;
