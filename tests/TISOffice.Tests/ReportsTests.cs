@@ -1,0 +1,249 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Siemens.QUARIREX.Fleet.KISCAN.Common;
+using Xunit;
+
+/// <summary>
+/// The driver, vehicle and security reports, each through its page as MainWindow opens it, on
+/// known charts of the current month (two drivers, two vehicles, a driver and a vehicle group,
+/// three days of charts and activities, written here until an import writes them), asserting the
+/// rows the report viewer holds.
+/// </summary>
+public class ReportsTests
+{
+	public ReportsTests()
+	{
+		// Each start of the program begins without the connected-user check (Startup); the
+		// login of an earlier test in this process left it on.
+		Globals.GetInstance().checkDBValues = false;
+	}
+
+	private static readonly DateTime Day1 = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+
+	/// <summary>Drivers 9101/9102 drive vehicles 9201/9202 on days 1-3; driver 9101 and vehicle 9201 are in a group.</summary>
+	private static void Charts()
+	{
+		foreach (string sql in new string[] {
+			"DELETE FROM KT_CHART_ACTIVITY WHERE KF_CHART_CODE BETWEEN 9301 AND 9313",
+			"DELETE FROM KT_CHART_CENTER WHERE KF_CHART_CODE BETWEEN 9301 AND 9313",
+			"DELETE FROM KT_CHART_FAULTS WHERE KF_CHART_CODE BETWEEN 9301 AND 9313",
+			"DELETE FROM KT_CHART_HISTORY WHERE KF_CHART_CODE BETWEEN 9301 AND 9313",
+			"DELETE FROM KT_OVERSPEED_PROTOCOL WHERE KF_DRV_CODE IN (9101, 9102)",
+			"DELETE FROM KT_CHART_DRIVER_VEHICLE WHERE KF_CHART_CODE BETWEEN 9301 AND 9313",
+			"DELETE FROM KT_DRIVER_CONFIG_GROUP WHERE KF_DRV_CODE IN (9101, 9102)",
+			"DELETE FROM KT_VEHICLE_CONFIG_GROUP WHERE KF_VEH_CODE IN (9201, 9202)",
+			"DELETE FROM KT_CONFIGURATION_GROUP WHERE KF_GROUP_CODE IN ('RPT-DG', 'RPT-VG')",
+			"DELETE FROM KT_DRIVER WHERE KF_DRV_CODE IN (9101, 9102)",
+			"DELETE FROM KT_VEHICLE WHERE KF_VEH_CODE IN (9201, 9202)",
+			"DELETE FROM KT_TRANSPORT_TYPE WHERE KF_TRANS_TYPE_CODE = 91" })
+			PageKit.Query(sql, false);
+		for (int n = 1; n <= 2; n++)
+		{
+			PageKit.Query("INSERT INTO KT_DRIVER (KF_DRV_CODE, KF_SUR_NM, KF_FOR_NM, KF_DRV_ID_NO, KF_SITE_CODE, KF_HIRING_DT, KF_LEAVING_DT, KF_STATUS) VALUES (@P0, @P1, @P2, @P3, 1, @P4, @P5, 1)",
+				false, 9100 + n, n == 1 ? "Ash" : "Birch", "Rpt", "RPT-D" + n, new DateTime(2000, 1, 1), new DateTime(2099, 12, 31));
+			PageKit.Query("INSERT INTO KT_VEHICLE (KF_VEH_CODE, KF_VEH_ID_NO, KF_VEH_REG_NO, KF_SITE_CODE, KF_TRANSPORT_TYPE_CODE) VALUES (@P0, @P1, @P2, 1, 91)",
+				false, 9200 + n, "RPT-V" + n, "RPT " + n);
+			for (int d = 0; d < 3; d++)
+			{
+				int chart = 9300 + 10 * (n - 1) + d + 1;
+				PageKit.Query("INSERT INTO KT_CHART_DRIVER_VEHICLE (KF_CHART_CODE, KF_DRV_CODE, KF_VEH_CODE, KF_CHART_ST_DT, KF_CHART_ST_TM, KF_CHART_FN_DT, KF_CHART_FN_TM, KF_SOURCE_DC, KF_SLOT) VALUES (@P0, @P1, @P2, @P3, 360, @P3, 1080, 'Y', 0)",
+					false, chart, 9100 + n, 9200 + n, Day1.AddDays(d));
+				PageKit.Query("INSERT INTO KT_CHART_CENTER (KF_CHART_CODE, KF_CHART_READ_DATE, KF_ST_ODO, KF_FN_ODO, KF_DRV_DST, KF_TOT_DRIVING, KF_TOT_ACTIVE, KF_TOT_PASSIVE, KF_TOT_RESTING) VALUES (@P0, @P1, 1000, 1400, 400, 540, 60, 30, 90)",
+					false, chart, Day1.AddDays(d));
+				PageKit.Query("INSERT INTO KT_CHART_HISTORY (KF_CHART_CODE, KF_ACT_ST_DT, KF_DRV_CODE, KF_VEH_CODE, KF_CHART_ST_DT, KF_CHART_ST_TM, KF_CHART_FN_DT, KF_CHART_FN_TM, KF_CHART_READ_DATE, KF_TOT_DRIVING, KF_TOT_ACTIVE, KF_TOT_PASSIVE, KF_TOT_RESTING, KF_DST_SPLIT) VALUES (@P0, @P3, @P1, @P2, @P3, 360, @P3, 1080, @P3, 540, 60, 30, 90, 400)",
+					false, chart, 9100 + n, 9200 + n, Day1.AddDays(d));
+				if (d == 0)
+				{
+					PageKit.Query("INSERT INTO KT_CHART_FAULTS (KF_CHART_CODE, KF_FAULT_ID, KF_EVENT_START_DT, KF_EVENT_START_TM, KF_EVENT_END_DT, KF_EVENT_END_TM, KF_VEH_CODE, KF_DRV_CODE) VALUES (@P0, '7', @P3, 400, @P3, 410, @P2, @P1)",
+						false, chart, 9100 + n, 9200 + n, Day1);
+					PageKit.Query("INSERT INTO KT_OVERSPEED_PROTOCOL (KF_DRV_CODE, KF_VEH_CODE, KF_EVNT_ST_DT, KF_EVNT_ED_DT, KF_MAX_SPD, KF_AVG_SPD, KF_REC_PURPOSE_DEC) VALUES (@P0, @P1, @P2, @P3, 98, 92, '0')",
+						false, 9100 + n, 9200 + n, Day1.AddHours(7), Day1.AddHours(7).AddMinutes(2));
+				}
+				// driving, work (2), availability (3), two equal rests, driving
+				int[,] acts = { { 1, 360, 240 }, { 2, 600, 60 }, { 3, 660, 30 }, { 4, 690, 45 }, { 4, 735, 45 }, { 1, 780, 300 } };
+				for (int a = 0; a < acts.GetLength(0); a++)
+					PageKit.Query("INSERT INTO KT_CHART_ACTIVITY (KF_CHART_CODE, KF_ACT_TYPE, KF_ACT_ST_DT, KF_ACT_ST_TM, KF_ACT_DUR, KF_ACT_DST, KF_SPLIT_FLAG, KF_SLOT) VALUES (@P0, @P1, @P2, @P3, @P4, @P5, 0, 0)",
+						false, chart, acts[a, 0], Day1.AddDays(d), acts[a, 1], acts[a, 2], acts[a, 0] == 1 ? 200 : 0);
+			}
+		}
+		PageKit.Query("INSERT INTO KT_TRANSPORT_TYPE (KF_TRANS_TYPE_CODE, KF_TRANS_TYPE_DESC) VALUES (91, 'Report lorries')", false);
+		PageKit.Query("INSERT INTO KT_CONFIGURATION_GROUP (KF_GROUP_CODE, KF_GROUP_DESC, KF_GROUP_TYPE) VALUES ('RPT-DG', 'Report drivers', 2)", false);
+		PageKit.Query("INSERT INTO KT_CONFIGURATION_GROUP (KF_GROUP_CODE, KF_GROUP_DESC, KF_GROUP_TYPE) VALUES ('RPT-VG', 'Report vehicles', 1)", false);
+		PageKit.Query("INSERT INTO KT_DRIVER_CONFIG_GROUP (KF_DRV_CODE, KF_GROUP_ID) SELECT 9101, KF_GROUP_ID FROM KT_CONFIGURATION_GROUP WHERE KF_GROUP_CODE = 'RPT-DG'", false);
+		PageKit.Query("INSERT INTO KT_VEHICLE_CONFIG_GROUP (KF_VEH_CODE, KF_GROUP_ID) SELECT 9201, KF_GROUP_ID FROM KT_CONFIGURATION_GROUP WHERE KF_GROUP_CODE = 'RPT-VG'", false);
+	}
+
+	/// <summary>The tables of the report the named viewer shows (null when it shows none).</summary>
+	private static List<DataTable> Viewer(string name)
+	{
+		object report = PageKit.Find(name).GetType().GetProperty("ReportSource").GetValue(PageKit.Find(name), null);
+		if (report == null)
+			return null;
+		for (Type t = report.GetType(); t != null; t = t.BaseType)
+		{
+			FieldInfo f = t.GetField("m_Tables", BindingFlags.Instance | BindingFlags.NonPublic);
+			if (f != null)
+				return (List<DataTable>)f.GetValue(report);
+		}
+		return null;
+	}
+
+	/// <summary>Picks the first site, the report (its text key) and the list rows whose column key is in ids, and previews it.</summary>
+	private static void Preview(string list, string combo, string report, string button, int key, params string[] ids)
+	{
+		ComboBox site = PageKit.Find<ComboBox>("m_cboSite");
+		if (site.SelectedIndex == 1)
+			site.SelectedIndex = 0;
+		site.SelectedIndex = 1;
+		PageKit.Wait(100);
+		ComboBox box = PageKit.Find<ComboBox>(combo);
+		box.SelectedIndex = box.FindStringExact(Text(report));
+		PageKit.Wait(100);
+		ListView lvw = PageKit.Find<ListView>(list);
+		foreach (ListViewItem item in lvw.Items)
+			item.Checked = Array.IndexOf(ids, item.SubItems[key].Text) >= 0;
+		PageKit.Click(button);
+		PageKit.Wait(300);
+	}
+
+	private static string Text(string key) { return ResourceHandler.GetValue(key, Globals.GetInstance().Culture); }
+
+	/// <summary>Opens the page of the menu entry, previews the report for the listed rows and returns the viewer's tables.</summary>
+	private static List<DataTable> Report(string menu, string report, params string[] ids)
+	{
+		bool drivers = menu == "DriverReports";
+		PageKit.Open(menu);
+		if (drivers)
+			Preview("m_lvwDriverList", "m_cboDriverReportType", report, "m_cmdPrint", 3, ids);
+		else
+			Preview("m_lvwVehicleList", "m_cboVehicleReportType", report, "m_cmdPreview", 1, ids);
+		try { return Viewer(report == "DriverReport.DailyDriverActivityProtocol" ? "m_crystalReportViewer1" : "m_crystalReportViewer"); }
+		catch (Exception) { return null; }
+	}
+
+	private static DataTable Table(List<DataTable> tables, string name)
+	{
+		Assert.True(tables != null, "no report shown; messages: " + string.Join(" | ", PageKit.Messages));
+		foreach (DataTable t in tables)
+			if (t.TableName == name)
+				return t;
+		throw new Exception("no table " + name);
+	}
+
+	[Fact]
+	public void DriverActivityReportsSumTheDaysOfTheCharts()
+	{
+		PageKit.Run(() =>
+		{
+			Charts();
+			DataTable protocol = Table(Report("DriverReports", "DriverReport.DriverActivityProtocol", "9101", "9102"), "KT_DRIVER_OVERVIEW");
+			Assert.Equal(6, protocol.Rows.Count);
+			Assert.All(protocol.Rows.Cast<DataRow>(), r => Assert.NotEqual("", Convert.ToString(r["KF_DATE"])));
+			// one row a day: work (type 2) and availability (type 3) apart, both rests counted
+			DataTable period = Table(Report("DriverReports", "DriverReport.DriverActivitySpecialPeriodProtocol", "9101", "9102"), "V_DRIVER_OVERVIEW");
+			Assert.Equal(6, period.Rows.Count);
+			foreach (DataRow r in period.Rows)
+			{
+				Assert.Equal(540, Convert.ToInt32(r["TotDrv"]));
+				Assert.Equal(60, Convert.ToInt32(r["TotAct"]));
+				Assert.Equal(30, Convert.ToInt32(r["TotPass"]));
+				Assert.Equal(90, Convert.ToInt32(r["TotRest"]));
+			}
+		});
+	}
+
+	[Fact]
+	public void DailyDriverActivityProtocolOfIndividualDrivers()
+	{
+		PageKit.Run(() =>
+		{
+			Charts();
+			DataTable rows = Table(Report("DriverReports", "DriverReport.DailyDriverActivityProtocol", "9101"), "V_DDAP1");
+			Assert.Equal(18, rows.Rows.Count);
+			DataRow work = rows.Select("ST = '10:00'")[0];
+			Assert.Equal("A", Convert.ToString(work["Act"]));
+			Assert.Equal(60, Convert.ToInt32(work["AT"]));
+			Assert.Equal("P", Convert.ToString(rows.Select("ST = '11:00'")[0]["Act"]));
+		});
+	}
+
+	[Fact]
+	public void DriverListAndGroupReportsListTheDrivers()
+	{
+		PageKit.Run(() =>
+		{
+			Charts();
+			DataTable list = Table(Report("DriverReports", "DriverReport.DriverListReport"), "KT_DRIVER");
+			Assert.Equal(2, list.Select("KF_DRV_ID_NO LIKE 'RPT-D*'").Length);
+			DataTable groups = Table(Report("DriverReports", "DriverReport.DriverGroupList"), "KT_DRIVER_CONFIG_GROUP");
+			Assert.Equal(Convert.ToInt32(PageKit.Scalar("SELECT COUNT(*) FROM KT_DRIVER_CONFIG_GROUP", false)), groups.Rows.Count);
+		});
+	}
+
+	[Fact]
+	public void DriverEventsAndHoursLawReports()
+	{
+		PageKit.Run(() =>
+		{
+			Charts();
+			DataTable faults = Table(Report("DriverReports", "DriverReport.DriverEventAndFaultProtocol", "9101", "9102"), "KT_CHART_FAULTS");
+			Assert.Equal(2, faults.Rows.Count);
+			Assert.All(faults.Rows.Cast<DataRow>(), r => Assert.Equal(Text("TCO.IDS_FAULTS7"), Convert.ToString(r["KF_FAULT_DESC"])));
+			// no hours law service here: the request is refused each time, and nothing is queued for it
+			for (int i = 0; i < 2; i++)
+			{
+				PageKit.Messages.Clear();
+				Report("DriverReports", "DriverReport.DriverInfringementReport", "9101");
+				Assert.Equal(new[] { Text("HLAW.ServiceNotRunning") }, PageKit.Messages.ToArray());
+			}
+			Assert.Equal(0, Convert.ToInt32(PageKit.Scalar("SELECT COUNT(*) FROM KT_HLSER_PARAM WHERE KF_DRV_LIST LIKE '%9101%'", true)));
+		});
+	}
+
+	[Fact]
+	public void VehicleActivityProtocolListsTheCharts()
+	{
+		PageKit.Run(() =>
+		{
+			Charts();
+			DataTable history = Table(Report("VehicleReports", "VehicleReport.VehicleActivityProtocol", "RPT 1", "RPT 2"), "KT_CHART_HISTORY");
+			Assert.Equal(6, history.Rows.Count);
+			Assert.All(history.Rows.Cast<DataRow>(), r => Assert.NotEqual("", Convert.ToString(r["KF_DATE"])));
+		});
+	}
+
+	[Fact]
+	public void VehicleListAndGroupReportsListTheVehicles()
+	{
+		PageKit.Run(() =>
+		{
+			Charts();
+			DataTable list = Table(Report("VehicleReports", "VehicleReport.VehicleList"), "KT_VEHICLE");
+			Assert.Equal(2, list.Select("KF_VEH_REG_NO LIKE 'RPT *'").Length);
+			DataTable groups = Table(Report("VehicleReports", "VehicleReport.VehicleGroupList"), "KT_VEHICLE_CONFIG_GROUP");
+			Assert.Equal(Convert.ToInt32(PageKit.Scalar("SELECT COUNT(*) FROM KT_VEHICLE_CONFIG_GROUP", false)), groups.Rows.Count);
+		});
+	}
+
+	[Fact]
+	public void ListOfUsersReportListsTheUsers()
+	{
+		PageKit.Run(() =>
+		{
+			PageKit.Open("SecurityReports");
+			ComboBox type = PageKit.All(PageKit.Window).OfType<ComboBox>().First(c => c.FindStringExact(Text("SecurityReport.ListofUsers")) >= 0);
+			type.SelectedIndex = type.FindStringExact(Text("SecurityReport.ListofUsers"));
+			foreach (CheckBox box in PageKit.All(PageKit.Window).OfType<CheckBox>().Where(c => c.Text == Text("SecurityReport.Active") || c.Text == Text("SecurityReport.Inactive")))
+				box.Checked = true;
+			PageKit.All(PageKit.Window).OfType<Button>().First(b => b.Text == Text("VehicleReport.Preview")).PerformClick();
+			PageKit.Wait(300);
+			DataTable users = Table(Viewer("m_crystalReportViewer"), "KT_LOGIN_DETAILS");
+			Assert.Single(users.Select("KF_USER_CODE = 'ADMIN'"));
+			Assert.Empty(users.Select("KF_USER_CODE = 'TISOFFICEDBA'"));
+		});
+	}
+}
