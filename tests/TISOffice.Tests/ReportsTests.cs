@@ -58,8 +58,8 @@ public class ReportsTests
 					false, chart, 9100 + n, 9200 + n, Day1.AddDays(d));
 				if (d == 0)
 				{
-					PageKit.Query("INSERT INTO KT_CHART_FAULTS (KF_CHART_CODE, KF_FAULT_ID, KF_EVENT_START_DT, KF_EVENT_START_TM, KF_EVENT_END_DT, KF_EVENT_END_TM, KF_VEH_CODE, KF_DRV_CODE) VALUES (@P0, '7', @P3, 400, @P3, 410, @P2, @P1)",
-						false, chart, 9100 + n, 9200 + n, Day1);
+					PageKit.Query("INSERT INTO KT_CHART_FAULTS (KF_CHART_CODE, KF_FAULT_ID, KF_EVENT_START_DT, KF_EVENT_START_TM, KF_EVENT_END_DT, KF_EVENT_END_TM, KF_VEH_CODE, KF_DRV_CODE) VALUES (@P0, '7', @P3, 400, @P4, 410, @P2, @P1)",
+						false, chart, 9100 + n, 9200 + n, Day1.AddMinutes(400), Day1.AddMinutes(410));
 					PageKit.Query("INSERT INTO KT_OVERSPEED_PROTOCOL (KF_DRV_CODE, KF_VEH_CODE, KF_EVNT_ST_DT, KF_EVNT_ED_DT, KF_MAX_SPD, KF_AVG_SPD, KF_REC_PURPOSE_DEC) VALUES (@P0, @P1, @P2, @P3, 98, 92, '0')",
 						false, 9100 + n, 9200 + n, Day1.AddHours(7), Day1.AddHours(7).AddMinutes(2));
 				}
@@ -193,6 +193,7 @@ public class ReportsTests
 			DataTable faults = Table(Report("DriverReports", "DriverReport.DriverEventAndFaultProtocol", "9101", "9102"), "KT_CHART_FAULTS");
 			Assert.Equal(2, faults.Rows.Count);
 			Assert.All(faults.Rows.Cast<DataRow>(), r => Assert.Equal(Text("TCO.IDS_FAULTS7"), Convert.ToString(r["KF_FAULT_DESC"])));
+			Assert.All(faults.Rows.Cast<DataRow>(), r => Assert.Equal("General events", Convert.ToString(r["KF_EVENT_CATEGORY"])));
 			// no hours law service here: the request is refused each time, and nothing is queued for it
 			for (int i = 0; i < 2; i++)
 			{
