@@ -533,7 +533,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                             MessageBox.Show(ResourceHandler.GetValue("DriverReport.selection", Globals.GetInstance().Culture), "TIS-Office", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                     }
-                    else if (strDrvRptType.Equals(ResourceHandler.GetValue("DriverReport.DriverActivitySpecialPeriodProtocol", Globals.GetInstance().Culture)))
+                    else if (strDrvRptType.Equals(ResourceHandler.GetValue("DriverReport.DriverActivitySpecialPeriodProtocol", Globals.GetInstance().Culture))
+                        || strDrvRptType.Equals(ResourceHandler.GetValue("DriverReport.DailyDriverActivitySpecialPeriodSummary", Globals.GetInstance().Culture)))
                     {
                         string dateformat = m_cboDateFormat.Text.ToString();
 

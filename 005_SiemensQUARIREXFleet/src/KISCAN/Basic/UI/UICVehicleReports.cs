@@ -1873,7 +1873,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                    MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     }
-                    if (strDestinDirectory.Equals(strDailyvehicleSpeedProtocol))
+                    if (strDestinDirectory.Equals(strDailyvehicleSpeedProtocol)
+                        || strDestinDirectory.Equals(ResourceHandler.GetValue("VehicleReport.VehicleDailySpeedProtocol", Globals.GetInstance().Culture)))
                     {
                         strVehicleList = new string[m_lvwVehicleList.CheckedItems.Count];
 
