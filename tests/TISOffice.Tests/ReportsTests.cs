@@ -13,7 +13,7 @@ using Xunit;
 /// three days of charts and activities, written here until an import writes them), asserting the
 /// rows the report viewer holds.
 /// </summary>
-public class ReportsTests
+public class ReportsTests : IDisposable
 {
 	public ReportsTests()
 	{
@@ -24,8 +24,13 @@ public class ReportsTests
 
 	private static readonly DateTime Day1 = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
 
-	/// <summary>Drivers 9101/9102 drive vehicles 9201/9202 on days 1-3; driver 9101 and vehicle 9201 are in a group.</summary>
-	private static void Charts()
+	/// <summary>The charts are removed after each test, so that other pages' tests see their own rows only.</summary>
+	public void Dispose()
+	{
+		RemoveCharts();
+	}
+
+	private static void RemoveCharts()
 	{
 		foreach (string sql in new string[] {
 			"DELETE FROM KT_CHART_ACTIVITY WHERE KF_CHART_CODE BETWEEN 9301 AND 9313",
@@ -41,6 +46,12 @@ public class ReportsTests
 			"DELETE FROM KT_VEHICLE WHERE KF_VEH_CODE IN (9201, 9202)",
 			"DELETE FROM KT_TRANSPORT_TYPE WHERE KF_TRANS_TYPE_CODE = 91" })
 			PageKit.Query(sql, false);
+	}
+
+	/// <summary>Drivers 9101/9102 drive vehicles 9201/9202 on days 1-3; driver 9101 and vehicle 9201 are in a group.</summary>
+	private static void Charts()
+	{
+		RemoveCharts();
 		for (int n = 1; n <= 2; n++)
 		{
 			PageKit.Query("INSERT INTO KT_DRIVER (KF_DRV_CODE, KF_SUR_NM, KF_FOR_NM, KF_DRV_ID_NO, KF_SITE_CODE, KF_HIRING_DT, KF_LEAVING_DT, KF_STATUS) VALUES (@P0, @P1, @P2, @P3, 1, @P4, @P5, 1)",
