@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Siemens.QUARIREX.Fleet.KISCAN.Common;
+using Xunit;
+
+/// <summary>
+/// The settings pages and the software-key utility as MainWindow opens them from the menu: two values
+/// changed and saved, read back on reopening, then saved again (which puts the seeded values back).
+/// </summary>
+public class SettingsPagesTests
+{
+	/// <summary>A field of the open page (the page that listens to the main window's callbacks).</summary>
+	private static T Field<T>(string name)
+	{
+		object page = PageKit.Window.CallbackListener.Target;
+		return (T)page.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(page);
+	}
+
+	private static Button ButtonWithText(string text)
+	{
+		foreach (Control c in PageKit.All(PageKit.Window))
+			if (c is Button && c.Visible && c.Text.Replace("&", "") == text)
+				return (Button)c;
+		throw new Exception("no button " + text);
+	}
+
+	private static string Setting(int code, string name)
+	{
+		return Convert.ToString(PageKit.Scalar("SELECT KF_PARAM_VALUE FROM KT_PARAM_SETTINGS WHERE KF_PARAM_CODE = @P0 AND KF_PARAM_NAME = @P1 AND KF_OPER_CODE = @P2", false, code, name, Convert.ToInt32(Globals.OperCode)));
+	}
+
+	private static List<string> Run(Action body)
+	{
+		// As the program starts (Startup): no connected-user check left on from an earlier login.
+		Globals.GetInstance().checkDBValues = false;
+		List<string> messages = PageKit.Run(body);
+		Assert.DoesNotContain(messages, m => m.Contains("another user") || m.Contains("could not be loaded") || m.Contains("failed"));
+		return messages;
+	}
+
+	[Fact]
+	public void TachographDataSettingsSaveAndReopen()
+	{
+		Run(() =>
+		{
+			PageKit.Open("TachographDataSetting");
+			NumericUpDown driving = PageKit.Find<NumericUpDown>("lstDrivingWarning");
+			decimal seeded = driving.Value;
+			for (int i = 0; i < 2; i++)
+			{
+				PageKit.Find<NumericUpDown>("lstDrivingWarning").Value = i == 0 ? 20 : seeded;
+				PageKit.Find<NumericUpDown>("lstBreakWarning").Value = i == 0 ? 30 : seeded;
+				PageKit.Set("txtFilter", "5");
+				PageKit.Find<CheckBox>("chkPosition1").Checked = true;
+				PageKit.Click("cmdOk");
+				PageKit.Open("TachographDataSetting");
+				Assert.Equal(i == 0 ? 20 : seeded, PageKit.Find<NumericUpDown>("lstDrivingWarning").Value);
+				Assert.Equal(i == 0 ? 30 : seeded, PageKit.Find<NumericUpDown>("lstBreakWarning").Value);
+			}
+			Assert.Equal(Convert.ToString(seeded), Setting(7, "ExcessiveDrivingWarningANT"));
+		});
+	}
+
+	[Fact]
+	public void ImportWizardSettingsSaveAndReopen()
+	{
+		Run(() =>
+		{
+			PageKit.Open("ImportWizardSettings");
+			bool processNew = PageKit.Find<CheckBox>("m_chkProcessNewDC").Checked, birthDate = PageKit.Find<CheckBox>("m_chkBirthDate").Checked;
+			for (int i = 0; i < 2; i++)
+			{
+				PageKit.Find<CheckBox>("m_chkProcessNewDC").Checked = i == 0 ? !processNew : processNew;
+				PageKit.Find<CheckBox>("m_chkBirthDate").Checked = i == 0 ? !birthDate : birthDate;
+				PageKit.Click("m_cmdOk");
+				Assert.Equal(Convert.ToString(i == 0 ? !processNew : processNew), Convert.ToString(PageKit.Scalar("SELECT KF_PARAM_VALUE FROM KT_PARAM_SETTINGS WHERE KF_PARAM_CODE = 17 AND KF_OPER_CODE = 0 AND KF_PARAM_NAME = @P0", false, "DCProcNewDCAuto")));
+				PageKit.Open("ImportWizardSettings");
+				Assert.Equal(i == 0 ? !processNew : processNew, PageKit.Find<CheckBox>("m_chkProcessNewDC").Checked);
+				Assert.Equal(i == 0 ? !birthDate : birthDate, PageKit.Find<CheckBox>("m_chkBirthDate").Checked);
+			}
+		});
+	}
+
+	[Fact]
+	public void ContactTISWebSettingsSaveAndReopen()
+	{
+		Run(() =>
+		{
+			for (int i = 0; i < 2; i++)
+			{
+				PageKit.Open("ContactTISWebSetting");
+				if (i == 1)
+				{
+					Assert.Equal("http://tis.invalid/0/", Field<TextBox>("m_txtUrl").Text);
+					Assert.Equal("ACCOUNT0", Field<TextBox>("m_txtAccount").Text);
+				}
+				Field<TextBox>("m_txtUrl").Text = "http://tis.invalid/" + i;
+				Field<TextBox>("m_txtAccount").Text = "ACCOUNT" + i;
+				Field<TextBox>("m_txtXmlDirectory").Text = Path.GetTempPath();
+				Field<ComboBox>("m_cboServiceID").SelectedIndex = 0;
+				Field<Button>("m_cmdOk").PerformClick();
+				PageKit.Wait(200);
+				Assert.Equal("ACCOUNT" + i, Setting(9, "Account"));
+			}
+		});
+	}
+
+	[Fact]
+	public void InfringementSettingsSaveAndReopen()
+	{
+		Run(() =>
+		{
+			for (int i = 0; i < 2; i++)
+			{
+				PageKit.Open("Infringement");
+				PageKit.Find<RadioButton>(i == 0 ? "radioBtnCouncilRegulationNo561" : "radioBtnCouncilRegulationNo3820").Checked = true;
+				PageKit.Find<CheckBox>("chkBoxDoubleManning").Checked = i == 0;
+				PageKit.Click("m_cmdOk");
+				PageKit.Open("Infringement");
+				Assert.True(PageKit.Find<RadioButton>(i == 0 ? "radioBtnCouncilRegulationNo561" : "radioBtnCouncilRegulationNo3820").Checked);
+				Assert.Equal(i == 0, PageKit.Find<CheckBox>("chkBoxDoubleManning").Checked);
+			}
+		});
+	}
+
+	[Fact]
+	public void LanguageFileIsAddedAndModified()
+	{
+		string file = Path.Combine(Path.GetTempPath(), "TISOffice.de-DE.txt");
+		File.WriteAllText(file, "");
+		try
+		{
+			Run(() =>
+			{
+				PageKit.Open("LanguageFiles");
+				PageKit.Answer = form =>
+				{
+					bool add = form.Name == "FrmAddNewLanguage";
+					form.Controls.Find("txtLanguageDesc", true)[0].Text = add ? "German" : "Deutsch";
+					if (add)
+						form.Controls.Find("txtLangaugeFilePath", true)[0].Text = file;
+					((Button)form.Controls.Find("cmdOK", true)[0]).PerformClick();
+					return true;
+				};
+				ButtonWithText("Add").PerformClick();
+				PageKit.Wait(300);
+				Assert.Equal(file, Convert.ToString(PageKit.Scalar("SELECT KF_FILE_PATH FROM KT_LANGUAGE WHERE KF_LANG_CODE = @P0", true, "DE")));
+				ListView list = null;
+				foreach (Control c in PageKit.All(PageKit.Window))
+					if (c is ListView && c.Visible) list = (ListView)c;
+				foreach (ListViewItem item in list.Items)
+					item.Selected = item.Text == "DE";
+				ButtonWithText("Modify").PerformClick();
+				PageKit.Wait(300);
+				DataTable row = PageKit.Query("SELECT KF_LANG_DESC, KF_FILE_CODE FROM KT_LANGUAGE WHERE KF_LANG_CODE = @P0", true, "DE");
+				Assert.Equal("de-DE", Convert.ToString(row.Rows[0]["KF_FILE_CODE"]));
+				Assert.Equal("Deutsch", Convert.ToString(row.Rows[0]["KF_LANG_DESC"]));
+			});
+		}
+		finally
+		{
+			PageKit.Query("UPDATE KT_LANGUAGE SET KF_FILE_PATH = NULL WHERE KF_LANG_CODE = @P0", true, "DE");
+			File.Delete(file);
+		}
+	}
+
+	/// <summary>The software-key dialogs open; a key and a revocation key that cannot be verified are refused.</summary>
+	[Fact]
+	public void SoftwareKeyDialogsRefuseAKeyThatCannotBeVerified()
+	{
+		string sql = "SELECT KF_MODULE_ID, KF_SOFTWARE_KEY, KF_REVOCATION_KEY, KF_ENABLED_FLAG FROM KT_MODULE WHERE KF_MODULE_ID = 1";
+		string before = string.Join("|", PageKit.Query(sql, true).Rows[0].ItemArray);
+		List<string> seen = new List<string>();
+		List<string> messages = Run(() =>
+		{
+			PageKit.Open("SoftwareKey");
+			PageKit.Answer = form =>
+			{
+				seen.Add(form.Name);
+				bool key = form.Name == "UISoftwareKey";
+				form.Controls.Find(key ? "txtSoftwareKey" : "m_txtRevocationKey", true)[0].Text = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+				((Button)form.Controls.Find(key ? "cmdOk" : "m_cmdOk", true)[0]).PerformClick();
+				if (form.Visible) form.Close();
+				return true;
+			};
+			PageKit.Find<DataGrid>("m_dgKeys").CurrentRowIndex = 0;
+			PageKit.Click("m_cmdAddKey");
+			PageKit.Click("m_cmdRevoke");
+		});
+		Assert.Equal(new[] { "UISoftwareKey", "UIRevocation" }, seen);
+		Assert.Equal(2, messages.Count);
+		Assert.Equal(before, string.Join("|", PageKit.Query(sql, true).Rows[0].ItemArray));
+	}
+}
