@@ -35,8 +35,6 @@ public class SettingsPagesTests
 
 	private static List<string> Run(Action body)
 	{
-		// As the program starts (Startup): no connected-user check left on from an earlier login.
-		Globals.GetInstance().checkDBValues = false;
 		List<string> messages = PageKit.Run(body);
 		Assert.DoesNotContain(messages, m => m.Contains("another user") || m.Contains("could not be loaded") || m.Contains("failed"));
 		return messages;

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Xunit;
 
 /// <summary>
@@ -19,8 +18,6 @@ public class StandInOrderTests
 	public void GeneralSettingsSaveTwiceInARow()
 	{
 		List<string> written = new List<string>();
-		// As the program starts (Startup): no connected-user check left on from an earlier login.
-		Globals.GetInstance().checkDBValues = false;
 		List<string> messages = PageKit.Run(() =>
 		{
 			for (int i = 0; i < 2; i++)
