@@ -34,6 +34,26 @@ public class StandInOrderTests
 		Assert.DoesNotContain(messages, m => m.Contains("another user"));
 	}
 
+	/// <summary>The user settings page (stamps read from rows 0, 18 and 25 of its settings) saves twice in a row.</summary>
+	[Fact]
+	public void UserSettingsSaveTwiceInARow()
+	{
+		List<string> written = new List<string>();
+		List<string> messages = PageKit.Run(() =>
+		{
+			for (int i = 0; i < 2; i++)
+			{
+				PageKit.Open("UserSetting");
+				PageKit.Find<CheckBox>("m_chkPromptBreakDetails").Checked = i == 0;
+				PageKit.Find<CheckBox>("m_chkPromptJourneyDetails").Checked = i == 0;
+				PageKit.Click("m_cmdOk");
+				written.Add(Convert.ToString(PageKit.Scalar("SELECT KF_PARAM_VALUE FROM KT_PARAM_SETTINGS WHERE KF_PARAM_CODE = 4 AND KF_PARAM_NAME = @P0 AND KF_OPER_CODE = 1", false, "PromptBreakDetails")));
+			}
+		});
+		Assert.Equal(new[] { "True", "False" }, written);
+		Assert.DoesNotContain(messages, m => m.Contains("another user"));
+	}
+
 	/// <summary>An updated row keeps its place in key order; a statement's own ORDER BY stays.</summary>
 	[Fact]
 	public void RowsComeInKeyOrderAfterAnUpdate()
