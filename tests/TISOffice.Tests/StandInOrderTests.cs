@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Xunit;
 
 /// <summary>
@@ -19,8 +18,6 @@ public class StandInOrderTests
 	public void GeneralSettingsSaveTwiceInARow()
 	{
 		List<string> written = new List<string>();
-		// As the program starts (Startup): no connected-user check left on from an earlier login.
-		Globals.GetInstance().checkDBValues = false;
 		List<string> messages = PageKit.Run(() =>
 		{
 			for (int i = 0; i < 2; i++)
@@ -34,6 +31,26 @@ public class StandInOrderTests
 			}
 		});
 		Assert.Equal(new[] { "14", "15" }, written);
+		Assert.DoesNotContain(messages, m => m.Contains("another user"));
+	}
+
+	/// <summary>The user settings page (stamps read from rows 0, 18 and 25 of its settings) saves twice in a row.</summary>
+	[Fact]
+	public void UserSettingsSaveTwiceInARow()
+	{
+		List<string> written = new List<string>();
+		List<string> messages = PageKit.Run(() =>
+		{
+			for (int i = 0; i < 2; i++)
+			{
+				PageKit.Open("UserSetting");
+				PageKit.Find<CheckBox>("m_chkPromptBreakDetails").Checked = i == 0;
+				PageKit.Find<CheckBox>("m_chkPromptJourneyDetails").Checked = i == 0;
+				PageKit.Click("m_cmdOk");
+				written.Add(Convert.ToString(PageKit.Scalar("SELECT KF_PARAM_VALUE FROM KT_PARAM_SETTINGS WHERE KF_PARAM_CODE = 4 AND KF_PARAM_NAME = @P0 AND KF_OPER_CODE = 1", false, "PromptBreakDetails")));
+			}
+		});
+		Assert.Equal(new[] { "True", "False" }, written);
 		Assert.DoesNotContain(messages, m => m.Contains("another user"));
 	}
 
