@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+using Siemens.QUARIREX.Fleet.KISCAN.Common;
+using Xunit;
+
+/// <summary>
+/// Companies, company utilities, roles and privileges, through the pages as the menu opens them
+/// (PageKit), logged in as the seeded administrator behind the key check.
+/// </summary>
+public class CompanyRolesTests
+{
+	private static string Text(string key) { return ResourceHandler.GetValue(key); }
+
+	private static void ClickRow(string grid, int row)
+	{
+		DataGrid g = PageKit.Find<DataGrid>(grid);
+		g.CurrentRowIndex = row;
+		PageKit.Wait(100);
+	}
+
+	[Fact]
+	public void ANewCompanyGetsItsOwnDatabaseAndItsManagerLogsInToIt()
+	{
+		string code = "C" + DateTime.Now.Ticks % 100000;
+		string db = "DB" + code;
+		List<string> messages = PageKit.Run(() =>
+		{
+			PageKit.Open("CompanyDetails");
+			PageKit.Click("cmdAdd");
+			PageKit.Set("txtCompanyCode", code);
+			PageKit.Set("txtCompanyDesc", "New company");
+			PageKit.Set("txtDatabase", db);
+			PageKit.Click("cmdSave");
+		});
+		Assert.Equal(new[] { Text("UtilityCompany.CompanyDetailSaveSuccess") }, messages.ToArray());
+		object account = PageKit.Scalar("SELECT KF_ACCOUNT_ID FROM KT_ACCOUNT WHERE KF_COMPANY_CODE = @P0 AND KF_DB_NAME = @P1 AND KF_VU_IFSDAYS = 90", true, code, db);
+		Assert.NotNull(account);
+		Assert.Equal(1, Convert.ToInt32(PageKit.Scalar("SELECT COUNT(*) FROM master.dbo.sysdatabases WHERE name = @P0", true, db)));
+		try
+		{
+			// The manager's first password is not in the sources: the test gives it the administrator's.
+			PageKit.Query("UPDATE KT_LOGIN_DETAILS SET KF_PASSWORD = (SELECT KF_PASSWORD FROM KT_LOGIN_DETAILS WHERE KF_ACCOUNT_ID = 1 AND KF_USER_CODE = 'ADMIN'), KF_CHGPASS_LOGIN = 'N' WHERE KF_ACCOUNT_ID = @P0", true, account);
+			PageKit.Run(() =>
+			{
+				Assert.Equal(code, Globals.CompanyCode);
+				Assert.Equal(1, Convert.ToInt32(PageKit.Scalar("SELECT COUNT(*) FROM KT_SITES WHERE KF_SITE_NAME = @P0", false, code)));
+			}, code, "admin", "ADMIN");
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_SESSION_INFO WHERE KF_OPER_CODE IN (SELECT KF_OPER_CODE FROM KT_LOGIN_DETAILS WHERE KF_ACCOUNT_ID = @P0); DELETE FROM KT_LOGIN_DETAILS WHERE KF_ACCOUNT_ID = @P0; DELETE FROM KT_ACCOUNT WHERE KF_ACCOUNT_ID = @P0", true, account);
+			PageKit.Query("DROP DATABASE [" + db + "]", true);
+		}
+	}
+
+	[Fact]
+	public void CompanyUtilitiesShowTheCompanyAndSaveItsChanges()
+	{
+		List<string> messages = PageKit.Run(() =>
+		{
+			PageKit.Open("CompanyUtilities");
+			Assert.Equal("TIS", PageKit.Find("txtCompanyCode").Text);
+			Assert.Equal("90", PageKit.Find("txtIFSVUFile").Text);
+			PageKit.Set("txtCity", "York");
+			PageKit.Click("cmdOK");
+		});
+		try
+		{
+			Assert.Equal(new[] { Text("UtilityCompany.CompanyDetailSaveSuccess") }, messages.ToArray());
+			Assert.Equal("York", PageKit.Scalar("SELECT KF_CITY FROM KT_ACCOUNT WHERE KF_COMPANY_CODE = 'TIS'", true));
+		}
+		finally
+		{
+			PageKit.Query("UPDATE KT_ACCOUNT SET KF_CITY = 'London' WHERE KF_COMPANY_CODE = 'TIS'", true);
+		}
+	}
+
+	[Fact]
+	public void ModifyFromTheListSavesAndAStaleTimeStampIsRefused()
+	{
+		List<string> messages = PageKit.Run(() =>
+		{
+			PageKit.Open("CompanyDetails");
+			ClickRow("dbgrdCompanyList", 0);
+			PageKit.Click("cmdModify");
+			PageKit.Set("txtContact", "Someone");
+			PageKit.Click("cmdSave");
+			PageKit.Click("cmdModify");
+			PageKit.Query("UPDATE KT_ACCOUNT SET KF_UPDATE_DATE = DATEADD(day, -1, KF_UPDATE_DATE) WHERE KF_COMPANY_CODE = 'TIS'", true);
+			PageKit.Set("txtContact", "Someone else");
+			PageKit.Click("cmdSave");
+		});
+		try
+		{
+			Assert.Equal(new[] { Text("UtilityCompany.CompanyDetailSaveSuccess"), Text("Conncurrency.delete") }, messages.ToArray());
+			Assert.Equal("Someone", PageKit.Scalar("SELECT KF_CONTACT FROM KT_ACCOUNT WHERE KF_COMPANY_CODE = 'TIS'", true));
+		}
+		finally
+		{
+			PageKit.Query("UPDATE KT_ACCOUNT SET KF_CONTACT = 'Administrator' WHERE KF_COMPANY_CODE = 'TIS'", true);
+		}
+	}
+}
