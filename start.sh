@@ -34,7 +34,8 @@ install_missing() {
 
 build() {
 	dotnet build "$ROOT/005_SiemensQUARIREXFleet/TISOffice.csproj" -nologo -v q -clp:NoSummary &&
-	dotnet build "$ROOT/006_UpgradeDatabase/UpgradeDatabase.csproj" -nologo -v q -clp:NoSummary
+	dotnet build "$ROOT/006_UpgradeDatabase/UpgradeDatabase.csproj" -nologo -v q -clp:NoSummary &&
+	dotnet build "$ROOT/stubs/EvaluationService/EvaluationService.csproj" -nologo -v q -clp:NoSummary
 }
 
 # TISOffice_HOME: Bin/ (MainWindow loads its pages by reflection from Bin/TISOffice.exe), resources, scripts.
@@ -42,6 +43,7 @@ layout() {
 	mkdir -p "$HOME_DIR/Bin" "$HOME_DIR/Log"
 	cp -f "$ROOT"/005_SiemensQUARIREXFleet/bin/Debug/*.{dll,exe} "$HOME_DIR/Bin/" 2>/dev/null
 	cp -f "$ROOT"/006_UpgradeDatabase/bin/Debug/*.{dll,exe,config} "$HOME_DIR/Bin/" 2>/dev/null
+	cp -f "$ROOT"/stubs/EvaluationService/bin/Debug/EvaluationService.exe* "$HOME_DIR/Bin/" 2>/dev/null
 	# The upgrade tool reads Patch.xml and the 2.7.x script folders beside its exe, and copies them
 	# into these folders of the install.
 	cp -rf "$ROOT/006_UpgradeDatabase/DBScripts" "$HOME_DIR/Bin/"
@@ -53,6 +55,10 @@ layout() {
 		"$ROOT/002_GenerateXMLStream/Resources/FileViewer.txt" > "$RUN/TISOffice.txt" &&
 	resgen "$RUN/TISOffice.txt" "$HOME_DIR/Resources/TISOffice.resources" >/dev/null || return 1
 	[ -d "$ROOT/005_SiemensQUARIREXFleet/DBScripts" ] && cp -rf "$ROOT/005_SiemensQUARIREXFleet/DBScripts" "$HOME_DIR/"
+	# The folders the settings and the code name: TempPath, the file viewer's XML, the default export,
+	# import, retrieval and download folders; INF holds the fleet-data import's column layouts.
+	mkdir -p "$HOME_DIR"/{Temp,XML,Export,Import,RFS,Download}
+	[ -d "$ROOT/005_SiemensQUARIREXFleet/INF" ] && cp -rf "$ROOT/005_SiemensQUARIREXFleet/INF" "$HOME_DIR/"
 	icons || return 1
 	return 0
 }
@@ -70,7 +76,10 @@ for folder, _, files in os.walk(src):
 	for f in files:
 		if f.endswith(".cs"):
 			text = open(os.path.join(folder, f), encoding="utf-8", errors="replace").read()
-			names.update(re.findall(r'(?:IconLocation|GetIconLocation\(\))\s*\+\s*@?"([^"]+)"', text))
+			# IconLocation, or a variable set to it, joined to one or more literals ("Icon-SV" + ".bmp").
+			loc = "|".join(["IconLocation", r"GetIconLocation\(\)"] + re.findall(r'(\w+)\s*=\s*[^;=]*IconLocation(?:\(\))?\s*;', text))
+			for lits in re.findall(r'(?:%s)\)*\s*\+\s*((?:@?"[^"]*"\s*\+\s*)*@?"[^"]+")' % loc, text):
+				names.add("".join(re.findall(r'"([^"]*)"', lits)))
 			# Language flags: IconLocation + language code + ".ICO" (English is the seeded language).
 			names.update("EN" + ext for ext in re.findall(r'IconLocation[^;]*\+\s*"(\.[Ii][Cc][Oo])"', text))
 def chunk(kind, data):
@@ -136,6 +145,15 @@ services() {
 		done < "$scripts/create.list"
 		touch "$SVC_RUN/databases.created"
 	fi
+	# The evaluation service (stubs/EvaluationService) beside the stand-in, through the same settings.
+	evaluation_stop
+	nohup mono "$HOME_DIR/Bin/EvaluationService.exe" >"$SVC_RUN/evaluation.log" 2>&1 &
+	echo $! >"$SVC_RUN/evaluation.pid"
+}
+
+evaluation_stop() {
+	[ -f "$SVC_RUN/evaluation.pid" ] && kill "$(cat "$SVC_RUN/evaluation.pid")" 2>/dev/null
+	rm -f "$SVC_RUN/evaluation.pid"
 }
 
 prepare() {
@@ -148,10 +166,12 @@ run_gui() {
 
 case "${1:-}" in
 	stop)
+		evaluation_stop
 		[ -x stubs/SqlServer/service.sh ] && stubs/SqlServer/service.sh stop "$SVC_RUN"
 		;;
 	reset)
 		# Stop the services and drop the databases; the next start creates them anew from DBScripts.
+		evaluation_stop
 		[ -x stubs/SqlServer/service.sh ] && stubs/SqlServer/service.sh stop "$SVC_RUN"
 		rm -rf "$SVC_RUN"
 		;;
