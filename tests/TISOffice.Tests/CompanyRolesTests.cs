@@ -11,6 +11,12 @@ using Xunit;
 /// </summary>
 public class CompanyRolesTests
 {
+	public CompanyRolesTests()
+	{
+		// Each start of the program begins without the connected-user check, as in LoginTests.
+		Globals.GetInstance().checkDBValues = false;
+	}
+
 	private static string Text(string key) { return ResourceHandler.GetValue(key); }
 
 	private static void ClickRow(string grid, int row)
@@ -41,6 +47,7 @@ public class CompanyRolesTests
 		try
 		{
 			// The manager's first password is not in the sources: the test gives it the administrator's.
+			Globals.GetInstance().checkDBValues = false;
 			PageKit.Query("UPDATE KT_LOGIN_DETAILS SET KF_PASSWORD = (SELECT KF_PASSWORD FROM KT_LOGIN_DETAILS WHERE KF_ACCOUNT_ID = 1 AND KF_USER_CODE = 'ADMIN'), KF_CHGPASS_LOGIN = 'N' WHERE KF_ACCOUNT_ID = @P0", true, account);
 			PageKit.Run(() =>
 			{
