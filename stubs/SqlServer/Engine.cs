@@ -1069,36 +1069,45 @@ namespace SqlServerStandIn
 				if (from < 0 && t[i].Kind == TokKind.Word && Aggregates.Contains(t[i].Text) && i + 1 < t.Count && t[i + 1].IsOp("(")) return t;
 			}
 			if (from < 0 || from + 1 >= t.Count || !t[from + 1].IsName || t[from + 1].Kind == TokKind.Temp) return t;
-			int j = from + 1;
-			while (j < t.Count && (t[j].IsName && (j == from + 1 || t[j - 1].IsOp(".")) || t[j].IsOp("."))) j++;
-			string table = NewTranslator().Translate(t, from + 1, j).Trim();
-			var qualifier = t.GetRange(from + 1, j - from - 1);
-			if (j < t.Count && t[j].Is("AS")) j++;
-			if (j < t.Count && t[j].IsName && !(t[j].Kind == TokKind.Word && Translator.IsKeyword(t[j].Text)) && !t[j].Is("OPTION")) qualifier = new List<Token> { t[j] };
-			string cacheKey = Catalog + "|" + table;
-			if (!m_keyCache.TryGetValue(cacheKey, out var keys))
+			var order = new List<Token>();
+			// FROM a, b, ...: the first table's key, then (as a nested loop over clustered indexes gives) the next table's key
+			for (int s = from + 1; s < t.Count && t[s].IsName && t[s].Kind != TokKind.Temp; )
 			{
-				keys = new List<string>();
-				using (var cmd = new NpgsqlCommand(@"SELECT a.attname FROM pg_index i JOIN pg_attribute a ON a.attrelid = i.indrelid AND a.attnum = ANY (i.indkey)
-					WHERE i.indrelid = to_regclass($1) AND i.indisprimary ORDER BY array_position(i.indkey::smallint[], a.attnum)", m_conn))
+				int j = s;
+				while (j < t.Count && (t[j].IsName && (j == s || t[j - 1].IsOp(".")) || t[j].IsOp("."))) j++;
+				string table = NewTranslator().Translate(t, s, j).Trim();
+				var qualifier = t.GetRange(s, j - s);
+				if (j < t.Count && t[j].Is("AS")) j++;
+				if (j < t.Count && t[j].IsName && !(t[j].Kind == TokKind.Word && Translator.IsKeyword(t[j].Text)) && !t[j].Is("OPTION")) { qualifier = new List<Token> { t[j] }; j++; }
+				string cacheKey = Catalog + "|" + table;
+				if (!m_keyCache.TryGetValue(cacheKey, out var keys))
 				{
-					cmd.Parameters.Add(new NpgsqlParameter { Value = table, NpgsqlDbType = NpgsqlDbType.Text });
-					using var r = cmd.ExecuteReader();
-					while (r.Read()) keys.Add(r.GetString(0));
+					keys = new List<string>();
+					using (var cmd = new NpgsqlCommand(@"SELECT a.attname FROM pg_index i JOIN pg_attribute a ON a.attrelid = i.indrelid AND a.attnum = ANY (i.indkey)
+						WHERE i.indrelid = to_regclass($1) AND i.indisprimary ORDER BY array_position(i.indkey::smallint[], a.attnum)", m_conn))
+					{
+						cmd.Parameters.Add(new NpgsqlParameter { Value = table, NpgsqlDbType = NpgsqlDbType.Text });
+						using var r = cmd.ExecuteReader();
+						while (r.Read()) keys.Add(r.GetString(0));
+					}
+					m_keyCache[cacheKey] = keys;
 				}
-				m_keyCache[cacheKey] = keys;
+				if (keys.Count == 0) break;
+				foreach (string key in keys)
+				{
+					if (order.Count > 0) order.Add(new Token(TokKind.Op, ","));
+					order.AddRange(qualifier);
+					order.Add(new Token(TokKind.Op, "."));
+					order.Add(new Token(TokKind.QuotedName, key));
+				}
+				if (j + 1 >= t.Count || !t[j].IsOp(",")) break;
+				s = j + 1;
 			}
-			if (keys.Count == 0) return t;
+			if (order.Count == 0) return t;
 			var res = t.GetRange(0, end);
 			res.Add(new Token(TokKind.Word, "ORDER"));
 			res.Add(new Token(TokKind.Word, "BY"));
-			for (int c = 0; c < keys.Count; c++)
-			{
-				if (c > 0) res.Add(new Token(TokKind.Op, ","));
-				res.AddRange(qualifier);
-				res.Add(new Token(TokKind.Op, "."));
-				res.Add(new Token(TokKind.QuotedName, keys[c]));
-			}
+			res.AddRange(order);
 			res.AddRange(t.GetRange(end, t.Count - end));
 			return res;
 		}
