@@ -1743,9 +1743,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 							
 							temp=(x +1).ToString();
-							// For module "1", feature number 7 is sent as 8. Only the value 7 is
-							// shifted here, while CmdSaveClick shifts every number from 7 upward.
-							if(strPrevModuleID.Equals("1")&&temp.Equals("7"))
+							// For module "1", every feature number from 7 upward is sent one
+							// higher, as CmdSaveClick does.
+							if(strPrevModuleID.Equals("1")&&(x+1)>=7)
 								temp=Convert.ToString(Convert.ToInt32(temp)+1);
 							vo[i].FeatureCode = Convert.ToString(temp);
 							
