@@ -109,4 +109,93 @@ public class CompanyRolesTests
 			PageKit.Query("UPDATE KT_ACCOUNT SET KF_CONTACT = 'Administrator' WHERE KF_COMPANY_CODE = 'TIS'", true);
 		}
 	}
+
+	private static List<string> Tags(TreeNodeCollection nodes)
+	{
+		List<string> tags = new List<string>();
+		foreach (TreeNode n in nodes)
+		{
+			tags.Add(Convert.ToString(n.Tag));
+			tags.AddRange(Tags(n.Nodes));
+		}
+		return tags;
+	}
+
+	[Fact]
+	public void ARoleWithChosenPrivilegesGivesItsUserExactlyThoseMenuEntries()
+	{
+		string role = "R" + DateTime.Now.Ticks % 100000;
+		string user = "U" + DateTime.Now.Ticks % 100000;
+		List<string> messages = PageKit.Run(() =>
+		{
+			PageKit.Open("RolesPrivileges");
+			PageKit.Click("cmdAdd");
+			PageKit.Set("txtRoleCode", role);
+			PageKit.Set("txtRoleDescription", "Clerk " + role);
+			PageKit.Find<ListBox>("lstAvailable").SelectedValue = 1;
+			PageKit.Click("cmdAddModule");
+			foreach (Control c in PageKit.All(PageKit.Find("grpModuleAccess")))
+				if (c is CheckBox && (c.Text == Text("UtilityUser.Drivers") || c.Text == Text("UtilityUser.FleetSummary")))
+					((CheckBox)c).Checked = true;
+			PageKit.Click("cmdSave");
+
+			PageKit.Open("Users");
+			PageKit.Click("cmdAdd");
+			PageKit.Set("txtUserCode", user);
+			PageKit.Set("txtUserName", "Clerk");
+			PageKit.Set("txtPassword", "secret");
+			PageKit.Set("txtConfirmPassword", "secret");
+			ComboBox roles = PageKit.Find<ComboBox>("cboRole");
+			roles.SelectedIndex = Math.Max(roles.FindStringExact("Clerk " + role), roles.FindStringExact(role));
+			PageKit.Find<ComboBox>("cboLanguage").SelectedIndex = 0;
+			PageKit.Click("cmdSave");
+		});
+		Assert.Equal(new[] { Text("RoleDetails.RoleSaveSuccess"), Text("UserDetails.SaveSuccess") }, messages.ToArray());
+		object roleCode = PageKit.Scalar("SELECT KF_ROLE_CODE FROM KT_ROLES WHERE KF_ROLE_ID = @P0", true, role);
+		try
+		{
+			Assert.Equal(Convert.ToString(roleCode), Convert.ToString(PageKit.Scalar("SELECT KF_ROLE_CODE FROM KT_LOGIN_DETAILS WHERE KF_USER_CODE = @P0", true, user)));
+			// The first login would ask for a new password; the test's user keeps the one given.
+			PageKit.Query("UPDATE KT_LOGIN_DETAILS SET KF_CHGPASS_LOGIN = 'N' WHERE KF_USER_CODE = @P0", true, user);
+			List<string> tags = null;
+			Globals.GetInstance().checkDBValues = false;
+			PageKit.Run(() => { tags = Tags(PageKit.Find<TreeView>("trvMenuNavigation").Nodes); }, "TIS", user, "secret");
+			tags.Sort();
+			Assert.Equal(new[] { "Drivers", "FleetSummary", "MasterRecords" }, tags.ToArray());
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_SESSION_INFO WHERE KF_OPER_CODE IN (SELECT KF_OPER_CODE FROM KT_LOGIN_DETAILS WHERE KF_USER_CODE = @P0); DELETE FROM KT_LOGIN_DETAILS WHERE KF_USER_CODE = @P0", true, user);
+			PageKit.Query("DELETE FROM KT_ROLE_PRIVS WHERE KF_ROLE_CODE = @P0; DELETE FROM KT_ROLES WHERE KF_ROLE_CODE = @P0", true, roleCode);
+		}
+	}
+
+	[Fact]
+	public void TheRoleListRefusesToDeleteARoleThatUsersHave()
+	{
+		string role = "R" + DateTime.Now.Ticks % 100000;
+		PageKit.Query("INSERT INTO KT_ROLES (KF_ROLE_ID, KF_ROLE_DESC, KF_SOURCE, KF_UPDATE_USER, KF_UPDATE_DATE) VALUES (@P0, @P0, 'M', 'ADMIN', GETDATE())", true, role);
+		object roleCode = PageKit.Scalar("SELECT KF_ROLE_CODE FROM KT_ROLES WHERE KF_ROLE_ID = @P0", true, role);
+		PageKit.Query("INSERT INTO KT_LOGIN_DETAILS (KF_OPER_CODE, KF_ROLE_CODE, KF_ACCOUNT_ID, KF_USER_CODE, KF_OPER_STATUS) VALUES (9000 + @P0, @P0, 1, @P1, 'A')", true, roleCode, role);
+		try
+		{
+			List<string> messages = PageKit.Run(() =>
+			{
+				PageKit.Open("RolesPrivileges");
+				PageKit.Click("cmdBack");
+				DataView roles = PageKit.GridRows(PageKit.Find<DataGrid>("dbgrdRoleList"));
+				int row = 0;
+				while (Convert.ToString(roles[row]["kf_role_id"]) != role) row++;
+				ClickRow("dbgrdRoleList", row);
+				PageKit.Reply = text => "Yes";
+				PageKit.Click("cmdDelete");
+			});
+			Assert.Equal(new[] { Text("RoleDetails.UsersAssociated") }, messages.ToArray());
+			Assert.Equal(1, Convert.ToInt32(PageKit.Scalar("SELECT COUNT(*) FROM KT_LOGIN_DETAILS WHERE KF_USER_CODE = @P0", true, role)));
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_LOGIN_DETAILS WHERE KF_USER_CODE = @P0; DELETE FROM KT_ROLE_PRIVS WHERE KF_ROLE_CODE = @P1; DELETE FROM KT_ROLES WHERE KF_ROLE_CODE = @P1", true, role, roleCode);
+		}
+	}
 }
