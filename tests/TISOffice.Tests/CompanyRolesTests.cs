@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Xunit;
 
@@ -58,6 +59,8 @@ public class CompanyRolesTests
 		finally
 		{
 			PageKit.Query("DELETE FROM KT_SESSION_INFO WHERE KF_OPER_CODE IN (SELECT KF_OPER_CODE FROM KT_LOGIN_DETAILS WHERE KF_ACCOUNT_ID = @P0); DELETE FROM KT_LOGIN_DETAILS WHERE KF_ACCOUNT_ID = @P0; DELETE FROM KT_ACCOUNT WHERE KF_ACCOUNT_ID = @P0", true, account);
+			// As deleting the company does: its sites leave the licensed site count.
+			new DBGlobals().UpdateSiteCountOnCompanyDelete(db);
 			PageKit.Query("DROP DATABASE [" + db + "]", true);
 		}
 	}
