@@ -12,12 +12,6 @@ using Xunit;
 /// </summary>
 public class CompanyRolesTests
 {
-	public CompanyRolesTests()
-	{
-		// Each start of the program begins without the connected-user check, as in LoginTests.
-		Globals.GetInstance().checkDBValues = false;
-	}
-
 	private static string Text(string key) { return ResourceHandler.GetValue(key); }
 
 	private static void ClickRow(string grid, int row)
@@ -48,7 +42,6 @@ public class CompanyRolesTests
 		try
 		{
 			// The manager's first password is not in the sources: the test gives it the administrator's.
-			Globals.GetInstance().checkDBValues = false;
 			PageKit.Query("UPDATE KT_LOGIN_DETAILS SET KF_PASSWORD = (SELECT KF_PASSWORD FROM KT_LOGIN_DETAILS WHERE KF_ACCOUNT_ID = 1 AND KF_USER_CODE = 'ADMIN'), KF_CHGPASS_LOGIN = 'N' WHERE KF_ACCOUNT_ID = @P0", true, account);
 			PageKit.Run(() =>
 			{
@@ -161,7 +154,6 @@ public class CompanyRolesTests
 			// The first login would ask for a new password; the test's user keeps the one given.
 			PageKit.Query("UPDATE KT_LOGIN_DETAILS SET KF_CHGPASS_LOGIN = 'N' WHERE KF_USER_CODE = @P0", true, user);
 			List<string> tags = null;
-			Globals.GetInstance().checkDBValues = false;
 			PageKit.Run(() => { tags = Tags(PageKit.Find<TreeView>("trvMenuNavigation").Nodes); }, "TIS", user, "secret");
 			tags.Sort();
 			Assert.Equal(new[] { "Drivers", "FleetSummary", "MasterRecords" }, tags.ToArray());
