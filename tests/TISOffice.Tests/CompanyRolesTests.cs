@@ -94,6 +94,8 @@ public class CompanyRolesTests
 			PageKit.Query("UPDATE KT_ACCOUNT SET KF_UPDATE_DATE = DATEADD(day, -1, KF_UPDATE_DATE) WHERE KF_COMPANY_CODE = 'TIS'", true);
 			PageKit.Set("txtContact", "Someone else");
 			PageKit.Click("cmdSave");
+			// The save keeps the users' card file extension (the country's).
+			Assert.Equal(0, Convert.ToInt32(PageKit.Scalar("SELECT COUNT(*) FROM KT_PARAM_SETTINGS WHERE KF_PARAM_NAME = 'dcCmbFileSfx' AND KF_PARAM_VALUE <> 'DDD'", false)));
 		});
 		try
 		{

@@ -608,6 +608,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				bool bTypedDB = (strOperation == "Add") ? optCreateNew.Checked : (Convert.ToInt32(Globals.CompanyID) == 1);
 				m_CompanyDetailsVO.DBName = bTypedDB ? txtDatabase.Text.Trim() : cboDBName.Text.Trim();
 				m_CompanyDetailsVO.CountryCode = (cboCountry.SelectedValue == null) ? "" : cboCountry.SelectedValue.ToString();
+				// The card and VU file extensions of the country, as on the company utilities page;
+				// the save writes them into the users' parameter settings.
+				m_CompanyDetailsVO.FileExtn = (m_CompanyDetailsVO.CountryCode == "ESP") ? "TGD" : (m_CompanyDetailsVO.CountryCode == "FRA") ? "A1B" : "DDD";
+				m_CompanyDetailsVO.FileExtnDC = (m_CompanyDetailsVO.CountryCode == "FRA") ? "C1B" : m_CompanyDetailsVO.FileExtn;
+				m_CompanyDetailsVO.FileExtnVU = (m_CompanyDetailsVO.CountryCode == "FRA") ? "V1B" : m_CompanyDetailsVO.FileExtn;
 				m_CompanyDetailsVO.TimeZone = (cboTimeZone.SelectedValue == null) ? "" : cboTimeZone.SelectedValue.ToString();
 				DataRow[] arrZone = m_dsTimeZone.Tables[0].Select("KF_TIMEZONE = '" + m_CompanyDetailsVO.TimeZone.Replace("'", "''") + "'");
 				m_CompanyDetailsVO.TimeZoneOffset = (arrZone.Length > 0) ? arrZone[0]["KF_TIMEZONE_OFFSET"].ToString() : "";
