@@ -1,0 +1,206 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+using Siemens.QUARIREX.Fleet.KISCAN.Common;
+using Xunit;
+
+/// <summary>
+/// Sites, drivers, vehicles and their groups through the pages as the menu opens them, on the seeded
+/// databases, behind the key check (PageKit.Login). Each test removes what it adds.
+/// </summary>
+public class MasterDataTests
+{
+	private const string Error = "An error occurred. Please see the log file for details.";
+
+	/// <summary>
+	/// PageKit.Run after an earlier test's session: that login left the per-call user check on
+	/// (checkDBValues), which closes every connection once PageKit.Login removes the user entry;
+	/// the start clears it the same way (Startup.Main).
+	/// </summary>
+	private static List<string> Run(Action body)
+	{
+		Globals.GetInstance().checkDBValues = false;
+		return PageKit.Run(body);
+	}
+
+	private static void Combo(string name, int index)
+	{
+		PageKit.Find<ComboBox>(name).SelectedIndex = index;
+		PageKit.Wait(50);
+	}
+
+	/// <summary>Picks the list row whose column has that value, as a user's click does, and opens it.</summary>
+	private static void OpenRow(string grid, string column, string value)
+	{
+		DataGrid g = PageKit.Find<DataGrid>(grid);
+		DataView rows = PageKit.GridRows(g);
+		int row = -1;
+		for (int i = 0; i < rows.Count; i++)
+			if (Convert.ToString(rows[i][column]) == value)
+				row = i;
+		Assert.True(row >= 0, value + " is not listed");
+		g.CurrentRowIndex = row;
+		PageKit.Invoke(g, "OnDoubleClick", EventArgs.Empty);
+	}
+
+	[Fact]
+	public void ASiteWithItsInfringementSettingsIsAddedModifiedAndDeleted()
+	{
+		// Behind the company module's key (a key licenses further sites; none is made here).
+		object count = PageKit.Scalar("SELECT KF_SITECOUNT FROM KT_SITECOUNT", true);
+		PageKit.Query("UPDATE KT_SITECOUNT SET KF_SITECOUNT = 0", true);
+		try
+		{
+			List<string> messages = Run(() =>
+			{
+				Globals.GetInstance().InfringementFlag = true;
+				PageKit.Open("Sites");
+				PageKit.Click("cmdAdd");
+				Assert.NotEmpty(((DataTable)PageKit.Find<ComboBox>("cboDirective").DataSource).Rows);
+				PageKit.Set("txtReference", "MDSITE");
+				PageKit.Set("txtName", "Depot two");
+				PageKit.Set("txtLocation", "Leeds");
+				PageKit.Click("cmdSave");
+				PageKit.Click("cmdModify");
+				PageKit.Set("txtName", "Depot 2");
+				PageKit.Click("cmdSave");
+				Assert.Equal("Depot 2", PageKit.Scalar("SELECT KF_SITE_NAME FROM KT_SITES WHERE KF_SITE_ID = @P0", false, "MDSITE"));
+				PageKit.Reply = text => "Yes";
+				PageKit.Click("cmdDelete");
+			});
+			Assert.Equal(new[] { "The record has been saved.", "The record has been saved.", "Do you want to delete the selected record?", "The record has been deleted." }, messages);
+			Assert.Null(PageKit.Scalar("SELECT KF_SITE_CODE FROM KT_SITES WHERE KF_SITE_ID = @P0", false, "MDSITE"));
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_SITES WHERE KF_SITE_ID = @P0", false, "MDSITE");
+			PageKit.Query("UPDATE KT_SITECOUNT SET KF_SITECOUNT = @P0", true, count);
+		}
+	}
+
+	[Fact]
+	public void ASecondSiteNeedsTheCompanyModule()
+	{
+		List<string> messages = Run(() =>
+		{
+			PageKit.Open("Sites");
+			PageKit.Click("cmdAdd");
+			PageKit.Set("txtReference", "MDSITE2");
+			PageKit.Set("txtName", "No key");
+			PageKit.Set("txtLocation", "York");
+			PageKit.Click("cmdSave");
+		});
+		Assert.Equal(new[] { "Company module." }, messages);
+		Assert.Null(PageKit.Scalar("SELECT KF_SITE_CODE FROM KT_SITES WHERE KF_SITE_ID = @P0", false, "MDSITE2"));
+	}
+
+	private static void AddDriver(string reference, string surname)
+	{
+		PageKit.Click("cmdAdd");
+		PageKit.Set("txtDriverCode", reference);
+		PageKit.Set("txtForename", "Ann");
+		PageKit.Set("txtSurname", surname);
+		PageKit.Click("cmdSave");
+		PageKit.Find<TabControl>("tbcDrvGeneral").SelectedIndex = 2;
+		PageKit.Click("cmdAddLicense");
+		Combo("cboLicenseType", 0);
+		PageKit.Set("txtNumber", "L" + reference);
+		PageKit.Click("cmdSave");
+	}
+
+	[Fact]
+	public void TwoDriversWithLicencesAreListedOneModifiedOneDeleted()
+	{
+		try
+		{
+			List<string> messages = Run(() =>
+			{
+				PageKit.Open("Drivers");
+				PageKit.Click("cmdAdd");
+				PageKit.Set("txtDriverCode", "MD1");
+				PageKit.Click("cmdSave");
+				AddDriver("MD1", "Smith");
+				AddDriver("MD1", "Jones");
+				PageKit.Set("txtDriverCode", "MD2");
+				PageKit.Click("cmdSave");
+				PageKit.Find<TabControl>("tbcDrvGeneral").SelectedIndex = 2;
+				PageKit.Click("cmdAddLicense");
+				Combo("cboLicenseType", 0);
+				PageKit.Set("txtNumber", "LMD2");
+				PageKit.Click("cmdSave");
+				PageKit.Click("cmdBack");
+				// The driver picked in the list is the one that opens, whichever was shown last.
+				OpenRow("dbgrdDriverList", "Reference", "MD1");
+				Assert.Equal("MD1", PageKit.Find("txtDriverCode").Text);
+				PageKit.Click("cmdModify");
+				PageKit.Set("txtForename", "Anne");
+				PageKit.Click("cmdSave");
+				PageKit.Click("cmdBack");
+				OpenRow("dbgrdDriverList", "Reference", "MD2");
+				Assert.Equal("MD2", PageKit.Find("txtDriverCode").Text);
+				PageKit.Reply = text => "Yes";
+				PageKit.Click("cmdDelete");
+			});
+			Assert.DoesNotContain(Error, messages);
+			Assert.Equal("Please enter surname.", messages[0]);
+			Assert.Contains("Same ref no.", messages);
+			Assert.Equal("LMD1", PageKit.Scalar("SELECT l.KF_LICENSE_NUMBER FROM KT_DRIVER_LICENCE l, KT_DRIVER d WHERE l.KF_DRV_CODE = d.KF_DRV_CODE AND d.KF_DRV_ID_NO = @P0", false, "MD1"));
+			Assert.Equal("Anne", PageKit.Scalar("SELECT KF_FOR_NM FROM KT_DRIVER WHERE KF_DRV_ID_NO = @P0", false, "MD1"));
+			Assert.Null(PageKit.Scalar("SELECT KF_DRV_CODE FROM KT_DRIVER WHERE KF_DRV_ID_NO = @P0", false, "MD2"));
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_DRIVER_LICENCE WHERE KF_DRV_CODE IN (SELECT KF_DRV_CODE FROM KT_DRIVER WHERE KF_DRV_ID_NO IN ('MD1', 'MD2'))", false);
+			PageKit.Query("DELETE FROM KT_DRIVER WHERE KF_DRV_ID_NO IN ('MD1', 'MD2')", false);
+		}
+	}
+
+	private static void AddVehicle(string registration)
+	{
+		PageKit.Click("cmdAdd");
+		PageKit.Set("txtRegistrationNo", registration);
+		Combo("cboTransportType", 0);
+		Combo("cboEquipmentType*", 0);
+		Combo("cboTachographType*", 0);
+		Combo("cboUsedTcoChart*", 0);
+		Combo("cboMeasuringRange*", 0);
+		PageKit.Click("cmdSave");
+	}
+
+	[Fact]
+	public void TwoVehiclesWithATachographAreListedModifiedAndDeleted()
+	{
+		try
+		{
+			List<string> messages = Run(() =>
+			{
+				PageKit.Open("Vehicles");
+				AddVehicle("MDV1");
+				AddVehicle("MDV2");
+				PageKit.Click("cmdModify");
+				PageKit.Set("txtMake", "Volvo");
+				PageKit.Click("cmdSave");
+				PageKit.Click("cmdBack");
+				Assert.Equal(2, PageKit.GridRows(PageKit.Find<DataGrid>("dbgrdVehicleList")).Count);
+				PageKit.Reply = text => "Yes";
+				OpenRow("dbgrdVehicleList", "RegistrationNumber", "MDV1");
+				Assert.Equal("MDV1", PageKit.Find("txtRegistrationNo").Text);
+				PageKit.Click("cmdDelete");
+				PageKit.Click("cmdBack");
+				OpenRow("dbgrdVehicleList", "RegistrationNumber", "MDV2");
+				Assert.Equal("Volvo", PageKit.Find("txtMake").Text);
+				PageKit.Click("cmdDelete");
+			});
+			Assert.DoesNotContain(Error, messages);
+			Assert.Equal(3, messages.FindAll(m => m == "The record has been saved.").Count);
+			Assert.Equal(2, messages.FindAll(m => m == "The record has been deleted.").Count);
+			Assert.Null(PageKit.Scalar("SELECT KF_VEH_CODE FROM KT_VEHICLE WHERE KF_VEH_REG_NO IN ('MDV1', 'MDV2')", false));
+		}
+		finally
+		{
+			foreach (string table in new[] { "KT_VEHICLE_EQUIPMENT", "KT_VEHICLE_TCO_DETAILS", "KT_VEHICLE" })
+				PageKit.Query("DELETE FROM " + table + " WHERE KF_VEH_CODE IN (SELECT KF_VEH_CODE FROM KT_VEHICLE WHERE KF_VEH_REG_NO IN ('MDV1', 'MDV2'))", false);
+		}
+	}
+}
