@@ -11,18 +11,9 @@ using Xunit;
 /// </summary>
 public class MasterDataTests
 {
-	private const string Error = "An error occurred. Please see the log file for details.";
+	private static readonly string Error = T("Forms.CommonError");
 
-	/// <summary>
-	/// PageKit.Run after an earlier test's session: that login left the per-call user check on
-	/// (checkDBValues), which closes every connection once PageKit.Login removes the user entry;
-	/// the start clears it the same way (Startup.Main).
-	/// </summary>
-	private static List<string> Run(Action body)
-	{
-		Globals.GetInstance().checkDBValues = false;
-		return PageKit.Run(body);
-	}
+	private static string T(string key) { return ResourceHandler.GetValue(key, "en-GB"); }
 
 	private static void Combo(string name, int index)
 	{
@@ -52,7 +43,7 @@ public class MasterDataTests
 		PageKit.Query("UPDATE KT_SITECOUNT SET KF_SITECOUNT = 0", true);
 		try
 		{
-			List<string> messages = Run(() =>
+			List<string> messages = PageKit.Run(() =>
 			{
 				Globals.GetInstance().InfringementFlag = true;
 				PageKit.Open("Sites");
@@ -69,7 +60,7 @@ public class MasterDataTests
 				PageKit.Reply = text => "Yes";
 				PageKit.Click("cmdDelete");
 			});
-			Assert.Equal(new[] { "The record has been saved.", "The record has been saved.", "Do you want to delete the selected record?", "The record has been deleted." }, messages);
+			Assert.Equal(new[] { T("SiteDetails.SaveSuccess"), T("SiteDetails.SaveSuccess"), T("SiteDetails.DeleteQuestion"), T("SiteList.DeleteSuccess") }, messages);
 			Assert.Null(PageKit.Scalar("SELECT KF_SITE_CODE FROM KT_SITES WHERE KF_SITE_ID = @P0", false, "MDSITE"));
 		}
 		finally
@@ -82,7 +73,7 @@ public class MasterDataTests
 	[Fact]
 	public void ASecondSiteNeedsTheCompanyModule()
 	{
-		List<string> messages = Run(() =>
+		List<string> messages = PageKit.Run(() =>
 		{
 			PageKit.Open("Sites");
 			PageKit.Click("cmdAdd");
@@ -91,7 +82,7 @@ public class MasterDataTests
 			PageKit.Set("txtLocation", "York");
 			PageKit.Click("cmdSave");
 		});
-		Assert.Equal(new[] { "Company module." }, messages);
+		Assert.Equal(new[] { T("SiteDetails.CompanyModule") }, messages);
 		Assert.Null(PageKit.Scalar("SELECT KF_SITE_CODE FROM KT_SITES WHERE KF_SITE_ID = @P0", false, "MDSITE2"));
 	}
 
@@ -114,7 +105,7 @@ public class MasterDataTests
 	{
 		try
 		{
-			List<string> messages = Run(() =>
+			List<string> messages = PageKit.Run(() =>
 			{
 				PageKit.Open("Drivers");
 				PageKit.Click("cmdAdd");
@@ -143,8 +134,8 @@ public class MasterDataTests
 				PageKit.Click("cmdDelete");
 			});
 			Assert.DoesNotContain(Error, messages);
-			Assert.Equal("Please enter surname.", messages[0]);
-			Assert.Contains("Same ref no.", messages);
+			Assert.Equal(T("DriverDetails.SurnameMandatory"), messages[0]);
+			Assert.Contains(T("DriverDetails.SameRefNo"), messages);
 			Assert.Equal("LMD1", PageKit.Scalar("SELECT l.KF_LICENSE_NUMBER FROM KT_DRIVER_LICENCE l, KT_DRIVER d WHERE l.KF_DRV_CODE = d.KF_DRV_CODE AND d.KF_DRV_ID_NO = @P0", false, "MD1"));
 			Assert.Equal("Anne", PageKit.Scalar("SELECT KF_FOR_NM FROM KT_DRIVER WHERE KF_DRV_ID_NO = @P0", false, "MD1"));
 			Assert.Null(PageKit.Scalar("SELECT KF_DRV_CODE FROM KT_DRIVER WHERE KF_DRV_ID_NO = @P0", false, "MD2"));
@@ -173,7 +164,7 @@ public class MasterDataTests
 	{
 		try
 		{
-			List<string> messages = Run(() =>
+			List<string> messages = PageKit.Run(() =>
 			{
 				PageKit.Open("Vehicles");
 				AddVehicle("MDV1");
@@ -193,14 +184,43 @@ public class MasterDataTests
 				PageKit.Click("cmdDelete");
 			});
 			Assert.DoesNotContain(Error, messages);
-			Assert.Equal(3, messages.FindAll(m => m == "The record has been saved.").Count);
-			Assert.Equal(2, messages.FindAll(m => m == "The record has been deleted.").Count);
+			Assert.Equal(3, messages.FindAll(m => m == T("VehicleDetails.SaveSuccess")).Count);
+			Assert.Equal(2, messages.FindAll(m => m == T("VehicleDetails.DeleteSuccess")).Count);
 			Assert.Null(PageKit.Scalar("SELECT KF_VEH_CODE FROM KT_VEHICLE WHERE KF_VEH_REG_NO IN ('MDV1', 'MDV2')", false));
 		}
 		finally
 		{
 			foreach (string table in new[] { "KT_VEHICLE_EQUIPMENT", "KT_VEHICLE_TCO_DETAILS", "KT_VEHICLE" })
 				PageKit.Query("DELETE FROM " + table + " WHERE KF_VEH_CODE IN (SELECT KF_VEH_CODE FROM KT_VEHICLE WHERE KF_VEH_REG_NO IN ('MDV1', 'MDV2'))", false);
+		}
+	}
+
+	[Fact]
+	public void ADriverGroupAndAVehicleGroupAreAddedAndDeleted()
+	{
+		try
+		{
+			List<string> messages = PageKit.Run(() =>
+			{
+				PageKit.Reply = text => "Yes";
+				foreach (string menu in new[] { "DriverGroup", "VehicleGroup" })
+				{
+					PageKit.Open(menu);
+					PageKit.Click("cmdAdd");
+					PageKit.Set("txtCode", "MD" + menu);
+					PageKit.Set("txtDesc", menu);
+					PageKit.Click("cmdSave");
+					Assert.NotNull(PageKit.Scalar("SELECT KF_GROUP_ID FROM KT_CONFIGURATION_GROUP WHERE KF_GROUP_CODE = @P0", false, "MD" + menu));
+					PageKit.Click("cmdDelete");
+				}
+			});
+			Assert.DoesNotContain(Error, messages);
+			Assert.Equal(2, messages.FindAll(m => m == T("DriverGrpDetails.SaveSuccess")).Count);
+			Assert.Null(PageKit.Scalar("SELECT KF_GROUP_ID FROM KT_CONFIGURATION_GROUP WHERE KF_GROUP_CODE LIKE 'MD%'", false));
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_CONFIGURATION_GROUP WHERE KF_GROUP_CODE IN ('MDDriverGroup', 'MDVehicleGroup')", false);
 		}
 	}
 }

@@ -217,7 +217,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 				// To retain the selected row index for Driver Group List after 
 				// the user pressing back button
-				if (appWindow.Globals.DriverGrpID != null)	//BT Code - 15/03/2006
+				if (!string.IsNullOrEmpty(appWindow.Globals.DriverGrpID))	//BT Code - 15/03/2006
 				{
 					// If the Driver Group ID is not null then get the row ID of the driver grp list table by 
 					// passing the driver group number to the retain button press method

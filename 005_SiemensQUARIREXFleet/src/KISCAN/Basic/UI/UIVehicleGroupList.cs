@@ -187,7 +187,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // Binding has to happen before the selection restore, because GetOriginalRowId
                 // scans the loaded table.
                 BindDataGrid();
-                if (appWindow.Globals.VehicleGrpID != null)
+                if (!string.IsNullOrEmpty(appWindow.Globals.VehicleGrpID))
                 {
                     // Restores the selection remembered in the global VehicleGrpID after the list
                     // has been reloaded. The stored id is mapped back to a row position.
