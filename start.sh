@@ -59,6 +59,8 @@ layout() {
 	# import, retrieval and download folders; INF holds the fleet-data import's column layouts.
 	mkdir -p "$HOME_DIR"/{Temp,XML,Export,Import,RFS,Download}
 	[ -d "$ROOT/005_SiemensQUARIREXFleet/INF" ] && cp -rf "$ROOT/005_SiemensQUARIREXFleet/INF" "$HOME_DIR/"
+	# Optiscan: the chart scanner's option texts and profile, with a copy per language.
+	[ -d "$ROOT/005_SiemensQUARIREXFleet/Optiscan" ] && cp -rf "$ROOT/005_SiemensQUARIREXFleet/Optiscan" "$HOME_DIR/"
 	icons || return 1
 	return 0
 }
