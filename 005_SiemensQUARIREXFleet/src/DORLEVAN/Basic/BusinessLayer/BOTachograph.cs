@@ -48,7 +48,7 @@ namespace Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer
 			DataSet dsCharts = new DataSet();
 			out_arrCharts = new VOChart[0];
 			int nResult = dbCall.GetChartList(ref dsCharts, p_dtEvalMonth, p_lDriverCode);
-			if (nResult != 0 || dsCharts.Tables.Count == 0)
+			if (nResult != 1 || dsCharts.Tables.Count == 0)
 				return nResult;
 			DataRowCollection rows = dsCharts.Tables[0].Rows;
 			out_arrCharts = new VOChart[rows.Count];

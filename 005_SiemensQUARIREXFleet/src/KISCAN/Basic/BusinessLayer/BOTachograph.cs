@@ -86,7 +86,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			DBTachograph dbCall = new DBTachograph();
 			DataSet dsSites = new DataSet();
 			int nResult = dbCall.GetSiteList(ref dsSites, p_strOrderBy);
-			if (nResult != 0 || dsSites.Tables.Count == 0)
+			if (nResult != 1 || dsSites.Tables.Count == 0)
 				return nResult;
 			DataRowCollection rows = dsSites.Tables[0].Rows;
 			p_arrSites = new VOSiteTag[rows.Count];
@@ -104,7 +104,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			DBTachograph dbCall = new DBTachograph();
 			DataSet dsDrivers = new DataSet();
 			int nResult = dbCall.GetDriverList(ref dsDrivers, p_lSiteCode, p_strOrderBy);
-			if (nResult != 0 || dsDrivers.Tables.Count == 0)
+			if (nResult != 1 || dsDrivers.Tables.Count == 0)
 				return nResult;
 			DataRowCollection rows = dsDrivers.Tables[0].Rows;
 			p_arrDrivers = new VODriverTag[rows.Count];

@@ -785,7 +785,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     {
                         // Copies the stored event into the fields. The update date is kept for the
                         // concurrency check in ModifyEvent.
-                        m_cboEvent.SelectedValue = dsEvents.Tables["KT_DP_EVENTS"].Rows[0]["KF_EVENT_ID"].ToString();
+                        m_cboEvent.SelectedValue = dsEvents.Tables["KT_DP_EVENTS"].Rows[0]["KF_EVENT_ID"];
                         m_txtStartDate.Text = CommonFunctions.DateToString(Convert.ToDateTime(dsEvents.Tables["KT_DP_EVENTS"].Rows[0]["KF_START_DATE"]));
                         m_txtStartTime.Text = dsEvents.Tables["KT_DP_EVENTS"].Rows[0]["KF_START_TIME"].ToString();
                         m_txtEndDate.Text = CommonFunctions.DateToString(Convert.ToDateTime(dsEvents.Tables["KT_DP_EVENTS"].Rows[0]["KF_END_DATE"]));
