@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Reflection;
+using System.Windows.Forms;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.UI;
+using Siemens.QUARIREX.Fleet.KISCAN.Common;
+using Xunit;
+
+/// <summary>
+/// Chart details, chart scanning and the driver activity setup through the pages as the menu opens
+/// them, on the seeded databases, behind the key check (PageKit.Login). Each test removes what it adds.
+/// </summary>
+public class ChartsPlannerTests
+{
+	private static readonly string Error = T("Forms.CommonError");
+
+	private static string T(string key) { return ResourceHandler.GetValue(key, "en-GB"); }
+
+	[Fact]
+	public void TheChartListShowsTheChartsOfADriver()
+	{
+		DateTime month = DateTime.Today.AddDays(1 - DateTime.Today.Day);
+		PageKit.Query("INSERT INTO KT_DRIVER (KF_DRV_CODE, KF_DRV_ID_NO, KF_SUR_NM, KF_FOR_NM, KF_SITE_CODE, KF_HIRING_DT) VALUES (9001, 'CPD1', 'Chart', 'Carl', 1, @P0)", false, month.AddYears(-1));
+		foreach (int chart in new[] { 9001, 9002 })
+			PageKit.Query("INSERT INTO KT_CHART_DRIVER_VEHICLE (KF_CHART_CODE, KF_DRV_CODE, KF_CHART_ST_DT, KF_CHART_ST_TM, KF_CHART_FN_DT, KF_CHART_FN_TM, KF_CHART_DAT_SC, KF_SOURCE_DC) VALUES (@P0, 9001, @P1, 360, @P1, 1000, 1, '0')", false, chart, month.AddDays(chart - 9001));
+		try
+		{
+			List<string> messages = PageKit.Run(() =>
+			{
+				Globals.GetInstance().SessionInfo["EvaluationMonth"] = null;
+				PageKit.Open("ChartDetails");
+				Assert.Equal("Chart, Carl, CPD1", PageKit.Find<ComboBox>("cbxDriverList").Text);
+				Assert.Equal(2, PageKit.Find<ListView>("lstChartList").Items.Count);
+			});
+			Assert.DoesNotContain(Error, messages);
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_CHART_DRIVER_VEHICLE WHERE KF_DRV_CODE = 9001", false);
+			PageKit.Query("DELETE FROM KT_DRIVER WHERE KF_DRV_CODE = 9001", false);
+		}
+	}
+
+	[Fact]
+	public void TheScanPageOpensAScanIsRefusedWithoutAScannerAndLeavingShowsTheMainWindow()
+	{
+		List<string> messages = PageKit.Run(() =>
+		{
+			PageKit.Open("ScanCharts");
+			UIScanTachographChart page = (UIScanTachographChart)typeof(UIScanTachographChart)
+				.GetField("m_ObjScanReference", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+			((Button)typeof(UIScanTachographChart).GetField("cmdScan", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page)).PerformClick();
+			PageKit.Wait(300);
+			PageKit.Open("ScanCharts");
+			PageKit.Open("Drivers");
+			Assert.True(PageKit.Window.Visible);
+		});
+		Assert.Equal(new[] { T("UIScanTachographChart.CheckOptiscan") }, messages);
+	}
+
+	[Fact]
+	public void AnActivityEventIsAddedAndDeletedAndABuiltInOneIsRefusedForDelete()
+	{
+		try
+		{
+			List<string> messages = PageKit.Run(() =>
+			{
+				PageKit.Open("DriverActivitySetup");
+				DataGrid grid = PageKit.Find<DataGrid>("dbgrdDriverList");
+				grid.CurrentRowIndex = 0;
+				PageKit.Click("m_cmdDelete");
+				PageKit.Click("m_cmdAdd");
+				PageKit.Set("m_txtEventName", "CP event");
+				PageKit.Set("m_txtAbbreviation", "CP");
+				PageKit.Find<ComboBox>("m_cboEventType").SelectedIndex = 0;
+				PageKit.Click("m_cmdSave");
+				DataView rows = PageKit.GridRows(grid);
+				for (int i = 0; i < rows.Count; i++)
+					if (Convert.ToString(rows[i]["KF_EVENT_NAME"]) == "CP event")
+						grid.CurrentRowIndex = i;
+				PageKit.Reply = text => "Yes";
+				PageKit.Click("m_cmdDelete");
+			});
+			Assert.DoesNotContain(Error, messages);
+			Assert.Equal(T("DriverActivitySetup.StandardEvent"), messages[0]);
+			Assert.Contains(T("DriverActivitySetup.SaveSuccess"), messages);
+			Assert.Null(PageKit.Scalar("SELECT KF_EVENT_ID FROM KT_DP_DEFEVENTS WHERE KF_EVENT_NAME = @P0", false, "CP event"));
+			Assert.Equal(11, Convert.ToInt32(PageKit.Scalar("SELECT COUNT(*) FROM KT_DP_DEFEVENTS", false)));
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_DP_DEFEVENTS WHERE KF_EVENT_NAME = @P0", false, "CP event");
+		}
+	}
+}
