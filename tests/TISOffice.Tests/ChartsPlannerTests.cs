@@ -21,13 +21,14 @@ public class ChartsPlannerTests
 	public void TheChartListShowsTheChartsOfADriver()
 	{
 		DateTime month = DateTime.Today.AddDays(1 - DateTime.Today.Day);
-		PageKit.Query("INSERT INTO KT_DRIVER (KF_DRV_CODE, KF_DRV_ID_NO, KF_SUR_NM, KF_FOR_NM, KF_SITE_CODE, KF_HIRING_DT) VALUES (9001, 'CPD1', 'Chart', 'Carl', 1, @P0)", false, month.AddYears(-1));
-		foreach (int chart in new[] { 9001, 9002 })
-			PageKit.Query("INSERT INTO KT_CHART_DRIVER_VEHICLE (KF_CHART_CODE, KF_DRV_CODE, KF_CHART_ST_DT, KF_CHART_ST_TM, KF_CHART_FN_DT, KF_CHART_FN_TM, KF_CHART_DAT_SC, KF_SOURCE_DC) VALUES (@P0, 9001, @P1, 360, @P1, 1000, 1, '0')", false, chart, month.AddDays(chart - 9001));
 		try
 		{
 			List<string> messages = PageKit.Run(() =>
 			{
+				// A driver with two charts this month (the company database opens with the login).
+				PageKit.Query("INSERT INTO KT_DRIVER (KF_DRV_CODE, KF_DRV_ID_NO, KF_SUR_NM, KF_FOR_NM, KF_SITE_CODE, KF_HIRING_DT) VALUES (9001, 'CPD1', 'Chart', 'Carl', 1, @P0)", false, month.AddYears(-1));
+				foreach (int chart in new[] { 9001, 9002 })
+					PageKit.Query("INSERT INTO KT_CHART_DRIVER_VEHICLE (KF_CHART_CODE, KF_DRV_CODE, KF_CHART_ST_DT, KF_CHART_ST_TM, KF_CHART_FN_DT, KF_CHART_FN_TM, KF_CHART_DAT_SC, KF_SOURCE_DC) VALUES (@P0, 9001, @P1, 360, @P1, 1000, 1, '0')", false, chart, month.AddDays(chart - 9001));
 				Globals.GetInstance().SessionInfo["EvaluationMonth"] = null;
 				PageKit.Open("ChartDetails");
 				Assert.Equal("Chart, Carl, CPD1", PageKit.Find<ComboBox>("cbxDriverList").Text);
@@ -91,6 +92,73 @@ public class ChartsPlannerTests
 		finally
 		{
 			PageKit.Query("DELETE FROM KT_DP_DEFEVENTS WHERE KF_EVENT_NAME = @P0", false, "CP event");
+		}
+	}
+
+	[Fact]
+	public void APlannerEventIsAddedModifiedUnchangedAndDeleted()
+	{
+		DateTime month = DateTime.Today.AddDays(1 - DateTime.Today.Day);
+		object added = null, modified = null, shown = null;
+		List<Form> dialogs = new List<Form>();
+		try
+		{
+			List<string> messages = PageKit.Run(() =>
+			{
+				PageKit.Answer = form =>
+				{
+					dialogs.Add(form);
+					if (form is UIAddModifyDriverEvents)
+					{
+						ComboBox events = PageKit.Find<ComboBox>("m_cboEvent");
+						if (Globals.GetInstance().CurrentOperation.ToString() == "Add")
+						{
+							events.SelectedIndex = 1;
+							PageKit.Set("m_txtStartDate", CommonFunctions.DateToString(month));
+							PageKit.Set("m_txtEndDate", CommonFunctions.DateToString(month));
+						}
+						else
+							shown = events.SelectedValue;
+						PageKit.Click("m_cmdOk");
+						return true;
+					}
+					if (!(form is UIShowPlannerEvents))
+						return false;
+					PageKit.Click("m_cmdAdd");
+					added = PageKit.Scalar("SELECT KF_EVENT_ID FROM KT_DP_EVENTS WHERE KF_DRV_CODE = 9002", false);
+					ListView list = PageKit.Find<ListView>("m_lvwEventsList");
+					Assert.Equal(1, list.Items.Count);
+					list.Items[0].Selected = true;
+					PageKit.Invoke(list, "OnDoubleClick", EventArgs.Empty);
+					modified = PageKit.Scalar("SELECT KF_EVENT_ID FROM KT_DP_EVENTS WHERE KF_DRV_CODE = 9002", false);
+					list = PageKit.Find<ListView>("m_lvwEventsList");
+					list.Items[0].Checked = true;
+					PageKit.Reply = text => "Yes";
+					PageKit.Click("m_cmdDelete");
+					form.Close();
+					return true;
+				};
+				PageKit.Query("INSERT INTO KT_DRIVER (KF_DRV_CODE, KF_DRV_ID_NO, KF_SUR_NM, KF_FOR_NM, KF_SITE_CODE, KF_HIRING_DT, KF_LEAVING_DT) VALUES (9002, 'CPD2', 'Planner', 'Pat', 1, @P0, @P1)", false, month.AddYears(-1), month.AddYears(50));
+				PageKit.Open("DriverPlanner");
+				ComboBox drivers = PageKit.Find<ComboBox>("m_cboDriver");
+				for (int i = 0; i < drivers.Items.Count; i++)
+					if (drivers.GetItemText(drivers.Items[i]).Contains("CPD2"))
+						drivers.SelectedIndex = i;
+				PageKit.Click("m_cmdShowEvents");
+				// The page leaves its closed dialogs to the finalizer, which under Mono lays out
+				// their owner after the test has disposed it.
+				dialogs.ForEach(d => d.Dispose());
+			});
+			Assert.DoesNotContain(Error, messages);
+			Assert.NotNull(added);
+			Assert.Equal(Convert.ToInt32(added), Convert.ToInt32(shown));
+			Assert.Equal(added, modified);
+			Assert.Null(PageKit.Scalar("SELECT KF_EVENT_ID FROM KT_DP_EVENTS WHERE KF_DRV_CODE = 9002", false));
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_DP_EVENTS WHERE KF_DRV_CODE = 9002", false);
+			PageKit.Query("DELETE FROM KT_DRIVER WHERE KF_DRV_CODE = 9002", false);
 		}
 	}
 }
