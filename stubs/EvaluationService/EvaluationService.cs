@@ -3,7 +3,6 @@
 // file: for every company of the admin database (reached through the program's own DBConn and registry
 // settings, i.e. through the SQL Server stand-in) it
 //  - reports itself running (the row SP_TISServiceStatus reads),
-//  - marks the files the import wizard flagged for archiving (KF_PROCESS_FLAG A or B) as archived,
 //  - evaluates the files flagged for evaluation (E or B) with the project's parsers: drivers, cards,
 //    vehicles, file details, charts and activities (DCEvaluation, VUEvaluation), and sets the parse,
 //    validation and evaluation states the wizard shows ("Success", or "Failure" when the parsers refuse
@@ -54,7 +53,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				}
 				foreach (string strAccount in arrAccounts)
 				{
-					DBConn.AccountId = strAccount;
+					if (DBConn.AccountId != strAccount)
+						DBConn.AccountId = strAccount;
 					SqlConnection conn = DBConn.GetInstance().GetConnection("CompanyDBSQL", "SQLFlag");
 					// A company database that doesn't open leaves the previous one behind: skip it.
 					if (conn != null && conn.Database.Equals(Globals.GetInstance().CompanyDB, StringComparison.OrdinalIgnoreCase))
@@ -75,9 +75,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 			string strBeat = "UPDATE KT_APP_PARAM_SETTINGS SET KF_PARAM_VALUE = CONVERT(nvarchar(30), GETDATE(), 120) WHERE KF_PARAM_NAME = 'TISServiceStatus'";
 			if (new SqlCommand(strBeat, conn).ExecuteNonQuery() == 0)
 				new SqlCommand("INSERT INTO KT_APP_PARAM_SETTINGS (KF_PARAM_NAME, KF_PARAM_VALUE) VALUES ('TISServiceStatus', CONVERT(nvarchar(30), GETDATE(), 120))", conn).ExecuteNonQuery();
-
-			new SqlCommand("UPDATE KT_DOWNLOAD_FILES SET KF_ARCHIVE_STATUS = 'Success', KF_ARCHIVE_DATE = GETDATE() WHERE KF_PROCESS_FLAG IN ('A', 'B') " +
-				"AND KF_ARCHIVE_STATUS IS NULL AND KF_DOWNLOAD_ID IN (SELECT KF_DOWNLOAD_ID FROM KT_ARCHIVE_DETAIL WHERE KF_ARCHIVE_FILE IS NOT NULL)", conn).ExecuteNonQuery();
 
 			DataTable files = new DataTable();
 			new SqlDataAdapter("SELECT KF_DOWNLOAD_ID, KF_DATA_SOURCE, KF_SITE_CODE, KF_FILE_CREATEDATE FROM KT_DOWNLOAD_FILES " +
@@ -111,7 +108,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				if (iRet == 0)
 				{
 					db.Execute("UPDATE KT_DOWNLOAD_FILES SET KF_PARSE_STATUS = 'Success', KF_VALIDATION_STATUS = 'Success', KF_EVALUATION_STATUS = 'Success', " +
-						"KF_EVALUATION_DATE = GETDATE(), KF_UPDATE_USER = @P1, KF_UPDATE_DATE = GETDATE() WHERE KF_DOWNLOAD_ID = @P0", iDownloadID, EvaluationDB.UPDATE_USER);
+						"KF_IS_RUSSIAN_FILE = ISNULL(KF_IS_RUSSIAN_FILE, 0), KF_EVALUATION_DATE = GETDATE(), KF_UPDATE_USER = @P1, KF_UPDATE_DATE = GETDATE() WHERE KF_DOWNLOAD_ID = @P0", iDownloadID, EvaluationDB.UPDATE_USER);
 					trans.Commit();
 				}
 				else
@@ -127,7 +124,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 			// Refused by the parsers: "Failure" (Parse Failed); a database error: "Error" (Unknown Error).
 			if (iRet != 0)
 			{
-				SqlCommand status = new SqlCommand("UPDATE KT_DOWNLOAD_FILES SET KF_PARSE_STATUS = @P1, KF_UPDATE_USER = @P2, KF_UPDATE_DATE = GETDATE() WHERE KF_DOWNLOAD_ID = @P0", conn);
+				SqlCommand status = new SqlCommand("UPDATE KT_DOWNLOAD_FILES SET KF_PARSE_STATUS = @P1, KF_IS_RUSSIAN_FILE = ISNULL(KF_IS_RUSSIAN_FILE, 0), " +
+					"KF_UPDATE_USER = @P2, KF_UPDATE_DATE = GETDATE() WHERE KF_DOWNLOAD_ID = @P0", conn);
 				status.Parameters.AddWithValue("@P0", iDownloadID);
 				status.Parameters.AddWithValue("@P1", iRet == -1 ? "Failure" : "Error");
 				status.Parameters.AddWithValue("@P2", EvaluationDB.UPDATE_USER);

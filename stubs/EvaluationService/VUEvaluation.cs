@@ -30,6 +30,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 			string strRegNo = (overview.VehicleRegistrationIdentification.vehicleRegistrationNumber.VehicleRegNumber ?? "").Trim();
 			if (strVIN.Length == 0 && strRegNo.Length == 0)
 				return -1;
+			inDB.Execute("UPDATE KT_DOWNLOAD_FILES SET KF_IS_RUSSIAN_FILE = @P1 WHERE KF_DOWNLOAD_ID = @P0", inDB.DownloadID, vuFile.IsRussianFile);
 			int iVehCode = inDB.VehicleOf(strVIN, strRegNo, overview.VehicleRegistrationIdentification.vehicleRegistrationNation.ToString());
 
 			DateTime dtFirst = DateTime.MaxValue, dtLast = DateTime.MinValue;
@@ -44,7 +45,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				"VALUES(@P0,@P1,@P2,@P3,@P4,@P5,@P6,@P7,@P8,(SELECT KF_SITE_CODE FROM KT_VEHICLE WHERE KF_VEH_CODE = @P9),@P10,GETDATE())",
 				inDB.DownloadID, strRegNo, lDownloaded > 0 ? Epoch.AddSeconds(lDownloaded) : dtDownload,
 				vu.ActivityList.Count > 0 ? (object)dtFirst : null, vu.ActivityList.Count > 0 ? (object)dtLast : null,
-				YesNo(vuFile.DataActivities), YesNo(vuFile.EventsFaults), YesNo(vuFile.DetailedSpeed), YesNo(vuFile.TechnicalBlock),
+				YesNo(vu.ActivityList.Count > 0), YesNo(vuFile.LengthOfEventsFaultsBlock > 0), YesNo(vuFile.LengthOfDetailedSpeedBlock > 0),
+				YesNo(vuFile.LengthOfTechnicalBlock > 0),
 				iVehCode, EvaluationDB.UPDATE_USER);
 
 			for (int b = 0; b < vu.ActivityList.Count; b++)

@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Siemens.QUARIREX.Fleet.KISCAN.Common;
+using Xunit;
+
+/// <summary>
+/// Card and VU files (built as ParserTests builds them) transferred (menu TransferData) and imported
+/// with archive and evaluation (menu ImportWizard), then evaluated by one pass of the evaluation
+/// service stand-in (stubs/EvaluationService); what the pages read is read back.
+/// </summary>
+public class EvaluationTests
+{
+	private static readonly DateTime Epoch = new DateTime(1970, 1, 1);
+	private static readonly DateTime Day = new DateTime(2024, 3, 1);
+	private const string VIN = "WDB9634031L654321";
+	private const string VRN = "B-EV 2024";
+	private const string Card1 = "DF00002000000100";
+	private const string Card2 = "DF00002000000200";
+	private const int RestAt0000 = 0x0000;
+	private const int DrivingAt0830 = (3 << 11) | 510;
+	private const int WorkAt1015 = (2 << 11) | 615;
+
+	private static long Secs(DateTime t) { return (long)(t - Epoch).TotalSeconds; }
+
+	private sealed class Bytes
+	{
+		private readonly List<byte> m_Bytes = new List<byte>();
+		public Bytes U8(long v) { m_Bytes.Add((byte)v); return this; }
+		public Bytes U16(long v) { return U8(v >> 8).U8(v); }
+		public Bytes U24(long v) { return U8(v >> 16).U16(v); }
+		public Bytes U32(long v) { return U16(v >> 16).U16(v); }
+		public Bytes Fill(int n, byte b) { for (int i = 0; i < n; i++) m_Bytes.Add(b); return this; }
+		public Bytes Text(string s, int n) { m_Bytes.AddRange(Encoding.ASCII.GetBytes(s.PadRight(n))); return this; }
+		public Bytes EF(int fid, int type, Bytes data) { U16(fid).U8(type).U16(data.m_Bytes.Count); m_Bytes.AddRange(data.m_Bytes); return this; }
+		public byte[] ToArray() { return m_Bytes.ToArray(); }
+	}
+
+	private static byte[] BuildCardFile(string card, string surname, string forename)
+	{
+		Bytes identification = new Bytes().U8(0x0D).Text(card, 16).U8(1).Text("KBA", 35)
+			.U32(Secs(new DateTime(2023, 1, 15))).U32(Secs(new DateTime(2023, 1, 15))).U32(Secs(new DateTime(2028, 1, 14)))
+			.U8(1).Text(surname, 35).U8(1).Text(forename, 35).U8(0x19).U8(0x80).U8(0x05).U8(0x17).Text("de", 2);
+		Bytes activity = new Bytes().U16(0).U16(0).U16(0).U16(18).U32(Secs(Day)).U16(0x0042).U16(350)
+			.U16(RestAt0000).U16(DrivingAt0830).U16(WorkAt1015).Fill(6, 0);
+		return new Bytes().EF(0x0520, 0, identification).EF(0x0520, 1, new Bytes().Fill(128, 0x55))
+			.EF(0x0504, 0, activity).EF(0x0504, 1, new Bytes().Fill(128, 0x66)).ToArray();
+	}
+
+	/// <summary>One day of the vehicle: card 1 inserted in the driver slot from 08:00 to 17:00, 350 km.</summary>
+	private static byte[] BuildVUFile()
+	{
+		return new Bytes().U8(0x76).U8(0x01).Fill(194, 0x11).Fill(194, 0x22)
+			.Text(VIN, 17).U8(0x0D).U8(0x01).Text(VRN, 13)
+			.U32(Secs(Day.AddDays(1).AddHours(10))).U32(Secs(Day)).U32(Secs(Day.AddDays(1))).U8(0x01)
+			.U32(Secs(Day.AddDays(1).AddHours(10))).U8(4).U8(0x0D).Text("DC00000098765400", 16).U8(1).Text("Transport GmbH", 35)
+			.U8(1).Fill(98, 0)
+			.U8(1).U8(0xA0).U32(Secs(Day.AddHours(14))).U8(3).U8(0x0D).Text("DK00000011111100", 16).U32(Secs(Day)).U32(Secs(Day.AddDays(1)))
+			.Fill(128, 0x33)
+			.U8(0x76).U8(0x02).U32(Secs(Day)).U24(123456)
+			.U16(1).U8(1).Text("EINS", 35).U8(1).Text("ERIKA", 35).U8(1).U8(0x0D).Text(Card1, 16)
+			.U32(Secs(new DateTime(2028, 1, 14))).U32(Secs(Day.AddHours(8))).U24(123456).U8(0)
+			.U32(Secs(Day.AddHours(17))).U24(123806).Fill(19, 0).U8(0)
+			.U16(3).U16(RestAt0000).U16(DrivingAt0830).U16(WorkAt1015)
+			.U8(1).U8(1).U8(0x0D).Text(Card1, 16).U32(Secs(Day.AddHours(8))).U8(0).U8(0x0D).U8(0).U24(123456)
+			.U16(1).U32(Secs(Day.AddHours(12))).U8(1)
+			.Fill(128, 0x44).ToArray();
+	}
+
+	/// <summary>
+	/// In a logged-in window: the files, written into a new folder, transferred and imported with archive
+	/// and evaluation, then one pass of the evaluation service (as start.sh lays it out in Bin).
+	/// </summary>
+	private static void TransferImportEvaluate(Dictionary<string, byte[]> files)
+	{
+		string folder = Path.Combine(Path.GetTempPath(), "evaluation-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(folder);
+		foreach (KeyValuePair<string, byte[]> file in files)
+			File.WriteAllBytes(Path.Combine(folder, file.Key), file.Value);
+		// The user's settings for the transfer of VU files (seeded off) and the site lists (seeded
+		// empty, which leaves the wizard's site list empty), as the settings pages set them.
+		Globals.GetInstance().Settings["vuTransDownFIle"] = "True";
+		Globals.GetInstance().Settings["SiteDisplay"] = "Site code order by site code";
+		PageKit.Open("TransferData");
+		PageKit.Set("m_txtReadSource", folder);
+		PageKit.Click("m_cmdSearch");
+		foreach (ListViewItem item in PageKit.Find<ListView>("m_lvwDownloadFiles").Items)
+			item.Checked = true;
+		PageKit.Click("m_cmdSearch");
+		PageKit.Open("ImportWizard");
+		PageKit.Answer = form =>
+		{
+			((RadioButton)form.Controls.Find("m_rdbArchEval", true)[0]).Checked = true;
+			((Button)form.Controls.Find("cmdOk", true)[0]).PerformClick();
+			return true;
+		};
+		foreach (string list in new[] { "cmdDCFileDisplay", "cmdVUFileDisplay" })
+		{
+			PageKit.Invoke(PageKit.Find(list), "OnClick", EventArgs.Empty);
+			foreach (ListViewItem item in PageKit.Find<ListView>("m_lvwFileList").Items)
+				item.Checked = true;
+			PageKit.Click("m_cmdImport");
+		}
+		Directory.Delete(folder, true);
+
+		string exe = Path.Combine(RegistryHandler.ReadValueLM("TISOffice_HOME", RegistryHandler.COMMON_KEY), "Bin", "EvaluationService.exe");
+		Process service = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" once") { UseShellExecute = false });
+		Assert.True(service.WaitForExit(120000), "the evaluation service did not end");
+		Assert.Equal(0, service.ExitCode);
+	}
+
+	private static string[] Rows(DataTable table)
+	{
+		return table.Rows.Cast<DataRow>().Select(r => string.Join(",", r.ItemArray.Select(v => v is DateTime ? ((DateTime)v).ToString("yyyy-MM-dd HH:mm") : Convert.ToString(v)))).ToArray();
+	}
+
+	[Fact]
+	public void ImportedFilesBecomeDriversVehicleAndActivities()
+	{
+		PageKit.Run(() =>
+		{
+			TransferImportEvaluate(new Dictionary<string, byte[]>
+			{
+				{ "EvalCard1.DDD", BuildCardFile(Card1, "EINS", "ERIKA") },
+				{ "EvalCard2.DDD", BuildCardFile(Card2, "ZWEI", "ZORA") },
+				{ "EvalVehicle.DDD", BuildVUFile() },
+			});
+
+			Assert.Equal(new[] { "Success,Success,Success", "Success,Success,Success", "Success,Success,Success" },
+				Rows(PageKit.Query("SELECT KF_PARSE_STATUS, KF_EVALUATION_STATUS, KF_ARCHIVE_STATUS FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME IN ('EvalCard1.DDD', 'EvalCard2.DDD', 'EvalVehicle.DDD')", false)));
+			Assert.Equal(new[] { "EINS,ERIKA,2023-01-15 00:00", "ZWEI,ZORA,2023-01-15 00:00" },
+				Rows(PageKit.Query("SELECT d.KF_SUR_NM, d.KF_FOR_NM, d.KF_HIRING_DT FROM KT_DRIVER d INNER JOIN KT_DRIVER_CARD c ON c.KF_DRV_CODE = d.KF_DRV_CODE WHERE c.KF_DRIVERCARD_NO IN (@P0, @P1) ORDER BY d.KF_SUR_NM", false, Card1, Card2)));
+			Assert.Equal(new[] { VRN + ",D" }, Rows(PageKit.Query("SELECT KF_VEH_REG_NO, KF_REG_COUNTRY FROM KT_VEHICLE WHERE KF_VIN = @P0", false, VIN)));
+			Assert.Equal(new[] { "2024-03-01 00:00,2024-03-01 00:00,EINS" },
+				Rows(PageKit.Query("SELECT KF_FIRSTACTIVITYDATE, KF_LAST_ACTIVITYDATE, KF_SUR_NM FROM KT_DCFILE_DETAIL WHERE KF_DRIVERCARD_NO = @P0", false, Card1)));
+			Assert.Equal(new[] { "2024-03-01 00:00,2024-03-02 10:00,Y" },
+				Rows(PageKit.Query("SELECT KF_FIRST_ACTIVITYDATE, KF_LASTDOWNLOAD_DATE, KF_ACTIVITY_BLOCK FROM KT_VUFILE_DETAIL WHERE KF_VEH_REG_NO = @P0", false, VRN)));
+
+			// The driver's day as the card holds it (rest, driving from 08:30, work from 10:15), with
+			// the vehicle and the kilometres of the VU's card insertion.
+			DataTable chart = PageKit.Query("SELECT a.KF_CHART_CODE, v.KF_VEH_REG_NO, c.KF_DRV_DST, c.KF_TOT_DRIVING FROM KT_CHART_DRIVER_VEHICLE a " +
+				"INNER JOIN KT_DRIVER_CARD d ON d.KF_DRV_CODE = a.KF_DRV_CODE INNER JOIN KT_VEHICLE v ON v.KF_VEH_CODE = a.KF_VEH_CODE " +
+				"INNER JOIN KT_CHART_CENTER c ON c.KF_CHART_CODE = a.KF_CHART_CODE WHERE d.KF_DRIVERCARD_NO = @P0 AND a.KF_CHART_ST_DT = @P1", false, Card1, Day);
+			Assert.Equal(VRN + ",350,105", string.Join(",", Rows(chart)[0].Split(',').Skip(1)));
+			Assert.Equal(new[] { "4,0,510", "1,510,105", "3,615,825" },
+				Rows(PageKit.Query("SELECT KF_ACT_TYPE, KF_ACT_ST_TM, KF_ACT_DUR FROM KT_CHART_ACTIVITY WHERE KF_CHART_CODE = @P0 ORDER BY KF_ACT_ST_TM", false, chart.Rows[0][0])));
+
+			// The driver card archive summary lists both drivers.
+			PageKit.Open("SummaryDC");
+			string shown = string.Join("\n", PageKit.Find<ListView>("m_lvwDCASummary").Items.Cast<ListViewItem>()
+				.Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(t => t.Text))));
+			Assert.Contains("EINS", shown);
+			Assert.Contains("ZWEI", shown);
+		});
+	}
+
+	[Fact]
+	public void DamagedFileIsShownAsParseFailed()
+	{
+		byte[] damaged = BuildCardFile("DF00002000000300", "DREI", "DORA");
+		Array.Resize(ref damaged, damaged.Length - 20);
+		PageKit.Run(() =>
+		{
+			TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalDamaged.DDD", damaged } });
+
+			Assert.Equal("Failure", PageKit.Scalar("SELECT KF_PARSE_STATUS FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME = 'EvalDamaged.DDD'", false));
+			Assert.Null(PageKit.Scalar("SELECT KF_DRV_CODE FROM KT_DRIVER_CARD WHERE KF_DRIVERCARD_NO = 'DF00002000000300'", false));
+			PageKit.Invoke(PageKit.Find("cmdDCFileDisplay"), "OnClick", EventArgs.Empty);
+			ListViewItem row = PageKit.Find<ListView>("m_lvwFileList").Items.Cast<ListViewItem>()
+				.First(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(t => t.Text == "EvalDamaged.DDD"));
+			Assert.Contains("Parse Failed", row.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(t => t.Text));
+		});
+	}
+}
