@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Xunit;
 
@@ -27,6 +28,13 @@ public class EvaluationTests
 	private const int WorkAt1015 = (2 << 11) | 615;
 
 	private static long Secs(DateTime t) { return (long)(t - Epoch).TotalSeconds; }
+
+	public EvaluationTests()
+	{
+		// Each start of the program begins without the connected-user check (Startup); the
+		// login of an earlier test in this process left it on.
+		Globals.GetInstance().checkDBValues = false;
+	}
 
 	private sealed class Bytes
 	{
@@ -130,6 +138,7 @@ public class EvaluationTests
 				{ "EvalCard2.DDD", BuildCardFile(Card2, "ZWEI", "ZORA") },
 				{ "EvalVehicle.DDD", BuildVUFile() },
 			});
+			Assert.Equal(1, new BOImportWizard().GetTISServiceStatus());
 
 			Assert.Equal(new[] { "Success,Success,Success", "Success,Success,Success", "Success,Success,Success" },
 				Rows(PageKit.Query("SELECT KF_PARSE_STATUS, KF_EVALUATION_STATUS, KF_ARCHIVE_STATUS FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME IN ('EvalCard1.DDD', 'EvalCard2.DDD', 'EvalVehicle.DDD')", false)));
