@@ -135,7 +135,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 					(int)(((CActivityMode)arrModes[iLast]).TimeOfChange / 60) + arrDurations[iLast], bFromCard ? 2 : 4,
 					bFromCard ? "Y" : "N", bFromCard ? "N" : "Y", strCardNo, iSlot, m_iDownloadID);
 			}
-			// Activity kinds of KT_CHART_ACTIVITY: 1 driving, 2 available, 3 work, 4 rest.
+			// Activity kinds of KT_CHART_ACTIVITY: 1 driving, 2 available, 3 work, 4 rest. The files hold
+			// no fuel: 0, as the pages read the fuel of every chart as a number.
 			int[] arrType = { 4, 2, 3, 1 };
 			int[] arrTotal = new int[5];
 			bool bDouble = false;
@@ -147,12 +148,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				int iType = arrType[(int)mode.ActivityMode];
 				arrTotal[iType] += arrDurations[i];
 				bDouble |= mode.DrivingStatus == CActivityMode.eDrivingStatus.Double;
-				Execute("INSERT INTO KT_CHART_ACTIVITY(KF_CHART_CODE,KF_ACT_TYPE,KF_ACT_ST_DT,KF_ACT_ST_TM,KF_ACT_DUR,KF_SPLIT_FLAG,KF_SLOT,KF_DRIVING_STATUS,KF_CARD_STATUS) " +
-					"VALUES(@P0,@P1,@P2,@P3,@P4,0,@P5,@P6,@P7)", iChartCode, iType, dtDay, (int)(mode.TimeOfChange / 60), arrDurations[i],
+				Execute("INSERT INTO KT_CHART_ACTIVITY(KF_CHART_CODE,KF_ACT_TYPE,KF_ACT_ST_DT,KF_ACT_ST_TM,KF_ACT_DUR,KF_ACT_FL,KF_SPLIT_FLAG,KF_SLOT,KF_DRIVING_STATUS,KF_CARD_STATUS) " +
+					"VALUES(@P0,@P1,@P2,@P3,@P4,0,0,@P5,@P6,@P7)", iChartCode, iType, dtDay, (int)(mode.TimeOfChange / 60), arrDurations[i],
 					(int)mode.Slot + 1, mode.DrivingStatus.ToString(), mode.DriverCardStatus == CActivityMode.eDriverCardStatus.Inserted ? "Inserted" : "Not inserted");
 			}
-			Execute("INSERT INTO KT_CHART_CENTER(KF_CHART_CODE,KF_TOT_DRIVING,KF_TOT_PASSIVE,KF_TOT_ACTIVE,KF_TOT_RESTING,KF_DBL_USR,KF_ST_ODO,KF_FN_ODO,KF_DRV_DST) " +
-				"VALUES(@P0,@P1,@P2,@P3,@P4,@P5,@P6,@P7,@P8)", iChartCode, arrTotal[1], arrTotal[2], arrTotal[3], arrTotal[4], bDouble, objStartOdo, objEndOdo, objDist);
+			Execute("INSERT INTO KT_CHART_CENTER(KF_CHART_CODE,KF_TOT_DRIVING,KF_TOT_PASSIVE,KF_TOT_ACTIVE,KF_TOT_RESTING,KF_DBL_USR,KF_ST_ODO,KF_FN_ODO,KF_DRV_DST,KF_FL_USD) " +
+				"VALUES(@P0,@P1,@P2,@P3,@P4,@P5,@P6,@P7,@P8,0)", iChartCode, arrTotal[1], arrTotal[2], arrTotal[3], arrTotal[4], bDouble, objStartOdo, objEndOdo, objDist);
 		}
 
 		/// <summary>
