@@ -120,6 +120,9 @@ public class EvaluationTests
 		Process service = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" once") { UseShellExecute = false });
 		Assert.True(service.WaitForExit(120000), "the evaluation service did not end");
 		Assert.Equal(0, service.ExitCode);
+		// A file the running service (start.sh) took first is done when its pass commits.
+		for (int i = 0; i < 60 && Convert.ToInt32(PageKit.Scalar("SELECT COUNT(*) FROM KT_DOWNLOAD_FILES WHERE KF_PARSE_STATUS = 'In Process'", false)) > 0; i++)
+			PageKit.Wait(500);
 	}
 
 	private static string[] Rows(DataTable table)
