@@ -294,6 +294,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 // pass. Otherwise the export runs directly below.
                                 if (iDriverWindow != 0)
                                 {
+                                    if (!HLServiceRunning())
+                                        return;
                                     for (int j1 = 0; j1 < strDriverNumber.Length; j1++)
                                     {
                                         if (strDriverNumber[j1] != null)
@@ -531,7 +533,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                             MessageBox.Show(ResourceHandler.GetValue("DriverReport.selection", Globals.GetInstance().Culture), "TIS-Office", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                     }
-                    else if (strDrvRptType.Equals(ResourceHandler.GetValue("DriverReport.DriverActivitySpecialPeriodProtocol", Globals.GetInstance().Culture)))
+                    else if (strDrvRptType.Equals(ResourceHandler.GetValue("DriverReport.DriverActivitySpecialPeriodProtocol", Globals.GetInstance().Culture))
+                        || strDrvRptType.Equals(ResourceHandler.GetValue("DriverReport.DailyDriverActivitySpecialPeriodSummary", Globals.GetInstance().Culture)))
                     {
                         string dateformat = m_cboDateFormat.Text.ToString();
 
@@ -689,6 +692,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
                                 if (iDriverWindow != 0)
                                 {
+                                    if (!HLServiceRunning())
+                                        return;
                                     for (int j1 = 0; j1 < strDriverNumber.Length; j1++)
                                     {
                                         if (strDriverNumber[j1] != null)
