@@ -56,6 +56,17 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 			return Convert.ToInt32(Scalar("SELECT ISNULL(MAX(" + strColumn + "), 0) + 1 FROM " + strTable));
 		}
 
+		/// <summary>The next value of a code sequence the program draws its own codes from (GetNextVal, as DBGlobals.GetNextValue).</summary>
+		private int NextValue(string strSeqName)
+		{
+			SqlCommand cmd = new SqlCommand("GetNextVal", m_sqlConn, m_sqlTrans);
+			cmd.CommandType = CommandType.StoredProcedure;
+			cmd.Parameters.Add("@seq_name", SqlDbType.VarChar, 20).Value = strSeqName;
+			cmd.Parameters.Add("@retval", SqlDbType.BigInt).Direction = ParameterDirection.Output;
+			cmd.ExecuteNonQuery();
+			return Convert.ToInt32(cmd.Parameters["@retval"].Value);
+		}
+
 		/// <summary>
 		/// The driver of a card number (KT_DRIVER_CARD); a card not known yet gets a new driver of the
 		/// file's site, hired from the card's issue date (else from the day it is first seen), and its
@@ -67,7 +78,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 			object objDrv = Scalar("SELECT MAX(KF_DRV_CODE) FROM KT_DRIVER_CARD WHERE KF_DRIVERCARD_NO = @P0", strCardNo);
 			if (objDrv != null)
 				return Convert.ToInt32(objDrv);
-			int iDrvCode = NextCode("KT_DRIVER", "KF_DRV_CODE");
+			int iDrvCode = NextValue("kf_drv_code");
 			Logger.GetInstance().Log("New driver " + iDrvCode + " for card " + strCardNo, "DriverOfCard", "EvaluationDB");
 			Execute("INSERT INTO KT_DRIVER(KF_DRV_CODE,KF_SUR_NM,KF_FOR_NM,KF_DOB,KF_RM_CD,KF_SITE_CODE,KF_SITE_VALID_FROM,KF_HIRING_DT,KF_UPDATE_USER,KF_UPDATE_DATE) " +
 				"VALUES(@P0,@P1,@P2,@P3,0,ISNULL(@P4,(SELECT MIN(KF_SITE_CODE) FROM KT_SITES)),GETDATE(),ISNULL(@P5,GETDATE()),@P6,GETDATE())",
@@ -88,7 +99,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				objVeh = Scalar("SELECT MAX(KF_VEH_CODE) FROM KT_VEHICLE WHERE KF_VEH_REG_NO = @P0", strRegNo);
 			if (objVeh != null)
 				return Convert.ToInt32(objVeh);
-			int iVehCode = NextCode("KT_VEHICLE", "KF_VEH_CODE");
+			int iVehCode = NextValue("kf_veh_code");
 			Logger.GetInstance().Log("New vehicle " + iVehCode + " for " + strRegNo, "VehicleOf", "EvaluationDB");
 			Execute("INSERT INTO KT_VEHICLE(KF_VEH_CODE,KF_VIN,KF_VEH_REG_NO,KF_REG_COUNTRY,KF_SITE_CODE,KF_SITE_VALID_FROM,KF_UPDATE_USER,KF_UPDATE_DATE) " +
 				"VALUES(@P0,@P1,@P2,@P3,ISNULL(@P4,(SELECT MIN(KF_SITE_CODE) FROM KT_SITES)),GETDATE(),@P5,GETDATE())",

@@ -94,7 +94,7 @@ public class LoginTests
 	public void FleetSummaryOfTheSeededSiteListsADriverWithNoChart()
 	{
 		string sites = null;
-		int rows = -1;
+		int rows = 0;
 		string driver = null;
 		List<string> messages = PageKit.Run(() =>
 		{
@@ -105,9 +105,15 @@ public class LoginTests
 				ComboBox site = (ComboBox)PageKit.Find("m_cboSiteList");
 				sites = site.Items.Count + ":" + site.Text;
 				ListView list = (ListView)PageKit.Find("m_lvwFleetSummary");
-				rows = list.Items.Count;
-				if (rows > 0)
-					driver = list.Items[0].SubItems[1].Text;
+				// Other tests' drivers of the site may stand beside it.
+				foreach (ListViewItem item in list.Items)
+				{
+					if (item.SubItems[1].Text == "Nochart,Nina")
+					{
+						rows++;
+						driver = item.SubItems[1].Text;
+					}
+				}
 			}
 			finally
 			{
