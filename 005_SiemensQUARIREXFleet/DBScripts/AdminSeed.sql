@@ -892,7 +892,7 @@ GO
 /* The company TIS with its company database tisoffice (catalog TISOffice) on this machine's stand-in. */
 /* @TDSPORT@ is filled in by the start script, as in Settings\TISOffice.reg. */
 INSERT INTO KT_ACCOUNT (KF_COMPANY_CODE, KF_ACCOUNT_DESC, KF_ADDRESS_LINE1, KF_ADDRESS_LINE2, KF_POST_CODE, KF_CITY, KF_EMAIL_ID, KF_PHONE_NO, KF_FAX_NO, KF_CONTACT, KF_NO_STORAGE_MONTHS, KF_DB_NAME, KF_DB_SERVER, KF_DB_USER, KF_DB_PASSWORD, KF_UPDATE_USER, KF_UPDATE_DATE, KF_REMIND_AFTER, KF_SOURCE, KF_COUNTRY_CODE, KF_TIMEZONE, KF_TIMEZONE_OFFSET, KF_ADJUST_CLOCK, KF_VU_IFSDAYS, KF_DC_IFSDAYS, KF_SV_IFSDAYS, KF_VU_ARCHIVEMONTHS, KF_DC_ARCHIVEMONTHS, KF_SITE_CODE, KF_ODO_STATUS)
-VALUES ('TIS', 'TIS Office Company', '1 High Street', '', 'AB1 2CD', 'London', '', '', '', 'Administrator', 24, 'tisoffice', '127.0.0.1,@TDSPORT@', 'tisadmin', 'tisadmin', 'ADMIN', GETDATE(), 30, 'S', 'UK', 'GMTStandardTime', '+00:00', 'Y', 90, 90, 90, 24, 24, 1, 0)
+VALUES ('TIS', 'TIS Office Company', '1 High Street', '', 'AB1 2CD', 'London', '', '', '', 'Administrator', 24, 'tisoffice', '127.0.0.1,@TDSPORT@', 'TISOffice', 'tisadmin', 'ADMIN', GETDATE(), 30, 'S', 'UK', 'GMTStandardTime', '+00:00', 'Y', 90, 90, 90, 24, 24, 1, 0)
 GO
 /* The administrator: company TIS, user ADMIN, password ADMIN. KF_PASSWORD holds EncryptionHandler.Encrypt of the */
 /* upper-case password, as Login.cs compares it. */

@@ -18,7 +18,7 @@ namespace SqlServerStandIn
 		{
 			var s = new Settings
 			{
-				User = Environment.GetEnvironmentVariable("SQLSTANDIN_USER") ?? "tisadmin",
+				User = Environment.GetEnvironmentVariable("SQLSTANDIN_USER") ?? "TISOffice",
 				Password = Environment.GetEnvironmentVariable("SQLSTANDIN_PASSWORD") ?? "tisadmin",
 				Trace = Environment.GetEnvironmentVariable("SQLSTANDIN_TRACE") == "1",
 			};

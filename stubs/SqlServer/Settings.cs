@@ -4,7 +4,7 @@ namespace SqlServerStandIn
 	public class Settings
 	{
 		public int Port;
-		public string PgConnection, User = "tisadmin", Password = "tisadmin";
+		public string PgConnection, User = "TISOffice", Password = "tisadmin";
 		public bool Trace;
 	}
 }

@@ -3,11 +3,11 @@
 #   service.sh start <pgport> <tdsport> <rundir>
 #   service.sh stop <rundir>
 #   service.sh script <rundir> <catalog> <file.sql>...
-# Login accepted by the stand-in: $SQLSTANDIN_USER / $SQLSTANDIN_PASSWORD (default tisadmin / tisadmin).
+# Login accepted by the stand-in: $SQLSTANDIN_USER / $SQLSTANDIN_PASSWORD (default TISOffice / tisadmin).
 set -e
 HERE="$(cd "$(dirname "$0")" && pwd)"
 PGBIN=/usr/lib/postgresql/15/bin
-USER_NAME="${SQLSTANDIN_USER:-tisadmin}"
+USER_NAME="${SQLSTANDIN_USER:-TISOffice}"
 USER_PASS="${SQLSTANDIN_PASSWORD:-tisadmin}"
 DLL="$HERE/bin/Release/SqlServerStandIn.dll"
 

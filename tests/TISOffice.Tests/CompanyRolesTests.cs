@@ -39,6 +39,7 @@ public class CompanyRolesTests
 		object account = PageKit.Scalar("SELECT KF_ACCOUNT_ID FROM KT_ACCOUNT WHERE KF_COMPANY_CODE = @P0 AND KF_DB_NAME = @P1 AND KF_VU_IFSDAYS = 90", true, code, db);
 		Assert.NotNull(account);
 		Assert.Equal(1, Convert.ToInt32(PageKit.Scalar("SELECT COUNT(*) FROM master.dbo.sysdatabases WHERE name = @P0", true, db)));
+		bool offered = false;
 		try
 		{
 			// The manager's first password is not in the sources: the test gives it the administrator's.
@@ -54,8 +55,22 @@ public class CompanyRolesTests
 			PageKit.Query("DELETE FROM KT_SESSION_INFO WHERE KF_OPER_CODE IN (SELECT KF_OPER_CODE FROM KT_LOGIN_DETAILS WHERE KF_ACCOUNT_ID = @P0); DELETE FROM KT_LOGIN_DETAILS WHERE KF_ACCOUNT_ID = @P0; DELETE FROM KT_ACCOUNT WHERE KF_ACCOUNT_ID = @P0", true, account);
 			// As deleting the company does: its sites leave the licensed site count.
 			new DBGlobals().UpdateSiteCountOnCompanyDelete(db);
-			PageKit.Query("DROP DATABASE [" + db + "]", true);
+			try
+			{
+				// Free of its company, the database is offered as an existing one to the next company.
+				PageKit.Run(() =>
+				{
+					PageKit.Open("CompanyDetails");
+					PageKit.Click("cmdAdd");
+					offered = PageKit.Find<ComboBox>("cboDBName").Items.Contains(db);
+				});
+			}
+			finally
+			{
+				PageKit.Query("DROP DATABASE [" + db + "]", true);
+			}
 		}
+		Assert.True(offered, db + " is not offered as an existing database");
 	}
 
 	[Fact]
