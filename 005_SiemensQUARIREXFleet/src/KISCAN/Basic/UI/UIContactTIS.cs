@@ -212,9 +212,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 			DataSet dsSite = null;
 
-			this.m_strSiteCode = DBLayer.DBGlobals.FillSiteCombo(cboSiteList, ref dsSite);
+			this.m_strSiteCode = DBLayer.DBGlobals.FillSiteCombo(cboSiteList, ref this.m_SiteDS);
 
-			this.m_SiteDS = dsSite;
+			dsSite = this.m_SiteDS;
 
 			// A null DataSet or null site code means the site combo could not be filled. An error
 			// is shown, but the screen is still set up.
