@@ -16,11 +16,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 		{
 			Logger.GetInstance().Log("Evaluating card file " + inDB.DownloadID, "Evaluate", "DCEvaluation");
 			CDTCODCFile dcFile = new CDTCODCFile();
-			if (dcFile.StructuralParse(arrFile) != CDTCOVUFile.eParseStatus.eValid || dcFile.iPtrEF_Identification == 0)
+			CDTCOVUFile.eParseStatus status = dcFile.StructuralParse(arrFile);
+			inDB.Refusal = "Card file: " + status + (dcFile.iPtrEF_Identification == 0 ? ", no EF_Identification" : "");
+			if (status != CDTCOVUFile.eParseStatus.eValid || dcFile.iPtrEF_Identification == 0)
 				return -1;
 			CTachoCard card = new CTachoCard();
 			card.Extract_EF_Identification(dcFile.iPtrEF_Identification, arrFile);
 			string strCardNo = (card.CardNumber ?? "").Trim();
+			inDB.Refusal = "Card file: no card number";
 			if (strCardNo.Length == 0)
 				return -1;
 			if (dcFile.LengthOfEF_Driver_Activity_Data != 0)

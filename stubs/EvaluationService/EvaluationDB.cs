@@ -17,6 +17,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 		private SqlTransaction m_sqlTrans;
 		private int m_iDownloadID;
 		private object m_objSiteCode;
+		private string m_strRefusal;
 
 		public EvaluationDB(SqlConnection inConn, SqlTransaction inTrans, int inDownloadID, object inSiteCode)
 		{
@@ -29,6 +30,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 		public int DownloadID
 		{
 			get { return m_iDownloadID; }
+		}
+
+		/// <summary>Why the parsers refuse the file (the import message of a parse failure).</summary>
+		public string Refusal
+		{
+			get { return m_strRefusal; }
+			set { m_strRefusal = value; }
 		}
 
 		/// <summary>A command with @P0, @P1, … for the values (null as DBNull).</summary>

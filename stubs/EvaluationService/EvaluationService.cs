@@ -6,7 +6,7 @@
 //  - evaluates the files flagged for evaluation (E or B) with the project's parsers: drivers, cards,
 //    vehicles, file details, charts and activities (DCEvaluation, VUEvaluation), and sets the parse,
 //    validation and evaluation states the wizard shows ("Success", or "Failure" when the parsers refuse
-//    the file).
+//    the file, with the refusal as the file's import message in KT_IMPORT_AUDITLOG).
 // No infringement analysis: that is the hours-of-law service's. Run: EvaluationService.exe [once]
 // (once: one pass and exit; else a pass every five seconds until stopped).
 using System;
@@ -95,12 +95,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				return -2;
 			int iRet;
 			SqlTransaction trans = conn.BeginTransaction();
+			EvaluationDB db = new EvaluationDB(conn, trans, iDownloadID, objSiteCode);
 			try
 			{
-				EvaluationDB db = new EvaluationDB(conn, trans, iDownloadID, objSiteCode);
 				byte[] arrFile = db.Scalar("SELECT KF_ARCHIVE_FILE FROM KT_ARCHIVE_DETAIL WHERE KF_DOWNLOAD_ID = @P0", iDownloadID) as byte[];
 				if (arrFile == null || arrFile.Length == 0)
+				{
+					db.Refusal = "No file data";
 					iRet = -1;
+				}
 				else if (strSource == "DC")
 					iRet = new DCEvaluation().Evaluate(arrFile, db, dtDownload);
 				else
@@ -120,6 +123,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				Logger.GetInstance().Log("Error : " + exp.Message, "Evaluate", "EvaluationService");
 				try { trans.Rollback(); } catch (Exception) { }
 				iRet = exp is SqlException ? -3 : -1;
+				db.Refusal = (db.Refusal == null ? "" : db.Refusal + ": ") + exp.Message;
 			}
 			// Refused by the parsers: "Failure" (Parse Failed); a database error: "Error" (Unknown Error).
 			if (iRet != 0)
@@ -130,6 +134,19 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				status.Parameters.AddWithValue("@P1", iRet == -1 ? "Failure" : "Error");
 				status.Parameters.AddWithValue("@P2", EvaluationDB.UPDATE_USER);
 				status.ExecuteNonQuery();
+				// The import message the wizard's conflict list shows for the file: a parse failure
+				// has the file source's own code (100 card, 200 VU), which CheckConflictType leaves out.
+				if (iRet == -1)
+				{
+					SqlCommand log = new SqlCommand("INSERT INTO KT_IMPORT_AUDITLOG(KF_DOWNLOAD_ID,KF_DATA_SOURCE,KF_MESSAGE_CODE,KF_MESSAGE_DESC,KF_MESSAGE_TYPE,KF_RESOLUTION_EXIST,KF_UPDATE_DATE,KF_UPDATE_USER) " +
+						"VALUES(@P0,@P1,@P2,@P3,'Error','N',GETDATE(),@P4)", conn);
+					log.Parameters.AddWithValue("@P0", iDownloadID);
+					log.Parameters.AddWithValue("@P1", strSource);
+					log.Parameters.AddWithValue("@P2", strSource == "DC" ? 100 : 200);
+					log.Parameters.AddWithValue("@P3", db.Refusal ?? "");
+					log.Parameters.AddWithValue("@P4", EvaluationDB.UPDATE_USER);
+					log.ExecuteNonQuery();
+				}
 			}
 			Logger.GetInstance().Log("File " + iDownloadID + " (" + strSource + "): " + iRet, "Evaluate", "EvaluationService");
 			return iRet;

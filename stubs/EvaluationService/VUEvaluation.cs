@@ -19,7 +19,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 		{
 			Logger.GetInstance().Log("Evaluating VU file " + inDB.DownloadID, "Evaluate", "VUEvaluation");
 			CDTCOVUFile vuFile = new CDTCOVUFile();
-			if (vuFile.StructuralParse(arrFile) != CDTCOVUFile.eParseStatus.eValid || vuFile.LengthOfOverviewBlock == 0)
+			CDTCOVUFile.eParseStatus status = vuFile.StructuralParse(arrFile);
+			inDB.Refusal = "VU file: " + status + (vuFile.LengthOfOverviewBlock == 0 ? ", no overview block" : "");
+			if (status != CDTCOVUFile.eParseStatus.eValid || vuFile.LengthOfOverviewBlock == 0)
 				return -1;
 			CVehicleUnit vu = new CVehicleUnit();
 			vu.Is2ndGenRussianFile = vuFile.Is2ndGenRussianFile;
@@ -28,6 +30,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 			CVUOverviewBlock overview = vu.OverviewBlock;
 			string strVIN = (overview.VehicleIdentificationNumber ?? "").Trim();
 			string strRegNo = (overview.VehicleRegistrationIdentification.vehicleRegistrationNumber.VehicleRegNumber ?? "").Trim();
+			inDB.Refusal = "VU file: no VIN and no registration number";
 			if (strVIN.Length == 0 && strRegNo.Length == 0)
 				return -1;
 			inDB.Execute("UPDATE KT_DOWNLOAD_FILES SET KF_IS_RUSSIAN_FILE = @P1 WHERE KF_DOWNLOAD_ID = @P0", inDB.DownloadID, vuFile.IsRussianFile);

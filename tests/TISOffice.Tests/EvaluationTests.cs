@@ -178,14 +178,41 @@ public class EvaluationTests
 		Array.Resize(ref damaged, damaged.Length - 20);
 		PageKit.Run(() =>
 		{
-			TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalDamaged.DDD", damaged } });
+			TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalDamaged.DDD", damaged }, { "EvalCard4.DDD", BuildCardFile("DF00002000000400", "VIER", "VERA") } });
 
 			Assert.Equal("Failure", PageKit.Scalar("SELECT KF_PARSE_STATUS FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME = 'EvalDamaged.DDD'", false));
 			Assert.Null(PageKit.Scalar("SELECT KF_DRV_CODE FROM KT_DRIVER_CARD WHERE KF_DRIVERCARD_NO = 'DF00002000000300'", false));
+			// The wizard lists evaluated card files too once the user's import settings include them.
+			PageKit.Open("ImportWizardSettings");
+			PageKit.Find<CheckBox>("m_chkIncludSuccess").Checked = true;
+			PageKit.Click("m_cmdOk");
+			PageKit.Open("ImportWizard");
 			PageKit.Invoke(PageKit.Find("cmdDCFileDisplay"), "OnClick", EventArgs.Empty);
-			ListViewItem row = PageKit.Find<ListView>("m_lvwFileList").Items.Cast<ListViewItem>()
-				.First(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(t => t.Text == "EvalDamaged.DDD"));
+			PageKit.Query("UPDATE KT_PARAM_SETTINGS SET KF_PARAM_VALUE = 'False' WHERE KF_PARAM_NAME = 'DCIncludSucc'", false);
+			ListView list = PageKit.Find<ListView>("m_lvwFileList");
+			Func<string, ListViewItem> rowOf = name => list.Items.Cast<ListViewItem>().First(i => i.SubItems[4].Text == name);
+			// The good file's row shows what the card holds; the damaged one is "Parse Failed".
+			Assert.Equal(new[] { "VIER", "VERA", "DF00002000000400" }, rowOf("EvalCard4.DDD").SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Take(3).Select(t => t.Text));
+			ListViewItem row = rowOf("EvalDamaged.DDD");
 			Assert.Contains("Parse Failed", row.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(t => t.Text));
+
+			// A double click on its evaluation status opens the conflict list with the parse failure.
+			string[] shown = null;
+			PageKit.Answer = form =>
+			{
+				shown = form.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>()
+					.Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(t => t.Text))).ToArray();
+				form.DialogResult = DialogResult.Cancel;
+				return true;
+			};
+			row.Selected = true;
+			int x = list.Columns.Cast<ColumnHeader>().Take(8).Sum(c => c.Width) + list.Columns[8].Width / 2;
+			PageKit.Invoke(list, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, row.Bounds.Y + row.Bounds.Height / 2, 0));
+			PageKit.Invoke(list, "OnDoubleClick", EventArgs.Empty);
+			Assert.NotNull(shown);
+			Assert.Single(shown);
+			Assert.StartsWith("DC|100|Card file: ePrematureEndOfFile", shown[0]);
+			Assert.EndsWith("|Error", shown[0]);
 		});
 	}
 }
