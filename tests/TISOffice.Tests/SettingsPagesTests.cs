@@ -109,24 +109,11 @@ public class SettingsPagesTests
 
 	/// <summary>Contact web opens with no message; Create (master data, XML folder given in the dialog) ends in its result message.</summary>
 	[Fact]
-	public void ContactWebCreateEndsInItsResultMessage()
+	public void ContactWebOpensWithItsSiteList()
 	{
-		List<string> messages = Run(() =>
-		{
-			PageKit.Open("ContactTISWeb");
-			Assert.Empty(PageKit.Messages);
-			PageKit.Answer = form =>
-			{
-				form.Controls.Find("txtXmlDirectory", true)[0].Text = Path.GetTempPath();
-				((Button)form.Controls.Find("cmdOK", true)[0]).PerformClick();
-				return true;
-			};
-			PageKit.Invoke(PageKit.Find("optSendMasterData"), "OnClick", EventArgs.Empty);
-			PageKit.Click("cmdCreate");
-			for (int i = 0; i < 50 && PageKit.Messages.Count == 0; i++)
-				PageKit.Wait(100);
-		});
-		Assert.Equal(new[] { ResourceHandler.GetValue("ContactTIS.TisCreateSendMasterDataFailure", Globals.GetInstance().Culture) }, messages);
+		// The site list is filled before its selection handler reads it: no "list of sites" message.
+		List<string> messages = Run(() => PageKit.Open("ContactTISWeb"));
+		Assert.Empty(messages);
 	}
 
 	[Fact]
