@@ -17,67 +17,17 @@ using Xunit;
 /// </summary>
 public class EvaluationTests
 {
-	private static readonly DateTime Epoch = new DateTime(1970, 1, 1);
 	private static readonly DateTime Day = new DateTime(2024, 3, 1);
 	private const string VIN = "WDB9634031L654321";
 	private const string VRN = "B-EV 2024";
 	private const string Card1 = "DF00002000000100";
 	private const string Card2 = "DF00002000000200";
-	private const int RestAt0000 = 0x0000;
-	private const int DrivingAt0830 = (3 << 11) | 510;
-	private const int WorkAt1015 = (2 << 11) | 615;
-
-	private static long Secs(DateTime t) { return (long)(t - Epoch).TotalSeconds; }
 
 	public EvaluationTests()
 	{
 		// Each start of the program begins without the connected-user check (Startup); the
 		// login of an earlier test in this process left it on.
 		Globals.GetInstance().checkDBValues = false;
-	}
-
-	private sealed class Bytes
-	{
-		private readonly List<byte> m_Bytes = new List<byte>();
-		public Bytes U8(long v) { m_Bytes.Add((byte)v); return this; }
-		public Bytes U16(long v) { return U8(v >> 8).U8(v); }
-		public Bytes U24(long v) { return U8(v >> 16).U16(v); }
-		public Bytes U32(long v) { return U16(v >> 16).U16(v); }
-		public Bytes Fill(int n, byte b) { for (int i = 0; i < n; i++) m_Bytes.Add(b); return this; }
-		public Bytes Text(string s, int n) { m_Bytes.AddRange(Encoding.ASCII.GetBytes(s.PadRight(n))); return this; }
-		public Bytes EF(int fid, int type, Bytes data) { U16(fid).U8(type).U16(data.m_Bytes.Count); m_Bytes.AddRange(data.m_Bytes); return this; }
-		public byte[] ToArray() { return m_Bytes.ToArray(); }
-	}
-
-	private static byte[] BuildCardFile(string card, string surname, string forename)
-	{
-		Bytes identification = new Bytes().U8(0x0D).Text(card, 16).U8(1).Text("KBA", 35)
-			.U32(Secs(new DateTime(2023, 1, 15))).U32(Secs(new DateTime(2023, 1, 15))).U32(Secs(new DateTime(2028, 1, 14)))
-			.U8(1).Text(surname, 35).U8(1).Text(forename, 35).U8(0x19).U8(0x80).U8(0x05).U8(0x17).Text("de", 2);
-		Bytes activity = new Bytes().U16(0).U16(0).U16(0).U16(18).U32(Secs(Day)).U16(0x0042).U16(350)
-			.U16(RestAt0000).U16(DrivingAt0830).U16(WorkAt1015).Fill(6, 0);
-		return new Bytes().EF(0x0520, 0, identification).EF(0x0520, 1, new Bytes().Fill(128, 0x55))
-			.EF(0x0504, 0, activity).EF(0x0504, 1, new Bytes().Fill(128, 0x66)).ToArray();
-	}
-
-	/// <summary>One day of the vehicle: card 1 inserted in the driver slot from 08:00 to 17:00, 350 km.</summary>
-	private static byte[] BuildVUFile()
-	{
-		return new Bytes().U8(0x76).U8(0x01).Fill(194, 0x11).Fill(194, 0x22)
-			.Text(VIN, 17).U8(0x0D).U8(0x01).Text(VRN, 13)
-			.U32(Secs(Day.AddDays(1).AddHours(10))).U32(Secs(Day)).U32(Secs(Day.AddDays(1))).U8(0x01)
-			.U32(Secs(Day.AddDays(1).AddHours(10))).U8(4).U8(0x0D).Text("DC00000098765400", 16).U8(1).Text("Transport GmbH", 35)
-			.U8(1).Fill(98, 0)
-			.U8(1).U8(0xA0).U32(Secs(Day.AddHours(14))).U8(3).U8(0x0D).Text("DK00000011111100", 16).U32(Secs(Day)).U32(Secs(Day.AddDays(1)))
-			.Fill(128, 0x33)
-			.U8(0x76).U8(0x02).U32(Secs(Day)).U24(123456)
-			.U16(1).U8(1).Text("EINS", 35).U8(1).Text("ERIKA", 35).U8(1).U8(0x0D).Text(Card1, 16)
-			.U32(Secs(new DateTime(2028, 1, 14))).U32(Secs(Day.AddHours(8))).U24(123456).U8(0)
-			.U32(Secs(Day.AddHours(17))).U24(123806).Fill(19, 0).U8(0)
-			.U16(3).U16(RestAt0000).U16(DrivingAt0830).U16(WorkAt1015)
-			.U8(1).U8(1).U8(0x0D).Text(Card1, 16).U32(Secs(Day.AddHours(8))).U8(0).U8(0x0D).U8(0).U24(123456)
-			.U16(1).U32(Secs(Day.AddHours(12))).U8(1)
-			.Fill(128, 0x44).ToArray();
 	}
 
 	/// <summary>
@@ -137,9 +87,9 @@ public class EvaluationTests
 		{
 			TransferImportEvaluate(new Dictionary<string, byte[]>
 			{
-				{ "EvalCard1.DDD", BuildCardFile(Card1, "EINS", "ERIKA") },
-				{ "EvalCard2.DDD", BuildCardFile(Card2, "ZWEI", "ZORA") },
-				{ "EvalVehicle.DDD", BuildVUFile() },
+				{ "EvalCard1.DDD", DownloadFiles.Card(Card1, "EINS", "ERIKA", Day) },
+				{ "EvalCard2.DDD", DownloadFiles.Card(Card2, "ZWEI", "ZORA", Day) },
+				{ "EvalVehicle.DDD", DownloadFiles.VU(VIN, VRN, "EINS", "ERIKA", Card1, Day) },
 			});
 			Assert.Equal(1, new BOImportWizard().GetTISServiceStatus());
 
@@ -174,11 +124,11 @@ public class EvaluationTests
 	[Fact]
 	public void DamagedFileIsShownAsParseFailed()
 	{
-		byte[] damaged = BuildCardFile("DF00002000000300", "DREI", "DORA");
+		byte[] damaged = DownloadFiles.Card("DF00002000000300", "DREI", "DORA", Day);
 		Array.Resize(ref damaged, damaged.Length - 20);
 		PageKit.Run(() =>
 		{
-			TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalDamaged.DDD", damaged }, { "EvalCard4.DDD", BuildCardFile("DF00002000000400", "VIER", "VERA") } });
+			TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalDamaged.DDD", damaged }, { "EvalCard4.DDD", DownloadFiles.Card("DF00002000000400", "VIER", "VERA", Day) } });
 
 			Assert.Equal("Failure", PageKit.Scalar("SELECT KF_PARSE_STATUS FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME = 'EvalDamaged.DDD'", false));
 			Assert.Null(PageKit.Scalar("SELECT KF_DRV_CODE FROM KT_DRIVER_CARD WHERE KF_DRIVERCARD_NO = 'DF00002000000300'", false));

@@ -17,60 +17,6 @@ public class ImportArchiveTests
 {
 	private const string Card1 = "DF00001234567800";
 	private const string Card2 = "DF00009999999900";
-	private static readonly DateTime Epoch = new DateTime(1970, 1, 1);
-
-	private static long Secs(DateTime t)
-	{
-		return (long)(t - Epoch).TotalSeconds;
-	}
-
-	private sealed class Bytes
-	{
-		private readonly List<byte> m_Bytes = new List<byte>();
-		public Bytes U8(long v) { m_Bytes.Add((byte)v); return this; }
-		public Bytes U16(long v) { return U8(v >> 8).U8(v); }
-		public Bytes U24(long v) { return U8(v >> 16).U16(v); }
-		public Bytes U32(long v) { return U16(v >> 16).U16(v); }
-		public Bytes Fill(int n, byte b) { for (int i = 0; i < n; i++) m_Bytes.Add(b); return this; }
-		public Bytes Text(string s, int n) { m_Bytes.AddRange(Encoding.ASCII.GetBytes(s.PadRight(n))); return this; }
-		public Bytes EF(int fid, int type, Bytes data) { U16(fid).U8(type).U16(data.m_Bytes.Count); m_Bytes.AddRange(data.m_Bytes); return this; }
-		public byte[] ToArray() { return m_Bytes.ToArray(); }
-	}
-
-	private static byte[] CardFile(string card, string surname, DateTime day)
-	{
-		Bytes identification = new Bytes().U8(0x0D).Text(card, 16).U8(1).Text("KBA", 35)
-			.U32(Secs(new DateTime(2023, 1, 15))).U32(Secs(new DateTime(2023, 1, 15))).U32(Secs(new DateTime(2028, 1, 14)))
-			.U8(1).Text(surname, 35).U8(1).Text("MAX", 35)
-			.U8(0x19).U8(0x80).U8(0x05).U8(0x17).Text("de", 2);
-		Bytes activity = new Bytes().U16(0).U16(0).U16(0).U16(18).U32(Secs(day)).U16(0x0042).U16(350)
-			.U16(0x0000).U16((3 << 11) | 510).U16((2 << 11) | 615).Fill(6, 0);
-		return new Bytes()
-			.EF(0x0520, 0, identification).EF(0x0520, 1, new Bytes().Fill(128, 0x55))
-			.EF(0x0504, 0, activity).EF(0x0504, 1, new Bytes().Fill(128, 0x66))
-			.ToArray();
-	}
-
-	private static byte[] VUFile(DateTime day)
-	{
-		return new Bytes()
-			.U8(0x76).U8(0x01).Fill(194, 0x11).Fill(194, 0x22)
-			.Text("WDB9634031L123456", 17).U8(0x0D).U8(0x01).Text("B-TS 1234", 13)
-			.U32(Secs(day.AddDays(1).AddHours(10))).U32(Secs(day)).U32(Secs(day.AddDays(1))).U8(0x01)
-			.U32(Secs(day.AddDays(1).AddHours(10))).U8(4).U8(0x0D).Text("DC00000098765400", 16).U8(0x01).Text("Transport GmbH", 35)
-			.U8(1).Fill(98, 0)
-			.U8(1).U8(0xA0).U32(Secs(day.AddHours(14))).U8(3).U8(0x0D).Text("DK00000011111100", 16)
-			.U32(Secs(day)).U32(Secs(day.AddDays(1))).Fill(128, 0x33)
-			.U8(0x76).U8(0x02).U32(Secs(day)).U24(123456)
-			.U16(1).U8(1).Text("MUSTERMANN", 35).U8(1).Text("MAX", 35).U8(1).U8(0x0D).Text(Card1, 16)
-			.U32(Secs(new DateTime(2028, 1, 14))).U32(Secs(day.AddHours(8))).U24(123456).U8(0)
-			.U32(Secs(day.AddHours(17))).U24(123806).Fill(19, 0).U8(0)
-			.U16(3).U16(0x0000).U16((3 << 11) | 510).U16((2 << 11) | 615)
-			.U8(1).U8(1).U8(0x0D).Text(Card1, 16).U32(Secs(day.AddHours(8))).U8(0).U8(0x0D).U8(0).U24(123456)
-			.U16(1).U32(Secs(day.AddHours(12))).U8(1).Fill(128, 0x44)
-			.ToArray();
-	}
-
 	private static string NewFolder()
 	{
 		string strFolder = Path.Combine(Path.GetTempPath(), "tis-ia-" + Guid.NewGuid().ToString("N"));
@@ -107,10 +53,10 @@ public class ImportArchiveTests
 	public void TwoCardFilesAndAVUFileAreTransferredIntoTheArchive()
 	{
 		string strFolder = NewFolder();
-		byte[] card1 = CardFile(Card1, "MUSTERMANN", new DateTime(2024, 3, 1));
+		byte[] card1 = DownloadFiles.Card(Card1, "MUSTERMANN", "MAX", new DateTime(2024, 3, 1));
 		File.WriteAllBytes(Path.Combine(strFolder, "ia-card1.DDD"), card1);
-		File.WriteAllBytes(Path.Combine(strFolder, "ia-card2.DDD"), CardFile(Card2, "SCHMIDT", new DateTime(2024, 3, 2)));
-		File.WriteAllBytes(Path.Combine(strFolder, "ia-vu.DDD"), VUFile(new DateTime(2024, 3, 1)));
+		File.WriteAllBytes(Path.Combine(strFolder, "ia-card2.DDD"), DownloadFiles.Card(Card2, "SCHMIDT", "MAX", new DateTime(2024, 3, 2)));
+		File.WriteAllBytes(Path.Combine(strFolder, "ia-vu.DDD"), DownloadFiles.VU("WDB9634031L123456", "B-TS 1234", "MUSTERMANN", "MAX", Card1, new DateTime(2024, 3, 1)));
 		try
 		{
 			PageKit.Run(() =>
@@ -191,7 +137,7 @@ public class ImportArchiveTests
 	public void ACardReadThroughTheReaderIsShownInTheViewer()
 	{
 		string strCard = Path.Combine(Path.GetTempPath(), "ia-reader.DDD");
-		File.WriteAllBytes(strCard, CardFile(Card1, "MUSTERMANN", new DateTime(2024, 3, 1)));
+		File.WriteAllBytes(strCard, DownloadFiles.Card(Card1, "MUSTERMANN", "MAX", new DateTime(2024, 3, 1)));
 		Environment.SetEnvironmentVariable("TISOFFICE_CARD_FILE", strCard);
 		string strShown = null;
 		try
@@ -223,7 +169,7 @@ public class ImportArchiveTests
 	public void ARetrievedCardFileIsWrittenBackByteForByte()
 	{
 		string strFolder = NewFolder();
-		byte[] card = CardFile(Card1, "MUSTERMANN", new DateTime(2024, 3, 1));
+		byte[] card = DownloadFiles.Card(Card1, "MUSTERMANN", "MAX", new DateTime(2024, 3, 1));
 		try
 		{
 			List<string> messages = PageKit.Run(() =>
