@@ -19,7 +19,8 @@ dotnet build tests/TISOffice.Tests/TISOffice.Tests.csproj -nologo -v q -clp:NoSu
 [ -f "$RUNNER" ] || fail "xunit runner missing"
 
 log=$(mktemp)
-xvfb-run -a -s "-screen 0 1280x1024x24" mono "$RUNNER" "$OUT/TISOffice.Tests.dll" -noshadow -parallel none 2>&1 | tee "$log"
+# No app domain of the runner's own: Mono can crash unloading one after the last test, before the summary.
+xvfb-run -a -s "-screen 0 1280x1024x24" mono "$RUNNER" "$OUT/TISOffice.Tests.dll" -noshadow -parallel none -appdomains denied 2>&1 | tee "$log"
 ./start.sh stop >/dev/null 2>&1
 line=$(grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" "$log" | tail -1)
 [ -n "$line" ] || fail "no test summary"

@@ -130,7 +130,7 @@ public class CommonTests
 	/// </summary>
 	private static void WithShippedResources(Action check)
 	{
-		string dir = AppDomain.CurrentDomain.BaseDirectory;
+		string dir = Path.GetDirectoryName(typeof(CommonTests).Assembly.Location);
 		while (dir != null && !Directory.Exists(Path.Combine(dir, "005_SiemensQUARIREXFleet")))
 		{
 			dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));

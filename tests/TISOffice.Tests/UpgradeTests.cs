@@ -39,7 +39,7 @@ public class UpgradeTests
 		// The tool runs as the installer starts it: from its own folder, which holds DBScripts.
 		string toolDir = Path.Combine(Path.GetTempPath(), "upgrade" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(toolDir);
-		string bin = AppDomain.CurrentDomain.BaseDirectory;
+		string bin = Path.GetDirectoryName(typeof(UpgradeTests).Assembly.Location);
 		File.Copy(Path.Combine(bin, "UpgradeDatabase.exe"), Path.Combine(toolDir, "UpgradeDatabase.exe"));
 		File.Copy(Path.Combine(bin, "UpgradeDatabase.exe.config"), Path.Combine(toolDir, "UpgradeDatabase.exe.config"));
 		CopyTree(Path.Combine(RepositoryRoot(), "006_UpgradeDatabase", "DBScripts"), Path.Combine(toolDir, "DBScripts"));
@@ -104,7 +104,7 @@ public class UpgradeTests
 
 	private static string RepositoryRoot()
 	{
-		DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+		DirectoryInfo dir = new DirectoryInfo(Path.GetDirectoryName(typeof(UpgradeTests).Assembly.Location));
 		while (!Directory.Exists(Path.Combine(dir.FullName, "006_UpgradeDatabase")))
 		{
 			dir = dir.Parent;
