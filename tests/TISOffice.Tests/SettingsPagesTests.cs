@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
@@ -60,6 +61,72 @@ public class SettingsPagesTests
 				Assert.Equal(i == 0 ? 30 : seeded, PageKit.Find<NumericUpDown>("lstBreakWarning").Value);
 			}
 			Assert.Equal(Convert.ToString(seeded), Setting(7, "ExcessiveDrivingWarningANT"));
+		});
+	}
+
+	/// <summary>Period 1 of the driver reports (on, with its name and times) and a date of the vehicle reports.</summary>
+	[Fact]
+	public void ReportSettingsSaveAndReopen()
+	{
+		Run(() =>
+		{
+			PageKit.Open("ReportSetting");
+			bool vehicleDate = PageKit.Find<CheckBox>("chkActivityDateVR").Checked;
+			for (int i = 0; i < 2; i++)
+			{
+				PageKit.Find<CheckBox>("chkPeriod1").Checked = i == 0;
+				PageKit.Set("txtPeriod1Val", i == 0 ? "Night" : "");
+				PageKit.Set("txtPeriod1From", i == 0 ? "22" : "");
+				PageKit.Set("txtPeriod1To", i == 0 ? "0600" : "");
+				PageKit.Find<CheckBox>("chkActivityDateVR").Checked = i == 0 ? !vehicleDate : vehicleDate;
+				PageKit.Click("cmdOk");
+				PageKit.Open("ReportSetting");
+				Assert.Equal(i == 0, PageKit.Find<CheckBox>("chkPeriod1").Checked);
+				Assert.Equal(i == 0 ? "Night|22:00|06:00" : "||", PageKit.Find("txtPeriod1Val").Text + "|" + PageKit.Find("txtPeriod1From").Text + "|" + PageKit.Find("txtPeriod1To").Text);
+				Assert.Equal(i == 0 ? !vehicleDate : vehicleDate, PageKit.Find<CheckBox>("chkActivityDateVR").Checked);
+			}
+			Assert.Equal("False", Setting(8, "Period1"));
+		});
+	}
+
+	/// <summary>A special period switched on with a time that is no time of day is refused with the program's message, and nothing is saved.</summary>
+	[Fact]
+	public void ReportSettingsRefuseAWrongTime()
+	{
+		List<string> messages = Run(() =>
+		{
+			PageKit.Open("ReportSetting");
+			PageKit.Find<CheckBox>("chkPeriod1").Checked = true;
+			PageKit.Set("txtPeriod1From", "25:00");
+			PageKit.Set("txtPeriod1To", "06:00");
+			PageKit.Click("cmdOk");
+			Assert.Equal("False", Setting(8, "Period1"));
+		});
+		Assert.Equal(new[] { ResourceHandler.GetValue("ReportSetting.TimeVal", Globals.GetInstance().Culture) }, messages);
+	}
+
+	/// <summary>An overview column and the retrieval's delete prompt; the overview leaves out the column switched off.</summary>
+	[Fact]
+	public void DriverCardArchiveSettingsSaveAndReopen()
+	{
+		string column = ResourceHandler.GetValue("Setting.DriverCardNumber", Globals.GetInstance().Culture);
+		Run(() =>
+		{
+			for (int i = 0; i < 2; i++)
+			{
+				PageKit.Open("DriverCardArchiveSettings");
+				if (i == 1)
+				{
+					Assert.False(PageKit.Find<CheckBox>("chkDriverCardNumberOver").Checked);
+					Assert.True(PageKit.Find<CheckBox>("chkPromptForArchiveDeletionRetr").Checked);
+				}
+				PageKit.Find<CheckBox>("chkDriverCardNumberOver").Checked = i == 1;
+				PageKit.Find<CheckBox>("chkPromptForArchiveDeletionRetr").Checked = i == 0;
+				PageKit.Click("cmdOk");
+				PageKit.Open("OverviewDC");
+				Assert.Equal(i == 1, PageKit.Find<ListView>("m_lvwDCAOverview").Columns.Cast<ColumnHeader>().Any(c => c.Text == column));
+			}
+			Assert.Equal("True|False", Setting(19, "DCArchDrvCardNoOver") + "|" + Setting(19, "DCArchPromptForArchDelRetr"));
 		});
 	}
 

@@ -50,6 +50,18 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 			return dbCall.GetDefaultTachographSetting(strUserId, ref dsDefaultValues);
 		}
 
+		public int GetDriverCardArchiveOptions(string strUserId, ref DataSet dsUniqueValues)
+		{
+			DBSettings dbCall = new DBSettings();
+			return dbCall.GetDriverCardArchiveOptions(strUserId, ref dsUniqueValues);
+		}
+
+		public int GetReportSetting(string strUserId, ref DataSet dsUniqueValues)
+		{
+			DBSettings dbCall = new DBSettings();
+			return dbCall.GetReportSetting(strUserId, ref dsUniqueValues);
+		}
+
 		public int GetTachographSetting(string strUserId, ref DataSet dsDefaultValues)
 		{
 			DBSettings dbCall = new DBSettings();
@@ -90,6 +102,48 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 		{
 			DBSettings dbCall = new DBSettings();
 			return dbCall.SaveCompanySetting(strCompanyId, voCompanySetting);
+		}
+
+		public int SaveDriverCardArchiveOptionsOver(string strUserId, VODCArchiveOptions voDCArchiveOptions)
+		{
+			DBSettings dbCall = new DBSettings();
+			return dbCall.SaveDriverCardArchiveOptionsOver(strUserId, voDCArchiveOptions);
+		}
+
+		public int SaveDriverCardArchiveOptionsRetr(string strUserId, VODCArchiveOptions voDCArchiveOptions)
+		{
+			DBSettings dbCall = new DBSettings();
+			return dbCall.SaveDriverCardArchiveOptionsRetr(strUserId, voDCArchiveOptions);
+		}
+
+		public int SaveDriverCardArchiveOptionsSumm(string strUserId, VODCArchiveOptions voDCArchiveOptions)
+		{
+			DBSettings dbCall = new DBSettings();
+			return dbCall.SaveDriverCardArchiveOptionsSumm(strUserId, voDCArchiveOptions);
+		}
+
+		public int SaveReportSettingDR(string strUserID, VOReportSetting voReportSetting)
+		{
+			DBSettings dbCall = new DBSettings();
+			return dbCall.SaveReportSettingDR(strUserID, voReportSetting);
+		}
+
+		public int SaveReportSettingInf(string strUserID, VOReportSetting voReportSetting)
+		{
+			DBSettings dbCall = new DBSettings();
+			return dbCall.SaveReportSettingInf(strUserID, voReportSetting);
+		}
+
+		public int SaveReportSettingQUARIREX(string strUserID, VOReportSetting voReportSetting)
+		{
+			DBSettings dbCall = new DBSettings();
+			return dbCall.SaveReportSettingQUARIREX(strUserID, voReportSetting);
+		}
+
+		public int SaveReportSettingVR(string strUserID, VOReportSetting voReportSetting)
+		{
+			DBSettings dbCall = new DBSettings();
+			return dbCall.SaveReportSettingVR(strUserID, voReportSetting);
 		}
 
 		public int SaveTISWebSetting(string strUserID, VOTISWebSetting voTISSetting)
