@@ -1003,11 +1003,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			if ( lastCntrl != null )
 			{
 				IntPtr hw = lastCntrl.Handle;
-				// A down/up message pair clicks the control, then BM_SETSTATE with 1 sets its
-				// pushed state.
-				int iResult = SendMessageA(hw, WM_LBUTTONDOWN, 0, 0);
-				iResult = SendMessageA(hw, WM_LBUTTONUP, 0, 0);
-				iResult = SendMessageA(hw, BM_SETSTATE, 1, 0);
+				// The control is clicked, then BM_SETSTATE with 1 sets its pushed state.
+				((IButtonControl)lastCntrl).PerformClick();
+				int iResult = SendMessageA(hw, BM_SETSTATE, 1, 0);
 
 				if ( m_ResultListener != null )
 				{
@@ -1135,12 +1133,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         }
 					IntPtr hw = lastCntrl.Handle;
 
-					// this posts a button click message
-					int iResult = SendMessageA(hw, WM_LBUTTONDOWN, 0, 0);
-					iResult = SendMessageA(hw, WM_LBUTTONUP, 0, 0);
+					// this clicks the button
+					((IButtonControl)lastCntrl).PerformClick();
 					// and sets the state to not clicked
 					// this is done to ensure that the button does not appear stuck
-					iResult = SendMessageA(hw, BM_SETSTATE, 1, 0);
+					int iResult = SendMessageA(hw, BM_SETSTATE, 1, 0);
 
 					// this calls the validate code
 					if ( m_ResultListener != null )
@@ -2490,12 +2487,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{
 				IntPtr hw = lastCntrl.Handle;
 
-				// this posts a button click message
-				int iResult = SendMessageA(hw, WM_LBUTTONDOWN, 0, 0);
-				iResult = SendMessageA(hw, WM_LBUTTONUP, 0, 0);
+				// this clicks the button
+				((IButtonControl)lastCntrl).PerformClick();
 				// and sets the state to not clicked
 				// this is done to ensure that the button does not appear stuck
-				iResult = SendMessageA(hw, BM_SETSTATE, 1, 0);
+				int iResult = SendMessageA(hw, BM_SETSTATE, 1, 0);
 
 				// this calls the validate code
 				if ( m_ResultListener != null )
