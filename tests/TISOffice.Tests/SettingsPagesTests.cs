@@ -151,6 +151,25 @@ public class SettingsPagesTests
 	}
 
 	[Fact]
+	public void LeavingASettingsPageWithChangesSavesThemWhenTheUserSaysYes()
+	{
+		Run(() =>
+		{
+			PageKit.Reply = text => "Yes";
+			PageKit.Open("VehicleUnitArchiveSettings");
+			bool seeded = PageKit.Find<CheckBox>("chkFileSizeSumm").Checked;
+			for (int i = 0; i < 2; i++)
+			{
+				PageKit.Find<CheckBox>("chkFileSizeSumm").Checked = i == 0 ? !seeded : seeded;
+				PageKit.Open("Drivers");
+				Assert.Equal(Convert.ToString(i == 0 ? !seeded : seeded), Setting(20, "VUArchFileSizeSumm"));
+				PageKit.Open("VehicleUnitArchiveSettings");
+			}
+			Assert.Contains(PageKit.Messages, m => m.StartsWith("Your changes have not been saved"));
+		});
+	}
+
+	[Fact]
 	public void ContactTISWebSettingsSaveAndReopen()
 	{
 		Run(() =>
