@@ -54,6 +54,8 @@ layout() {
 	awk -F= '!/^#/ && NF && !seen[$1]++' "$ROOT/005_SiemensQUARIREXFleet/Resources/TISOffice.txt" \
 		"$ROOT/002_GenerateXMLStream/Resources/FileViewer.txt" > "$RUN/TISOffice.txt" &&
 	resgen "$RUN/TISOffice.txt" "$HOME_DIR/Resources/TISOffice.resources" >/dev/null || return 1
+	# English's language file (KT_LANGUAGE, LanguageFileName.<file code>.resources) is the same text.
+	cp -f "$HOME_DIR/Resources/TISOffice.resources" "$HOME_DIR/Resources/TISOffice.en-GB.resources"
 	[ -d "$ROOT/005_SiemensQUARIREXFleet/DBScripts" ] && cp -rf "$ROOT/005_SiemensQUARIREXFleet/DBScripts" "$HOME_DIR/"
 	# The folders the settings and the code name: TempPath, the file viewer's XML, the default export,
 	# import, retrieval and download folders; INF holds the fleet-data import's column layouts.
@@ -142,7 +144,7 @@ services() {
 		# create.list: one line "CATALOG FILE.sql" per script, in order.
 		while read -r cat file; do
 			[ -n "$cat" ] || continue
-			sed "s/@TDSPORT@/$TDSPORT/g" "$scripts/$file" > "$SVC_RUN/script.sql" &&
+			sed "s/@TDSPORT@/$TDSPORT/g; s#@TISOFFICE_HOME@#$HOME_DIR#g" "$scripts/$file" > "$SVC_RUN/script.sql" &&
 			"$svc" script "$SVC_RUN" "$cat" "$SVC_RUN/script.sql" || return 1
 		done < "$scripts/create.list"
 		touch "$SVC_RUN/databases.created"

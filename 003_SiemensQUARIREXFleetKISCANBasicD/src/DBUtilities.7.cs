@@ -896,7 +896,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
         /// <summary>
         /// Inserts the rows of the "Import" table (row 0 is the file's header) into strTable; the
         /// columns are named by arFields in file order; dates are read as the program writes them
-        /// (current culture). The key column gets the next free code unless the file gives it. A row the database refuses is added to strRejMsg with the
+        /// (current culture). The key column gets the next code of its sequence (as the Add pages draw theirs) unless the file gives it. A row the database refuses is added to strRejMsg with the
         /// reason and counted in iRejected. Returns 0, or -1 when the import could not run.
         /// </summary>
         private int ImportRows(string strTable, string strKeyColumn, DataSet dsFile, string[] arFields, ref string strRejMsg, ref int iRejected, string strMethod)
@@ -921,11 +921,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 if (!bKeyGiven)
                 {
                     strColumns += strKeyColumn + ",";
-                    strValues += "isnull(max(" + strKeyColumn + "),0)+1,";
+                    strValues += "@Key,";
                 }
                 DataTable dtColumns = new DataTable();
                 new SqlDataAdapter("SELECT * FROM " + strTable + " WHERE 1 = 0", Conn).Fill(dtColumns);
-                string strQuery = "INSERT INTO " + strTable + " (" + strColumns + "KF_UPDATE_USER,KF_UPDATE_DATE) SELECT " + strValues + "@UpdateUser,getdate() FROM " + strTable;
+                string strQuery = "INSERT INTO " + strTable + " (" + strColumns + "KF_UPDATE_USER,KF_UPDATE_DATE) VALUES (" + strValues + "@UpdateUser,getdate())";
                 Logger.GetInstance().Log("Query = " + strQuery, strMethod, "DBUtilities");
                 for (int iRow = 1; iRow < dtImport.Rows.Count; iRow++)
                 {
@@ -942,6 +942,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                                 : dcTarget != null && dcTarget.DataType == typeof(DateTime) ? (object)Convert.ToDateTime(strValue) : strValue);
                         }
                         objCommand.Parameters.AddWithValue("@UpdateUser", Globals.UserCode);
+                        if (!bKeyGiven)
+                        {
+                            int iCode = 0;
+                            new DBGlobals().GetNextValue(strKeyColumn, ref iCode);
+                            objCommand.Parameters.AddWithValue("@Key", iCode);
+                        }
                         objCommand.ExecuteNonQuery();
                     }
                     catch (Exception sqlExc)

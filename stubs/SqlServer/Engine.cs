@@ -1050,20 +1050,23 @@ namespace SqlServerStandIn
 
 		static readonly HashSet<string> Aggregates = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "COUNT", "COUNT_BIG", "SUM", "MIN", "MAX", "AVG", "STRING_AGG" };
 
-		// SQL Server returns the rows of a SELECT without ORDER BY in the order of the table's clustered primary key;
-		// PostgreSQL in physical order (an updated row moves to the end). A plain SELECT over a table with a primary
-		// key gets "ORDER BY" that key (of the first table in FROM); one with its own ORDER BY, a set operation,
-		// DISTINCT, grouping, aggregates or INTO stays as it is.
+		// SQL Server returns the rows of a SELECT without ORDER BY in the order of the table's clustered primary key,
+		// and the ties of an ORDER BY in that order too; PostgreSQL in physical order (an updated row moves to the end).
+		// A plain SELECT over a table with a primary key gets "ORDER BY" that key (of the first table in FROM), one
+		// with its own ORDER BY gets the key after its own terms; a set operation, DISTINCT, grouping, aggregates or
+		// INTO stays as it is.
 		List<Token> KeyOrder(List<Token> t)
 		{
 			if (!t[0].Is("SELECT")) return t;
 			int depth = 0, from = -1, end = t.Count;
+			bool ordered = false;
 			for (int i = 1; i < t.Count; i++)
 			{
 				if (t[i].IsOp("(")) depth++;
 				else if (t[i].IsOp(")")) depth--;
-				else if (depth == 0 && (t[i].Is("ORDER") || t[i].Is("UNION") || t[i].Is("EXCEPT") || t[i].Is("INTERSECT") || t[i].Is("GROUP")
+				else if (depth == 0 && (t[i].Is("UNION") || t[i].Is("EXCEPT") || t[i].Is("INTERSECT") || t[i].Is("GROUP")
 					|| t[i].Is("HAVING") || t[i].Is("INTO") || t[i].Is("DISTINCT") || t[i].Is("FOR"))) return t;
+				else if (depth == 0 && t[i].Is("ORDER")) ordered = true;
 				else if (depth == 0 && t[i].Is("FROM") && from < 0) from = i;
 				else if (depth == 0 && t[i].Is("OPTION") && end == t.Count) end = i;
 				if (from < 0 && t[i].Kind == TokKind.Word && Aggregates.Contains(t[i].Text) && i + 1 < t.Count && t[i + 1].IsOp("(")) return t;
@@ -1105,8 +1108,13 @@ namespace SqlServerStandIn
 			}
 			if (order.Count == 0) return t;
 			var res = t.GetRange(0, end);
-			res.Add(new Token(TokKind.Word, "ORDER"));
-			res.Add(new Token(TokKind.Word, "BY"));
+			if (!ordered)
+			{
+				res.Add(new Token(TokKind.Word, "ORDER"));
+				res.Add(new Token(TokKind.Word, "BY"));
+			}
+			else
+				res.Add(new Token(TokKind.Op, ","));
 			res.AddRange(order);
 			res.AddRange(t.GetRange(end, t.Count - end));
 			return res;

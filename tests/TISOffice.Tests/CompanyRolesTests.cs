@@ -81,13 +81,17 @@ public class CompanyRolesTests
 			PageKit.Open("CompanyUtilities");
 			Assert.Equal("TIS", PageKit.Find("txtCompanyCode").Text);
 			Assert.Equal("90", PageKit.Find("txtIFSVUFile").Text);
+			Assert.Equal("Head Office", PageKit.Find("cboDefaultSite").Text);
 			PageKit.Set("txtCity", "York");
 			PageKit.Click("cmdOK");
+			// Saved as shown: leaving the page asks nothing.
+			PageKit.Open("Drivers");
 		});
 		try
 		{
 			Assert.Equal(new[] { Text("UtilityCompany.CompanyDetailSaveSuccess") }, messages.ToArray());
 			Assert.Equal("York", PageKit.Scalar("SELECT KF_CITY FROM KT_ACCOUNT WHERE KF_COMPANY_CODE = 'TIS'", true));
+			Assert.Equal(1, Convert.ToInt32(PageKit.Scalar("SELECT KF_SITE_CODE FROM KT_ACCOUNT WHERE KF_COMPANY_CODE = 'TIS'", true)));
 		}
 		finally
 		{
@@ -103,8 +107,10 @@ public class CompanyRolesTests
 			PageKit.Open("CompanyDetails");
 			ClickRow("dbgrdCompanyList", 0);
 			PageKit.Click("cmdModify");
+			Assert.Equal("Head Office", PageKit.Find("cboDefaultSite").Text);
 			PageKit.Set("txtContact", "Someone");
 			PageKit.Click("cmdSave");
+			Assert.Equal(1, Convert.ToInt32(PageKit.Scalar("SELECT KF_SITE_CODE FROM KT_ACCOUNT WHERE KF_COMPANY_CODE = 'TIS'", true)));
 			PageKit.Click("cmdModify");
 			PageKit.Query("UPDATE KT_ACCOUNT SET KF_UPDATE_DATE = DATEADD(day, -1, KF_UPDATE_DATE) WHERE KF_COMPANY_CODE = 'TIS'", true);
 			PageKit.Set("txtContact", "Someone else");

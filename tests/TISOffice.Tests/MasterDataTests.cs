@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Xunit;
@@ -192,6 +194,49 @@ public class MasterDataTests
 		{
 			foreach (string table in new[] { "KT_VEHICLE_EQUIPMENT", "KT_VEHICLE_TCO_DETAILS", "KT_VEHICLE" })
 				PageKit.Query("DELETE FROM " + table + " WHERE KF_VEH_CODE IN (SELECT KF_VEH_CODE FROM KT_VEHICLE WHERE KF_VEH_REG_NO IN ('MDV1', 'MDV2'))", false);
+		}
+	}
+
+	/// <summary>Import fleet data and the driver page's Add draw their codes from the same sequence.</summary>
+	[Fact]
+	public void AnImportedDriverTakesTheNextCodeAndAnAddAfterItSaves()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "md-import");
+		Directory.CreateDirectory(dir);
+		try
+		{
+			List<string> messages = PageKit.Run(() =>
+			{
+				string sep = Convert.ToString(Globals.GetInstance().Settings["FieldSeperator"]);
+				string[] driver = Enumerable.Repeat("", 25).ToArray();
+				driver[0] = "MDIMP";
+				driver[2] = "Ivy";
+				driver[3] = "Imported";
+				driver[5] = "Head Office";
+				File.WriteAllLines(Path.Combine(dir, T("UtilityImport.imFileDr")), new[] { string.Join(sep, Enumerable.Repeat("F", 25)), string.Join(sep, driver) });
+				string sequence = "SELECT KF_SEQ_VALUE FROM KT_SEQUENCE WHERE KF_SEQ_NAME = 'KF_DRV_CODE'";
+				int last = Convert.ToInt32(PageKit.Scalar(sequence, false));
+				PageKit.Open("ImportFleetData");
+				PageKit.Find<CheckBox>("m_chkImpotrSt").Checked = PageKit.Find<CheckBox>("m_chkImpotrVh").Checked = false;
+				PageKit.Find<CheckBox>("m_chkImpotrDr").Checked = true;
+				PageKit.Set("m_txtFilePath", dir);
+				PageKit.Click("m_cmdImport");
+				Assert.Equal(last + 1, Convert.ToInt32(PageKit.Scalar("SELECT KF_DRV_CODE FROM KT_DRIVER WHERE KF_DRV_ID_NO = 'MDIMP'", false)));
+				Assert.Equal(last + 1, Convert.ToInt32(PageKit.Scalar(sequence, false)));
+				PageKit.Open("Drivers");
+				PageKit.Click("cmdAdd");
+				PageKit.Set("txtDriverCode", "MDADD");
+				PageKit.Set("txtSurname", "Added");
+				PageKit.Set("txtForename", "Later");
+				PageKit.Click("cmdSave");
+			});
+			Assert.Equal(new[] { T("UtilityImport.ImportFinished"), T("DriverDetails.SaveSuccess") }, messages);
+			Assert.NotNull(PageKit.Scalar("SELECT KF_DRV_CODE FROM KT_DRIVER WHERE KF_DRV_ID_NO = 'MDADD'", false));
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_DRIVER WHERE KF_DRV_ID_NO IN ('MDIMP', 'MDADD')", false);
+			Directory.Delete(dir, true);
 		}
 	}
 

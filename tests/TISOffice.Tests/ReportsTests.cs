@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -179,6 +180,48 @@ public class ReportsTests : IDisposable
 			Assert.Equal("A", Convert.ToString(work["Act"]));
 			Assert.Equal(60, Convert.ToInt32(work["AT"]));
 			Assert.Equal("P", Convert.ToString(rows.Select("ST = '11:00'")[0]["Act"]));
+		});
+	}
+
+	/// <summary>The driver report's CSV of the listed drivers, saved where the save dialog is told; its lines.</summary>
+	private static string[] DriverCsv(string report, params string[] ids)
+	{
+		string file = Path.Combine(Path.GetTempPath(), "reports-test.csv");
+		File.Delete(file);
+		PageKit.Answer = form =>
+		{
+			PageKit.All(form).OfType<ComboBox>().Last(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+			PageKit.All(form).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
+			return true;
+		};
+		PageKit.Open("DriverReports");
+		Preview("m_lvwDriverList", "m_cboDriverReportType", report, "m_cmdGenerateCSV", 3, ids);
+		Assert.Contains(Text("DriverReport.CSVSuccessful"), PageKit.Messages);
+		return File.ReadAllLines(file);
+	}
+
+	[Fact]
+	public void DriverActivityProtocolCsvWritesADayALine()
+	{
+		PageKit.Run(() =>
+		{
+			Charts();
+			string[] days = DriverCsv("DriverReport.DriverActivityProtocol", "9101", "9102").Where(l => l.Contains(",RPT-D")).ToArray();
+			Assert.Equal(6, days.Length);
+			// reference, name, start and end, shift and driving, ..., distance and average speed
+			Assert.All(days, l => Assert.Matches(",RPT-D[12],(Ash|Birch) Rpt,06:00,18:00,12:00,09:00,.*,400,44,$", l));
+		});
+	}
+
+	[Fact]
+	public void DailyDriverActivityProtocolCsvHoldsEveryTickedDriver()
+	{
+		PageKit.Run(() =>
+		{
+			Charts();
+			string[] lines = DriverCsv("DriverReport.DailyDriverActivityProtocol", "9101", "9102");
+			Assert.Equal(18, lines.Count(l => l.Contains(",Ash Rpt,")));
+			Assert.Equal(18, lines.Count(l => l.Contains(",Birch Rpt,")));
 		});
 	}
 

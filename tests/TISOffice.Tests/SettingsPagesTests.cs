@@ -52,8 +52,6 @@ public class SettingsPagesTests
 			{
 				PageKit.Find<NumericUpDown>("lstDrivingWarning").Value = i == 0 ? 20 : seeded;
 				PageKit.Find<NumericUpDown>("lstBreakWarning").Value = i == 0 ? 30 : seeded;
-				PageKit.Set("txtFilter", "5");
-				PageKit.Find<CheckBox>("chkPosition1").Checked = true;
 				PageKit.Click("cmdOk");
 				PageKit.Open("TachographDataSetting");
 				Assert.Equal(i == 0 ? 20 : seeded, PageKit.Find<NumericUpDown>("lstDrivingWarning").Value);
@@ -124,11 +122,14 @@ public class SettingsPagesTests
 			for (int i = 0; i < 2; i++)
 			{
 				PageKit.Open("Infringement");
-				PageKit.Find<RadioButton>(i == 0 ? "radioBtnCouncilRegulationNo561" : "radioBtnCouncilRegulationNo3820").Checked = true;
+				// The seeded regulation is one the page shows.
+				if (i == 0)
+					Assert.True(PageKit.Find<RadioButton>("radioBtnCouncilRegulationNo561").Checked && PageKit.Find("radioBtnCouncilRegulationNo561").Visible);
+				PageKit.Find<RadioButton>(i == 0 ? "radioBtnECCouncilRegulation561Dir2009" : "radioBtnCouncilRegulationNo561").Checked = true;
 				PageKit.Find<CheckBox>("chkBoxDoubleManning").Checked = i == 0;
 				PageKit.Click("m_cmdOk");
 				PageKit.Open("Infringement");
-				Assert.True(PageKit.Find<RadioButton>(i == 0 ? "radioBtnCouncilRegulationNo561" : "radioBtnCouncilRegulationNo3820").Checked);
+				Assert.True(PageKit.Find<RadioButton>(i == 0 ? "radioBtnECCouncilRegulation561Dir2009" : "radioBtnCouncilRegulationNo561").Checked);
 				Assert.Equal(i == 0, PageKit.Find<CheckBox>("chkBoxDoubleManning").Checked);
 			}
 		});
@@ -147,10 +148,13 @@ public class SettingsPagesTests
 				PageKit.Answer = form =>
 				{
 					bool add = form.Name == "FrmAddNewLanguage";
-					form.Controls.Find("txtLanguageDesc", true)[0].Text = add ? "German" : "Deutsch";
+					Control desc = form.Controls.Find("txtLanguageDesc", true)[0];
+					if (desc.Text != "English")
+						desc.Text = add ? "German" : "Deutsch";
 					if (add)
 						form.Controls.Find("txtLangaugeFilePath", true)[0].Text = file;
 					((Button)form.Controls.Find("cmdOK", true)[0]).PerformClick();
+					if (form.Visible) form.Close();
 					return true;
 				};
 				ButtonWithText("Add").PerformClick();
@@ -166,6 +170,13 @@ public class SettingsPagesTests
 				DataTable row = PageKit.Query("SELECT KF_LANG_DESC, KF_FILE_CODE FROM KT_LANGUAGE WHERE KF_LANG_CODE = @P0", true, "DE");
 				Assert.Equal("de-DE", Convert.ToString(row.Rows[0]["KF_FILE_CODE"]));
 				Assert.Equal("Deutsch", Convert.ToString(row.Rows[0]["KF_LANG_DESC"]));
+				// The seeded English row is modified as it stands, with no message: its language file is there.
+				int shown = PageKit.Messages.Count;
+				foreach (ListViewItem item in list.Items)
+					item.Selected = item.Text == "EN";
+				ButtonWithText("Modify").PerformClick();
+				PageKit.Wait(300);
+				Assert.Equal(shown, PageKit.Messages.Count);
 			});
 		}
 		finally

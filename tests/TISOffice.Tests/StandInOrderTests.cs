@@ -54,17 +54,19 @@ public class StandInOrderTests
 		Assert.DoesNotContain(messages, m => m.Contains("another user"));
 	}
 
-	/// <summary>An updated row keeps its place in key order; a statement's own ORDER BY stays.</summary>
+	/// <summary>An updated row keeps its place in key order, also among the ties of an ORDER BY; a statement's own ORDER BY stays.</summary>
 	[Fact]
 	public void RowsComeInKeyOrderAfterAnUpdate()
 	{
 		PageKit.Query("UPDATE KT_MODULE_FEATURES SET KF_ORDER = KF_ORDER WHERE KF_MODULE_ID = 1 AND KF_FEATURE_CODE = (SELECT MIN(KF_FEATURE_CODE) FROM KT_MODULE_FEATURES WHERE KF_MODULE_ID = 1)", true);
 		DataTable plain = PageKit.Query("SELECT f.KF_FEATURE_CODE FROM KT_MODULE_FEATURES f WHERE f.KF_MODULE_ID = @P0", true, 1);
 		DataTable own = PageKit.Query("SELECT KF_FEATURE_CODE FROM KT_MODULE_FEATURES WHERE KF_MODULE_ID = @P0 ORDER BY KF_FEATURE_CODE DESC", true, 1);
+		DataTable ties = PageKit.Query("SELECT KF_FEATURE_CODE FROM KT_MODULE_FEATURES WHERE KF_MODULE_ID = @P0 ORDER BY KF_MODULE_ID", true, 1);
 		Assert.True(plain.Rows.Count > 2);
 		for (int i = 1; i < plain.Rows.Count; i++)
 		{
 			Assert.True(Convert.ToInt32(plain.Rows[i - 1][0]) < Convert.ToInt32(plain.Rows[i][0]));
+			Assert.True(Convert.ToInt32(ties.Rows[i - 1][0]) < Convert.ToInt32(ties.Rows[i][0]));
 			Assert.True(Convert.ToInt32(own.Rows[i - 1][0]) > Convert.ToInt32(own.Rows[i][0]));
 		}
 	}

@@ -152,6 +152,57 @@ public class UserPagesTests
 		Assert.Equal("A", Convert.ToString(Scalar("SELECT KF_OPER_STATUS FROM KT_LOGIN_DETAILS WHERE KF_USER_CODE = @Code", code)));
 	}
 
+	/// <summary>A mouse click on the row of the user list's grid (as Mono's DataGrid takes it).</summary>
+	private static void ClickUser(string code)
+	{
+		DataGrid grid = PageKit.Find<DataGrid>("dbgrdUserList");
+		DataView users = PageKit.GridRows(grid);
+		int row = 0;
+		while (Convert.ToString(users[row]["UserCode"]) != code)
+			row++;
+		System.Drawing.Rectangle cell = grid.GetCellBounds(row, 0);
+		MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + cell.Height / 2, 0);
+		PageKit.Invoke(grid, "OnMouseDown", click);
+		PageKit.Invoke(grid, "OnMouseUp", click);
+	}
+
+	[Fact]
+	public void AfterADeleteTheNextDeleteTakesTheClickedUser()
+	{
+		string code = "D" + DateTime.Now.Ticks % 100000;
+		try
+		{
+			List<string> messages = PageKit.Run(() =>
+			{
+				PageKit.Open("Users");
+				foreach (string user in new[] { code + "A", code + "B" })
+				{
+					PageKit.Click("cmdAdd");
+					PageKit.Set("txtUserCode", user);
+					PageKit.Set("txtUserName", user);
+					PageKit.Set("txtPassword", "secret");
+					PageKit.Set("txtConfirmPassword", "secret");
+					PageKit.Find<ComboBox>("cboRole").SelectedIndex = 0;
+					PageKit.Find<ComboBox>("cboLanguage").SelectedIndex = 0;
+					PageKit.Click("cmdSave");
+				}
+				PageKit.Open("Users");
+				PageKit.Reply = text => "Yes";
+				ClickUser(code + "B");
+				PageKit.Click("cmdDelete");
+				ClickUser("ADMIN");
+				PageKit.Click("cmdDelete");
+			});
+			Assert.Equal(ResourceHandler.GetValue("UserList.DefaultUser", Globals.GetInstance().Culture), messages[messages.Count - 1]);
+			Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM KT_LOGIN_DETAILS WHERE KF_USER_CODE = @Code", code + "B")));
+			Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM KT_LOGIN_DETAILS WHERE KF_USER_CODE = @Code", code + "A")));
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_LOGIN_DETAILS WHERE KF_USER_CODE LIKE @P0", true, code + "%");
+		}
+	}
+
 	[Fact]
 	public void AUserIsRefusedWhenTheConfirmationDiffersOrTheCodeIsTaken()
 	{

@@ -47,7 +47,7 @@ CREATE TABLE KT_CHART_ACTIVITY (
 	KF_ACT_DST float NULL,
 	KF_ACT_FL float NULL,
 	KF_SPLIT_FLAG int NULL,
-	KF_SLOT int NULL,
+	KF_SLOT nvarchar(255) NULL,
 	KF_DRIVING_STATUS nvarchar(255) NULL,
 	KF_CARD_STATUS nvarchar(255) NULL
 )
@@ -587,7 +587,7 @@ CREATE TABLE KT_OFFENDCHART_ACTIVITY (
 	KF_CARD_STATUS nvarchar(255) NULL,
 	KF_CHART_CODE int NULL,
 	KF_DRIVING_STATUS nvarchar(255) NULL,
-	KF_SLOT int NULL,
+	KF_SLOT nvarchar(255) NULL,
 	KF_SPLIT_FLAG int NULL
 )
 GO
@@ -1332,12 +1332,13 @@ GO
 
 /* Minutes of a chart's activities on one day. Activity letters: D driving (type 1), */
 /* P available/passive (2), A work/active (3), R rest (4). Mode 1: the given letter, */
-/* mode 2: driving, work and available together, mode 3: the whole shift. */
+/* mode 2: driving, work and available together, mode 3: the whole shift. As hh:mm text, which */
+/* the driver activity protocol's CSV writes as it is and reads the driving time from. */
 CREATE FUNCTION dbo.GetActDuration(@ActDate datetime, @ChartCode int, @Act varchar(1), @Mode int)
-RETURNS int
+RETURNS varchar(10)
 AS
 BEGIN
-	RETURN (SELECT ISNULL(SUM(KF_ACT_DUR), 0) FROM KT_CHART_ACTIVITY
+	RETURN (SELECT dbo.TwoDigitNumber(ISNULL(SUM(KF_ACT_DUR), 0) / 60) + ':' + dbo.TwoDigitNumber(ISNULL(SUM(KF_ACT_DUR), 0) % 60) FROM KT_CHART_ACTIVITY
 		WHERE KF_CHART_CODE = @ChartCode AND DATEDIFF(day, KF_ACT_ST_DT, @ActDate) = 0 AND KF_ACT_TYPE <> 5
 		AND ((@Mode = 1 AND KF_ACT_TYPE = (CASE @Act WHEN 'D' THEN 1 WHEN 'P' THEN 2 WHEN 'A' THEN 3 WHEN 'R' THEN 4 ELSE 0 END))
 			OR (@Mode = 2 AND KF_ACT_TYPE IN (1, 2, 3))

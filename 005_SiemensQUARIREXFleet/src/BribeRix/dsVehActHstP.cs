@@ -8,7 +8,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
 
         public dsVehActHstP() {
             this.DataSetName = "dsVehActHstP";
-            this.Tables.Add("KT_CHART_HISTORY").Columns.Add("KF_DATE", typeof(string));
+            DataTable table = this.Tables.Add("KT_CHART_HISTORY");
+            DataColumn date = table.Columns.Add("KF_DATE", typeof(string));
+            // The CSV writers read the query's columns by position: KF_DATE stays after those the fill adds.
+            table.Columns.CollectionChanged += delegate { if (date.Ordinal < table.Columns.Count - 1) date.SetOrdinal(table.Columns.Count - 1); };
         }
     }
 }

@@ -573,6 +573,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				// The details screen reads CurrentOperation to decide whether it opens in add
 				// mode.
 				appWindow.Globals.CurrentOperation = "Add";
+				// A new driver has no code yet: nothing of the driver clicked before is loaded for it.
+				appWindow.Globals.DriverCode = "";
 				// The details screen takes over the three shared panels that this list passes to
 				// it.
 				UIDriverDetails uiDriverDetails = new UIDriverDetails(appWindow,ref pnlContent, ref pnlContentNavBar, ref pnlCountryIdentifier);

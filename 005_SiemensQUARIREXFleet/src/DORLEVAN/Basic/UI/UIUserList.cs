@@ -518,6 +518,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 								if(dsUserList.Tables["KT_LOGIN_DETAILS"].Rows.Count==0)
 									Siemens.QUARIREX.Fleet.DORLEVAN.Common.Globals.UserDetCode="";
 								
+								// Mono's DataGrid stops following row clicks when a row is removed under it: it is bound again.
+								dbgrdUserList.DataSource = null;
+								this.BindDataGrid();
 								Logger.GetInstance().Log("Record deleted successfully", "CmdDeleteClick", "UIUserList.cs");
 								MessageBox.Show(Siemens.QUARIREX.Fleet.DORLEVAN.Common.ResourceHandler.GetValue("UserList.DeleteSuccess",Siemens.QUARIREX.Fleet.DORLEVAN.Common.Globals.GetInstance().Culture),Siemens.QUARIREX.Fleet.DORLEVAN.Common.ResourceHandler.GetValue("Global.AppName",Siemens.QUARIREX.Fleet.DORLEVAN.Common.Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Information);
 							}
@@ -831,10 +834,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				// The style takes the grid's DataMember, "KT_LOGIN_DETAILS" after SetDataBinding.
 				// Once added, the grid fills its column styles from that table's columns.
 				tsUserList.MappingName = dbgrdUserList.DataMember;
-				// Adding the style on every call to BindDataGrid would put a second style with the
-				// same mapping name into TableStyles. This method assumes it is the first and uses
-				// index 0.
-				dbgrdUserList.TableStyles.Add(tsUserList);
+				// The style is added once (BindDataGrid runs again after a delete); it is the first
+				// and index 0 is used.
+				if (!dbgrdUserList.TableStyles.Contains(tsUserList))
+					dbgrdUserList.TableStyles.Add(tsUserList);
 
 			    // Indexes follow the column order of the query result. The code assumes at least
 			    // 23 columns; fewer make an index throw and the common error is shown.

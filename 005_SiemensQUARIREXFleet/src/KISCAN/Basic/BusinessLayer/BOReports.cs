@@ -15,6 +15,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 	/// </summary>
 	public class BOReports
 	{
+		/// <summary>
+		/// The data set of the daily driver reports: the per-driver loops call once per driver (iDisp
+		/// 0, 1, ...) and read the set after the last, so the first driver starts it and each other
+		/// driver adds its rows (the data layer fills the set it is given).
+		/// </summary>
+		private DataSet m_dsDailyDriver = null;
+
 		public int CheckDriverInTable(string strDriverId)
 		{
 			DBReports dbCall = new DBReports();
@@ -427,21 +434,21 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 		public int GetDailyDriverActivityProtocol(string strSiteID, string m_strType, int iDisp, string startDate, string endDate, string[] strDriverName, string[] strDriverDate, string[] strDriverChartCode, string[] strDriverIdNumber, string strActivityDate, bool IntFlag, bool bSelectInd, out DataSet dataSet)
 		{
 			DBReports dbCall = new DBReports();
-			dataSet = new DataSet();
+			dataSet = iDisp == 0 ? (m_dsDailyDriver = new DataSet()) : m_dsDailyDriver;
 			return dbCall.GetDailyDriverActivityProtocol(strSiteID, m_strType, iDisp, startDate, endDate, strDriverName, strDriverDate, strDriverChartCode, strDriverIdNumber, strActivityDate, IntFlag, bSelectInd, ref dataSet);
 		}
 
 		public int GetDailyDriverDateOfChart(string strSiteID, string m_strType, int iDisp, string startDate, string endDate, string[] strDriverName, string[] strDriverDate, string[] strDriverChartCode, string[] strDriverIdNumber, string strActivityDate, bool IntFlag, bool bSelectInd, out DataSet dataSet)
 		{
 			DBReports dbCall = new DBReports();
-			dataSet = new DataSet();
+			dataSet = iDisp == 0 ? (m_dsDailyDriver = new DataSet()) : m_dsDailyDriver;
 			return dbCall.GetDailyDriverDateOfChart(strSiteID, m_strType, iDisp, startDate, endDate, strDriverName, strDriverDate, strDriverChartCode, strDriverIdNumber, strActivityDate, IntFlag, bSelectInd, ref dataSet);
 		}
 
 		public int GetDailyDriverReadingDate(string strSiteID, string m_strType, int iDisp, string startDate, string endDate, string[] strDriverName, string[] strDriverDate, string[] strDriverChartCode, string[] strDriverIdNumber, string strActivityDate, bool IntFlag, bool bSelectInd, out DataSet dataSet)
 		{
 			DBReports dbCall = new DBReports();
-			dataSet = new DataSet();
+			dataSet = iDisp == 0 ? (m_dsDailyDriver = new DataSet()) : m_dsDailyDriver;
 			return dbCall.GetDailyDriverReadingDate(strSiteID, m_strType, iDisp, startDate, endDate, strDriverName, strDriverDate, strDriverChartCode, strDriverIdNumber, strActivityDate, IntFlag, bSelectInd, ref dataSet);
 		}
 

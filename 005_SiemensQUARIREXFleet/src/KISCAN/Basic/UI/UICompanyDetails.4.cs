@@ -532,7 +532,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					// as GetSiteList set it.
 					if(	(dsCompanyDetails.Tables["KT_Account"].Rows[m_iCurRec].ItemArray[dColIndex] != System.DBNull.Value)
 						&&(dsCompanyDetails.Tables["KT_Account"].Rows[m_iCurRec].ItemArray[dColIndex].ToString() != "0"))
-						cboDefaultSite.SelectedValue   = dsCompanyDetails.Tables["KT_Account"].Rows[m_iCurRec].ItemArray[dColIndex].ToString();
+						cboDefaultSite.SelectedValue   = dsCompanyDetails.Tables["KT_Account"].Rows[m_iCurRec].ItemArray[dColIndex];
 
 					m_strSiteName=cboDefaultSite.Text;
 

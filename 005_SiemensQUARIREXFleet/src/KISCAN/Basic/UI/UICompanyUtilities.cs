@@ -1380,9 +1380,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			txtIFSSVFile.Text = m_strIFSSVFile;
 			txtArchiveDCFile.Text = m_strArchiveDCFile;
 			txtArchiveVUFile.Text = m_strArchiveVUFile;
-			if(m_strSiteCode != null)
+			if(m_strSiteCode != null && m_strSiteCode != "")
 			{
-				cboDefaultSite.SelectedValue = m_strSiteCode;
+				cboDefaultSite.SelectedValue = Convert.ToInt32(m_strSiteCode);
 			}
 
 			#region ToopTips Implementation

@@ -598,6 +598,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				// previous record do not count for the new one.
 				InitialiseForTabSave();
 				appWindow.Globals.CurrentOperation = "Add";  
+				appWindow.Globals.DriverCode = "";
 				EnableAll (); 
 				ClearAll ();
 				InitForAddChanges();

@@ -898,11 +898,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		}
 
 		/// <summary>
-		/// Makes every licence grid column read-only and turns off the grid's new-row line.
+		/// Makes every licence grid column read-only and turns off the grid's new-row line; the columns
+		/// are headed with the texts DriverDetails.&lt;column&gt;.
 		/// </summary>
 		private void MakeLicenseColsReadOnly()
 		{
 			MakeGridReadOnly(dbgrdLicense, tsLicenseList, "MakeLicenseColsReadOnly");
+			foreach (DataGridColumnStyle dgcStyle in tsLicenseList.GridColumnStyles)
+				dgcStyle.HeaderText = ResourceHandler.GetValue("DriverDetails." + dgcStyle.MappingName, Globals.GetInstance().Culture);
 		}
 
 		/// <summary>
