@@ -1,8 +1,9 @@
 // Stand-in for the outside evaluation service (see EvaluationService.cs): a driver card download,
 // read with the project's parsers (004 CDTCODCFile, 001 CTachoCard), becomes its driver and card,
-// the file detail row and a chart of activities for each day the card holds.
+// the file detail row and a chart of activities for each day the card holds, with the day's distance.
 using System;
 using System.Collections;
+using System.Reflection;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using StructuralParse;
 using ZentaRio;
@@ -17,15 +18,19 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 			Logger.GetInstance().Log("Evaluating card file " + inDB.DownloadID, "Evaluate", "DCEvaluation");
 			CDTCODCFile dcFile = new CDTCODCFile();
 			CDTCOVUFile.eParseStatus status = dcFile.StructuralParse(arrFile);
-			inDB.Refusal = "Card file: " + status + (dcFile.iPtrEF_Identification == 0 ? ", no EF_Identification" : "");
 			if (status != CDTCOVUFile.eParseStatus.eValid || dcFile.iPtrEF_Identification == 0)
+			{
+				inDB.Refusal = status != CDTCOVUFile.eParseStatus.eValid ? EvaluationDB.Unreadable("card file", status) : "The card file holds no card identification.";
 				return -1;
+			}
 			CTachoCard card = new CTachoCard();
 			card.Extract_EF_Identification(dcFile.iPtrEF_Identification, arrFile);
 			string strCardNo = (card.CardNumber ?? "").Trim();
-			inDB.Refusal = "Card file: no card number";
 			if (strCardNo.Length == 0)
+			{
+				inDB.Refusal = "The card file holds no card number.";
 				return -1;
+			}
 			if (dcFile.LengthOfEF_Driver_Activity_Data != 0)
 				card.Extract_EF_Driver_Activity_Data(dcFile.m_iPtrEF_Driver_Activity_Data, arrFile, dcFile.LengthOfEF_Driver_Activity_Data);
 
@@ -40,6 +45,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 					days.Add(mode.dtMode, new ArrayList());
 				((ArrayList)days[mode.dtMode]).Add(mode);
 			}
+			// The distance of each day: the parser keeps the daily records in a list it hands to nobody.
+			Hashtable distances = new Hashtable();
+			ArrayList arrRecords = typeof(CTachoCard).GetField("ActivityDailyRecords", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(card) as ArrayList;
+			foreach (CActivityDailyRecord record in arrRecords ?? new ArrayList())
+				distances[new DateTime(1970, 1, 1).AddSeconds(record.ActivityRecordDate)] = record.ActivityDayDistance;
 			object objFirst = days.Count > 0 ? days.GetKey(0) : null;
 			object objLast = days.Count > 0 ? days.GetKey(days.Count - 1) : null;
 			int iDrvCode = inDB.DriverOfCard(strCardNo, strState, strSurname, strForename, EvaluationDB.DateOrNull(card.CardHolderBirthDate),
@@ -53,7 +63,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 			foreach (DictionaryEntry day in days)
 			{
 				ArrayList arrModes = (ArrayList)day.Value;
-				inDB.WriteChart((DateTime)day.Key, arrModes, EvaluationDB.Durations(arrModes, false), iDrvCode, null, strCardNo, true, null, null);
+				inDB.WriteChart((DateTime)day.Key, arrModes, EvaluationDB.Durations(arrModes, false), iDrvCode, null, strCardNo, true, null, null, distances[day.Key], dtDownload);
 			}
 			return 0;
 		}

@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
+using System.Text.RegularExpressions;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using ZentaRio;
 
@@ -17,14 +18,17 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 		private SqlTransaction m_sqlTrans;
 		private int m_iDownloadID;
 		private object m_objSiteCode;
+		private object m_objOperCode;
 		private string m_strRefusal;
 
-		public EvaluationDB(SqlConnection inConn, SqlTransaction inTrans, int inDownloadID, object inSiteCode)
+		/// <summary>inOperCode: the operator who imported the file (the user settings the program reads), or null.</summary>
+		public EvaluationDB(SqlConnection inConn, SqlTransaction inTrans, int inDownloadID, object inSiteCode, object inOperCode)
 		{
 			m_sqlConn = inConn;
 			m_sqlTrans = inTrans;
 			m_iDownloadID = inDownloadID;
 			m_objSiteCode = inSiteCode;
+			m_objOperCode = inOperCode;
 		}
 
 		public int DownloadID
@@ -32,7 +36,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 			get { return m_iDownloadID; }
 		}
 
-		/// <summary>Why the parsers refuse the file (the import message of a parse failure).</summary>
+		/// <summary>Why the parsers refuse the file, as a sentence (the import message of a parse failure).</summary>
 		public string Refusal
 		{
 			get { return m_strRefusal; }
@@ -75,10 +79,17 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 			return Convert.ToInt32(cmd.Parameters["@retval"].Value);
 		}
 
+		/// <summary>The refusal of a file the structural parse doesn't pass, e.g. "The card file could not be read (premature end of file)."</summary>
+		public static string Unreadable(string strFile, object objStatus)
+		{
+			string strWords = Regex.Replace(Regex.Replace(objStatus.ToString(), "^e(?=[A-Z])", ""), "(?<=[a-z])(?=[A-Z])", " ");
+			return "The " + strFile + " could not be read (" + strWords.ToLowerInvariant() + ").";
+		}
+
 		/// <summary>
 		/// The driver of a card number (KT_DRIVER_CARD); a card not known yet gets a new driver of the
-		/// file's site, hired from the card's issue date (else from the day it is first seen), and its
-		/// card row.
+		/// file's site, hired from the card's issue date (else from the day it is first seen), with the
+		/// far-future leaving date the program stores when none is given, and its card row.
 		/// </summary>
 		public int DriverOfCard(string strCardNo, string strIssueState, string strSurname, string strForename,
 			object dtBirth, object dtIssue, object dtStart, object dtExpiry, string strAuthority, object dtSeen)
@@ -88,9 +99,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				return Convert.ToInt32(objDrv);
 			int iDrvCode = NextValue("kf_drv_code");
 			Logger.GetInstance().Log("New driver " + iDrvCode + " for card " + strCardNo, "DriverOfCard", "EvaluationDB");
-			Execute("INSERT INTO KT_DRIVER(KF_DRV_CODE,KF_SUR_NM,KF_FOR_NM,KF_DOB,KF_RM_CD,KF_SITE_CODE,KF_SITE_VALID_FROM,KF_HIRING_DT,KF_UPDATE_USER,KF_UPDATE_DATE) " +
-				"VALUES(@P0,@P1,@P2,@P3,0,ISNULL(@P4,(SELECT MIN(KF_SITE_CODE) FROM KT_SITES)),GETDATE(),ISNULL(@P5,GETDATE()),@P6,GETDATE())",
-				iDrvCode, strSurname, strForename, dtBirth, m_objSiteCode, dtIssue ?? dtSeen, UPDATE_USER);
+			Execute("INSERT INTO KT_DRIVER(KF_DRV_CODE,KF_SUR_NM,KF_FOR_NM,KF_DOB,KF_RM_CD,KF_SITE_CODE,KF_SITE_VALID_FROM,KF_HIRING_DT,KF_LEAVING_DT,KF_UPDATE_USER,KF_UPDATE_DATE) " +
+				"VALUES(@P0,@P1,@P2,@P3,0,ISNULL(@P4,(SELECT MIN(KF_SITE_CODE) FROM KT_SITES)),GETDATE(),ISNULL(@P5,GETDATE()),@P6,@P7,GETDATE())",
+				iDrvCode, strSurname, strForename, dtBirth, m_objSiteCode, dtIssue ?? dtSeen, new DateTime(2078, 12, 31), UPDATE_USER);
 			Execute("INSERT INTO KT_DRIVER_CARD(KF_DRIVERCARD_NO,KF_DRIVERCARD_SHRTNO,KF_ISSUE_STATE,KF_HOLDER_SURNAME,KF_HOLDER_FIRSTNAME,KF_HOLDER_BIRTHDATE," +
 				"KF_ISSUE_DATE,KF_ISSUE_AUTHORITY,KF_START_DATE,KF_EXPIRY_DATE,KF_DRV_CODE,KF_IS_RUSSIAN_CARD,KF_UPDATE_USER,KF_UPDATE_DATE) " +
 				"VALUES(@P0,@P1,@P2,@P3,@P4,@P5,@P6,@P7,@P8,@P9,@P10,0,@P11,GETDATE())",
@@ -99,7 +110,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 			return iDrvCode;
 		}
 
-		/// <summary>The vehicle of a VIN, else of a registration number; else a new vehicle of the file's site.</summary>
+		/// <summary>
+		/// The vehicle of a VIN, else of a registration number; else a new vehicle of the file's site with
+		/// the importing user's default transport type (Others, else Goods, else Passenger, as the add
+		/// vehicle dialog preselects it), else the first transport type when the user has none set.
+		/// </summary>
 		public int VehicleOf(string strVIN, string strRegNo, string strRegCountry)
 		{
 			object objVeh = Scalar("SELECT MAX(KF_VEH_CODE) FROM KT_VEHICLE WHERE KF_VIN = @P0", strVIN);
@@ -109,33 +124,34 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				return Convert.ToInt32(objVeh);
 			int iVehCode = NextValue("kf_veh_code");
 			Logger.GetInstance().Log("New vehicle " + iVehCode + " for " + strRegNo, "VehicleOf", "EvaluationDB");
-			Execute("INSERT INTO KT_VEHICLE(KF_VEH_CODE,KF_VIN,KF_VEH_REG_NO,KF_REG_COUNTRY,KF_SITE_CODE,KF_SITE_VALID_FROM,KF_UPDATE_USER,KF_UPDATE_DATE) " +
-				"VALUES(@P0,@P1,@P2,@P3,ISNULL(@P4,(SELECT MIN(KF_SITE_CODE) FROM KT_SITES)),GETDATE(),@P5,GETDATE())",
-				iVehCode, strVIN, strRegNo, strRegCountry, m_objSiteCode, UPDATE_USER);
+			object objType = Scalar("SELECT t.KF_TRANS_TYPE_CODE FROM KT_TRANSPORT_TYPE t INNER JOIN KT_PARAM_SETTINGS p ON p.KF_PARAM_NAME = t.KF_TRANS_TYPE_DESC " +
+				"WHERE p.KF_PARAM_CODE = 4 AND p.KF_OPER_CODE = @P0 AND UPPER(p.KF_PARAM_VALUE) = 'TRUE' ORDER BY CASE p.KF_PARAM_NAME WHEN 'Others' THEN 0 WHEN 'Goods' THEN 1 ELSE 2 END", m_objOperCode);
+			Execute("INSERT INTO KT_VEHICLE(KF_VEH_CODE,KF_VIN,KF_VEH_REG_NO,KF_REG_COUNTRY,KF_SITE_CODE,KF_SITE_VALID_FROM,KF_TRANSPORT_TYPE_CODE,KF_UPDATE_USER,KF_UPDATE_DATE) " +
+				"VALUES(@P0,@P1,@P2,@P3,ISNULL(@P4,(SELECT MIN(KF_SITE_CODE) FROM KT_SITES)),GETDATE(),ISNULL(@P5,(SELECT MIN(KF_TRANS_TYPE_CODE) FROM KT_TRANSPORT_TYPE)),@P6,GETDATE())",
+				iVehCode, strVIN, strRegNo, strRegCountry, m_objSiteCode, objType, UPDATE_USER);
 			return iVehCode;
 		}
 
 		/// <summary>
-		/// The chart of one day of activity changes (sorted by time) of one driver (or of a vehicle's slot
-		/// with no card): the activities with their minutes, kinds and slots, and the day's totals. A
-		/// driver's day that already has a chart is that chart: a card's activities replace the ones
-		/// there, a VU adds its vehicle and odometers to it.
+		/// The chart of one day of a driver's activity changes (sorted by time): the activities with
+		/// their minutes, kinds and slots, the day's distance as the file holds it (objDist) on the first
+		/// driving activity and as the chart's distance (a chart of one day: its distance with no split),
+		/// and the day's totals. The chart is read when the file was downloaded (dtRead) and written
+		/// now, unmodified and unshifted. A driver's day that already has a chart is that chart: a
+		/// card's activities replace the ones there, a VU adds its vehicle, odometers and distance to it.
 		/// </summary>
-		public void WriteChart(DateTime dtDay, ArrayList arrModes, int[] arrDurations, object objDrvCode, object objVehCode,
-			string strCardNo, bool bFromCard, object objStartOdo, object objEndOdo)
+		public void WriteChart(DateTime dtDay, ArrayList arrModes, int[] arrDurations, int iDrvCode, object objVehCode,
+			string strCardNo, bool bFromCard, object objStartOdo, object objEndOdo, object objDist, DateTime dtRead)
 		{
-			int iSlot = (int)((CActivityMode)arrModes[0]).Slot + 1;
-			object objChart = objDrvCode != null
-				? Scalar("SELECT MAX(KF_CHART_CODE) FROM KT_CHART_DRIVER_VEHICLE WHERE KF_DRV_CODE = @P0 AND KF_CHART_ST_DT = @P1", objDrvCode, dtDay)
-				: Scalar("SELECT MAX(KF_CHART_CODE) FROM KT_CHART_DRIVER_VEHICLE WHERE KF_DRV_CODE IS NULL AND KF_VEH_CODE = @P0 AND KF_CHART_ST_DT = @P1 AND KF_SLOT = @P2", objVehCode, dtDay, iSlot);
-			object objDist = objStartOdo != null && objEndOdo != null ? (object)(Convert.ToInt32(objEndOdo) - Convert.ToInt32(objStartOdo)) : null;
+			object objChart = Scalar("SELECT MAX(KF_CHART_CODE) FROM KT_CHART_DRIVER_VEHICLE WHERE KF_DRV_CODE = @P0 AND KF_CHART_ST_DT = @P1", iDrvCode, dtDay);
 			int iChartCode;
 			if (objChart != null)
 			{
 				iChartCode = Convert.ToInt32(objChart);
 				Execute("UPDATE KT_CHART_DRIVER_VEHICLE SET KF_VEH_CODE = ISNULL(KF_VEH_CODE, @P1), KF_SOURCE_DC = CASE WHEN @P2 = 1 THEN 'Y' ELSE KF_SOURCE_DC END, " +
 					"KF_SOURCE_VU = CASE WHEN @P2 = 1 THEN KF_SOURCE_VU ELSE 'Y' END WHERE KF_CHART_CODE = @P0", iChartCode, objVehCode, bFromCard ? 1 : 0);
-				Execute("UPDATE KT_CHART_CENTER SET KF_ST_ODO = ISNULL(KF_ST_ODO, @P1), KF_FN_ODO = ISNULL(KF_FN_ODO, @P2), KF_DRV_DST = ISNULL(KF_DRV_DST, @P3) WHERE KF_CHART_CODE = @P0",
+				Execute("UPDATE KT_CHART_CENTER SET KF_ST_ODO = ISNULL(KF_ST_ODO, @P1), KF_FN_ODO = ISNULL(KF_FN_ODO, @P2), KF_DRV_DST = ISNULL(KF_DRV_DST, @P3), " +
+					"KF_DST_NSPLIT = ISNULL(KF_DST_NSPLIT, @P3) WHERE KF_CHART_CODE = @P0",
 					iChartCode, objStartOdo, objEndOdo, objDist);
 				// A vehicle unit's day adds to a card's day; a card's day replaces what is there.
 				if (!bFromCard && Convert.ToInt32(Scalar("SELECT COUNT(*) FROM KT_CHART_ACTIVITY WHERE KF_CHART_CODE = @P0", iChartCode)) > 0)
@@ -147,18 +163,29 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 			{
 				iChartCode = NextCode("KT_CHART_DRIVER_VEHICLE", "KF_CHART_CODE");
 				int iLast = arrModes.Count - 1;
+				DateTime dtNow = DateTime.Now;
+				// The modification date and time as the program stores them: the date alone, the time in minutes.
 				Execute("INSERT INTO KT_CHART_DRIVER_VEHICLE(KF_CHART_CODE,KF_DRV_CODE,KF_VEH_CODE,KF_EQUIP_TYPE_CODE,KF_CHART_ST_DT,KF_CHART_ST_TM,KF_CHART_FN_DT,KF_CHART_FN_TM," +
-					"KF_CHART_DAT_SC,KF_CHART_MDF,KF_CHART_OFS,KF_SOURCE_DC,KF_SOURCE_VU,KF_DC_MANUAL,KF_CARDNUMBER,KF_SLOT,KF_DOWNLOAD_ID,KF_IS_RUSSIAN_FILE,KF_TIS_IMPORT_DATE) " +
-					"VALUES(@P0,@P1,@P2,2,@P3,@P4,@P3,@P5,@P6,0,0,@P7,@P8,'N',@P9,@P10,@P11,0,GETDATE())",
-					iChartCode, objDrvCode, objVehCode, dtDay, (int)(((CActivityMode)arrModes[0]).TimeOfChange / 60),
+					"KF_CHART_DAT_SC,KF_CHART_MDF,KF_CHART_MDF_DT,KF_CHART_MDF_TM,KF_CHART_OFS,KF_CHART_OFS_PD,KF_SOURCE_DC,KF_SOURCE_VU,KF_DC_MANUAL,KF_CARDNUMBER,KF_SLOT,KF_DOWNLOAD_ID,KF_IS_RUSSIAN_FILE,KF_TIS_IMPORT_DATE) " +
+					"VALUES(@P0,@P1,@P2,2,@P3,@P4,@P3,@P5,@P6,0,@P12,@P13,0,0,@P7,@P8,'N',@P9,@P10,@P11,0,GETDATE())",
+					iChartCode, iDrvCode, objVehCode, dtDay, (int)(((CActivityMode)arrModes[0]).TimeOfChange / 60),
 					(int)(((CActivityMode)arrModes[iLast]).TimeOfChange / 60) + arrDurations[iLast], bFromCard ? 2 : 4,
-					bFromCard ? "Y" : "N", bFromCard ? "N" : "Y", strCardNo, iSlot, m_iDownloadID);
+					bFromCard ? "Y" : "N", bFromCard ? "N" : "Y", strCardNo, (int)((CActivityMode)arrModes[0]).Slot + 1, m_iDownloadID,
+					dtNow.Date, dtNow.Hour * 60 + dtNow.Minute);
 			}
-			// Activity kinds of KT_CHART_ACTIVITY: 1 driving, 2 available, 3 work, 4 rest. The files hold
-			// no fuel: 0, as the pages read the fuel of every chart as a number.
-			int[] arrType = { 4, 2, 3, 1 };
+			// Activity kinds of KT_CHART_ACTIVITY as the program reads them: 1 driving, 2 work (active),
+			// 3 availability (passive), 4 rest; the file's modes are 0 rest, 1 availability, 2 work,
+			// 3 driving. The files hold no fuel, journey or service type: 0, as the pages and the
+			// compression of the database read them as numbers.
+			int[] arrType = { 4, 3, 2, 1 };
 			int[] arrTotal = new int[5];
 			bool bDouble = false;
+			int iDst = -1;
+			for (int i = 0; i < arrModes.Count && iDst < 0; i++)
+			{
+				if (arrDurations[i] > 0 && ((CActivityMode)arrModes[i]).ActivityMode == CActivityMode.eActivityMode.IDS_DRIVING)
+					iDst = i;
+			}
 			for (int i = 0; i < arrModes.Count; i++)
 			{
 				CActivityMode mode = (CActivityMode)arrModes[i];
@@ -167,12 +194,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				int iType = arrType[(int)mode.ActivityMode];
 				arrTotal[iType] += arrDurations[i];
 				bDouble |= mode.DrivingStatus == CActivityMode.eDrivingStatus.Double;
-				Execute("INSERT INTO KT_CHART_ACTIVITY(KF_CHART_CODE,KF_ACT_TYPE,KF_ACT_ST_DT,KF_ACT_ST_TM,KF_ACT_DUR,KF_ACT_FL,KF_SPLIT_FLAG,KF_SLOT,KF_DRIVING_STATUS,KF_CARD_STATUS) " +
-					"VALUES(@P0,@P1,@P2,@P3,@P4,0,0,@P5,@P6,@P7)", iChartCode, iType, dtDay, (int)(mode.TimeOfChange / 60), arrDurations[i],
-					(int)mode.Slot + 1, mode.DrivingStatus.ToString(), mode.DriverCardStatus == CActivityMode.eDriverCardStatus.Inserted ? "Inserted" : "Not inserted");
+				Execute("INSERT INTO KT_CHART_ACTIVITY(KF_CHART_CODE,KF_ACT_TYPE,KF_ACT_ST_DT,KF_ACT_ST_TM,KF_ACT_DUR,KF_ACT_DST,KF_ACT_FL,KF_SPLIT_FLAG,KF_SLOT,KF_DRIVING_STATUS,KF_CARD_STATUS) " +
+					"VALUES(@P0,@P1,@P2,@P3,@P4,@P8,0,0,@P5,@P6,@P7)", iChartCode, iType, dtDay, (int)(mode.TimeOfChange / 60), arrDurations[i],
+					(int)mode.Slot + 1, mode.DrivingStatus.ToString(), mode.DriverCardStatus == CActivityMode.eDriverCardStatus.Inserted ? "Inserted" : "Not inserted",
+					i == iDst ? objDist : null);
 			}
-			Execute("INSERT INTO KT_CHART_CENTER(KF_CHART_CODE,KF_TOT_DRIVING,KF_TOT_PASSIVE,KF_TOT_ACTIVE,KF_TOT_RESTING,KF_DBL_USR,KF_ST_ODO,KF_FN_ODO,KF_DRV_DST,KF_FL_USD) " +
-				"VALUES(@P0,@P1,@P2,@P3,@P4,@P5,@P6,@P7,@P8,0)", iChartCode, arrTotal[1], arrTotal[2], arrTotal[3], arrTotal[4], bDouble, objStartOdo, objEndOdo, objDist);
+			Execute("INSERT INTO KT_CHART_CENTER(KF_CHART_CODE,KF_TOT_DRIVING,KF_TOT_PASSIVE,KF_TOT_ACTIVE,KF_TOT_RESTING,KF_DBL_USR,KF_ST_ODO,KF_FN_ODO,KF_DRV_DST,KF_DST_NSPLIT,KF_FL_USD,KF_JNY_TYPE,KF_SVC_TYPE,KF_CHART_READ_DATE,KF_CHART_READ_TM) " +
+				"VALUES(@P0,@P1,@P2,@P3,@P4,@P5,@P6,@P7,@P8,@P8,0,0,0,@P9,@P10)", iChartCode, arrTotal[1], arrTotal[3], arrTotal[2], arrTotal[4], bDouble, objStartOdo, objEndOdo, objDist,
+				dtRead.Date, dtRead.Hour * 60 + dtRead.Minute);
 		}
 
 		/// <summary>

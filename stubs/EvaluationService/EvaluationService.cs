@@ -58,7 +58,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 					SqlConnection conn = DBConn.GetInstance().GetConnection("CompanyDBSQL", "SQLFlag");
 					// A company database that doesn't open leaves the previous one behind: skip it.
 					if (conn != null && conn.Database.Equals(Globals.GetInstance().CompanyDB, StringComparison.OrdinalIgnoreCase))
-						RunCompany(conn);
+						RunCompany(conn, adminConn, strAccount);
 				}
 				return 0;
 			}
@@ -69,7 +69,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 			}
 		}
 
-		private void RunCompany(SqlConnection conn)
+		private void RunCompany(SqlConnection conn, SqlConnection adminConn, string strAccount)
 		{
 			// Running: the time of this pass, which SP_TISServiceStatus compares with the clock.
 			string strBeat = "UPDATE KT_APP_PARAM_SETTINGS SET KF_PARAM_VALUE = CONVERT(nvarchar(30), GETDATE(), 120) WHERE KF_PARAM_NAME = 'TISServiceStatus'";
@@ -77,17 +77,25 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				new SqlCommand("INSERT INTO KT_APP_PARAM_SETTINGS (KF_PARAM_NAME, KF_PARAM_VALUE) VALUES ('TISServiceStatus', CONVERT(nvarchar(30), GETDATE(), 120))", conn).ExecuteNonQuery();
 
 			DataTable files = new DataTable();
-			new SqlDataAdapter("SELECT KF_DOWNLOAD_ID, KF_DATA_SOURCE, KF_SITE_CODE, KF_FILE_CREATEDATE FROM KT_DOWNLOAD_FILES " +
+			new SqlDataAdapter("SELECT KF_DOWNLOAD_ID, KF_DATA_SOURCE, KF_SITE_CODE, KF_FILE_CREATEDATE, KF_UPDATE_USER FROM KT_DOWNLOAD_FILES " +
 				"WHERE KF_PROCESS_FLAG IN ('E', 'B') AND KF_PARSE_STATUS IS NULL AND KF_DATA_SOURCE IN ('DC', 'VU') " +
 				"AND (KF_ARCHIVE_DELETED IS NULL OR KF_ARCHIVE_DELETED NOT IN ('E', 'B')) ORDER BY KF_DOWNLOAD_ID", conn).Fill(files);
 			foreach (DataRow file in files.Rows)
+			{
+				// The operator who imported the file (the wizard's import sets the file's update user), whose settings apply.
+				SqlCommand oper = new SqlCommand("SELECT MIN(KF_OPER_CODE) FROM KT_LOGIN_DETAILS WHERE KF_ACCOUNT_ID = @P0 AND KF_USER_CODE = @P1", adminConn);
+				oper.Parameters.AddWithValue("@P0", Convert.ToInt32(strAccount));
+				oper.Parameters.AddWithValue("@P1", Convert.ToString(file["KF_UPDATE_USER"]));
+				object objOperCode = oper.ExecuteScalar();
 				Evaluate(conn, Convert.ToInt32(file["KF_DOWNLOAD_ID"]), Convert.ToString(file["KF_DATA_SOURCE"]),
 					file["KF_SITE_CODE"] == DBNull.Value ? null : file["KF_SITE_CODE"],
-					file["KF_FILE_CREATEDATE"] == DBNull.Value ? DateTime.Now : Convert.ToDateTime(file["KF_FILE_CREATEDATE"]));
+					file["KF_FILE_CREATEDATE"] == DBNull.Value ? DateTime.Now : Convert.ToDateTime(file["KF_FILE_CREATEDATE"]),
+					objOperCode == DBNull.Value ? null : objOperCode);
+			}
 		}
 
 		/// <summary>Evaluates one file: 0 done, -1 refused by the parsers, -2 taken by another pass, -3 a database error.</summary>
-		private int Evaluate(SqlConnection conn, int iDownloadID, string strSource, object objSiteCode, DateTime dtDownload)
+		private int Evaluate(SqlConnection conn, int iDownloadID, string strSource, object objSiteCode, DateTime dtDownload, object objOperCode)
 		{
 			SqlCommand claim = new SqlCommand("UPDATE KT_DOWNLOAD_FILES SET KF_PARSE_STATUS = 'In Process' WHERE KF_DOWNLOAD_ID = @P0 AND KF_PARSE_STATUS IS NULL", conn);
 			claim.Parameters.AddWithValue("@P0", iDownloadID);
@@ -95,13 +103,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				return -2;
 			int iRet;
 			SqlTransaction trans = conn.BeginTransaction();
-			EvaluationDB db = new EvaluationDB(conn, trans, iDownloadID, objSiteCode);
+			EvaluationDB db = new EvaluationDB(conn, trans, iDownloadID, objSiteCode, objOperCode);
 			try
 			{
 				byte[] arrFile = db.Scalar("SELECT KF_ARCHIVE_FILE FROM KT_ARCHIVE_DETAIL WHERE KF_DOWNLOAD_ID = @P0", iDownloadID) as byte[];
 				if (arrFile == null || arrFile.Length == 0)
 				{
-					db.Refusal = "No file data";
+					db.Refusal = "The file holds no data.";
 					iRet = -1;
 				}
 				else if (strSource == "DC")
@@ -123,7 +131,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				Logger.GetInstance().Log("Error : " + exp.Message, "Evaluate", "EvaluationService");
 				try { trans.Rollback(); } catch (Exception) { }
 				iRet = exp is SqlException ? -3 : -1;
-				db.Refusal = (db.Refusal == null ? "" : db.Refusal + ": ") + exp.Message;
+				db.Refusal = "The file could not be read: " + exp.Message;
 			}
 			// Refused by the parsers: "Failure" (Parse Failed); a database error: "Error" (Unknown Error).
 			if (iRet != 0)

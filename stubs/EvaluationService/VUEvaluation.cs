@@ -1,7 +1,9 @@
 // Stand-in for the outside evaluation service (see EvaluationService.cs): a vehicle unit download,
 // read with the project's parsers (004 CDTCOVUFile, 001 CVehicleUnit), becomes its vehicle, the file
-// detail row, and for each day the chart of each slot's card (its driver matched by card number,
-// else created) or of the slot with no card.
+// detail row (with the times of the detailed speeds), and for each day the chart of each slot's card
+// (its driver matched by card number, else created). The minutes of a slot with no card belong to no
+// driver and make no chart: the program's charts are a driver's, and the card's chart of the day
+// already holds the vehicle's day.
 using System;
 using System.Collections;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
@@ -20,9 +22,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 			Logger.GetInstance().Log("Evaluating VU file " + inDB.DownloadID, "Evaluate", "VUEvaluation");
 			CDTCOVUFile vuFile = new CDTCOVUFile();
 			CDTCOVUFile.eParseStatus status = vuFile.StructuralParse(arrFile);
-			inDB.Refusal = "VU file: " + status + (vuFile.LengthOfOverviewBlock == 0 ? ", no overview block" : "");
 			if (status != CDTCOVUFile.eParseStatus.eValid || vuFile.LengthOfOverviewBlock == 0)
+			{
+				inDB.Refusal = status != CDTCOVUFile.eParseStatus.eValid ? EvaluationDB.Unreadable("VU file", status) : "The VU file holds no overview block.";
 				return -1;
+			}
 			CVehicleUnit vu = new CVehicleUnit();
 			vu.Is2ndGenRussianFile = vuFile.Is2ndGenRussianFile;
 			vu.ExtractOverview(vuFile.PtrOverviewBlock, arrFile, vuFile.LengthOfOverviewBlock, vuFile.IsRussianFile);
@@ -30,9 +34,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 			CVUOverviewBlock overview = vu.OverviewBlock;
 			string strVIN = (overview.VehicleIdentificationNumber ?? "").Trim();
 			string strRegNo = (overview.VehicleRegistrationIdentification.vehicleRegistrationNumber.VehicleRegNumber ?? "").Trim();
-			inDB.Refusal = "VU file: no VIN and no registration number";
 			if (strVIN.Length == 0 && strRegNo.Length == 0)
+			{
+				inDB.Refusal = "The VU file holds neither a VIN nor a registration number.";
 				return -1;
+			}
 			inDB.Execute("UPDATE KT_DOWNLOAD_FILES SET KF_IS_RUSSIAN_FILE = @P1 WHERE KF_DOWNLOAD_ID = @P0", inDB.DownloadID, vuFile.IsRussianFile);
 			int iVehCode = inDB.VehicleOf(strVIN, strRegNo, overview.VehicleRegistrationIdentification.vehicleRegistrationNation.ToString());
 
@@ -42,15 +48,28 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				if (block.TimeReal < dtFirst) dtFirst = block.TimeReal;
 				if (block.TimeReal > dtLast) dtLast = block.TimeReal;
 			}
+			// The first and the last second of the detailed speeds (blocks of 60 seconds).
+			object objFirstSpeed = null, objLastSpeed = null;
+			if (vuFile.LengthOfDetailedSpeedBlock > 0)
+			{
+				vu.ExtractSpeed(vuFile.PtrDetailedSpeedBlock, arrFile, vuFile.LengthOfDetailedSpeedBlock, vuFile.IsRussianFile);
+				ArrayList arrSpeeds = vu.DetailedSpeedBlock.VUDetailedSpeedBlockList;
+				if (arrSpeeds.Count > 0)
+				{
+					objFirstSpeed = ((CVUDetailedSpeed)arrSpeeds[0]).SpeedBlockBeginDate;
+					objLastSpeed = ((CVUDetailedSpeed)arrSpeeds[arrSpeeds.Count - 1]).SpeedBlockBeginDate.AddSeconds(59);
+				}
+			}
 			long lDownloaded = overview.VUDownloadActivityData.DownloadingTime;
+			DateTime dtRead = lDownloaded > 0 ? Epoch.AddSeconds(lDownloaded) : dtDownload;
 			inDB.Execute("INSERT INTO KT_VUFILE_DETAIL(KF_DOWNLOAD_ID,KF_VEH_REG_NO,KF_LASTDOWNLOAD_DATE,KF_FIRST_ACTIVITYDATE,KF_LAST_ACTIVITYDATE," +
-				"KF_ACTIVITY_BLOCK,KF_EVENTFAULT_BLOCK,KF_SPEED_BLOCK,KF_TECHNICAL_DATA,KF_SITE_CODE,KF_UPDATE_USER,KF_UPDATE_DATE) " +
-				"VALUES(@P0,@P1,@P2,@P3,@P4,@P5,@P6,@P7,@P8,(SELECT KF_SITE_CODE FROM KT_VEHICLE WHERE KF_VEH_CODE = @P9),@P10,GETDATE())",
-				inDB.DownloadID, strRegNo, lDownloaded > 0 ? Epoch.AddSeconds(lDownloaded) : dtDownload,
+				"KF_ACTIVITY_BLOCK,KF_EVENTFAULT_BLOCK,KF_SPEED_BLOCK,KF_TECHNICAL_DATA,KF_SITE_CODE,KF_UPDATE_USER,KF_UPDATE_DATE,KF_FIRST_SPEED_DATE,KF_LAST_SPEED_DATE) " +
+				"VALUES(@P0,@P1,@P2,@P3,@P4,@P5,@P6,@P7,@P8,(SELECT KF_SITE_CODE FROM KT_VEHICLE WHERE KF_VEH_CODE = @P9),@P10,GETDATE(),@P11,@P12)",
+				inDB.DownloadID, strRegNo, dtRead,
 				vu.ActivityList.Count > 0 ? (object)dtFirst : null, vu.ActivityList.Count > 0 ? (object)dtLast : null,
 				YesNo(vu.ActivityList.Count > 0), YesNo(vuFile.LengthOfEventsFaultsBlock > 0), YesNo(vuFile.LengthOfDetailedSpeedBlock > 0),
 				YesNo(vuFile.LengthOfTechnicalBlock > 0),
-				iVehCode, EvaluationDB.UPDATE_USER);
+				iVehCode, EvaluationDB.UPDATE_USER, objFirstSpeed, objLastSpeed);
 
 			for (int b = 0; b < vu.ActivityList.Count; b++)
 			{
@@ -58,14 +77,16 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				CVUActivityBlock next = b + 1 < vu.ActivityList.Count ? (CVUActivityBlock)vu.ActivityList[b + 1] : null;
 				object objNextMidnight = next != null && next.TimeReal == block.TimeReal.AddDays(1) ? (object)next.OdometerValueMidnight : null;
 				int[] arrDur = EvaluationDB.Durations(block.ActivityChangeList, true);
-				// The changes of each slot and card, in the order of the day.
+				// The changes of each slot with a card, by card, in the order of the day.
 				ArrayList arrKeys = new ArrayList();
 				Hashtable modes = new Hashtable(), durations = new Hashtable(), cards = new Hashtable();
 				for (int i = 0; i < block.ActivityChangeList.Count; i++)
 				{
 					CActivityMode mode = (CActivityMode)block.ActivityChangeList[i];
 					CVUCardIWRecord card = CardInSlot(block, mode);
-					string strKey = (int)mode.Slot + "|" + (card == null ? "" : card.FullCardNumber.sCardNumber);
+					if (card == null)
+						continue;
+					string strKey = (int)mode.Slot + "|" + card.FullCardNumber.sCardNumber;
 					if (!modes.ContainsKey(strKey))
 					{
 						arrKeys.Add(strKey);
@@ -79,21 +100,19 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				foreach (string strKey in arrKeys)
 				{
 					CVUCardIWRecord card = (CVUCardIWRecord)cards[strKey];
-					object objDrvCode = null, objStartOdo = block.OdometerValueMidnight, objEndOdo = objNextMidnight;
-					string strCardNo = null;
-					if (card != null)
-					{
-						strCardNo = card.FullCardNumber.sCardNumber.Trim();
-						objDrvCode = inDB.DriverOfCard(strCardNo, card.FullCardNumber.CardIssuingMemberState.ToString(), (card.HolderSurname.Name ?? "").Trim(),
-							(card.HolderFirstNames.Name ?? "").Trim(), null, null, null, EvaluationDB.DateOrNull(card.CardExpiryDate), null, block.TimeReal);
-						if (card.CardInsertionTime >= block.TimeReal)
-							objStartOdo = card.VehicleOdometerValueAtInsertion;
-						if (card.CardWithdrawalTime > block.TimeReal && card.CardWithdrawalTime < block.TimeReal.AddDays(1))
-							objEndOdo = card.VehicleOdometerValueAtWithdrawal;
-					}
+					object objStartOdo = block.OdometerValueMidnight, objEndOdo = objNextMidnight;
+					string strCardNo = card.FullCardNumber.sCardNumber.Trim();
+					int iDrvCode = inDB.DriverOfCard(strCardNo, card.FullCardNumber.CardIssuingMemberState.ToString(), (card.HolderSurname.Name ?? "").Trim(),
+						(card.HolderFirstNames.Name ?? "").Trim(), null, null, null, EvaluationDB.DateOrNull(card.CardExpiryDate), null, block.TimeReal);
+					if (card.CardInsertionTime >= block.TimeReal)
+						objStartOdo = card.VehicleOdometerValueAtInsertion;
+					if (card.CardWithdrawalTime > block.TimeReal && card.CardWithdrawalTime < block.TimeReal.AddDays(1))
+						objEndOdo = card.VehicleOdometerValueAtWithdrawal;
+					// The kilometres between the odometers the file holds for the card's part of the day.
+					object objDist = objEndOdo != null ? (object)(Convert.ToInt32(objEndOdo) - Convert.ToInt32(objStartOdo)) : null;
 					ArrayList arrDurations = (ArrayList)durations[strKey];
-					inDB.WriteChart(block.TimeReal, (ArrayList)modes[strKey], (int[])arrDurations.ToArray(typeof(int)), objDrvCode, iVehCode,
-						strCardNo, false, objStartOdo, objEndOdo);
+					inDB.WriteChart(block.TimeReal, (ArrayList)modes[strKey], (int[])arrDurations.ToArray(typeof(int)), iDrvCode, iVehCode,
+						strCardNo, false, objStartOdo, objEndOdo, objDist, dtRead);
 				}
 			}
 			return 0;

@@ -6,7 +6,7 @@ using System.Text;
 /// A driver card download and a vehicle unit download of one day, built byte by byte in the formats
 /// ParserTests builds, for the page tests that transfer and import them: the card holds rest from 00:00,
 /// driving from 08:30 and work from 10:15 with 350 km; the VU holds the card in the driver slot from
-/// 08:00 to 17:00 with the same activities.
+/// 08:00 to 17:00 with the same activities, and two minutes of detailed speeds from 08:30.
 /// </summary>
 internal static class DownloadFiles
 {
@@ -58,6 +58,7 @@ internal static class DownloadFiles
 			.U16(3).U16(RestAt0000).U16(DrivingAt0830).U16(WorkAt1015)
 			.U8(1).U8(1).U8(0x0D).Text(card, 16).U32(Secs(day.AddHours(8))).U8(0).U8(0x0D).U8(0).U24(123456)
 			.U16(1).U32(Secs(day.AddHours(12))).U8(1)
-			.Fill(128, 0x44).ToArray();
+			.Fill(128, 0x44)
+			.U8(0x76).U8(0x04).U16(2).U32(Secs(day.AddMinutes(510))).Fill(60, 80).U32(Secs(day.AddMinutes(511))).Fill(60, 85).Fill(128, 0x55).ToArray();
 	}
 }

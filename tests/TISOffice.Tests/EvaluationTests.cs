@@ -7,6 +7,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.UI;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Xunit;
 
@@ -83,42 +84,130 @@ public class EvaluationTests
 	[Fact]
 	public void ImportedFilesBecomeDriversVehicleAndActivities()
 	{
-		PageKit.Run(() =>
+		// The importing user's default transport type (a user setting) becomes the new vehicle's.
+		const string Passenger = "UPDATE KT_PARAM_SETTINGS SET KF_PARAM_VALUE = @P0 WHERE KF_PARAM_CODE = 4 AND KF_PARAM_NAME = 'Passenger' AND KF_OPER_CODE = @P1";
+		string oper = null;
+		try
 		{
-			TransferImportEvaluate(new Dictionary<string, byte[]>
+			PageKit.Run(() =>
 			{
-				{ "EvalCard1.DDD", DownloadFiles.Card(Card1, "EINS", "ERIKA", Day) },
-				{ "EvalCard2.DDD", DownloadFiles.Card(Card2, "ZWEI", "ZORA", Day) },
-				{ "EvalVehicle.DDD", DownloadFiles.VU(VIN, VRN, "EINS", "ERIKA", Card1, Day) },
+				oper = Globals.OperCode;
+				PageKit.Query(Passenger, false, "True", oper);
+				TransferImportEvaluate(new Dictionary<string, byte[]>
+				{
+					{ "EvalCard1.DDD", DownloadFiles.Card(Card1, "EINS", "ERIKA", Day) },
+					{ "EvalCard2.DDD", DownloadFiles.Card(Card2, "ZWEI", "ZORA", Day) },
+					{ "EvalVehicle.DDD", DownloadFiles.VU(VIN, VRN, "EINS", "ERIKA", Card1, Day) },
+				});
+				Assert.Equal(1, new BOImportWizard().GetTISServiceStatus());
+
+				Assert.Equal(new[] { "Success,Success,Success", "Success,Success,Success", "Success,Success,Success" },
+					Rows(PageKit.Query("SELECT KF_PARSE_STATUS, KF_EVALUATION_STATUS, KF_ARCHIVE_STATUS FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME IN ('EvalCard1.DDD', 'EvalCard2.DDD', 'EvalVehicle.DDD')", false)));
+				// Drivers hired from the card's issue date, leaving on the program's far-future date.
+				Assert.Equal(new[] { "EINS,ERIKA,2023-01-15 00:00,2078-12-31 00:00", "ZWEI,ZORA,2023-01-15 00:00,2078-12-31 00:00" },
+					Rows(PageKit.Query("SELECT d.KF_SUR_NM, d.KF_FOR_NM, d.KF_HIRING_DT, d.KF_LEAVING_DT FROM KT_DRIVER d INNER JOIN KT_DRIVER_CARD c ON c.KF_DRV_CODE = d.KF_DRV_CODE WHERE c.KF_DRIVERCARD_NO IN (@P0, @P1) ORDER BY d.KF_SUR_NM", false, Card1, Card2)));
+				Assert.Equal(new[] { VRN + ",D,2" }, Rows(PageKit.Query("SELECT KF_VEH_REG_NO, KF_REG_COUNTRY, KF_TRANSPORT_TYPE_CODE FROM KT_VEHICLE WHERE KF_VIN = @P0", false, VIN)));
+				Assert.Equal(new[] { "2024-03-01 00:00,2024-03-01 00:00,EINS" },
+					Rows(PageKit.Query("SELECT KF_FIRSTACTIVITYDATE, KF_LAST_ACTIVITYDATE, KF_SUR_NM FROM KT_DCFILE_DETAIL WHERE KF_DRIVERCARD_NO = @P0", false, Card1)));
+				Assert.Equal(new[] { "2024-03-01 00:00,2024-03-02 10:00,Y,2024-03-01 08:30,2024-03-01 08:31" },
+					Rows(PageKit.Query("SELECT KF_FIRST_ACTIVITYDATE, KF_LASTDOWNLOAD_DATE, KF_ACTIVITY_BLOCK, KF_FIRST_SPEED_DATE, KF_LAST_SPEED_DATE FROM KT_VUFILE_DETAIL WHERE KF_VEH_REG_NO = @P0", false, VRN)));
+
+				// The driver's day as the card holds it (rest, driving from 08:30 with the day's 350 km,
+				// work from 10:15), with the vehicle; the vehicle's day is that chart alone.
+				DataTable chart = PageKit.Query("SELECT a.KF_CHART_CODE, v.KF_VEH_REG_NO, c.KF_DRV_DST, c.KF_TOT_DRIVING, c.KF_TOT_ACTIVE FROM KT_CHART_DRIVER_VEHICLE a " +
+					"INNER JOIN KT_DRIVER_CARD d ON d.KF_DRV_CODE = a.KF_DRV_CODE INNER JOIN KT_VEHICLE v ON v.KF_VEH_CODE = a.KF_VEH_CODE " +
+					"INNER JOIN KT_CHART_CENTER c ON c.KF_CHART_CODE = a.KF_CHART_CODE WHERE d.KF_DRIVERCARD_NO = @P0 AND a.KF_CHART_ST_DT = @P1", false, Card1, Day);
+				Assert.Equal(VRN + ",350,105,825", string.Join(",", Rows(chart)[0].Split(',').Skip(1)));
+				Assert.Equal(new[] { "4,0,510,", "1,510,105,350", "2,615,825," },
+					Rows(PageKit.Query("SELECT KF_ACT_TYPE, KF_ACT_ST_TM, KF_ACT_DUR, KF_ACT_DST FROM KT_CHART_ACTIVITY WHERE KF_CHART_CODE = @P0 ORDER BY KF_ACT_ST_TM", false, chart.Rows[0][0])));
+				Assert.Equal(1, Convert.ToInt32(PageKit.Scalar("SELECT COUNT(*) FROM KT_CHART_DRIVER_VEHICLE a INNER JOIN KT_VEHICLE v ON v.KF_VEH_CODE = a.KF_VEH_CODE WHERE v.KF_VIN = @P0", false, VIN)));
+
+				// The driver card archive summary lists both drivers, the Vehicles page the vehicle.
+				PageKit.Open("SummaryDC");
+				string shown = string.Join("\n", PageKit.Find<ListView>("m_lvwDCASummary").Items.Cast<ListViewItem>()
+					.Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(t => t.Text))));
+				Assert.Contains("EINS", shown);
+				Assert.Contains("ZWEI", shown);
+				PageKit.Open("Vehicles");
+				Assert.Single(PageKit.GridRows(PageKit.Find<DataGrid>("dbgrdVehicleList")).Cast<DataRowView>(), r => Convert.ToString(r["RegistrationNumber"]) == VRN);
 			});
-			Assert.Equal(1, new BOImportWizard().GetTISServiceStatus());
+		}
+		finally
+		{
+			PageKit.Query(Passenger, false, "False", oper);
+		}
+	}
 
-			Assert.Equal(new[] { "Success,Success,Success", "Success,Success,Success", "Success,Success,Success" },
-				Rows(PageKit.Query("SELECT KF_PARSE_STATUS, KF_EVALUATION_STATUS, KF_ARCHIVE_STATUS FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME IN ('EvalCard1.DDD', 'EvalCard2.DDD', 'EvalVehicle.DDD')", false)));
-			Assert.Equal(new[] { "EINS,ERIKA,2023-01-15 00:00", "ZWEI,ZORA,2023-01-15 00:00" },
-				Rows(PageKit.Query("SELECT d.KF_SUR_NM, d.KF_FOR_NM, d.KF_HIRING_DT FROM KT_DRIVER d INNER JOIN KT_DRIVER_CARD c ON c.KF_DRV_CODE = d.KF_DRV_CODE WHERE c.KF_DRIVERCARD_NO IN (@P0, @P1) ORDER BY d.KF_SUR_NM", false, Card1, Card2)));
-			Assert.Equal(new[] { VRN + ",D" }, Rows(PageKit.Query("SELECT KF_VEH_REG_NO, KF_REG_COUNTRY FROM KT_VEHICLE WHERE KF_VIN = @P0", false, VIN)));
-			Assert.Equal(new[] { "2024-03-01 00:00,2024-03-01 00:00,EINS" },
-				Rows(PageKit.Query("SELECT KF_FIRSTACTIVITYDATE, KF_LAST_ACTIVITYDATE, KF_SUR_NM FROM KT_DCFILE_DETAIL WHERE KF_DRIVERCARD_NO = @P0", false, Card1)));
-			Assert.Equal(new[] { "2024-03-01 00:00,2024-03-02 10:00,Y" },
-				Rows(PageKit.Query("SELECT KF_FIRST_ACTIVITYDATE, KF_LASTDOWNLOAD_DATE, KF_ACTIVITY_BLOCK FROM KT_VUFILE_DETAIL WHERE KF_VEH_REG_NO = @P0", false, VRN)));
+	/// <summary>A card of one day (DownloadFiles) imported and evaluated: its driver's code.</summary>
+	private static int ImportCard(string card, string surname)
+	{
+		TransferImportEvaluate(new Dictionary<string, byte[]> { { "Eval" + surname + ".DDD", DownloadFiles.Card(card, surname, "EVA", Day) } });
+		return Convert.ToInt32(PageKit.Scalar("SELECT KF_DRV_CODE FROM KT_DRIVER_CARD WHERE KF_DRIVERCARD_NO = @P0", false, card));
+	}
 
-			// The driver's day as the card holds it (rest, driving from 08:30, work from 10:15), with
-			// the vehicle and the kilometres of the VU's card insertion.
-			DataTable chart = PageKit.Query("SELECT a.KF_CHART_CODE, v.KF_VEH_REG_NO, c.KF_DRV_DST, c.KF_TOT_DRIVING FROM KT_CHART_DRIVER_VEHICLE a " +
-				"INNER JOIN KT_DRIVER_CARD d ON d.KF_DRV_CODE = a.KF_DRV_CODE INNER JOIN KT_VEHICLE v ON v.KF_VEH_CODE = a.KF_VEH_CODE " +
-				"INNER JOIN KT_CHART_CENTER c ON c.KF_CHART_CODE = a.KF_CHART_CODE WHERE d.KF_DRIVERCARD_NO = @P0 AND a.KF_CHART_ST_DT = @P1", false, Card1, Day);
-			Assert.Equal(VRN + ",350,105", string.Join(",", Rows(chart)[0].Split(',').Skip(1)));
-			Assert.Equal(new[] { "4,0,510", "1,510,105", "3,615,825" },
-				Rows(PageKit.Query("SELECT KF_ACT_TYPE, KF_ACT_ST_TM, KF_ACT_DUR FROM KT_CHART_ACTIVITY WHERE KF_CHART_CODE = @P0 ORDER BY KF_ACT_ST_TM", false, chart.Rows[0][0])));
-
-			// The driver card archive summary lists both drivers.
-			PageKit.Open("SummaryDC");
-			string shown = string.Join("\n", PageKit.Find<ListView>("m_lvwDCASummary").Items.Cast<ListViewItem>()
-				.Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(t => t.Text))));
-			Assert.Contains("EINS", shown);
-			Assert.Contains("ZWEI", shown);
+	[Fact]
+	public void ThePlannerSavesAnEventOfAnImportedDriver()
+	{
+		DateTime month = DateTime.Today.AddDays(1 - DateTime.Today.Day);
+		List<Form> dialogs = new List<Form>();
+		int driver = 0;
+		List<string> messages = PageKit.Run(() =>
+		{
+			driver = ImportCard("DF00002000000500", "FUENF");
+			PageKit.Answer = form =>
+			{
+				dialogs.Add(form);
+				if (form is UIAddModifyDriverEvents)
+				{
+					PageKit.Find<ComboBox>("m_cboEvent").SelectedIndex = 1;
+					PageKit.Set("m_txtStartDate", CommonFunctions.DateToString(month));
+					PageKit.Set("m_txtEndDate", CommonFunctions.DateToString(month));
+					PageKit.Click("m_cmdOk");
+					// A refused event leaves the dialog open.
+					form.Close();
+					return true;
+				}
+				if (!(form is UIShowPlannerEvents))
+					return false;
+				PageKit.Click("m_cmdAdd");
+				form.Close();
+				return true;
+			};
+			PageKit.Open("DriverPlanner");
+			ComboBox drivers = PageKit.Find<ComboBox>("m_cboDriver");
+			for (int i = 0; i < drivers.Items.Count; i++)
+				if (drivers.GetItemText(drivers.Items[i]).Contains("FUENF"))
+					drivers.SelectedIndex = i;
+			PageKit.Click("m_cmdShowEvents");
+			// The page leaves its closed dialogs to the finalizer (see ChartsPlannerTests).
+			dialogs.ForEach(d => d.Dispose());
 		});
+		Assert.DoesNotContain(ResourceHandler.GetValue("Forms.CommonError", "en-GB"), messages);
+		Assert.Equal(month, Convert.ToDateTime(PageKit.Scalar("SELECT KF_START_DATE FROM KT_DP_EVENTS WHERE KF_DRV_CODE = @P0", false, driver)));
+		PageKit.Query("DELETE FROM KT_DP_EVENTS WHERE KF_DRV_CODE = @P0", false, driver);
+	}
+
+	[Fact]
+	public void ModifyOpensAnImportedChart()
+	{
+		List<string> messages = PageKit.Run(() =>
+		{
+			ImportCard("DF00002000000600", "SECHS");
+			PageKit.Messages.Clear();
+			Globals.GetInstance().SessionInfo["EvaluationMonth"] = "March, 2024";
+			PageKit.Open("ChartDetails");
+			ComboBox drivers = PageKit.Find<ComboBox>("cbxDriverList");
+			for (int i = 0; i < drivers.Items.Count; i++)
+				if (drivers.GetItemText(drivers.Items[i]).Contains("SECHS"))
+					drivers.SelectedIndex = i;
+			ListView charts = PageKit.Find<ListView>("lstChartList");
+			Assert.Equal(1, charts.Items.Count);
+			charts.Items[0].Selected = true;
+			PageKit.Click("cmdModify");
+			Assert.True(PageKit.Find("cmdShiftChart").Visible);
+			Globals.GetInstance().SessionInfo["EvaluationMonth"] = null;
+		});
+		Assert.Empty(messages);
 	}
 
 	[Fact]
@@ -161,7 +250,7 @@ public class EvaluationTests
 			PageKit.Invoke(list, "OnDoubleClick", EventArgs.Empty);
 			Assert.NotNull(shown);
 			Assert.Single(shown);
-			Assert.StartsWith("DC|100|Card file: ePrematureEndOfFile", shown[0]);
+			Assert.StartsWith("DC|100|The card file could not be read (premature end of file).|", shown[0]);
 			Assert.EndsWith("|Error", shown[0]);
 		});
 	}

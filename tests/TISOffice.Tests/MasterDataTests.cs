@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Xunit;
@@ -173,7 +174,7 @@ public class MasterDataTests
 				PageKit.Set("txtMake", "Volvo");
 				PageKit.Click("cmdSave");
 				PageKit.Click("cmdBack");
-				Assert.Equal(2, PageKit.GridRows(PageKit.Find<DataGrid>("dbgrdVehicleList")).Count);
+				Assert.Equal(2, PageKit.GridRows(PageKit.Find<DataGrid>("dbgrdVehicleList")).Cast<DataRowView>().Count(r => Convert.ToString(r["RegistrationNumber"]).StartsWith("MDV")));
 				PageKit.Reply = text => "Yes";
 				OpenRow("dbgrdVehicleList", "RegistrationNumber", "MDV1");
 				Assert.Equal("MDV1", PageKit.Find("txtRegistrationNo").Text);

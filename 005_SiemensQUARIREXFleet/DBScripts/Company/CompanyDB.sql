@@ -1331,7 +1331,7 @@ END
 GO
 
 /* Minutes of a chart's activities on one day. Activity letters: D driving (type 1), */
-/* P available/passive (2), A work/active (3), R rest (4). Mode 1: the given letter, */
+/* A work/active (2), P available/passive (3), R rest (4). Mode 1: the given letter, */
 /* mode 2: driving, work and available together, mode 3: the whole shift. */
 CREATE FUNCTION dbo.GetActDuration(@ActDate datetime, @ChartCode int, @Act varchar(1), @Mode int)
 RETURNS int
@@ -1339,7 +1339,7 @@ AS
 BEGIN
 	RETURN (SELECT ISNULL(SUM(KF_ACT_DUR), 0) FROM KT_CHART_ACTIVITY
 		WHERE KF_CHART_CODE = @ChartCode AND DATEDIFF(day, KF_ACT_ST_DT, @ActDate) = 0 AND KF_ACT_TYPE <> 5
-		AND ((@Mode = 1 AND KF_ACT_TYPE = (CASE @Act WHEN 'D' THEN 1 WHEN 'P' THEN 2 WHEN 'A' THEN 3 WHEN 'R' THEN 4 ELSE 0 END))
+		AND ((@Mode = 1 AND KF_ACT_TYPE = (CASE @Act WHEN 'D' THEN 1 WHEN 'A' THEN 2 WHEN 'P' THEN 3 WHEN 'R' THEN 4 ELSE 0 END))
 			OR (@Mode = 2 AND KF_ACT_TYPE IN (1, 2, 3))
 			OR (@Mode = 3)))
 END
@@ -1353,7 +1353,7 @@ AS
 BEGIN
 	RETURN (SELECT ISNULL(SUM(KF_ACT_DUR), 0) FROM KT_CHART_ACTIVITY
 		WHERE KF_CHART_CODE = @ChartCode AND DATEDIFF(day, KF_ACT_ST_DT, @ActDate) = 0 AND KF_ACT_TYPE <> 5
-		AND ((@Mode = 1 AND KF_ACT_TYPE = (CASE @Act WHEN 'D' THEN 1 WHEN 'P' THEN 2 WHEN 'A' THEN 3 WHEN 'R' THEN 4 ELSE 0 END))
+		AND ((@Mode = 1 AND KF_ACT_TYPE = (CASE @Act WHEN 'D' THEN 1 WHEN 'A' THEN 2 WHEN 'P' THEN 3 WHEN 'R' THEN 4 ELSE 0 END))
 			OR (@Mode = 2 AND KF_ACT_TYPE IN (1, 2, 3))
 			OR (@Mode = 3)
 			OR (@Mode = 4 AND KF_ACT_TYPE IN (2, 3))))
