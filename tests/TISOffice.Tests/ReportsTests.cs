@@ -155,7 +155,7 @@ public class ReportsTests : IDisposable
 			DataTable protocol = Table(Report("DriverReports", "DriverReport.DriverActivityProtocol", "9101", "9102"), "KT_DRIVER_OVERVIEW");
 			Assert.Equal(6, protocol.Rows.Count);
 			Assert.All(protocol.Rows.Cast<DataRow>(), r => Assert.NotEqual("", Convert.ToString(r["KF_DATE"])));
-			Assert.All(protocol.Rows.Cast<DataRow>(), r => Assert.Equal("60,30", r["TotAct"] + "," + r["TotPass"]));
+			Assert.All(protocol.Rows.Cast<DataRow>(), r => Assert.Equal("01:00,00:30", r["TotAct"] + "," + r["TotPass"]));
 			// one row a day: work (type 2) and availability (type 3) apart, both rests counted
 			DataTable period = Table(Report("DriverReports", "DriverReport.DriverActivitySpecialPeriodProtocol", "9101", "9102"), "V_DRIVER_OVERVIEW");
 			Assert.Equal(6, period.Rows.Count);
