@@ -1,6 +1,7 @@
 // Stand-in for the outside evaluation service (see EvaluationService.cs): a driver card download,
 // read with the project's parsers (004 CDTCODCFile, 001 CTachoCard), becomes its driver and card,
-// the file detail row and a chart of activities for each day the card holds.
+// the file detail row, the vehicles it was used in and a chart of activities for each day the card
+// holds, with the vehicle of that day.
 using System;
 using System.Collections;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
@@ -11,7 +12,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 {
 	public class DCEvaluation
 	{
-		/// <summary>Returns 0 when the file was evaluated, -1 when the parsers refuse it.</summary>
+		private static readonly DateTime Epoch = new DateTime(1970, 1, 1);
+
+		/// <summary>Returns 0 when the file was evaluated, -1 when the parsers refuse it, 1 when it is left in conflict.</summary>
 		public int Evaluate(byte[] arrFile, EvaluationDB inDB, DateTime dtDownload)
 		{
 			Logger.GetInstance().Log("Evaluating card file " + inDB.DownloadID, "Evaluate", "DCEvaluation");
@@ -50,12 +53,59 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				"VALUES(@P0,@P1,@P2,@P3,@P4,@P5,@P6,@P7,@P8,(SELECT KF_SITE_CODE FROM KT_DRIVER WHERE KF_DRV_CODE = @P2),@P9,GETDATE())",
 				inDB.DownloadID, strCardNo, iDrvCode, strSurname, strForename, strState, dtDownload, objFirst, objLast, EvaluationDB.UPDATE_USER);
 
+			ArrayList arrUsed = new ArrayList();
+			if (dcFile.LengthOfEF_Vehicles_Used != 0)
+			{
+				card.Extract_EF_Vehicles_Used(dcFile.m_iPtrEF_Vehicles_Used, arrFile, dcFile.LengthOfEF_Vehicles_Used);
+				arrUsed = card.VehicleRecords;
+			}
+			Hashtable vehicles = VehiclesUsed(arrUsed, inDB, new string[] { "", strCardNo, strState, strSurname, strForename });
+			if (inDB.InConflict)
+				return 1;
+
 			foreach (DictionaryEntry day in days)
 			{
 				ArrayList arrModes = (ArrayList)day.Value;
-				inDB.WriteChart((DateTime)day.Key, arrModes, EvaluationDB.Durations(arrModes, false), iDrvCode, null, strCardNo, true, null, null);
+				inDB.WriteChart((DateTime)day.Key, arrModes, EvaluationDB.Durations(arrModes, false), iDrvCode, VehicleOfDay(arrUsed, vehicles, (DateTime)day.Key), strCardNo, true, null, null);
 			}
 			return 0;
+		}
+
+		/// <summary>
+		/// The vehicle code (or null, left out) of each registration number the card was used in: a
+		/// known vehicle, else one added or left out as the file's settings say (card file: 4 adds),
+		/// or asked about with the card's fields (arrCard: stream fields 0 to 4) in the positions the
+		/// wizard's readers take them from, the vehicle's registration number 6 and nation 18.
+		/// </summary>
+		private static Hashtable VehiclesUsed(ArrayList arrUsed, EvaluationDB inDB, string[] arrCard)
+		{
+			Hashtable vehicles = new Hashtable();
+			foreach (CDCVehiclesUsed used in arrUsed)
+			{
+				string strRegNo = (used.vehicleRegistration.vehicleRegistrationNumber.VehicleRegNumber ?? "").Trim();
+				if (strRegNo.Length == 0 || vehicles.Contains(strRegNo))
+					continue;
+				string strNation = used.vehicleRegistration.vehicleRegistrationNation.ToString();
+				string[] arrStream = new string[19];
+				arrCard.CopyTo(arrStream, 0);
+				arrStream[6] = strRegNo;
+				arrStream[18] = strNation;
+				vehicles[strRegNo] = inDB.VehicleOfRegNo(strRegNo) != null || inDB.AddUnknown(4, "DC", 200, "Unknown vehicle", "UIAddVehicle", string.Join("~", arrStream))
+					? (object)inDB.VehicleOf(null, strRegNo, strNation) : null;
+			}
+			return vehicles;
+		}
+
+		/// <summary>The vehicle of the first record of the card in use on the day, or null.</summary>
+		private static object VehicleOfDay(ArrayList arrUsed, Hashtable vehicles, DateTime dtDay)
+		{
+			foreach (CDCVehiclesUsed used in arrUsed)
+			{
+				DateTime dtFirst = Epoch.AddSeconds(used.VehicleFirstUse);
+				if (dtFirst < dtDay.AddDays(1) && (used.VehicleLastUse < 0 || Epoch.AddSeconds(used.VehicleLastUse) >= dtDay))
+					return vehicles[(used.vehicleRegistration.vehicleRegistrationNumber.VehicleRegNumber ?? "").Trim()];
+			}
+			return null;
 		}
 	}
 }

@@ -18,6 +18,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 		private int m_iDownloadID;
 		private object m_objSiteCode;
 		private string m_strRefusal;
+		private int m_iEvalSetting;
+		private bool m_bInConflict;
 
 		public EvaluationDB(SqlConnection inConn, SqlTransaction inTrans, int inDownloadID, object inSiteCode)
 		{
@@ -37,6 +39,23 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 		{
 			get { return m_strRefusal; }
 			set { m_strRefusal = value; }
+		}
+
+		/// <summary>
+		/// What the file's KT_DOWNLOAD_FILES.KF_EVAL_SETTINGS says to do with a vehicle (card file: 1
+		/// prompt, 2 ignore, 3 assign a blank vehicle, 4 add) or a driver (VU file: 1 prompt, 2 ignore,
+		/// 3 add) that isn't known; 0 when none is set.
+		/// </summary>
+		public int EvalSetting
+		{
+			get { return m_iEvalSetting; }
+			set { m_iEvalSetting = value; }
+		}
+
+		/// <summary>True once a conflict the user resolves is written for the file.</summary>
+		public bool InConflict
+		{
+			get { return m_bInConflict; }
 		}
 
 		/// <summary>A command with @P0, @P1, … for the values (null as DBNull).</summary>
@@ -203,6 +222,42 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 		public static object DateOrNull(DateTime dt)
 		{
 			return dt > new DateTime(1970, 1, 1) ? (object)dt : null;
+		}
+
+		/// <summary>The driver of a card number, or null while the card isn't known.</summary>
+		public object DriverOfCardNo(string strCardNo)
+		{
+			return Scalar("SELECT MAX(KF_DRV_CODE) FROM KT_DRIVER_CARD WHERE KF_DRIVERCARD_NO = @P0", strCardNo);
+		}
+
+		/// <summary>The vehicle of a registration number, or null while it isn't known.</summary>
+		public object VehicleOfRegNo(string strRegNo)
+		{
+			return Scalar("SELECT MAX(KF_VEH_CODE) FROM KT_VEHICLE WHERE KF_VEH_REG_NO = @P0", strRegNo);
+		}
+
+		/// <summary>
+		/// Whether a vehicle (card file) or driver (VU file) that isn't known is added (true) or left
+		/// out (false), as the user resolved its conflict (KF_RESOLVE_ACTION 2 ignore and 3 blank leave
+		/// it out; an added one is known by then) or else as EvalSetting says: iAddSetting (or none)
+		/// adds, 1 prompts, any other leaves it out. Prompting writes the conflict as the wizard's
+		/// conflict list reads it (KT_IMPORT_AUDITLOG, type Conflict, the form that resolves it and the
+		/// file's fields in the stream) and leaves the file in conflict.
+		/// </summary>
+		public bool AddUnknown(int iAddSetting, string strSource, int iCode, string strDesc, string strForm, string strStream)
+		{
+			object objAction = Scalar("SELECT MAX(ISNULL(KF_RESOLVE_ACTION, '1')) FROM KT_IMPORT_AUDITLOG WHERE KF_DOWNLOAD_ID = @P0 AND KF_MESSAGE_CODE = @P1 " +
+				"AND KF_DATA_STREAM = @P2 AND UPPER(KF_MESSAGE_TYPE) = 'RESOLVED'", m_iDownloadID, iCode, strStream);
+			if (objAction != null)
+				return Convert.ToString(objAction) == "1";
+			if (m_iEvalSetting != 1)
+				return m_iEvalSetting == iAddSetting || m_iEvalSetting == 0;
+			Logger.GetInstance().Log("Conflict " + iCode + " of file " + m_iDownloadID + ": " + strStream, "AddUnknown", "EvaluationDB");
+			m_bInConflict = true;
+			Execute("INSERT INTO KT_IMPORT_AUDITLOG(KF_DOWNLOAD_ID,KF_DATA_SOURCE,KF_MESSAGE_CODE,KF_MESSAGE_DESC,KF_MESSAGE_TYPE,KF_DATA_STREAM,KF_RESOLUTION_EXIST,KF_RESOLUTION_FORM,KF_UPDATE_DATE,KF_UPDATE_USER) " +
+				"VALUES(@P0,@P1,@P2,@P3,'Conflict',@P4,'Y',@P5,GETDATE(),@P6)",
+				m_iDownloadID, strSource, iCode, strDesc, strStream, strForm, UPDATE_USER);
+			return false;
 		}
 	}
 }

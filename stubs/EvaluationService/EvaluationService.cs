@@ -6,7 +6,10 @@
 //  - evaluates the files flagged for evaluation (E or B) with the project's parsers: drivers, cards,
 //    vehicles, file details, charts and activities (DCEvaluation, VUEvaluation), and sets the parse,
 //    validation and evaluation states the wizard shows ("Success", or "Failure" when the parsers refuse
-//    the file, with the refusal as the file's import message in KT_IMPORT_AUDITLOG).
+//    the file, with the refusal as the file's import message in KT_IMPORT_AUDITLOG),
+//  - leaves a file whose unknown vehicle (card file) or driver (VU file) its settings say to ask
+//    about in conflict (validation "Conflict", the conflict in KT_IMPORT_AUDITLOG), and evaluates it
+//    again once the user has resolved its conflicts (validation "Resolved").
 // No infringement analysis: that is the hours-of-law service's. Run: EvaluationService.exe [once]
 // (once: one pass and exit; else a pass every five seconds until stopped).
 using System;
@@ -77,27 +80,34 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				new SqlCommand("INSERT INTO KT_APP_PARAM_SETTINGS (KF_PARAM_NAME, KF_PARAM_VALUE) VALUES ('TISServiceStatus', CONVERT(nvarchar(30), GETDATE(), 120))", conn).ExecuteNonQuery();
 
 			DataTable files = new DataTable();
-			new SqlDataAdapter("SELECT KF_DOWNLOAD_ID, KF_DATA_SOURCE, KF_SITE_CODE, KF_FILE_CREATEDATE FROM KT_DOWNLOAD_FILES " +
-				"WHERE KF_PROCESS_FLAG IN ('E', 'B') AND KF_PARSE_STATUS IS NULL AND KF_DATA_SOURCE IN ('DC', 'VU') " +
+			new SqlDataAdapter("SELECT KF_DOWNLOAD_ID, KF_DATA_SOURCE, KF_SITE_CODE, KF_FILE_CREATEDATE, KF_EVAL_SETTINGS FROM KT_DOWNLOAD_FILES " +
+				"WHERE KF_PROCESS_FLAG IN ('E', 'B') AND (" + ToEvaluate + ") AND KF_DATA_SOURCE IN ('DC', 'VU') " +
 				"AND (KF_ARCHIVE_DELETED IS NULL OR KF_ARCHIVE_DELETED NOT IN ('E', 'B')) ORDER BY KF_DOWNLOAD_ID", conn).Fill(files);
 			foreach (DataRow file in files.Rows)
 				Evaluate(conn, Convert.ToInt32(file["KF_DOWNLOAD_ID"]), Convert.ToString(file["KF_DATA_SOURCE"]),
 					file["KF_SITE_CODE"] == DBNull.Value ? null : file["KF_SITE_CODE"],
-					file["KF_FILE_CREATEDATE"] == DBNull.Value ? DateTime.Now : Convert.ToDateTime(file["KF_FILE_CREATEDATE"]));
+					file["KF_FILE_CREATEDATE"] == DBNull.Value ? DateTime.Now : Convert.ToDateTime(file["KF_FILE_CREATEDATE"]),
+					file["KF_EVAL_SETTINGS"] == DBNull.Value ? 0 : Convert.ToInt32(file["KF_EVAL_SETTINGS"]));
 		}
 
-		/// <summary>Evaluates one file: 0 done, -1 refused by the parsers, -2 taken by another pass, -3 a database error.</summary>
-		private int Evaluate(SqlConnection conn, int iDownloadID, string strSource, object objSiteCode, DateTime dtDownload)
+		/// <summary>A file not evaluated yet, or one whose conflicts the user has resolved.</summary>
+		private const string ToEvaluate = "KF_PARSE_STATUS IS NULL OR UPPER(KF_VALIDATION_STATUS) = 'RESOLVED' AND KF_EVALUATION_STATUS IS NULL";
+
+		/// <summary>Evaluates one file: 0 done, 1 left in conflict, -1 refused by the parsers, -2 taken by another pass, -3 a database error.</summary>
+		private int Evaluate(SqlConnection conn, int iDownloadID, string strSource, object objSiteCode, DateTime dtDownload, int iEvalSetting)
 		{
-			SqlCommand claim = new SqlCommand("UPDATE KT_DOWNLOAD_FILES SET KF_PARSE_STATUS = 'In Process' WHERE KF_DOWNLOAD_ID = @P0 AND KF_PARSE_STATUS IS NULL", conn);
+			SqlCommand claim = new SqlCommand("UPDATE KT_DOWNLOAD_FILES SET KF_PARSE_STATUS = 'In Process' WHERE KF_DOWNLOAD_ID = @P0 AND (" + ToEvaluate + ")", conn);
 			claim.Parameters.AddWithValue("@P0", iDownloadID);
 			if (claim.ExecuteNonQuery() != 1)
 				return -2;
 			int iRet;
 			SqlTransaction trans = conn.BeginTransaction();
 			EvaluationDB db = new EvaluationDB(conn, trans, iDownloadID, objSiteCode);
+			db.EvalSetting = iEvalSetting;
 			try
 			{
+				// A file evaluated again once its conflicts are resolved gets its detail row anew.
+				db.Execute("DELETE FROM KT_DCFILE_DETAIL WHERE KF_DOWNLOAD_ID = @P0; DELETE FROM KT_VUFILE_DETAIL WHERE KF_DOWNLOAD_ID = @P0", iDownloadID);
 				byte[] arrFile = db.Scalar("SELECT KF_ARCHIVE_FILE FROM KT_ARCHIVE_DETAIL WHERE KF_DOWNLOAD_ID = @P0", iDownloadID) as byte[];
 				if (arrFile == null || arrFile.Length == 0)
 				{
@@ -110,8 +120,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 					iRet = new VUEvaluation().Evaluate(arrFile, db, dtDownload);
 				if (iRet == 0)
 				{
-					db.Execute("UPDATE KT_DOWNLOAD_FILES SET KF_PARSE_STATUS = 'Success', KF_VALIDATION_STATUS = 'Success', KF_EVALUATION_STATUS = 'Success', " +
+					db.Execute("UPDATE KT_DOWNLOAD_FILES SET KF_PARSE_STATUS = 'Success', KF_VALIDATION_STATUS = ISNULL(KF_VALIDATION_STATUS, 'Success'), KF_EVALUATION_STATUS = 'Success', " +
 						"KF_IS_RUSSIAN_FILE = ISNULL(KF_IS_RUSSIAN_FILE, 0), KF_EVALUATION_DATE = GETDATE(), KF_UPDATE_USER = @P1, KF_UPDATE_DATE = GETDATE() WHERE KF_DOWNLOAD_ID = @P0", iDownloadID, EvaluationDB.UPDATE_USER);
+					trans.Commit();
+				}
+				else if (iRet == 1)
+				{
+					db.Execute("UPDATE KT_DOWNLOAD_FILES SET KF_PARSE_STATUS = 'Success', KF_VALIDATION_STATUS = 'Conflict', KF_IS_RUSSIAN_FILE = ISNULL(KF_IS_RUSSIAN_FILE, 0), " +
+						"KF_UPDATE_USER = @P1, KF_UPDATE_DATE = GETDATE() WHERE KF_DOWNLOAD_ID = @P0", iDownloadID, EvaluationDB.UPDATE_USER);
 					trans.Commit();
 				}
 				else
@@ -126,7 +142,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				db.Refusal = (db.Refusal == null ? "" : db.Refusal + ": ") + exp.Message;
 			}
 			// Refused by the parsers: "Failure" (Parse Failed); a database error: "Error" (Unknown Error).
-			if (iRet != 0)
+			if (iRet < 0)
 			{
 				SqlCommand status = new SqlCommand("UPDATE KT_DOWNLOAD_FILES SET KF_PARSE_STATUS = @P1, KF_IS_RUSSIAN_FILE = ISNULL(KF_IS_RUSSIAN_FILE, 0), " +
 					"KF_UPDATE_USER = @P2, KF_UPDATE_DATE = GETDATE() WHERE KF_DOWNLOAD_ID = @P0", conn);

@@ -1,7 +1,7 @@
 // Stand-in for the outside evaluation service (see EvaluationService.cs): a vehicle unit download,
 // read with the project's parsers (004 CDTCOVUFile, 001 CVehicleUnit), becomes its vehicle, the file
 // detail row, and for each day the chart of each slot's card (its driver matched by card number,
-// else created) or of the slot with no card.
+// else created, left out or asked about as the file's settings say) or of the slot with no card.
 using System;
 using System.Collections;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
@@ -14,7 +14,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 	{
 		private static readonly DateTime Epoch = new DateTime(1970, 1, 1);
 
-		/// <summary>Returns 0 when the file was evaluated, -1 when the parsers refuse it.</summary>
+		/// <summary>Returns 0 when the file was evaluated, -1 when the parsers refuse it, 1 when it is left in conflict.</summary>
 		public int Evaluate(byte[] arrFile, EvaluationDB inDB, DateTime dtDownload)
 		{
 			Logger.GetInstance().Log("Evaluating VU file " + inDB.DownloadID, "Evaluate", "VUEvaluation");
@@ -52,6 +52,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				YesNo(vuFile.LengthOfTechnicalBlock > 0),
 				iVehCode, EvaluationDB.UPDATE_USER);
 
+			Hashtable leftOut = CardsLeftOut(vu.ActivityList, inDB);
+			if (inDB.InConflict)
+				return 1;
+
 			for (int b = 0; b < vu.ActivityList.Count; b++)
 			{
 				CVUActivityBlock block = (CVUActivityBlock)vu.ActivityList[b];
@@ -84,8 +88,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 					if (card != null)
 					{
 						strCardNo = card.FullCardNumber.sCardNumber.Trim();
-						objDrvCode = inDB.DriverOfCard(strCardNo, card.FullCardNumber.CardIssuingMemberState.ToString(), (card.HolderSurname.Name ?? "").Trim(),
-							(card.HolderFirstNames.Name ?? "").Trim(), null, null, null, EvaluationDB.DateOrNull(card.CardExpiryDate), null, block.TimeReal);
+						if (!leftOut.Contains(strCardNo))
+							objDrvCode = inDB.DriverOfCard(strCardNo, card.FullCardNumber.CardIssuingMemberState.ToString(), (card.HolderSurname.Name ?? "").Trim(),
+								(card.HolderFirstNames.Name ?? "").Trim(), null, null, null, EvaluationDB.DateOrNull(card.CardExpiryDate), null, block.TimeReal);
 						if (card.CardInsertionTime >= block.TimeReal)
 							objStartOdo = card.VehicleOdometerValueAtInsertion;
 						if (card.CardWithdrawalTime > block.TimeReal && card.CardWithdrawalTime < block.TimeReal.AddDays(1))
@@ -97,6 +102,30 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				}
 			}
 			return 0;
+		}
+
+		/// <summary>
+		/// The card numbers of the file whose driver isn't known and is left out as the file's
+		/// settings say (VU file: 3 adds) or asked about with the card's fields in the positions the
+		/// wizard's readers take them from (card number 2, issuing state 3, surname 4, forename 5).
+		/// </summary>
+		private static Hashtable CardsLeftOut(ArrayList arrBlocks, EvaluationDB inDB)
+		{
+			Hashtable asked = new Hashtable(), leftOut = new Hashtable();
+			foreach (CVUActivityBlock block in arrBlocks)
+			{
+				foreach (CVUCardIWRecord card in block.VUCardIWList)
+				{
+					string strCardNo = card.FullCardNumber.sCardNumber.Trim();
+					if (asked.Contains(strCardNo) || inDB.DriverOfCardNo(strCardNo) != null)
+						continue;
+					asked[strCardNo] = true;
+					string strStream = "~~" + strCardNo + "~" + card.FullCardNumber.CardIssuingMemberState + "~" + (card.HolderSurname.Name ?? "").Trim() + "~" + (card.HolderFirstNames.Name ?? "").Trim();
+					if (!inDB.AddUnknown(3, "VU", 100, "Unknown driver", "UIAddDriver", strStream))
+						leftOut[strCardNo] = true;
+				}
+			}
+			return leftOut;
 		}
 
 		/// <summary>The card in the change's slot at the time of the change, from the day's insertion records.</summary>

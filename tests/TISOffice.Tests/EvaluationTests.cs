@@ -65,7 +65,12 @@ public class EvaluationTests
 			PageKit.Click("m_cmdImport");
 		}
 		Directory.Delete(folder, true);
+		Evaluate();
+	}
 
+	/// <summary>One pass of the evaluation service (as start.sh lays it out in Bin).</summary>
+	private static void Evaluate()
+	{
 		string exe = Path.Combine(RegistryHandler.ReadValueLM("TISOffice_HOME", RegistryHandler.COMMON_KEY), "Bin", "EvaluationService.exe");
 		Process service = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" once") { UseShellExecute = false });
 		Assert.True(service.WaitForExit(120000), "the evaluation service did not end");
@@ -73,6 +78,43 @@ public class EvaluationTests
 		// A file the running service (start.sh) took first is done when its pass commits.
 		for (int i = 0; i < 60 && Convert.ToInt32(PageKit.Scalar("SELECT COUNT(*) FROM KT_DOWNLOAD_FILES WHERE KF_PARSE_STATUS = 'In Process'", false)) > 0; i++)
 			PageKit.Wait(500);
+	}
+
+	/// <summary>
+	/// The wizard's list of a file source (DC or VU) with the file's row double-clicked on its evaluation
+	/// status: the rows its conflict list shows, then each row double-clicked in turn, with the dialog it
+	/// opens given to resolve, and the rows shown after it.
+	/// </summary>
+	private static List<string[]> ResolveConflicts(string source, string file, Func<Form, bool> resolve)
+	{
+		List<string[]> shown = new List<string[]>();
+		PageKit.Open("ImportWizard");
+		PageKit.Invoke(PageKit.Find("cmd" + source + "FileDisplay"), "OnClick", EventArgs.Empty);
+		ListView list = PageKit.Find<ListView>("m_lvwFileList");
+		ListViewItem row = list.Items.Cast<ListViewItem>().First(i => i.SubItems[source == "DC" ? 4 : 2].Text == file);
+		PageKit.Answer = form =>
+		{
+			if (form.GetType().Name != "UIConflictList")
+				return resolve(form);
+			ListView conflicts = form.Controls.OfType<ListView>().Single();
+			Func<string[]> rows = () => conflicts.Items.Cast<ListViewItem>()
+				.Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(t => t.Text))).ToArray();
+			shown.Add(rows());
+			for (int i = 0; i < conflicts.Items.Count; i++)
+			{
+				conflicts.Items[i].Selected = true;
+				PageKit.Invoke(conflicts, "OnDoubleClick", EventArgs.Empty);
+				shown.Add(rows());
+			}
+			form.DialogResult = DialogResult.Cancel;
+			return true;
+		};
+		row.Selected = true;
+		int status = source == "DC" ? 8 : 7;
+		int x = list.Columns.Cast<ColumnHeader>().Take(status).Sum(c => c.Width) + list.Columns[status].Width / 2;
+		PageKit.Invoke(list, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, row.Bounds.Y + row.Bounds.Height / 2, 0));
+		PageKit.Invoke(list, "OnDoubleClick", EventArgs.Empty);
+		return shown;
 	}
 
 	private static string[] Rows(DataTable table)
@@ -164,5 +206,62 @@ public class EvaluationTests
 			Assert.StartsWith("DC|100|Card file: ePrematureEndOfFile", shown[0]);
 			Assert.EndsWith("|Error", shown[0]);
 		});
+	}
+
+	[Fact]
+	public void UnknownVehicleOfACardIsAskedAboutAndAdded()
+	{
+		List<string> messages = PageKit.Run(() =>
+		{
+			PageKit.Open("ImportWizardSettings");
+			PageKit.Click("m_optPrompUnkwowVeh");
+			PageKit.Click("m_cmdOk");
+			TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalCardVeh.DDD", DownloadFiles.Card("DF00002000000500", "FUENF", "FRIDA", Day, "B-CV 500") } });
+			PageKit.Query("UPDATE KT_PARAM_SETTINGS SET KF_PARAM_VALUE = CASE KF_PARAM_NAME WHEN 'DCAddUnVehicle' THEN 'True' ELSE 'False' END WHERE KF_PARAM_NAME IN ('DCAddUnVehicle', 'DCPromptUnknownVeh')", false);
+
+			List<string[]> shown = ResolveConflicts("DC", "EvalCardVeh.DDD", form =>
+			{
+				((TextBox)form.Controls.Find("txtReference", true)[0]).Text = "CV500";
+				((Button)form.Controls.Find("m_cmdSave", true)[0]).PerformClick();
+				return true;
+			});
+			Assert.Equal(new[] { "DC|200|Unknown vehicle|Conflict" }, shown[0]);
+			Assert.Equal(new[] { "DC|200|Unknown vehicle|Resolved" }, shown[1]);
+			Evaluate();
+			Assert.Equal("Success", PageKit.Scalar("SELECT KF_EVALUATION_STATUS FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME = 'EvalCardVeh.DDD'", false));
+			Assert.Equal(new[] { "B-CV 500,CV500,2024-03-01 00:00" }, Rows(PageKit.Query("SELECT v.KF_VEH_REG_NO, v.KF_VEH_ID_NO, a.KF_CHART_ST_DT FROM KT_CHART_DRIVER_VEHICLE a " +
+				"INNER JOIN KT_VEHICLE v ON v.KF_VEH_CODE = a.KF_VEH_CODE WHERE a.KF_CARDNUMBER = 'DF00002000000500'", false)));
+		});
+		Assert.Contains("The vehicle has been added.", messages);
+	}
+
+	[Fact]
+	public void UnknownDriverOfAVUIsAskedAboutAndAdded()
+	{
+		List<string> messages = PageKit.Run(() =>
+		{
+			PageKit.Open("ImportWizardSettings");
+			PageKit.Click("m_optPrompUnknowDri");
+			PageKit.Click("m_cmdOk");
+			TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalVUDrv.DDD", DownloadFiles.VU("WDB9634031L600600", "B-CD 600", "SECHS", "SINA", "DF00002000000600", Day) } });
+			PageKit.Query("UPDATE KT_PARAM_SETTINGS SET KF_PARAM_VALUE = CASE KF_PARAM_NAME WHEN 'VUAddUnDriver' THEN 'True' ELSE 'False' END WHERE KF_PARAM_NAME IN ('VUAddUnDriver', 'VUPromptUnknownDriv')", false);
+
+			// The dialog shows the card holder's names; the driver is added with them.
+			string[] names = null;
+			List<string[]> shown = ResolveConflicts("VU", "EvalVUDrv.DDD", form =>
+			{
+				names = new[] { form.Controls.Find("m_txtSurname", true)[0].Text, form.Controls.Find("m_txtForename", true)[0].Text };
+				((Button)form.Controls.Find("m_cmdSave", true)[0]).PerformClick();
+				return true;
+			});
+			Assert.Equal(new[] { "VU|100|Unknown driver|Conflict" }, shown[0]);
+			Assert.Equal(new[] { "VU|100|Unknown driver|Resolved" }, shown[1]);
+			Assert.Equal(new[] { "SECHS", "SINA" }, names);
+			Evaluate();
+			Assert.Equal("Success", PageKit.Scalar("SELECT KF_EVALUATION_STATUS FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME = 'EvalVUDrv.DDD'", false));
+			Assert.Equal(new[] { "SECHS,B-CD 600,510" }, Rows(PageKit.Query("SELECT d.KF_SUR_NM, v.KF_VEH_REG_NO, a.KF_CHART_ST_TM FROM KT_CHART_DRIVER_VEHICLE a INNER JOIN KT_DRIVER d ON d.KF_DRV_CODE = a.KF_DRV_CODE " +
+				"INNER JOIN KT_DRIVER_CARD c ON c.KF_DRV_CODE = d.KF_DRV_CODE INNER JOIN KT_VEHICLE v ON v.KF_VEH_CODE = a.KF_VEH_CODE WHERE c.KF_DRIVERCARD_NO = 'DF00002000000600'", false)));
+		});
+		Assert.Contains("The driver has been added.", messages);
 	}
 }

@@ -8,9 +8,10 @@ using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
 	/// <summary>
-	/// The import messages (KT_IMPORT_AUDITLOG) of one downloaded file. A conflict whose
-	/// resolution form is UIChartConflict opens that form on a double click; the list is then
-	/// read again. Close ends the dialog with Cancel, on which the import wizard reloads its list.
+	/// The import messages (KT_IMPORT_AUDITLOG) of one downloaded file. A conflict opens the
+	/// resolution form its row names (UIAddDriver, UIAddVehicle, UIChartConflict) on a double
+	/// click; the list is then read again. Close ends the dialog with Cancel, on which the import
+	/// wizard reloads its list.
 	/// </summary>
 	public class UIConflictList : Form
 	{
@@ -19,6 +20,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		private int m_iDownloadID;
 		private string m_strFileName;
 		private string m_strFileType;
+		private int m_iSiteCode;
 		private DataSet m_dsConflicts;
 
 		public UIConflictList(int inDownloadID, string inFileName, string inFileType, int inSiteCode, DateTime inUpdateDate)
@@ -27,6 +29,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			m_iDownloadID = inDownloadID;
 			m_strFileName = inFileName;
 			m_strFileType = inFileType;
+			m_iSiteCode = inSiteCode;
 
 			m_lvwConflicts = new ListView();
 			m_lvwConflicts.View = View.Details;
@@ -89,12 +92,29 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			if (m_lvwConflicts.SelectedItems.Count == 0)
 				return;
 			DataRow row = (DataRow)m_lvwConflicts.SelectedItems[0].Tag;
-			if (Convert.ToString(row["KF_MESSAGE_TYPE"]).ToUpper() != "CONFLICT" || Convert.ToString(row["KF_RESOLUTION_EXIST"]).ToUpper() != "Y"
-				|| Convert.ToString(row["KF_RESOLUTION_FORM"]) != "UIChartConflict")
+			if (Convert.ToString(row["KF_MESSAGE_TYPE"]).ToUpper() != "CONFLICT" || Convert.ToString(row["KF_RESOLUTION_EXIST"]).ToUpper() != "Y")
 				return;
-			UIChartConflict chartConflict = new UIChartConflict(Convert.ToString(row["KF_DATA_STREAM"]), m_iDownloadID,
-				Convert.ToDateTime(row["DownloadUpdateDate"]), Convert.ToInt32(row["KF_IMPORT_ID"]), m_strFileType);
-			chartConflict.ShowDialog(this);
+			string strStream = Convert.ToString(row["KF_DATA_STREAM"]);
+			// The file's update date as the data layer compares it (through its text, to the second).
+			DateTime dtUpdate = Convert.ToDateTime(Convert.ToString(row["DownloadUpdateDate"]));
+			int iImportID = Convert.ToInt32(row["KF_IMPORT_ID"]);
+			Form resolution;
+			switch (Convert.ToString(row["KF_RESOLUTION_FORM"]))
+			{
+				case "UIAddDriver":
+					resolution = new UIAddDriver(strStream, m_iSiteCode, m_strFileType, m_iDownloadID, dtUpdate, iImportID, Convert.ToInt32(row["KF_MESSAGE_CODE"]));
+					break;
+				case "UIAddVehicle":
+					resolution = new UIAddVehicle(strStream, m_iDownloadID, m_iSiteCode, m_strFileType, dtUpdate, iImportID);
+					break;
+				case "UIChartConflict":
+					resolution = new UIChartConflict(strStream, m_iDownloadID, dtUpdate, iImportID, m_strFileType);
+					break;
+				default:
+					return;
+			}
+			resolution.ShowDialog(this);
+			resolution.Dispose();
 			LoadConflicts();
 		}
 	}
