@@ -5,8 +5,8 @@ using System.Text;
 /// <summary>
 /// A driver card download and a vehicle unit download of one day, built byte by byte in the formats
 /// ParserTests builds, for the page tests that transfer and import them: the card holds rest from 00:00,
-/// driving from 08:30 and work from 10:15 with 350 km (and, given a registration number, the vehicle it
-/// was used in from 08:00 to 17:00); the VU holds the card in the driver slot from 08:00 to 17:00 with
+/// driving from 08:30 and work from 10:15 with 350 km (the rest from a later minute if given, and, given
+/// a registration number, the vehicle it was used in from 08:00 to 17:00); the VU holds the card in the driver slot from 08:00 to 17:00 with
 /// the same activities.
 /// </summary>
 internal static class DownloadFiles
@@ -32,13 +32,13 @@ internal static class DownloadFiles
 		public byte[] ToArray() { return m_Bytes.ToArray(); }
 	}
 
-	public static byte[] Card(string card, string surname, string forename, DateTime day, string vrn = null)
+	public static byte[] Card(string card, string surname, string forename, DateTime day, string vrn = null, int restFrom = 0)
 	{
 		Bytes identification = new Bytes().U8(0x0D).Text(card, 16).U8(1).Text("KBA", 35)
 			.U32(Secs(new DateTime(2023, 1, 15))).U32(Secs(new DateTime(2023, 1, 15))).U32(Secs(new DateTime(2028, 1, 14)))
 			.U8(1).Text(surname, 35).U8(1).Text(forename, 35).U8(0x19).U8(0x80).U8(0x05).U8(0x17).Text("de", 2);
 		Bytes activity = new Bytes().U16(0).U16(0).U16(0).U16(18).U32(Secs(day)).U16(0x0042).U16(350)
-			.U16(RestAt0000).U16(DrivingAt0830).U16(WorkAt1015).Fill(6, 0);
+			.U16(RestAt0000 | restFrom).U16(DrivingAt0830).U16(WorkAt1015).Fill(6, 0);
 		Bytes file = new Bytes().EF(0x0520, 0, identification).EF(0x0520, 1, new Bytes().Fill(128, 0x55))
 			.EF(0x0504, 0, activity).EF(0x0504, 1, new Bytes().Fill(128, 0x66));
 		if (vrn != null)

@@ -264,4 +264,32 @@ public class EvaluationTests
 		});
 		Assert.Contains("The driver has been added.", messages);
 	}
+
+	[Fact]
+	public void ACardDayOverlappingAStoredDayIsAChartConflict()
+	{
+		List<string> messages = PageKit.Run(() =>
+		{
+			TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalCardDay.DDD", DownloadFiles.Card("DF00002000000700", "SIEBEN", "SARA", Day) } });
+			// The same day again is the same chart; a day of the card from 02:00 overlaps it.
+			TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalCardDay2.DDD", DownloadFiles.Card("DF00002000000700", "SIEBEN", "SARA", Day) },
+				{ "EvalCardLater.DDD", DownloadFiles.Card("DF00002000000700", "SIEBEN", "SARA", Day, null, 120) } });
+			string strCharts = "SELECT a.KF_CHART_ST_TM, a.KF_CHART_FN_TM, c.KF_TOT_RESTING FROM KT_CHART_DRIVER_VEHICLE a INNER JOIN KT_CHART_CENTER c ON c.KF_CHART_CODE = a.KF_CHART_CODE WHERE a.KF_CARDNUMBER = 'DF00002000000700'";
+			Assert.Equal(new[] { "0,1440,510" }, Rows(PageKit.Query(strCharts, false)));
+			Assert.Equal(new[] { "Success", "Conflict" }, Rows(PageKit.Query("SELECT KF_EVALUATION_STATUS FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME IN ('EvalCardDay2.DDD', 'EvalCardLater.DDD') ORDER BY KF_DOWNLOAD_ID", false)));
+
+			// The existing chart deleted, the card's later day takes its place.
+			PageKit.Reply = text => text == ResourceHandler.GetValue("ChartConflict.DeleteExistingChartQuestion", Globals.GetInstance().Culture) ? "Yes" : "OK";
+			List<string[]> shown = ResolveConflicts("DC", "EvalCardLater.DDD", form =>
+			{
+				((RadioButton)form.Controls.Find("optExisitingChartOne", true)[0]).PerformClick();
+				((Button)form.Controls.Find("cmdOk", true)[0]).PerformClick();
+				return true;
+			});
+			Assert.Equal(new[] { "DC|300|Chart overlap|Conflict" }, shown[0]);
+			Assert.Equal(new[] { "DC|300|Chart overlap|Resolved" }, shown[1]);
+			Assert.Equal(new[] { "120,1440,390" }, Rows(PageKit.Query(strCharts, false)));
+			Assert.Equal("Success", PageKit.Scalar("SELECT KF_EVALUATION_STATUS FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME = 'EvalCardLater.DDD'", false));
+		});
+	}
 }
