@@ -735,11 +735,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     }
                 }
 
-                // The two maxima are returned crossed: the end-minus-other-start distance goes out
-                // as iForwardShift. The caller subtracts the returned iReverseShift and adds the
-                // returned iForwardShift.
-                iForwardShift = iMaxReverseShift;
-                iReverseShift = iMaxForwardShift;
+                // The caller subtracts the returned iReverseShift and adds the returned
+                // iForwardShift.
+                iForwardShift = iMaxForwardShift;
+                iReverseShift = iMaxReverseShift;
             }
             catch (Exception e)
             {

@@ -273,7 +273,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
                 iHours = (ChartEndTm / 60);
                 iMins = (ChartEndTm) % 60;
-                DateTime NewImportedChartEndDateTime = new DateTime(ChartEndDt.Year, ChartEndDt.Month, ChartEndDt.Day, iHours, iMins, 0);
+                DateTime NewImportedChartEndDateTime = ChartEndDt.Date.AddMinutes(ChartEndTm);
 
                 // Get the date/time range of all HLE analyses
                 SqlConnection m_SQLConn = DBConn.GetInstance().GetConnection("CompanyDBSQL", "SQLFlag");
@@ -370,7 +370,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
                 iHours = (ChartEndTm / 60);
                 iMins = (ChartEndTm) % 60;
-                DateTime NewImportedChartEndDateTime = new DateTime(ChartEndDt.Year, ChartEndDt.Month, ChartEndDt.Day, iHours, iMins, 0);
+                DateTime NewImportedChartEndDateTime = ChartEndDt.Date.AddMinutes(ChartEndTm);
 
                 // Get the date/time range of all HLE analyses
                 SqlConnection m_SQLConn = m_transSQL.Connection;
@@ -605,7 +605,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
                iHours = (ChartEndTm / 60);
                iMins = (ChartEndTm) % 60;
-               DateTime NewImportedChartEndDateTime = new DateTime(ChartEndDt.Year, ChartEndDt.Month, ChartEndDt.Day, iHours, iMins, 0);
+               DateTime NewImportedChartEndDateTime = ChartEndDt.Date.AddMinutes(ChartEndTm);
 
                // Get the date/time range of all HLE analyses
                SqlConnection m_SQLConn = DBConn.GetInstance().GetConnection("CompanyDBSQL", "SQLFlag");

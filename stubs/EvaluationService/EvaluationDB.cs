@@ -6,6 +6,7 @@ using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text.RegularExpressions;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using ZentaRio;
 
@@ -56,7 +57,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 			set { m_iEvalSetting = value; }
 		}
 
-		/// <summary>True once a conflict the user resolves is written for the file.</summary>
+		/// <summary>True once a conflict the user resolves is written for the file (before its charts: of a vehicle or driver; else of a chart).</summary>
 		public bool InConflict
 		{
 			get { return m_bInConflict; }
@@ -82,9 +83,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 			return obj == DBNull.Value ? null : obj;
 		}
 
-		private int NextCode(string strTable, string strColumn)
+		/// <summary>A chart code free among the charts and the offending charts (which become charts with their code).</summary>
+		private int NextChartCode()
 		{
-			return Convert.ToInt32(Scalar("SELECT ISNULL(MAX(" + strColumn + "), 0) + 1 FROM " + strTable));
+			return Convert.ToInt32(Scalar("SELECT ISNULL(MAX(KF_CHART_CODE), 0) + 1 FROM (SELECT KF_CHART_CODE FROM KT_CHART_DRIVER_VEHICLE " +
+				"UNION SELECT KF_CHART_CODE FROM KT_OFFENDCHART_DRIVER_VEHICLE) c"));
 		}
 
 		/// <summary>The next value of a code sequence the program draws its own codes from (GetNextVal, as DBGlobals.GetNextValue).</summary>
@@ -156,14 +159,22 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 		/// their minutes, kinds and slots, the day's distance as the file holds it (objDist) on the first
 		/// driving activity and as the chart's distance (a chart of one day: its distance with no split),
 		/// and the day's totals. The chart is read when the file was downloaded (dtRead) and written
-		/// now, unmodified and unshifted. A driver's day that already has a chart is that chart: a
-		/// card's activities replace the ones there, a VU adds its vehicle, odometers and distance to it.
+		/// now, unmodified. A driver's day that already has a chart is that chart (for a card's day, the
+		/// same chart again or the VU's): a card's activities replace the ones there, a VU adds its
+		/// vehicle, odometers and distance to it. Any other day is a new chart, checked against the
+		/// driver's other charts and events (ShiftOfNewChart): shifted as the settings allow, or else
+		/// written as the offending chart of a conflict.
 		/// </summary>
 		public void WriteChart(DateTime dtDay, ArrayList arrModes, int[] arrDurations, int iDrvCode, object objVehCode,
 			string strCardNo, bool bFromCard, object objStartOdo, object objEndOdo, object objDist, DateTime dtRead)
 		{
-			object objChart = Scalar("SELECT MAX(KF_CHART_CODE) FROM KT_CHART_DRIVER_VEHICLE WHERE KF_DRV_CODE = @P0 AND KF_CHART_ST_DT = @P1", iDrvCode, dtDay);
+			int iLast = arrModes.Count - 1;
+			int iStart = (int)(((CActivityMode)arrModes[0]).TimeOfChange / 60), iEnd = (int)(((CActivityMode)arrModes[iLast]).TimeOfChange / 60) + arrDurations[iLast];
+			object objChart = Scalar("SELECT MAX(KF_CHART_CODE) FROM KT_CHART_DRIVER_VEHICLE WHERE KF_DRV_CODE = @P0 AND KF_CHART_ST_DT = @P1 " +
+				"AND (@P2 = 0 OR ISNULL(KF_SOURCE_DC, 'N') <> 'Y' OR KF_CHART_ST_TM = @P3 AND KF_CHART_FN_DT = @P1 AND KF_CHART_FN_TM = @P4)", iDrvCode, dtDay, bFromCard ? 1 : 0, iStart, iEnd);
 			int iChartCode;
+			string strTable = "KT_CHART_";
+			int iShift = 0;
 			if (objChart != null)
 			{
 				iChartCode = Convert.ToInt32(objChart);
@@ -180,17 +191,22 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 			}
 			else
 			{
-				iChartCode = NextCode("KT_CHART_DRIVER_VEHICLE", "KF_CHART_CODE");
-				int iLast = arrModes.Count - 1;
-				DateTime dtNow = DateTime.Now;
+				iChartCode = NextChartCode();
+				object objShift = ShiftOfNewChart(iChartCode, iDrvCode, dtDay, iStart, iEnd, bFromCard ? "DC" : "VU");
+				if (objShift == null)
+					strTable = "KT_OFFENDCHART_";
+				else
+					iShift = (int)objShift;
+				// A chart that ends at midnight ends at minute 1440 of its day.
+				DateTime dtStart = dtDay.AddMinutes(iStart + iShift), dtEnd = dtDay.AddMinutes(iEnd + iShift), dtNow = DateTime.Now;
 				// The modification date and time as the program stores them: the date alone, the time in minutes.
-				Execute("INSERT INTO KT_CHART_DRIVER_VEHICLE(KF_CHART_CODE,KF_DRV_CODE,KF_VEH_CODE,KF_EQUIP_TYPE_CODE,KF_CHART_ST_DT,KF_CHART_ST_TM,KF_CHART_FN_DT,KF_CHART_FN_TM," +
+				Execute("INSERT INTO " + strTable + "DRIVER_VEHICLE(KF_CHART_CODE,KF_DRV_CODE,KF_VEH_CODE,KF_EQUIP_TYPE_CODE,KF_CHART_ST_DT,KF_CHART_ST_TM,KF_CHART_FN_DT,KF_CHART_FN_TM," +
 					"KF_CHART_DAT_SC,KF_CHART_MDF,KF_CHART_MDF_DT,KF_CHART_MDF_TM,KF_CHART_OFS,KF_CHART_OFS_PD,KF_SOURCE_DC,KF_SOURCE_VU,KF_DC_MANUAL,KF_CARDNUMBER,KF_SLOT,KF_DOWNLOAD_ID,KF_IS_RUSSIAN_FILE,KF_TIS_IMPORT_DATE) " +
-					"VALUES(@P0,@P1,@P2,2,@P3,@P4,@P3,@P5,@P6,0,@P12,@P13,0,0,@P7,@P8,'N',@P9,@P10,@P11,0,GETDATE())",
-					iChartCode, iDrvCode, objVehCode, dtDay, (int)(((CActivityMode)arrModes[0]).TimeOfChange / 60),
-					(int)(((CActivityMode)arrModes[iLast]).TimeOfChange / 60) + arrDurations[iLast], bFromCard ? 2 : 4,
+					"VALUES(@P0,@P1,@P2,2,@P3,@P4,@P14,@P5,@P6,0,@P12,@P13,@P15,@P16,@P7,@P8,'N',@P9,@P10,@P11,0,GETDATE())",
+					iChartCode, iDrvCode, objVehCode, dtStart.Date, (int)dtStart.TimeOfDay.TotalMinutes,
+					(int)(dtEnd - dtEnd.AddMinutes(-1).Date).TotalMinutes, bFromCard ? 2 : 4,
 					bFromCard ? "Y" : "N", bFromCard ? "N" : "Y", strCardNo, (int)((CActivityMode)arrModes[0]).Slot + 1, m_iDownloadID,
-					dtNow.Date, dtNow.Hour * 60 + dtNow.Minute);
+					dtNow.Date, dtNow.Hour * 60 + dtNow.Minute, dtEnd.AddMinutes(-1).Date, iShift != 0, iShift);
 			}
 			// Activity kinds of KT_CHART_ACTIVITY as the program reads them: 1 driving, 2 work (active),
 			// 3 availability (passive), 4 rest; the file's modes are 0 rest, 1 availability, 2 work,
@@ -213,14 +229,57 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				int iType = arrType[(int)mode.ActivityMode];
 				arrTotal[iType] += arrDurations[i];
 				bDouble |= mode.DrivingStatus == CActivityMode.eDrivingStatus.Double;
-				Execute("INSERT INTO KT_CHART_ACTIVITY(KF_CHART_CODE,KF_ACT_TYPE,KF_ACT_ST_DT,KF_ACT_ST_TM,KF_ACT_DUR,KF_ACT_DST,KF_ACT_FL,KF_SPLIT_FLAG,KF_SLOT,KF_DRIVING_STATUS,KF_CARD_STATUS) " +
-					"VALUES(@P0,@P1,@P2,@P3,@P4,@P8,0,0,@P5,@P6,@P7)", iChartCode, iType, dtDay, (int)(mode.TimeOfChange / 60), arrDurations[i],
-					(int)mode.Slot + 1, mode.DrivingStatus.ToString(), mode.DriverCardStatus == CActivityMode.eDriverCardStatus.Inserted ? "Inserted" : "Not inserted",
-					i == iDst ? objDist : null);
+				WriteActivity(strTable, iChartCode, iType, dtDay.AddMinutes((int)(mode.TimeOfChange / 60) + iShift), arrDurations[i], i == iDst ? objDist : null,
+					(int)mode.Slot + 1, mode.DrivingStatus.ToString(), mode.DriverCardStatus == CActivityMode.eDriverCardStatus.Inserted ? "Inserted" : "Not inserted");
 			}
-			Execute("INSERT INTO KT_CHART_CENTER(KF_CHART_CODE,KF_TOT_DRIVING,KF_TOT_PASSIVE,KF_TOT_ACTIVE,KF_TOT_RESTING,KF_DBL_USR,KF_ST_ODO,KF_FN_ODO,KF_DRV_DST,KF_DST_NSPLIT,KF_FL_USD,KF_JNY_TYPE,KF_SVC_TYPE,KF_CHART_READ_DATE,KF_CHART_READ_TM) " +
+			Execute("INSERT INTO " + strTable + "CENTER(KF_CHART_CODE,KF_TOT_DRIVING,KF_TOT_PASSIVE,KF_TOT_ACTIVE,KF_TOT_RESTING,KF_DBL_USR,KF_ST_ODO,KF_FN_ODO,KF_DRV_DST,KF_DST_NSPLIT,KF_FL_USD,KF_JNY_TYPE,KF_SVC_TYPE,KF_CHART_READ_DATE,KF_CHART_READ_TM) " +
 				"VALUES(@P0,@P1,@P2,@P3,@P4,@P5,@P6,@P7,@P8,@P8,0,0,0,@P9,@P10)", iChartCode, arrTotal[1], arrTotal[3], arrTotal[2], arrTotal[4], bDouble, objStartOdo, objEndOdo, objDist,
 				dtRead.Date, dtRead.Hour * 60 + dtRead.Minute);
+		}
+
+		/// <summary>
+		/// One activity of a chart at its start; one that a shift moves past midnight is kept whole
+		/// (split flag 1) beside its two pieces of each day (flag 2), its distance shared by their
+		/// minutes, as the program's shift of a chart (DBImportWizard.ShiftChart) stores it.
+		/// </summary>
+		private void WriteActivity(string strTable, int iChartCode, int iType, DateTime dtStart, int iDur, object objDist, int iSlot, string strDriving, string strCard)
+		{
+			string strInsert = "INSERT INTO " + strTable + "ACTIVITY(KF_CHART_CODE,KF_ACT_TYPE,KF_ACT_ST_DT,KF_ACT_ST_TM,KF_ACT_DUR,KF_ACT_DST,KF_ACT_FL,KF_SPLIT_FLAG,KF_SLOT,KF_DRIVING_STATUS,KF_CARD_STATUS) " +
+				"VALUES(@P0,@P1,@P2,@P3,@P4,@P5,0,@P6,@P7,@P8,@P9)";
+			int iMinute = (int)dtStart.TimeOfDay.TotalMinutes, iFirst = Math.Min(iDur, 1440 - iMinute);
+			Execute(strInsert, iChartCode, iType, dtStart.Date, iMinute, iDur, objDist, iFirst < iDur ? 1 : 0, iSlot, strDriving, strCard);
+			if (iFirst == iDur)
+				return;
+			object objFirst = objDist == null ? null : (object)(Convert.ToDouble(objDist) * iFirst / iDur);
+			Execute(strInsert, iChartCode, iType, dtStart.Date, iMinute, iFirst, objFirst, 2, iSlot, strDriving, strCard);
+			Execute(strInsert, iChartCode, iType, dtStart.Date.AddDays(1), 0, iDur - iFirst, objDist == null ? null : (object)(Convert.ToDouble(objDist) - (double)objFirst),
+				2, iSlot, strDriving, strCard);
+		}
+
+		/// <summary>
+		/// A new chart of a driver (iStart to iEnd minutes of dtDay) checked as the data layer checks a
+		/// chart it assigns (DBImportWizard.AssignDriver): against the driver's other charts
+		/// (CheckOverlapWithOtherCharts with the import wizard's DCAutoAdjChart settings), then against
+		/// the driver's planner events. Returns the minutes it is shifted by (0 where nothing overlaps),
+		/// or null where it overlaps and can't be shifted: it is then the offending chart of a "Chart
+		/// overlap" conflict (300 with a chart, 301 with an event, the chart code the stream's last
+		/// field) that UIChartConflict resolves, and the file is in conflict.
+		/// </summary>
+		private object ShiftOfNewChart(int iChartCode, int iDrvCode, DateTime dtDay, int iStart, int iEnd, string strSource)
+		{
+			string strSetting = "SELECT KF_PARAM_VALUE FROM KT_PARAM_SETTINGS WHERE KF_PARAM_CODE = 17 AND KF_OPER_CODE = 0 AND KF_PARAM_NAME = @P0";
+			int iShift = 0;
+			bool bShift = new DBImportWizard().CheckOverlapWithOtherCharts(iChartCode, iDrvCode.ToString(), dtDay, iStart, dtDay, iEnd, m_sqlTrans,
+				Convert.ToBoolean(Scalar(strSetting, "DCAutoAdjChart")), Convert.ToInt32(Scalar(strSetting, "DCAutoAdjChartval")), ref iShift);
+			bool bEvent = Convert.ToInt32(Scalar("SELECT COUNT(*) FROM KT_DP_EVENTS WHERE KF_DRV_CODE = @P0 AND DATEADD(mi, KF_END_TIME, KF_END_DATE) >= @P1 " +
+				"AND DATEADD(mi, KF_START_TIME, KF_START_DATE) <= @P2", iDrvCode, dtDay.AddMinutes(iStart), dtDay.AddMinutes(iEnd))) > 0;
+			if (bShift && !bEvent)
+				return iShift;
+			Logger.GetInstance().Log("Chart " + iChartCode + " of file " + m_iDownloadID + " overlaps " + (bEvent ? "an event" : "a chart"), "ShiftOfNewChart", "EvaluationDB");
+			m_bInConflict = true;
+			Execute("INSERT INTO KT_IMPORT_AUDITLOG(KF_DOWNLOAD_ID,KF_DATA_SOURCE,KF_MESSAGE_CODE,KF_MESSAGE_DESC,KF_MESSAGE_TYPE,KF_DATA_STREAM,KF_RESOLUTION_EXIST,KF_RESOLUTION_FORM,KF_UPDATE_DATE,KF_UPDATE_USER) " +
+				"VALUES(@P0,@P1,@P2,'Chart overlap','Conflict',@P3,'Y','UIChartConflict',GETDATE(),@P4)", m_iDownloadID, strSource, bEvent ? 301 : 300, iChartCode.ToString(), UPDATE_USER);
+			return null;
 		}
 
 		/// <summary>

@@ -9,7 +9,9 @@
 //    the file, with the refusal as the file's import message in KT_IMPORT_AUDITLOG),
 //  - leaves a file whose unknown vehicle (card file) or driver (VU file) its settings say to ask
 //    about in conflict (validation "Conflict", the conflict in KT_IMPORT_AUDITLOG), and evaluates it
-//    again once the user has resolved its conflicts (validation "Resolved").
+//    again once the user has resolved its conflicts (validation "Resolved"); a chart that overlaps
+//    the driver's others and can't be shifted is the offending chart of a conflict (evaluation
+//    "Conflict"), which the program's own resolution ends.
 // No infringement analysis: that is the hours-of-law service's. Run: EvaluationService.exe [once]
 // (once: one pass and exit; else a pass every five seconds until stopped).
 using System;
@@ -127,8 +129,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 					iRet = new VUEvaluation().Evaluate(arrFile, db, dtDownload);
 				if (iRet == 0)
 				{
-					db.Execute("UPDATE KT_DOWNLOAD_FILES SET KF_PARSE_STATUS = 'Success', KF_VALIDATION_STATUS = ISNULL(KF_VALIDATION_STATUS, 'Success'), KF_EVALUATION_STATUS = 'Success', " +
-						"KF_IS_RUSSIAN_FILE = ISNULL(KF_IS_RUSSIAN_FILE, 0), KF_EVALUATION_DATE = GETDATE(), KF_UPDATE_USER = @P1, KF_UPDATE_DATE = GETDATE() WHERE KF_DOWNLOAD_ID = @P0", iDownloadID, EvaluationDB.UPDATE_USER);
+					db.Execute("UPDATE KT_DOWNLOAD_FILES SET KF_PARSE_STATUS = 'Success', KF_VALIDATION_STATUS = ISNULL(KF_VALIDATION_STATUS, 'Success'), KF_EVALUATION_STATUS = @P2, " +
+						"KF_IS_RUSSIAN_FILE = ISNULL(KF_IS_RUSSIAN_FILE, 0), KF_EVALUATION_DATE = GETDATE(), KF_UPDATE_USER = @P1, KF_UPDATE_DATE = GETDATE() WHERE KF_DOWNLOAD_ID = @P0", iDownloadID, EvaluationDB.UPDATE_USER,
+						db.InConflict ? "Conflict" : "Success");
 					trans.Commit();
 				}
 				else if (iRet == 1)

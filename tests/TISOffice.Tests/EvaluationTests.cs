@@ -84,9 +84,9 @@ public class EvaluationTests
 	/// <summary>
 	/// The wizard's list of a file source (DC or VU) with the file's row double-clicked on its evaluation
 	/// status: the rows its conflict list shows, then each row double-clicked in turn, with the dialog it
-	/// opens given to resolve, and the rows shown after it.
+	/// opens given to resolve (and closed if it stays open), and the rows shown after it.
 	/// </summary>
-	private static List<string[]> ResolveConflicts(string source, string file, Func<Form, bool> resolve)
+	private static List<string[]> ResolveConflicts(string source, string file, Action<Form> resolve)
 	{
 		List<string[]> shown = new List<string[]>();
 		PageKit.Open("ImportWizard");
@@ -96,7 +96,11 @@ public class EvaluationTests
 		PageKit.Answer = form =>
 		{
 			if (form.GetType().Name != "UIConflictList")
-				return resolve(form);
+			{
+				resolve(form);
+				form.Close();
+				return true;
+			}
 			ListView conflicts = form.Controls.OfType<ListView>().Single();
 			Func<string[]> rows = () => conflicts.Items.Cast<ListViewItem>()
 				.Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(t => t.Text))).ToArray();
@@ -300,70 +304,84 @@ public class EvaluationTests
 	[Fact]
 	public void UnknownVehicleOfACardIsAskedAboutAndAdded()
 	{
-		List<string> messages = PageKit.Run(() =>
+		List<string> messages;
+		try
 		{
-			PageKit.Open("ImportWizardSettings");
-			PageKit.Click("m_optPrompUnkwowVeh");
-			PageKit.Click("m_cmdOk");
-			TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalCardVeh.DDD", DownloadFiles.Card("DF00002000000500", "FUENF", "FRIDA", Day, "B-CV 500") } });
-			PageKit.Query("UPDATE KT_PARAM_SETTINGS SET KF_PARAM_VALUE = CASE KF_PARAM_NAME WHEN 'DCAddUnVehicle' THEN 'True' ELSE 'False' END WHERE KF_PARAM_NAME IN ('DCAddUnVehicle', 'DCPromptUnknownVeh')", false);
-
-			List<string[]> shown = ResolveConflicts("DC", "EvalCardVeh.DDD", form =>
+			messages = PageKit.Run(() =>
 			{
-				((TextBox)form.Controls.Find("txtReference", true)[0]).Text = "CV500";
-				((Button)form.Controls.Find("m_cmdSave", true)[0]).PerformClick();
-				return true;
+				PageKit.Open("ImportWizardSettings");
+				PageKit.Click("m_optPrompUnkwowVeh");
+				PageKit.Click("m_cmdOk");
+				TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalCardVeh.DDD", DownloadFiles.Card("DF00002000000800", "ACHT", "ANNA", Day, "B-CV 800") } });
+
+				List<string[]> shown = ResolveConflicts("DC", "EvalCardVeh.DDD", form =>
+				{
+					((TextBox)form.Controls.Find("txtReference", true)[0]).Text = "CV800";
+					((Button)form.Controls.Find("m_cmdSave", true)[0]).PerformClick();
+				});
+				Assert.Equal(new[] { "DC|200|Unknown vehicle|Conflict" }, shown[0]);
+				Assert.Equal(new[] { "DC|200|Unknown vehicle|Resolved" }, shown[1]);
+				Evaluate();
+				Assert.Equal("Success", PageKit.Scalar("SELECT KF_EVALUATION_STATUS FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME = 'EvalCardVeh.DDD'", false));
+				Assert.Equal(new[] { "B-CV 800,CV800,2024-03-01 00:00" }, Rows(PageKit.Query("SELECT v.KF_VEH_REG_NO, v.KF_VEH_ID_NO, a.KF_CHART_ST_DT FROM KT_CHART_DRIVER_VEHICLE a " +
+					"INNER JOIN KT_VEHICLE v ON v.KF_VEH_CODE = a.KF_VEH_CODE WHERE a.KF_CARDNUMBER = 'DF00002000000800'", false)));
 			});
-			Assert.Equal(new[] { "DC|200|Unknown vehicle|Conflict" }, shown[0]);
-			Assert.Equal(new[] { "DC|200|Unknown vehicle|Resolved" }, shown[1]);
-			Evaluate();
-			Assert.Equal("Success", PageKit.Scalar("SELECT KF_EVALUATION_STATUS FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME = 'EvalCardVeh.DDD'", false));
-			Assert.Equal(new[] { "B-CV 500,CV500,2024-03-01 00:00" }, Rows(PageKit.Query("SELECT v.KF_VEH_REG_NO, v.KF_VEH_ID_NO, a.KF_CHART_ST_DT FROM KT_CHART_DRIVER_VEHICLE a " +
-				"INNER JOIN KT_VEHICLE v ON v.KF_VEH_CODE = a.KF_VEH_CODE WHERE a.KF_CARDNUMBER = 'DF00002000000500'", false)));
-		});
+		}
+		finally
+		{
+			// Back to the seeded "add".
+			PageKit.Query("UPDATE KT_PARAM_SETTINGS SET KF_PARAM_VALUE = CASE KF_PARAM_NAME WHEN 'DCAddUnVehicle' THEN 'True' ELSE 'False' END WHERE KF_PARAM_NAME IN ('DCAddUnVehicle', 'DCPromptUnknownVeh')", false);
+		}
 		Assert.Contains("The vehicle has been added.", messages);
 	}
 
 	[Fact]
 	public void UnknownDriverOfAVUIsAskedAboutAndAdded()
 	{
-		List<string> messages = PageKit.Run(() =>
+		List<string> messages;
+		try
 		{
-			PageKit.Open("ImportWizardSettings");
-			PageKit.Click("m_optPrompUnknowDri");
-			PageKit.Click("m_cmdOk");
-			TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalVUDrv.DDD", DownloadFiles.VU("WDB9634031L600600", "B-CD 600", "SECHS", "SINA", "DF00002000000600", Day) } });
-			PageKit.Query("UPDATE KT_PARAM_SETTINGS SET KF_PARAM_VALUE = CASE KF_PARAM_NAME WHEN 'VUAddUnDriver' THEN 'True' ELSE 'False' END WHERE KF_PARAM_NAME IN ('VUAddUnDriver', 'VUPromptUnknownDriv')", false);
-
-			// The dialog shows the card holder's names; the driver is added with them.
-			string[] names = null;
-			List<string[]> shown = ResolveConflicts("VU", "EvalVUDrv.DDD", form =>
+			messages = PageKit.Run(() =>
 			{
-				names = new[] { form.Controls.Find("m_txtSurname", true)[0].Text, form.Controls.Find("m_txtForename", true)[0].Text };
-				((Button)form.Controls.Find("m_cmdSave", true)[0]).PerformClick();
-				return true;
+				PageKit.Open("ImportWizardSettings");
+				PageKit.Click("m_optPrompUnknowDri");
+				PageKit.Click("m_cmdOk");
+				TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalVUDrv.DDD", DownloadFiles.VU("WDB9634031L900900", "B-CD 900", "NEUN", "NINA", "DF00002000000900", Day) } });
+
+				// The dialog shows the card holder's names; the driver is added with them.
+				string[] names = null;
+				List<string[]> shown = ResolveConflicts("VU", "EvalVUDrv.DDD", form =>
+				{
+					names = new[] { form.Controls.Find("m_txtSurname", true)[0].Text, form.Controls.Find("m_txtForename", true)[0].Text };
+					((Button)form.Controls.Find("m_cmdSave", true)[0]).PerformClick();
+				});
+				Assert.Equal(new[] { "VU|100|Unknown driver|Conflict" }, shown[0]);
+				Assert.Equal(new[] { "VU|100|Unknown driver|Resolved" }, shown[1]);
+				Assert.Equal(new[] { "NEUN", "NINA" }, names);
+				Evaluate();
+				Assert.Equal("Success", PageKit.Scalar("SELECT KF_EVALUATION_STATUS FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME = 'EvalVUDrv.DDD'", false));
+				Assert.Equal(new[] { "NEUN,B-CD 900,510" }, Rows(PageKit.Query("SELECT d.KF_SUR_NM, v.KF_VEH_REG_NO, a.KF_CHART_ST_TM FROM KT_CHART_DRIVER_VEHICLE a INNER JOIN KT_DRIVER d ON d.KF_DRV_CODE = a.KF_DRV_CODE " +
+					"INNER JOIN KT_DRIVER_CARD c ON c.KF_DRV_CODE = d.KF_DRV_CODE INNER JOIN KT_VEHICLE v ON v.KF_VEH_CODE = a.KF_VEH_CODE WHERE c.KF_DRIVERCARD_NO = 'DF00002000000900'", false)));
 			});
-			Assert.Equal(new[] { "VU|100|Unknown driver|Conflict" }, shown[0]);
-			Assert.Equal(new[] { "VU|100|Unknown driver|Resolved" }, shown[1]);
-			Assert.Equal(new[] { "SECHS", "SINA" }, names);
-			Evaluate();
-			Assert.Equal("Success", PageKit.Scalar("SELECT KF_EVALUATION_STATUS FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME = 'EvalVUDrv.DDD'", false));
-			Assert.Equal(new[] { "SECHS,B-CD 600,510" }, Rows(PageKit.Query("SELECT d.KF_SUR_NM, v.KF_VEH_REG_NO, a.KF_CHART_ST_TM FROM KT_CHART_DRIVER_VEHICLE a INNER JOIN KT_DRIVER d ON d.KF_DRV_CODE = a.KF_DRV_CODE " +
-				"INNER JOIN KT_DRIVER_CARD c ON c.KF_DRV_CODE = d.KF_DRV_CODE INNER JOIN KT_VEHICLE v ON v.KF_VEH_CODE = a.KF_VEH_CODE WHERE c.KF_DRIVERCARD_NO = 'DF00002000000600'", false)));
-		});
+		}
+		finally
+		{
+			// Back to the seeded "add".
+			PageKit.Query("UPDATE KT_PARAM_SETTINGS SET KF_PARAM_VALUE = CASE KF_PARAM_NAME WHEN 'VUAddUnDriver' THEN 'True' ELSE 'False' END WHERE KF_PARAM_NAME IN ('VUAddUnDriver', 'VUPromptUnknownDriv')", false);
+		}
 		Assert.Contains("The driver has been added.", messages);
 	}
 
 	[Fact]
 	public void ACardDayOverlappingAStoredDayIsAChartConflict()
 	{
-		List<string> messages = PageKit.Run(() =>
+		PageKit.Run(() =>
 		{
-			TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalCardDay.DDD", DownloadFiles.Card("DF00002000000700", "SIEBEN", "SARA", Day) } });
+			ImportCard("DF00002000001000", "ZEHN");
 			// The same day again is the same chart; a day of the card from 02:00 overlaps it.
-			TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalCardDay2.DDD", DownloadFiles.Card("DF00002000000700", "SIEBEN", "SARA", Day) },
-				{ "EvalCardLater.DDD", DownloadFiles.Card("DF00002000000700", "SIEBEN", "SARA", Day, null, 120) } });
-			string strCharts = "SELECT a.KF_CHART_ST_TM, a.KF_CHART_FN_TM, c.KF_TOT_RESTING FROM KT_CHART_DRIVER_VEHICLE a INNER JOIN KT_CHART_CENTER c ON c.KF_CHART_CODE = a.KF_CHART_CODE WHERE a.KF_CARDNUMBER = 'DF00002000000700'";
+			TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalCardDay2.DDD", DownloadFiles.Card("DF00002000001000", "ZEHN", "EVA", Day) },
+				{ "EvalCardLater.DDD", DownloadFiles.Card("DF00002000001000", "ZEHN", "EVA", Day, null, 120) } });
+			string strCharts = "SELECT a.KF_CHART_ST_TM, a.KF_CHART_FN_TM, c.KF_TOT_RESTING FROM KT_CHART_DRIVER_VEHICLE a INNER JOIN KT_CHART_CENTER c ON c.KF_CHART_CODE = a.KF_CHART_CODE WHERE a.KF_CARDNUMBER = 'DF00002000001000'";
 			Assert.Equal(new[] { "0,1440,510" }, Rows(PageKit.Query(strCharts, false)));
 			Assert.Equal(new[] { "Success", "Conflict" }, Rows(PageKit.Query("SELECT KF_EVALUATION_STATUS FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME IN ('EvalCardDay2.DDD', 'EvalCardLater.DDD') ORDER BY KF_DOWNLOAD_ID", false)));
 
@@ -372,8 +390,8 @@ public class EvaluationTests
 			List<string[]> shown = ResolveConflicts("DC", "EvalCardLater.DDD", form =>
 			{
 				((RadioButton)form.Controls.Find("optExisitingChartOne", true)[0]).PerformClick();
+				((RadioButton)form.Controls.Find("optIgnoreChart", true)[0]).Checked = true;
 				((Button)form.Controls.Find("cmdOk", true)[0]).PerformClick();
-				return true;
 			});
 			Assert.Equal(new[] { "DC|300|Chart overlap|Conflict" }, shown[0]);
 			Assert.Equal(new[] { "DC|300|Chart overlap|Resolved" }, shown[1]);
