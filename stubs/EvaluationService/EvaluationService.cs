@@ -115,6 +115,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 			db.EvalSetting = iEvalSetting;
 			try
 			{
+				// One file at a time in a company, also beside another pass of the service (its row of
+				// the time of the pass stays locked until this file is done), so that a card new to both
+				// files of a pass gets one driver.
+				db.Execute("UPDATE KT_APP_PARAM_SETTINGS SET KF_PARAM_VALUE = KF_PARAM_VALUE WHERE KF_PARAM_NAME = 'TISServiceStatus'");
 				// A file evaluated again once its conflicts are resolved gets its detail row anew.
 				db.Execute("DELETE FROM KT_DCFILE_DETAIL WHERE KF_DOWNLOAD_ID = @P0; DELETE FROM KT_VUFILE_DETAIL WHERE KF_DOWNLOAD_ID = @P0", iDownloadID);
 				byte[] arrFile = db.Scalar("SELECT KF_ARCHIVE_FILE FROM KT_ARCHIVE_DETAIL WHERE KF_DOWNLOAD_ID = @P0", iDownloadID) as byte[];

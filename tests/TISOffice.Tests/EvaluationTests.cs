@@ -312,7 +312,7 @@ public class EvaluationTests
 				PageKit.Open("ImportWizardSettings");
 				PageKit.Click("m_optPrompUnkwowVeh");
 				PageKit.Click("m_cmdOk");
-				TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalCardVeh.DDD", DownloadFiles.Card("DF00002000000800", "ACHT", "ANNA", Day, "B-CV 800") } });
+				TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalCardVeh.DDD", DownloadFiles.Card("DF00002000000800", "ELF", "ELLA", Day, "B-CV 800") } });
 
 				List<string[]> shown = ResolveConflicts("DC", "EvalCardVeh.DDD", form =>
 				{
