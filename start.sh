@@ -123,8 +123,9 @@ for line in open(reg, encoding="utf-8-sig"):
 		else:
 			val = val[1:-1].replace("\\\\", "\\").replace("@TISOFFICE_HOME@", home).replace("@TDSPORT@", port)
 			cur[name] = ("string", val)
+# Mono keeps HKEY_CURRENT_USER in the user's own folder (~/.mono/registry), whatever MONO_REGISTRY_PATH says.
 for (hive, path), values in keys.items():
-	d = os.path.join(root, hive, *[p.lower() for p in path.split("\\")])
+	d = os.path.join(root if hive == "LocalMachine" else os.path.expanduser("~/.mono/registry"), hive, *[p.lower() for p in path.split("\\")])
 	os.makedirs(d, exist_ok=True)
 	with open(os.path.join(d, "values.xml"), "w") as f:
 		f.write("<values>\n")

@@ -183,7 +183,7 @@ public class SettingsPagesTests
 				Field<TextBox>("m_txtUrl").Text = "http://tis.invalid/" + i;
 				Field<TextBox>("m_txtAccount").Text = "ACCOUNT" + i;
 				Field<TextBox>("m_txtXmlDirectory").Text = Path.GetTempPath();
-				Field<ComboBox>("m_cboServiceID").SelectedIndex = 0;
+				Assert.Equal("TIS-Web EU3", Field<ComboBox>("m_cboServiceID").Text);
 				Field<Button>("m_cmdOk").PerformClick();
 				PageKit.Wait(200);
 				Assert.Equal("ACCOUNT" + i, Setting(9, "Account"));
