@@ -201,7 +201,11 @@ public static class PageKit
 		TreeNode node = FindNode(tree.Nodes, menu);
 		Assert.True(node != null, "no menu entry " + menu);
 		if (node.Parent != null) node.Parent.Expand();
+		// One AfterSelect (ByMouse), as a click gives: setting SelectedNode raises one of its own (Unknown).
+		TreeViewEventHandler h = (TreeViewEventHandler)Delegate.CreateDelegate(typeof(TreeViewEventHandler), Window, "TreeViewNodeSelected");
+		tree.AfterSelect -= h;
 		tree.SelectedNode = node;
+		tree.AfterSelect += h;
 		typeof(TreeView).GetMethod("OnAfterSelect", BindingFlags.Instance | BindingFlags.NonPublic)
 			.Invoke(tree, new object[] { new TreeViewEventArgs(node, TreeViewAction.ByMouse) });
 		Wait(300);

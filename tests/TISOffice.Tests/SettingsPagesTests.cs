@@ -161,9 +161,10 @@ public class SettingsPagesTests
 				PageKit.Find<CheckBox>("chkFileSizeSumm").Checked = i == 0 ? !seeded : seeded;
 				PageKit.Open("Drivers");
 				Assert.Equal(Convert.ToString(i == 0 ? !seeded : seeded), Setting(20, "VUArchFileSizeSumm"));
+				Assert.True(PageKit.Find("dbgrdDriverList").Visible, "the Drivers page is not shown");
 				PageKit.Open("VehicleUnitArchiveSettings");
 			}
-			Assert.Contains(PageKit.Messages, m => m.StartsWith("Your changes have not been saved"));
+			Assert.Equal(2, PageKit.Messages.FindAll(m => m.StartsWith("Your changes have not been saved")).Count);
 		});
 	}
 

@@ -1117,6 +1117,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         {
                             if (m_LastSelectedNode != null)
                                 m_LastSelectedNode.BackColor = (System.Drawing.Color)Globals.GetInstance().PanelColour["NavBar"];
+                            // Under Mono, collapsing the selected node's parent selects that parent
+                            // and raises AfterSelect again, so the selection is cleared first.
+                            trvMenuNavigation.SelectedNode = null;
                             trvMenuNavigation.CollapseAll();
 
                             if (m_LastSelectedNode != null)
