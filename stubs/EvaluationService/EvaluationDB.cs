@@ -257,6 +257,39 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 		}
 
 		/// <summary>
+		/// One minute of detailed speeds as the speed reports read it (strTable KT_SPEED_VEHICLE or
+		/// KT_SPEED_DRIVER): the day and its minute, the speeds of its 60 seconds (km/h), their average,
+		/// maximum and minimum, and each second's change of speed from the second before (iBefore for
+		/// the first), negative when slowing, as the harsh braking count compares it with the vehicle's
+		/// border. A minute of the vehicle the table holds already (the file again, an overlapping
+		/// download) stays as it is.
+		/// </summary>
+		public void WriteSpeed(string strTable, DateTime dtMinute, ArrayList arrSpeeds, int iBefore, int iVehCode, object objDrvCode)
+		{
+			int iMinute = (int)dtMinute.TimeOfDay.TotalMinutes;
+			if (Convert.ToInt32(Scalar("SELECT COUNT(*) FROM " + strTable + " WHERE KF_VEH_CODE = @P0 AND KF_DATE = @P1 AND KF_TIME = @P2", iVehCode, dtMinute.Date, iMinute)) > 0)
+				return;
+			object[] values = new object[127];
+			string strColumns = "", strValues = "";
+			int iSum = 0, iMax = 0, iMin = int.MaxValue;
+			for (int i = 0; i < 60; i++)
+			{
+				int iSpeed = (int)arrSpeeds[i];
+				iSum += iSpeed;
+				iMax = Math.Max(iMax, iSpeed);
+				iMin = Math.Min(iMin, iSpeed);
+				values[2 * i] = iSpeed;
+				values[2 * i + 1] = iSpeed - (i == 0 ? iBefore : (int)arrSpeeds[i - 1]);
+				strColumns += "KF_SPEED" + (i + 1) + ",KF_DECLERATION_" + (i + 1) + ",";
+				strValues += "@P" + (2 * i) + ",@P" + (2 * i + 1) + ",";
+			}
+			object[] rest = { dtMinute.Date, iMinute, iVehCode, objDrvCode, (int)Math.Round(iSum / 60.0), iMax, iMin };
+			rest.CopyTo(values, 120);
+			Execute("INSERT INTO " + strTable + "(" + strColumns + "KF_DATE,KF_TIME,KF_VEH_CODE,KF_DRV_CODE,KF_AVG_SPEED,KF_MAX_SPEED,KF_MIN_SPEED,KF_SPEED_ID) VALUES(" + strValues +
+				"@P120,@P121,@P122,@P123,@P124,@P125,@P126,(SELECT ISNULL(MAX(KF_SPEED_ID), 0) + 1 FROM " + strTable + "))", values);
+		}
+
+		/// <summary>
 		/// A new chart of a driver (iStart to iEnd minutes of dtDay) checked as the data layer checks a
 		/// chart it assigns (DBImportWizard.AssignDriver): against the driver's other charts
 		/// (CheckOverlapWithOtherCharts with the import wizard's DCAutoAdjChart settings), then against

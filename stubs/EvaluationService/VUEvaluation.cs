@@ -119,6 +119,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 						strCardNo, false, objStartOdo, objEndOdo, objDist, dtRead);
 				}
 			}
+			WriteSpeeds(vu, iVehCode, inDB);
 			return 0;
 		}
 
@@ -159,6 +160,35 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 					return card;
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// The detailed speeds, a row a minute, of the vehicle and of the driver whose card (known, not
+		/// left out) was in the driver slot at the minute's start, from the file's insertion records.
+		/// </summary>
+		private static void WriteSpeeds(CVehicleUnit vu, int iVehCode, EvaluationDB inDB)
+		{
+			CVUDetailedSpeed previous = null;
+			foreach (CVUDetailedSpeed speed in vu.DetailedSpeedBlock.VUDetailedSpeedBlockList)
+			{
+				DateTime dtMinute = speed.SpeedBlockBeginDate;
+				object objDrvCode = null;
+				foreach (CVUActivityBlock block in vu.ActivityList)
+				{
+					foreach (CVUCardIWRecord card in block.VUCardIWList)
+					{
+						if (card.CardSlotNumber == (int)CActivityMode.eSlot.Driver && card.CardInsertionTime <= dtMinute
+							&& (card.CardWithdrawalTime <= Epoch || card.CardWithdrawalTime > dtMinute))
+							objDrvCode = inDB.DriverOfCardNo(card.FullCardNumber.sCardNumber.Trim());
+					}
+				}
+				// The speed of the second before the minute: the last of the minute before where the file holds it.
+				int iBefore = (int)(previous != null && previous.SpeedBlockBeginDate == dtMinute.AddMinutes(-1) ? previous.SpeedsPerSecond[59] : speed.SpeedsPerSecond[0]);
+				inDB.WriteSpeed("KT_SPEED_VEHICLE", dtMinute, speed.SpeedsPerSecond, iBefore, iVehCode, objDrvCode);
+				if (objDrvCode != null)
+					inDB.WriteSpeed("KT_SPEED_DRIVER", dtMinute, speed.SpeedsPerSecond, iBefore, iVehCode, objDrvCode);
+				previous = speed;
+			}
 		}
 
 		private static string YesNo(bool bValue)

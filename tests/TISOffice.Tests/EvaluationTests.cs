@@ -158,6 +158,14 @@ public class EvaluationTests
 				Assert.Equal(new[] { "2024-03-01 00:00,2024-03-02 10:00,Y,2024-03-01 08:30,2024-03-01 08:31" },
 					Rows(PageKit.Query("SELECT KF_FIRST_ACTIVITYDATE, KF_LASTDOWNLOAD_DATE, KF_ACTIVITY_BLOCK, KF_FIRST_SPEED_DATE, KF_LAST_SPEED_DATE FROM KT_VUFILE_DETAIL WHERE KF_VEH_REG_NO = @P0", false, VRN)));
 
+				// The detailed driver speed protocol of the card's driver, as its page fills it: a row a
+				// minute of the day, the VU's speeds in the two minutes from 08:30 (the driver slot's card).
+				DataSet speeds = new dsDailyDriverSpeedProtocol();
+				string drv = Convert.ToString(PageKit.Scalar("SELECT KF_DRV_CODE FROM KT_DRIVER_CARD WHERE KF_DRIVERCARD_NO = @P0", false, Card1));
+				Assert.Equal(0, new BOReports().GetDriverSpeedProtocol(CommonFunctions.DateToString(Day), CommonFunctions.DateToString(Day), null, new[] { drv }, "S", "1", true, ref speeds));
+				Assert.Equal(1440, speeds.Tables["KT_DRIVER_SPEED"].Rows.Count);
+				Assert.Equal(new[] { "510,80", "511,85" }, speeds.Tables["KT_DRIVER_SPEED"].Rows.Cast<DataRow>().Where(r => Convert.ToDouble(r["KF_SPEED"]) > 0).Select(r => r["KF_TIME"] + "," + r["KF_SPEED"]));
+
 				// The driver's day as the card holds it (rest, driving from 08:30 with the day's 350 km,
 				// work from 10:15), with the vehicle; the vehicle's day is that chart alone.
 				DataTable chart = PageKit.Query("SELECT a.KF_CHART_CODE, v.KF_VEH_REG_NO, c.KF_DRV_DST, c.KF_TOT_DRIVING, c.KF_TOT_ACTIVE FROM KT_CHART_DRIVER_VEHICLE a " +
