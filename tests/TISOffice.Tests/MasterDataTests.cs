@@ -126,6 +126,7 @@ public class MasterDataTests
 				// The driver picked in the list is the one that opens, whichever was shown last.
 				OpenRow("dbgrdDriverList", "Reference", "MD1");
 				Assert.Equal("MD1", PageKit.Find("txtDriverCode").Text);
+				Assert.Equal(T("DriverDetails.CardNumber"), PageKit.Find<DataGrid>("dbgrdDriverCard").TableStyles[0].GridColumnStyles["KF_DRIVERCARD_NO"].HeaderText);
 				PageKit.Click("cmdModify");
 				PageKit.Set("txtForename", "Anne");
 				PageKit.Click("cmdSave");

@@ -227,6 +227,19 @@ public class ReportsTests : IDisposable
 	}
 
 	[Fact]
+	public void DriverTachographChartSummaryCsvWritesAChartALine()
+	{
+		PageKit.Run(() =>
+		{
+			Charts();
+			string[] charts = DriverCsv("DriverReport.DriverTachographChartSummaryReport", "9101", "9102").Where(l => l.StartsWith("RPT-D")).ToArray();
+			Assert.Equal(6, charts.Length);
+			// reference, name, day and date, vehicle, start, finish and shift time, odometer start and end
+			Assert.All(charts, l => Assert.Matches("^RPT-D([12]),(Ash|Birch) Rpt,\\w+,\\d\\d-\\w+,RPT \\1,06:00,18:00,12:00,1000,1400,", l));
+		});
+	}
+
+	[Fact]
 	public void DriverListAndGroupReportsListTheDrivers()
 	{
 		PageKit.Run(() =>

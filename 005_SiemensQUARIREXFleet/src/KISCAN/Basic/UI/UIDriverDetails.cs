@@ -909,11 +909,25 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		}
 
 		/// <summary>
-		/// Makes every card grid column read-only and turns off the grid's new-row line.
+		/// Makes every card grid column read-only and turns off the grid's new-row line; the columns
+		/// are headed with the texts of the card fields that show them, and the issuing state's code
+		/// and RowID, which no field shows, are hidden by zero width.
 		/// </summary>
 		private void MakeCardColsReadOnly()
 		{
 			MakeGridReadOnly(dbgrdDriverCard, tsCardList, "MakeCardColsReadOnly");
+			string[] strColumns = { "KF_DRIVERCARD_NO", "KF_START_DATE", "KF_EXPIRY_DATE", "KF_EVENTSTYPE_NO", "KF_FAULTSTYPE_NO", "KF_ACTIVITY_LENGTH", "KF_VEHICLERECORD_NO", "KF_PLACERECORDS_NO",
+				"KF_ISSUE_DATE", "KF_COUNTRY_NAME", "KF_ISSUE_AUTHORITY", "KF_IC_SERIALNUMBER", "KF_IC_MANUFACTURE", "KF_VERSION_NO", "KF_LAST_DOWNLOAD" };
+			string[] strKeys = { "CardNumber", "ValidityBegin", "ExpiryDate", "EventsPerType", "FaultsPerType", "ActivityStructure", "VehicleRecords", "PlaceRecords",
+				"CardIssueDate", "MemberState", "IssuingAuthority", "SerialNumber", "Manufacturer", "CardStructure", "DownloadDate" };
+			foreach (DataGridColumnStyle dgcStyle in tsCardList.GridColumnStyles)
+			{
+				int iKey = Array.IndexOf(strColumns, dgcStyle.MappingName);
+				if (iKey < 0)
+					dgcStyle.Width = 0;
+				else
+					dgcStyle.HeaderText = ResourceHandler.GetValue("DriverDetails." + strKeys[iKey], Globals.GetInstance().Culture);
+			}
 		}
 
 		private void MakeGridReadOnly(UIDataGrid dbgrdGrid, DataGridTableStyle tsStyle, string strMethod)
