@@ -155,6 +155,43 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 		}
 
 		/// <summary>
+		/// The vehicle's digital tachograph from a VU file's technical data: its details (the authorised speed
+		/// of the latest calibration) and its equipment row of type 2 as the program reads a row the service
+		/// wrote (user SERVICE, comment Active or Inactive), from the date the VU was installed in the vehicle
+		/// (the latest installation calibration, as CVUTechnicalBlock takes it), else from now, as the program
+		/// adds equipment; a DTCO the vehicle had until then ends on that date. A DTCO already on the vehicle
+		/// is not added again. The VU serial number (its eight bytes in hex) goes on the file's detail row too.
+		/// </summary>
+		public void WriteDTCO(CVUTechnicalBlock inTechnical, int iVehCode, bool bRussian)
+		{
+			CVUIdentification vuId = inTechnical.VUIdentification;
+			string strSerialNo = BitConverter.ToString(vuId.VUSerialNumber).Replace("-", "");
+			Execute("UPDATE KT_VUFILE_DETAIL SET KF_SERIAL_NO = @P1 WHERE KF_DOWNLOAD_ID = @P0", m_iDownloadID, strSerialNo);
+			if (Scalar("SELECT MAX(KF_DTCO_ID) FROM KT_VEHICLE_DTCO_DETAILS WHERE KF_VEH_CODE = @P0 AND KF_SERIAL_NO = @P1", iVehCode, strSerialNo) != null)
+				return;
+			Logger.GetInstance().Log("New DTCO " + strSerialNo + " of vehicle " + iVehCode, "WriteDTCO", "EvaluationDB");
+			CVUCalibrationRecord latest = null;
+			DateTime dtInstalled = new DateTime(1970, 1, 1);
+			foreach (CVUCalibrationRecord rec in inTechnical.VUCalibrationList)
+			{
+				if (latest == null || rec.NewTimeValue >= latest.NewTimeValue)
+					latest = rec;
+				if (rec.CalibrationPurpose == CVUCalibrationRecord.eCalibrationPurpose.FirstCalibration && rec.OldTimeValue > dtInstalled)
+					dtInstalled = rec.OldTimeValue;
+			}
+			Execute("INSERT INTO KT_VEHICLE_DTCO_DETAILS(KF_APPROVAL_NO,KF_AUTHORIZED_SPEED,KF_DTCO_PARTNO,KF_IS_RUSSIAN_DTCO,KF_MANUFACTURE_NAME,KF_SERIAL_NO,KF_SOFTWARE_VERSION," +
+				"KF_UPDATE_DATE,KF_UPDATE_USER,KF_VEH_CODE) VALUES(@P0,@P1,@P2,@P3,@P4,@P5,@P6,GETDATE(),@P7,@P8)",
+				vuId.VUApprovalNumber, latest == null ? null : (object)(int)latest.AuthorisedSpeed, vuId.VUPartNumber, bRussian ? 1 : 0,
+				vuId.VUManufacturerName.Name, strSerialNo, vuId.VUSoftwareVersion, UPDATE_USER, iVehCode);
+			object objDTCO = Scalar("SELECT SCOPE_IDENTITY()");
+			DateTime dtStart = dtInstalled > new DateTime(1970, 1, 1) ? dtInstalled.Date : DateTime.Now;
+			Execute("UPDATE KT_VEHICLE_EQUIPMENT SET KF_END_DATE = @P1, KF_EQUIPMENT_COMMENT = 'Inactive', KF_UPDATE_USER = 'SERVICE', KF_UPDATE_DATE = GETDATE() " +
+				"WHERE KF_VEH_CODE = @P0 AND KF_EQUIP_TYPE_CODE = 2 AND KF_END_DATE IS NULL", iVehCode, dtStart);
+			Execute("INSERT INTO KT_VEHICLE_EQUIPMENT(KF_VEH_CODE,KF_EQUIP_TYPE_CODE,KF_DTCO_ID,KF_EQUIPMENT_COMMENT,KF_UPDATE_USER,KF_UPDATE_DATE,KF_START_DATE) " +
+				"VALUES(@P0,2,@P1,'Active','SERVICE',GETDATE(),@P2)", iVehCode, Convert.ToInt32(objDTCO), dtStart);
+		}
+
+		/// <summary>
 		/// The chart of one day of a driver's activity changes (sorted by time): the activities with
 		/// their minutes, kinds and slots, the day's distance as the file holds it (objDist) on the first
 		/// driving activity and as the chart's distance (a chart of one day: its distance with no split),

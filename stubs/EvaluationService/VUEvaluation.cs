@@ -1,6 +1,6 @@
 // Stand-in for the outside evaluation service (see EvaluationService.cs): a vehicle unit download,
 // read with the project's parsers (004 CDTCOVUFile, 001 CVehicleUnit), becomes its vehicle, the file
-// detail row (with the times of the detailed speeds), and for each day the chart of each slot's card
+// detail row (with the times of the detailed speeds), the digital tachograph of its technical data, and for each day the chart of each slot's card
 // (its driver matched by card number, else created, left out or asked about as the file's settings
 // say). The minutes of a slot with no card (or a card left out) belong to no driver and make no chart:
 // the program's charts are a driver's, and the card's chart of the day already holds the vehicle's day.
@@ -70,6 +70,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				YesNo(vu.ActivityList.Count > 0), YesNo(vuFile.LengthOfEventsFaultsBlock > 0), YesNo(vuFile.LengthOfDetailedSpeedBlock > 0),
 				YesNo(vuFile.LengthOfTechnicalBlock > 0),
 				iVehCode, EvaluationDB.UPDATE_USER, objFirstSpeed, objLastSpeed);
+			if (vuFile.LengthOfTechnicalBlock > 0)
+			{
+				vu.ExtractTechnical(vuFile.PtrTechnicalBlock, arrFile, vuFile.LengthOfTechnicalBlock, vuFile.IsRussianFile);
+				inDB.WriteDTCO(vu.TechnicalBlock, iVehCode, vuFile.IsRussianFile);
+			}
 
 			Hashtable leftOut = CardsLeftOut(vu.ActivityList, inDB);
 			if (inDB.InConflict)

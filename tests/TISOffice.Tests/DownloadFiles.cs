@@ -7,7 +7,9 @@ using System.Text;
 /// ParserTests builds, for the page tests that transfer and import them: the card holds rest from 00:00,
 /// driving from 08:30 and work from 10:15 with 350 km (the rest from a later minute if given, and, given
 /// a registration number, the vehicle it was used in from 08:00 to 17:00); the VU holds the card in the
-/// driver slot from 08:00 to 17:00 with the same activities, and two minutes of detailed speeds from 08:30.
+/// driver slot from 08:00 to 17:00 with the same activities, two minutes of detailed speeds from 08:30, and
+/// its technical data (VU serial number 4711, approval e1-84, installed in the vehicle on 2023-06-01 with
+/// 90 km/h authorised).
 /// </summary>
 internal static class DownloadFiles
 {
@@ -16,6 +18,7 @@ internal static class DownloadFiles
 	private const int RestAt0000 = 0x0000;
 	private const int DrivingAt0830 = (3 << 11) | 510;
 	private const int WorkAt1015 = (2 << 11) | 615;
+	private static readonly DateTime Installed = new DateTime(2023, 6, 1, 9, 0, 0);
 
 	private static long Secs(DateTime t) { return (long)(t - Epoch).TotalSeconds; }
 
@@ -63,6 +66,12 @@ internal static class DownloadFiles
 			.U8(1).U8(1).U8(0x0D).Text(card, 16).U32(Secs(day.AddHours(8))).U8(0).U8(0x0D).U8(0).U24(123456)
 			.U16(1).U32(Secs(day.AddHours(12))).U8(1)
 			.Fill(128, 0x44)
-			.U8(0x76).U8(0x04).U16(2).U32(Secs(day.AddMinutes(510))).Fill(60, 80).U32(Secs(day.AddMinutes(511))).Fill(60, 85).Fill(128, 0x55).ToArray();
+			.U8(0x76).U8(0x04).U16(2).U32(Secs(day.AddMinutes(510))).Fill(60, 80).U32(Secs(day.AddMinutes(511))).Fill(60, 85).Fill(128, 0x55)
+			.U8(0x76).U8(0x05).U8(1).Text("Tacho Werke", 35).U8(1).Text("Messweg 1, Berlin", 35).Text("1381.2050000001", 16)
+			.U32(4711).U16(0x0323).U8(6).U8(0x21).Text("0402", 4).U32(Secs(Installed)).U32(Secs(Installed.AddMonths(-2))).Text("e1-84", 8)
+			.U32(815).U16(0x0323).U8(7).U8(0x21).Text("e1-85", 8).U32(Secs(Installed))
+			.U8(1).U8(3).U8(1).Text("Werkstatt Nord", 35).U8(1).Text("Werkstrasse 2", 35).U8(2).U8(0x0D).Text("DW00000099999900", 16)
+			.U32(Secs(new DateTime(2027, 1, 1))).Text(vin, 17).U8(0x0D).U8(1).Text(vrn, 13).U16(8000).U16(8000).U16(25600).Text("315/80 R 22.5", 15).U8(90)
+			.U24(0).U24(12).U32(Secs(Installed)).U32(Secs(Installed)).U32(Secs(Installed.AddYears(2))).Fill(128, 0x66).ToArray();
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -157,6 +158,19 @@ public class EvaluationTests
 					Rows(PageKit.Query("SELECT KF_FIRSTACTIVITYDATE, KF_LAST_ACTIVITYDATE, KF_SUR_NM FROM KT_DCFILE_DETAIL WHERE KF_DRIVERCARD_NO = @P0", false, Card1)));
 				Assert.Equal(new[] { "2024-03-01 00:00,2024-03-02 10:00,Y,2024-03-01 08:30,2024-03-01 08:31" },
 					Rows(PageKit.Query("SELECT KF_FIRST_ACTIVITYDATE, KF_LASTDOWNLOAD_DATE, KF_ACTIVITY_BLOCK, KF_FIRST_SPEED_DATE, KF_LAST_SPEED_DATE FROM KT_VUFILE_DETAIL WHERE KF_VEH_REG_NO = @P0", false, VRN)));
+				// The VU's technical data: the file's serial number is the vehicle's digital tachograph, fitted when the
+				// VU was installed, and the VU gap overview lists the vehicle for the file's month.
+				Assert.Equal(new[] { "0000126703230621,e1-84,90,Active,2023-06-01 00:00" }, Rows(PageKit.Query("SELECT t.KF_SERIAL_NO, t.KF_APPROVAL_NO, t.KF_AUTHORIZED_SPEED, " +
+					"e.KF_EQUIPMENT_COMMENT, e.KF_START_DATE FROM KT_VUFILE_DETAIL f INNER JOIN KT_VEHICLE_DTCO_DETAILS t ON t.KF_SERIAL_NO = f.KF_SERIAL_NO " +
+					"INNER JOIN KT_VEHICLE_EQUIPMENT e ON e.KF_DTCO_ID = t.KF_DTCO_ID AND e.KF_EQUIP_TYPE_CODE = 2 WHERE f.KF_VEH_REG_NO = @P0", false, VRN)));
+				SqlDataReader reader = null;
+				Assert.Equal(0, new BOReports().GetArcVehicleList(CommonFunctions.DateToString(Day), CommonFunctions.DateToString(Day.AddMonths(1).AddDays(-1)),
+					Convert.ToString(PageKit.Scalar("SELECT KF_SITE_CODE FROM KT_VEHICLE WHERE KF_VIN = @P0", false, VIN)), ref reader));
+				List<string> listed = new List<string>();
+				while (reader.Read())
+					listed.Add(Convert.ToString(reader["kf_veh_reg_no"]));
+				reader.Close();
+				Assert.Contains(VRN, listed);
 
 				// The driver's day as the card holds it (rest, driving from 08:30 with the day's 350 km,
 				// work from 10:15), with the vehicle; the vehicle's day is that chart alone.
