@@ -162,7 +162,8 @@ public class EvaluationTests
 				// VU was installed, and the VU gap overview lists the vehicle for the file's month.
 				Assert.Equal(new[] { "0000126703230621,e1-84,90,Active,2023-06-01 00:00" }, Rows(PageKit.Query("SELECT t.KF_SERIAL_NO, t.KF_APPROVAL_NO, t.KF_AUTHORIZED_SPEED, " +
 					"e.KF_EQUIPMENT_COMMENT, e.KF_START_DATE FROM KT_VUFILE_DETAIL f INNER JOIN KT_VEHICLE_DTCO_DETAILS t ON t.KF_SERIAL_NO = f.KF_SERIAL_NO " +
-					"INNER JOIN KT_VEHICLE_EQUIPMENT e ON e.KF_DTCO_ID = t.KF_DTCO_ID AND e.KF_EQUIP_TYPE_CODE = 2 WHERE f.KF_VEH_REG_NO = @P0", false, VRN)));
+					"INNER JOIN KT_VEHICLE_EQUIPMENT e ON e.KF_DTCO_ID = t.KF_DTCO_ID AND e.KF_EQUIP_TYPE_CODE = 2 INNER JOIN KT_VEHICLE v ON v.KF_VEH_CODE = e.KF_VEH_CODE " +
+					"WHERE f.KF_VEH_REG_NO = @P0 AND v.KF_VIN = @P1", false, VRN, VIN)));
 				SqlDataReader reader = null;
 				Assert.Equal(0, new BOReports().GetArcVehicleList(CommonFunctions.DateToString(Day), CommonFunctions.DateToString(Day.AddMonths(1).AddDays(-1)),
 					Convert.ToString(PageKit.Scalar("SELECT KF_SITE_CODE FROM KT_VEHICLE WHERE KF_VIN = @P0", false, VIN)), ref reader));
