@@ -1,9 +1,10 @@
 // Stand-in for the outside evaluation service (see EvaluationService.cs): a vehicle unit download,
 // read with the project's parsers (004 CDTCOVUFile, 001 CVehicleUnit), becomes its vehicle, the file
-// detail row (with the times of the detailed speeds), the digital tachograph of its technical data, and for each day the chart of each slot's card
-// (its driver matched by card number, else created, left out or asked about as the file's settings
-// say). The minutes of a slot with no card (or a card left out) belong to no driver and make no chart:
-// the program's charts are a driver's, and the card's chart of the day already holds the vehicle's day.
+// detail row (with the times of the detailed speeds), the digital tachograph of its technical data, for
+// each day the chart of each slot's card (its driver matched by card number, else created, left out or
+// asked about as the file's settings say), and its detailed speeds, a row a minute. The minutes of a slot
+// with no card (or a card left out) belong to no driver and make no chart: the program's charts are a
+// driver's, and the card's chart of the day already holds the vehicle's day.
 using System;
 using System.Collections;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
