@@ -175,19 +175,24 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 		private static void WriteSpeeds(CVehicleUnit vu, int iVehCode, EvaluationDB inDB)
 		{
 			CVUDetailedSpeed previous = null;
+			// The driver of each card number, looked up once (a card stands in the records of every day it was in).
+			Hashtable drivers = new Hashtable();
 			foreach (CVUDetailedSpeed speed in vu.DetailedSpeedBlock.VUDetailedSpeedBlockList)
 			{
 				DateTime dtMinute = speed.SpeedBlockBeginDate;
-				object objDrvCode = null;
+				string strCardNo = null;
 				foreach (CVUActivityBlock block in vu.ActivityList)
 				{
 					foreach (CVUCardIWRecord card in block.VUCardIWList)
 					{
 						if (card.CardSlotNumber == (int)CActivityMode.eSlot.Driver && card.CardInsertionTime <= dtMinute
 							&& (card.CardWithdrawalTime <= Epoch || card.CardWithdrawalTime > dtMinute))
-							objDrvCode = inDB.DriverOfCardNo(card.FullCardNumber.sCardNumber.Trim());
+							strCardNo = card.FullCardNumber.sCardNumber.Trim();
 					}
 				}
+				if (strCardNo != null && !drivers.Contains(strCardNo))
+					drivers[strCardNo] = inDB.DriverOfCardNo(strCardNo);
+				object objDrvCode = strCardNo != null ? drivers[strCardNo] : null;
 				// The speed of the second before the minute: the last of the minute before where the file holds it.
 				int iBefore = (int)(previous != null && previous.SpeedBlockBeginDate == dtMinute.AddMinutes(-1) ? previous.SpeedsPerSecond[59] : speed.SpeedsPerSecond[0]);
 				inDB.WriteSpeed("KT_SPEED_VEHICLE", dtMinute, speed.SpeedsPerSecond, iBefore, iVehCode, objDrvCode);
