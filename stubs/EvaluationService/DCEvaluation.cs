@@ -1,7 +1,7 @@
 // Stand-in for the outside evaluation service (see EvaluationService.cs): a driver card download,
 // read with the project's parsers (004 CDTCODCFile, 001 CTachoCard), becomes its driver and card,
 // the file detail row, the vehicles it was used in and a chart of activities for each day the card
-// holds, with the vehicle and the distance of that day.
+// holds, with the vehicle, its odometers and the distance of that day.
 using System;
 using System.Collections;
 using System.Reflection;
@@ -76,7 +76,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 			foreach (DictionaryEntry day in days)
 			{
 				ArrayList arrModes = (ArrayList)day.Value;
-				inDB.WriteChart((DateTime)day.Key, arrModes, EvaluationDB.Durations(arrModes, false), iDrvCode, VehicleOfDay(arrUsed, vehicles, (DateTime)day.Key), strCardNo, true, null, null,
+				object objVehCode = VehicleOfDay(arrUsed, vehicles, (DateTime)day.Key);
+				object[] odometers = OdometersOfDay(arrUsed, vehicles, objVehCode, (DateTime)day.Key);
+				inDB.WriteChart((DateTime)day.Key, arrModes, EvaluationDB.Durations(arrModes, false), iDrvCode, objVehCode, strCardNo, true, odometers[0], odometers[1],
 					distances[day.Key], dtDownload);
 			}
 			return 0;
@@ -117,6 +119,32 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 					return vehicles[(used.vehicleRegistration.vehicleRegistrationNumber.VehicleRegNumber ?? "").Trim()];
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// The odometers (start, end) of the day's vehicle that the card's records of it hold for the day: at the
+		/// first use that begins on the day and at the last use that ends on it; null where the card holds none.
+		/// </summary>
+		private static object[] OdometersOfDay(ArrayList arrUsed, Hashtable vehicles, object objVehCode, DateTime dtDay)
+		{
+			object[] odometers = new object[2];
+			long lFirst = long.MaxValue, lLast = long.MinValue;
+			foreach (CDCVehiclesUsed used in arrUsed)
+			{
+				if (objVehCode == null || !objVehCode.Equals(vehicles[(used.vehicleRegistration.vehicleRegistrationNumber.VehicleRegNumber ?? "").Trim()]))
+					continue;
+				if (Epoch.AddSeconds(used.VehicleFirstUse).Date == dtDay && used.VehicleFirstUse < lFirst)
+				{
+					lFirst = used.VehicleFirstUse;
+					odometers[0] = used.VehicleOdometerBegin;
+				}
+				if (used.VehicleLastUse >= 0 && Epoch.AddSeconds(used.VehicleLastUse).Date == dtDay && used.VehicleLastUse > lLast)
+				{
+					lLast = used.VehicleLastUse;
+					odometers[1] = used.VehicleOdometerEnd;
+				}
+			}
+			return odometers;
 		}
 	}
 }

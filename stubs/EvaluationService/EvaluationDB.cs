@@ -197,10 +197,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 		/// driving activity and as the chart's distance (a chart of one day: its distance with no split),
 		/// and the day's totals. The chart is read when the file was downloaded (dtRead) and written
 		/// now, unmodified. A driver's day that already has a chart is that chart (for a card's day, the
-		/// same chart again or the VU's): a card's activities replace the ones there, a VU adds its
-		/// vehicle, odometers and distance to it. Any other day is a new chart, checked against the
-		/// driver's other charts and events (ShiftOfNewChart): shifted as the settings allow, or else
-		/// written as the offending chart of a conflict.
+		/// same chart again or the VU's): a card's activities and times replace the ones there, with the
+		/// odometers the card holds; a VU adds its vehicle, odometers and distance to it. Any other day
+		/// is a new chart, checked against the driver's other charts and events (ShiftOfNewChart):
+		/// shifted as the settings allow, or else written as the offending chart of a conflict.
 		/// </summary>
 		public void WriteChart(DateTime dtDay, ArrayList arrModes, int[] arrDurations, int iDrvCode, object objVehCode,
 			string strCardNo, bool bFromCard, object objStartOdo, object objEndOdo, object objDist, DateTime dtRead)
@@ -220,9 +220,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				Execute("UPDATE KT_CHART_CENTER SET KF_ST_ODO = ISNULL(KF_ST_ODO, @P1), KF_FN_ODO = ISNULL(KF_FN_ODO, @P2), KF_DRV_DST = ISNULL(KF_DRV_DST, @P3), " +
 					"KF_DST_NSPLIT = ISNULL(KF_DST_NSPLIT, @P3) WHERE KF_CHART_CODE = @P0",
 					iChartCode, objStartOdo, objEndOdo, objDist);
-				// A vehicle unit's day adds to a card's day; a card's day replaces what is there.
+				// A vehicle unit's day adds to a card's day; a card's day replaces what is there: its times with its
+				// activities, the odometers it holds (it keeps the ones it doesn't).
 				if (!bFromCard && Convert.ToInt32(Scalar("SELECT COUNT(*) FROM KT_CHART_ACTIVITY WHERE KF_CHART_CODE = @P0", iChartCode)) > 0)
 					return;
+				Execute("UPDATE KT_CHART_DRIVER_VEHICLE SET KF_CHART_ST_TM = @P1, KF_CHART_FN_DT = @P2, KF_CHART_FN_TM = @P3 WHERE KF_CHART_CODE = @P0", iChartCode, iStart, dtDay, iEnd);
+				objStartOdo = objStartOdo ?? Scalar("SELECT KF_ST_ODO FROM KT_CHART_CENTER WHERE KF_CHART_CODE = @P0", iChartCode);
+				objEndOdo = objEndOdo ?? Scalar("SELECT KF_FN_ODO FROM KT_CHART_CENTER WHERE KF_CHART_CODE = @P0", iChartCode);
 				Execute("DELETE FROM KT_CHART_ACTIVITY WHERE KF_CHART_CODE = @P0", iChartCode);
 				Execute("DELETE FROM KT_CHART_CENTER WHERE KF_CHART_CODE = @P0", iChartCode);
 			}

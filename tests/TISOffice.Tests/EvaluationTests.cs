@@ -199,6 +199,18 @@ public class EvaluationTests
 				Assert.Contains("ZWEI", shown);
 				PageKit.Open("Vehicles");
 				Assert.Single(PageKit.GridRows(PageKit.Find<DataGrid>("dbgrdVehicleList")).Cast<DataRowView>(), r => Convert.ToString(r["RegistrationNumber"]) == VRN);
+
+				// The tachograph chart summary: a card-only day has the odometers of the card's record of its vehicle
+				// (08:00 to 17:00); a card's day after a VU's keeps the VU's odometers, which this card doesn't hold,
+				// and takes the card's times with its activities.
+				TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalVehicleOdo.DDD", DownloadFiles.VU("WDB9634031L110011", "B-EV 1100", "NACHVU", "EVA", "DF00002000001100", Day) } });
+				TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalCardAfterVU.DDD", DownloadFiles.Card("DF00002000001100", "NACHVU", "EVA", Day) },
+					{ "EvalCardOdo.DDD", DownloadFiles.Card("DF00002000001200", "NURKARTE", "EVA", Day, "B-EV 1200") } });
+				DataSet summary = new DataSet();
+				Assert.Equal(0, new BOReports().GetDriverTachoSummary(CommonFunctions.DateToString(Day), CommonFunctions.DateToString(Day), PageKit.Query("SELECT KF_DRV_CODE FROM KT_DRIVER_CARD " +
+					"WHERE KF_DRIVERCARD_NO IN ('DF00002000001100', 'DF00002000001200')", false).Rows.Cast<DataRow>().Select(r => Convert.ToString(r[0])).ToArray(), ResourceHandler.GetValue("DateOfChart.True", Globals.GetInstance().Culture), ref summary));
+				Assert.Equal(new[] { "NACHVU,B-EV 1100,0,1440,123456,123806", "NURKARTE,B-EV 1200,0,1440,123456,123806" },
+					Rows(summary.Tables["DrvTachoSummary"].DefaultView.ToTable(false, "SURNAME", "VEHREGNO", "ACTSTTM", "ACTFTTM", "STODO", "FNODO")).OrderBy(r => r));
 			});
 		}
 		finally
