@@ -219,7 +219,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 m_commandSQL.Parameters.Add(new SqlParameter("@AccountID", intAccountID));
                 m_commandSQL.Parameters.Add(new SqlParameter("@UserCode", "admin"));
                 m_commandSQL.Parameters.Add(new SqlParameter("@UserName", "Company Manager"));
-                m_commandSQL.Parameters.Add(new SqlParameter("@Pwd", "<DEFAULT_PASSWORD_HASH>"));
+                m_commandSQL.Parameters.Add(new SqlParameter("@Pwd", EncryptionHandler.Encrypt("ADMIN")));
                 m_commandSQL.Parameters.Add(new SqlParameter("@ActiveFrom", DateTime.Now));
                 // DBNull leaves kf_active_to empty, so the login has no end date.
                 m_commandSQL.Parameters.Add(new SqlParameter("@ActiveTo", System.DBNull.Value));

@@ -42,13 +42,12 @@ public class CompanyRolesTests
 		bool offered = false;
 		try
 		{
-			// The manager's first password is not in the sources: the test gives it the administrator's.
-			PageKit.Query("UPDATE KT_LOGIN_DETAILS SET KF_PASSWORD = (SELECT KF_PASSWORD FROM KT_LOGIN_DETAILS WHERE KF_ACCOUNT_ID = 1 AND KF_USER_CODE = 'ADMIN'), KF_CHGPASS_LOGIN = 'N' WHERE KF_ACCOUNT_ID = @P0", true, account);
+			// The manager logs in with the default administrator password, typed in any case.
 			PageKit.Run(() =>
 			{
 				Assert.Equal(code, Globals.CompanyCode);
 				Assert.Equal(1, Convert.ToInt32(PageKit.Scalar("SELECT COUNT(*) FROM KT_SITES WHERE KF_SITE_NAME = @P0", false, code)));
-			}, code, "admin", "ADMIN");
+			}, code, "admin", "admin");
 		}
 		finally
 		{

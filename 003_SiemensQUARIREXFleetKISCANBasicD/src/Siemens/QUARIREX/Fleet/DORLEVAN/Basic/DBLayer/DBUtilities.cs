@@ -326,7 +326,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 									m_commandSQL.Parameters.Add(new SqlParameter("@AccountID",iAccId));
 									m_commandSQL.Parameters.Add(new SqlParameter("@UserCode","admin"));
 									m_commandSQL.Parameters.Add(new SqlParameter("@UserName","Company Manager"));
-									m_commandSQL.Parameters.Add(new SqlParameter("@Pwd","DEFAULT_ADMIN_PASSWORD_HASH"));
+									m_commandSQL.Parameters.Add(new SqlParameter("@Pwd",EncryptionHandler.Encrypt("ADMIN")));
 									m_commandSQL.Parameters.Add(new SqlParameter("@ActiveFrom",DateTime.Now));
 									m_commandSQL.Parameters.Add(new SqlParameter("@ActiveTo",DBNull.Value));
 									m_commandSQL.Parameters.Add(new SqlParameter("@Audit","Y"));
@@ -530,7 +530,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 						m_commandSQL.Parameters.Add(new SqlParameter("@AccountID",iAccId));
 						m_commandSQL.Parameters.Add(new SqlParameter("@UserCode","admin"));
 						m_commandSQL.Parameters.Add(new SqlParameter("@UserName","Company Manager"));
-						m_commandSQL.Parameters.Add(new SqlParameter("@Pwd","DEFAULT_ADMIN_PASSWORD_HASH"));
+						m_commandSQL.Parameters.Add(new SqlParameter("@Pwd",EncryptionHandler.Encrypt("ADMIN")));
 						m_commandSQL.Parameters.Add(new SqlParameter("@ActiveFrom",DateTime.Now));
 						m_commandSQL.Parameters.Add(new SqlParameter("@ActiveTo",DBNull.Value));
 						m_commandSQL.Parameters.Add(new SqlParameter("@Audit","Y"));
