@@ -427,7 +427,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
 					dbgrdCalibData.SetDataBinding(dsDTCODetails,"KT_VEHICLE_DTCO_DETAILS");
 
 					this.m_tsCalibData.MappingName = dbgrdCalibData.DataMember;
-					dbgrdCalibData.TableStyles.Add(m_tsCalibData);
+					if (!dbgrdCalibData.TableStyles.Contains(m_tsCalibData))
+						dbgrdCalibData.TableStyles.Add(m_tsCalibData);
 
 					// These column style indices depend on the column order returned by
 					// LoadDTCODetails. Columns 12 to 18 are the visible calibration fields, and 0
