@@ -133,7 +133,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 		}
 
 		/// <summary>
-		/// The vehicle of a VIN, else of a registration number; else a new vehicle of the file's site with
+		/// The vehicle of a VIN, else of a registration number (which takes the VIN when it has none); else a new vehicle of the file's site with
 		/// the importing user's default transport type (Others, else Goods, else Passenger, as the add
 		/// vehicle dialog preselects it), else the first transport type when the user has none set.
 		/// </summary>
@@ -142,6 +142,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 			object objVeh = Scalar("SELECT MAX(KF_VEH_CODE) FROM KT_VEHICLE WHERE KF_VIN = @P0", strVIN);
 			if (objVeh == null)
 				objVeh = Scalar("SELECT MAX(KF_VEH_CODE) FROM KT_VEHICLE WHERE KF_VEH_REG_NO = @P0", strRegNo);
+			// A vehicle found by its registration number (e.g. from a card's vehicle records) takes the file's VIN when it has none.
+			if (objVeh != null && !string.IsNullOrEmpty(strVIN))
+				Execute("UPDATE KT_VEHICLE SET KF_VIN = @P1 WHERE KF_VEH_CODE = @P0 AND ISNULL(KF_VIN, '') = ''", objVeh, strVIN);
 			if (objVeh != null)
 				return Convert.ToInt32(objVeh);
 			int iVehCode = NextValue("kf_veh_code");
@@ -160,15 +163,19 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 		/// wrote (user SERVICE, comment Active or Inactive), from the date the VU was installed in the vehicle
 		/// (the latest installation calibration, as CVUTechnicalBlock takes it), else from now, as the program
 		/// adds equipment; a DTCO the vehicle had until then ends on that date. A DTCO already on the vehicle
-		/// is not added again. The VU serial number (its eight bytes in hex) goes on the file's detail row too.
+		/// is not added again; its calibration rows are the file's (WriteCalibrations). The VU serial number (its eight bytes in hex) goes on the file's detail row too.
 		/// </summary>
 		public void WriteDTCO(CVUTechnicalBlock inTechnical, int iVehCode, bool bRussian)
 		{
 			CVUIdentification vuId = inTechnical.VUIdentification;
 			string strSerialNo = BitConverter.ToString(vuId.VUSerialNumber).Replace("-", "");
 			Execute("UPDATE KT_VUFILE_DETAIL SET KF_SERIAL_NO = @P1 WHERE KF_DOWNLOAD_ID = @P0", m_iDownloadID, strSerialNo);
-			if (Scalar("SELECT MAX(KF_DTCO_ID) FROM KT_VEHICLE_DTCO_DETAILS WHERE KF_VEH_CODE = @P0 AND KF_SERIAL_NO = @P1", iVehCode, strSerialNo) != null)
+			object objDTCO = Scalar("SELECT MAX(KF_DTCO_ID) FROM KT_VEHICLE_DTCO_DETAILS WHERE KF_VEH_CODE = @P0 AND KF_SERIAL_NO = @P1", iVehCode, strSerialNo);
+			if (objDTCO != null)
+			{
+				WriteCalibrations(inTechnical, Convert.ToInt32(objDTCO));
 				return;
+			}
 			Logger.GetInstance().Log("New DTCO " + strSerialNo + " of vehicle " + iVehCode, "WriteDTCO", "EvaluationDB");
 			CVUCalibrationRecord latest = null;
 			DateTime dtInstalled = new DateTime(1970, 1, 1);
@@ -183,12 +190,28 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.EvaluationService
 				"KF_UPDATE_DATE,KF_UPDATE_USER,KF_VEH_CODE) VALUES(@P0,@P1,@P2,@P3,@P4,@P5,@P6,GETDATE(),@P7,@P8)",
 				vuId.VUApprovalNumber, latest == null ? null : (object)(int)latest.AuthorisedSpeed, vuId.VUPartNumber, bRussian ? 1 : 0,
 				vuId.VUManufacturerName.Name, strSerialNo, vuId.VUSoftwareVersion, UPDATE_USER, iVehCode);
-			object objDTCO = Scalar("SELECT SCOPE_IDENTITY()");
+			objDTCO = Scalar("SELECT SCOPE_IDENTITY()");
 			DateTime dtStart = dtInstalled > new DateTime(1970, 1, 1) ? dtInstalled.Date : DateTime.Now;
 			Execute("UPDATE KT_VEHICLE_EQUIPMENT SET KF_END_DATE = @P1, KF_EQUIPMENT_COMMENT = 'Inactive', KF_UPDATE_USER = 'SERVICE', KF_UPDATE_DATE = GETDATE() " +
 				"WHERE KF_VEH_CODE = @P0 AND KF_EQUIP_TYPE_CODE = 2 AND KF_END_DATE IS NULL", iVehCode, dtStart);
 			Execute("INSERT INTO KT_VEHICLE_EQUIPMENT(KF_VEH_CODE,KF_EQUIP_TYPE_CODE,KF_DTCO_ID,KF_EQUIPMENT_COMMENT,KF_UPDATE_USER,KF_UPDATE_DATE,KF_START_DATE) " +
 				"VALUES(@P0,2,@P1,'Active','SERVICE',GETDATE(),@P2)", iVehCode, Convert.ToInt32(objDTCO), dtStart);
+			WriteCalibrations(inTechnical, Convert.ToInt32(objDTCO));
+		}
+
+		/// <summary>
+		/// The DTCO's calibration rows, one a calibration record of the file, in place of the ones there (a file
+		/// evaluated again writes them again), as the DTCO details read them: the purpose code as text ("1"-"4"),
+		/// the old time value as a date in the short date pattern, w, k and l as the file holds them.
+		/// </summary>
+		private void WriteCalibrations(CVUTechnicalBlock inTechnical, int iDTCOID)
+		{
+			Execute("DELETE FROM KT_DTCO_CALIBRATION WHERE KF_DTCO_ID = @P0", iDTCOID);
+			foreach (CVUCalibrationRecord rec in inTechnical.VUCalibrationList)
+				Execute("INSERT INTO KT_DTCO_CALIBRATION(KF_DTCO_ID,KF_WORKSHOP_NAME,KF_NEXTCALIBRA_DATE,KF_CALIBRATION_PURPOSE,KF_OLD_TIMEVALUE,KF_W_COEFFICIENT,KF_K_CONSTANT,KF_L_CIRCUMFERENCE) " +
+					"VALUES(@P0,@P1,@P2,@P3,@P4,@P5,@P6,@P7)", iDTCOID, rec.WorkshopName.Name, DateOrNull(rec.NextCalibrationDate), ((int)rec.CalibrationPurpose).ToString(),
+					DateOrNull(rec.OldTimeValue) == null ? null : CommonFunctions.DateToString(rec.OldTimeValue),
+					rec.VehicleCharacteristicConstant, rec.ConstantOfRecordingEquipment, rec.TyreCircumference);
 		}
 
 		/// <summary>

@@ -199,6 +199,19 @@ public class EvaluationTests
 				Assert.Contains("ZWEI", shown);
 				PageKit.Open("Vehicles");
 				Assert.Single(PageKit.GridRows(PageKit.Find<DataGrid>("dbgrdVehicleList")).Cast<DataRowView>(), r => Convert.ToString(r["RegistrationNumber"]) == VRN);
+
+				// The DTCO's calibration grid as its Equipment row loads it (the file's record: workshop, next calibration,
+				// purpose 3, old time, w, k, l); then a card's vehicle takes the VIN of its VU file in the vehicle list.
+				object veh = PageKit.Scalar("SELECT KF_VEH_CODE FROM KT_VEHICLE WHERE KF_VIN = @P0", false, VIN);
+				DataSet dtco = new DataSet();
+				string installed = CommonFunctions.DateToString(new DateTime(2023, 6, 1));
+				Assert.Equal(0, new BOMasterData().LoadDTCODetails(Convert.ToString(veh), installed, Convert.ToString(PageKit.Scalar("SELECT KF_DTCO_ID FROM KT_VEHICLE_EQUIPMENT WHERE KF_VEH_CODE = @P0 AND KF_EQUIP_TYPE_CODE = 2", false, veh)), ref dtco));
+				Assert.Equal(new[] { "Werkstatt Nord,2025-06-01 09:00,3," + installed + ",8000,8000,25600" }, Rows(dtco.Tables["KT_VEHICLE_DTCO_DETAILS"].DefaultView.ToTable(false,
+					"KF_WORKSHOP_NAME", "KF_NEXTCALIBRA_DATE", "KF_CALIBRATION_PURPOSE", "KF_OLD_TIMEVALUE", "KF_W_COEFFICIENT", "KF_K_CONSTANT", "KF_L_CIRCUMFERENCE")));
+				TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalCardVIN.DDD", DownloadFiles.Card("DF00002000003900", "NEUNDREI", "EVA", Day, "B-EV 39") } });
+				TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalVUVIN.DDD", DownloadFiles.VU("WDB9634031L393939", "B-EV 39", "NEUNDREI", "EVA", "DF00002000003900", Day) } });
+				PageKit.Open("Vehicles");
+				Assert.Equal("WDB9634031L393939", PageKit.GridRows(PageKit.Find<DataGrid>("dbgrdVehicleList")).Cast<DataRowView>().Single(r => Convert.ToString(r["RegistrationNumber"]) == "B-EV 39")["kf_vin"]);
 			});
 		}
 		finally
