@@ -7,9 +7,9 @@ using System.Text;
 /// ParserTests builds, for the page tests that transfer and import them: the card holds rest from 00:00,
 /// driving from 08:30 and work from 10:15 with 350 km (the rest from a later minute if given, and, given
 /// a registration number, the vehicle it was used in from 08:00 to 17:00); the VU holds the card in the
-/// driver slot from 08:00 to 17:00 with the same activities, two minutes of detailed speeds from 08:30, and
-/// its technical data (VU serial number 4711, approval e1-84, installed in the vehicle on 2023-06-01 with
-/// 90 km/h authorised).
+/// driver slot (or the slot given) from 08:00 to 17:00 with the same activities, two minutes of detailed
+/// speeds from 08:30, and its technical data (VU serial number 4711, approval e1-84, installed in the
+/// vehicle on 2023-06-01 with 90 km/h authorised).
 /// </summary>
 internal static class DownloadFiles
 {
@@ -49,7 +49,7 @@ internal static class DownloadFiles
 		return file.ToArray();
 	}
 
-	public static byte[] VU(string vin, string vrn, string surname, string forename, string card, DateTime day)
+	public static byte[] VU(string vin, string vrn, string surname, string forename, string card, DateTime day, int slot = 0)
 	{
 		return new Bytes().U8(0x76).U8(0x01).Fill(194, 0x11).Fill(194, 0x22)
 			.Text(vin, 17).U8(0x0D).U8(0x01).Text(vrn, 13)
@@ -60,7 +60,7 @@ internal static class DownloadFiles
 			.Fill(128, 0x33)
 			.U8(0x76).U8(0x02).U32(Secs(day)).U24(123456)
 			.U16(1).U8(1).Text(surname, 35).U8(1).Text(forename, 35).U8(1).U8(0x0D).Text(card, 16)
-			.U32(Secs(new DateTime(2028, 1, 14))).U32(Secs(day.AddHours(8))).U24(123456).U8(0)
+			.U32(Secs(new DateTime(2028, 1, 14))).U32(Secs(day.AddHours(8))).U24(123456).U8(slot)
 			.U32(Secs(day.AddHours(17))).U24(123806).Fill(19, 0).U8(0)
 			.U16(3).U16(RestAt0000).U16(DrivingAt0830).U16(WorkAt1015)
 			.U8(1).U8(1).U8(0x0D).Text(card, 16).U32(Secs(day.AddHours(8))).U8(0).U8(0x0D).U8(0).U24(123456)

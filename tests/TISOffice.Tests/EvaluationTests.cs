@@ -207,6 +207,37 @@ public class EvaluationTests
 		}
 	}
 
+	[Fact]
+	public void TheSpeedGraphOfAVehicleWithADTCOHasTheFilesSpeeds()
+	{
+		PageKit.Run(() =>
+		{
+			TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalGraph.DDD", DownloadFiles.VU("WDB9634031L121212", "B-SG 1212", "GRAF", "GINA", "DF00002000001200", Day) } });
+			// The graph of the file as the VU archive overview's "View speed graph" opens it: the DTCO's
+			// authorised speed and the file's two minutes of speeds under the driver slot's card.
+			Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer.BOSpeedGraph graph = new Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer.BOSpeedGraph(Convert.ToInt32(Globals.AccountId), Convert.ToInt32(PageKit.Scalar("SELECT KF_DOWNLOAD_ID FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME = 'EvalGraph.DDD'", false)));
+			Assert.Equal(90, graph.AuthorisedSpeed());
+			DataTable days = graph.ExtractAllSpeedData(Day.AddDays(-1), Day.AddDays(1));
+			Assert.Equal(new[] { "DF00002000001200" }, days.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["card"]).Trim()));
+			DataTable speeds = graph.ExtractSpeedDataForDateAndCard((DateTime)days.Rows[0]["date"], Convert.ToString(days.Rows[0]["card"]));
+			Assert.Equal(Enumerable.Repeat(80, 60).Concat(Enumerable.Repeat(85, 60)), speeds.Rows.Cast<DataRow>().Select(r => (int)r["speed"]));
+		});
+	}
+
+	[Fact]
+	public void VehicleSpeedProtocolOfADayWithNoDriverHasItsMinuteRows()
+	{
+		PageKit.Run(() =>
+		{
+			// The card was in the co-driver slot: the vehicle's speeds belong to no driver.
+			TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalNoDriver.DDD", DownloadFiles.VU("WDB9634031L131313", "B-ND 1313", "DREIZEHN", "DORA", "DF00002000001300", Day, 1) } });
+			DataSet speeds = new dsDailyVehicleSpeedProtocol();
+			Assert.Equal(0, new BOReports().GetDailyVehicleSpeedProtocol(CommonFunctions.DateToString(Day), CommonFunctions.DateToString(Day.AddDays(1)), null, new[] { "B-ND 1313" }, "S", "1", true, ref speeds));
+			Assert.Equal(1440, speeds.Tables["KT_VEHICLE_SPEED"].Rows.Count);
+			Assert.Equal(new[] { "510,80", "511,85" }, speeds.Tables["KT_VEHICLE_SPEED"].Rows.Cast<DataRow>().Where(r => Convert.ToDouble(r["KF_SPEED"]) > 0).Select(r => r["KF_TIME"] + "," + r["KF_SPEED"]));
+		});
+	}
+
 	/// <summary>A card of one day (DownloadFiles) imported and evaluated: its driver's code.</summary>
 	private static int ImportCard(string card, string surname)
 	{

@@ -1180,7 +1180,7 @@ GO
 CREATE TABLE KT_VEHICLE_DTCO_DETAILS (
 	KF_DTCO_ID int IDENTITY(1,1) NOT NULL,
 	KF_APPROVAL_NO nvarchar(255) NULL,
-	KF_AUTHORIZED_SPEED int NULL,
+	KF_AUTHORIZED_SPEED nvarchar(255) NULL,
 	KF_CALIBRATION_PURPOSE nvarchar(255) NULL,
 	KF_DTCO_PARTNO nvarchar(255) NULL,
 	KF_IS_RUSSIAN_DTCO int NULL,
@@ -1482,11 +1482,12 @@ BEGIN
 END
 GO
 
+/* First and last speed record time of a vehicle on one day with a driver, or with none (a NULL driver, read as driver 0). */
 CREATE FUNCTION dbo.GetVehSpeedmintime(@SpeedDate datetime, @DrvCode int, @VehCode int, @SpeedColumn varchar(50))
 RETURNS int
 AS
 BEGIN
-	RETURN (SELECT MIN(KF_TIME) FROM KT_SPEED_VEHICLE WHERE KF_VEH_CODE = @VehCode AND KF_DRV_CODE = @DrvCode AND DATEDIFF(day, KF_DATE, @SpeedDate) = 0)
+	RETURN (SELECT MIN(KF_TIME) FROM KT_SPEED_VEHICLE WHERE KF_VEH_CODE = @VehCode AND ISNULL(KF_DRV_CODE, 0) = ISNULL(@DrvCode, 0) AND DATEDIFF(day, KF_DATE, @SpeedDate) = 0)
 END
 GO
 
@@ -1494,7 +1495,7 @@ CREATE FUNCTION dbo.GetVehSpeedmaxtime(@SpeedDate datetime, @DrvCode int, @VehCo
 RETURNS int
 AS
 BEGIN
-	RETURN (SELECT MAX(KF_TIME) FROM KT_SPEED_VEHICLE WHERE KF_VEH_CODE = @VehCode AND KF_DRV_CODE = @DrvCode AND DATEDIFF(day, KF_DATE, @SpeedDate) = 0)
+	RETURN (SELECT MAX(KF_TIME) FROM KT_SPEED_VEHICLE WHERE KF_VEH_CODE = @VehCode AND ISNULL(KF_DRV_CODE, 0) = ISNULL(@DrvCode, 0) AND DATEDIFF(day, KF_DATE, @SpeedDate) = 0)
 END
 GO
 
