@@ -236,13 +236,13 @@ public class EvaluationTests
 	{
 		PageKit.Run(() =>
 		{
-			TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalGraph.DDD", DownloadFiles.VU("WDB9634031L121212", "B-SG 1212", "GRAF", "GINA", "DF00002000001200", Day) } });
+			TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalGraph.DDD", DownloadFiles.VU("WDB9634031L121212", "B-SG 1212", "GRAF", "GINA", "DF00002000001400", Day) } });
 			// The graph of the file as the VU archive overview's "View speed graph" opens it: the DTCO's
 			// authorised speed and the file's two minutes of speeds under the driver slot's card.
 			Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer.BOSpeedGraph graph = new Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer.BOSpeedGraph(Convert.ToInt32(Globals.AccountId), Convert.ToInt32(PageKit.Scalar("SELECT KF_DOWNLOAD_ID FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME = 'EvalGraph.DDD'", false)));
 			Assert.Equal(90, graph.AuthorisedSpeed());
 			DataTable days = graph.ExtractAllSpeedData(Day.AddDays(-1), Day.AddDays(1));
-			Assert.Equal(new[] { "DF00002000001200" }, days.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["card"]).Trim()));
+			Assert.Equal(new[] { "DF00002000001400" }, days.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["card"]).Trim()));
 			DataTable speeds = graph.ExtractSpeedDataForDateAndCard((DateTime)days.Rows[0]["date"], Convert.ToString(days.Rows[0]["card"]));
 			Assert.Equal(Enumerable.Repeat(80, 60).Concat(Enumerable.Repeat(85, 60)), speeds.Rows.Cast<DataRow>().Select(r => (int)r["speed"]));
 		});
