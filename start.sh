@@ -85,7 +85,7 @@ for folder, _, files in os.walk(src):
 			for lits in re.findall(r'(?:%s)\)*\s*\+\s*((?:@?"[^"]*"\s*\+\s*)*@?"[^"]+")' % loc, text):
 				names.add("".join(re.findall(r'"([^"]*)"', lits)))
 			# Language flags: IconLocation + language code + ".ICO" (English is the seeded language).
-			names.update("EN" + ext for ext in re.findall(r'IconLocation[^;]*\+\s*"(\.[Ii][Cc][Oo])"', text))
+			names.update("ENG" + ext for ext in re.findall(r'IconLocation[^;]*\+\s*"(\.[Ii][Cc][Oo])"', text))
 def chunk(kind, data):
 	return struct.pack(">I", len(data)) + kind + data + struct.pack(">I", zlib.crc32(kind + data) & 0xffffffff)
 raw = b"".join(b"\0" + b"\xff" * 64 for _ in range(16))

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
@@ -47,6 +48,7 @@ public class CompanyRolesTests
 			{
 				Assert.Equal(code, Globals.CompanyCode);
 				Assert.Equal(1, Convert.ToInt32(PageKit.Scalar("SELECT COUNT(*) FROM KT_SITES WHERE KF_SITE_NAME = @P0", false, code)));
+				AssertUsersPageListsTheManager();
 			}, code, "admin", "admin");
 		}
 		finally
@@ -62,14 +64,33 @@ public class CompanyRolesTests
 					PageKit.Open("CompanyDetails");
 					PageKit.Click("cmdAdd");
 					offered = PageKit.Find<ComboBox>("cboDBName").Items.Contains(db);
+					// A company added on that existing database.
+					PageKit.Set("txtCompanyCode", code + "E");
+					PageKit.Set("txtCompanyDesc", "Existing database");
+					PageKit.Find<RadioButton>("optExisting").Checked = true;
+					PageKit.Find<ComboBox>("cboDBName").SelectedItem = db;
+					PageKit.Click("cmdSave");
 				});
+				PageKit.Run(AssertUsersPageListsTheManager, code + "E", "admin", "admin");
 			}
 			finally
 			{
+				object second = PageKit.Scalar("SELECT KF_ACCOUNT_ID FROM KT_ACCOUNT WHERE KF_COMPANY_CODE = @P0", true, code + "E");
+				PageKit.Query("DELETE FROM KT_SESSION_INFO WHERE KF_OPER_CODE IN (SELECT KF_OPER_CODE FROM KT_LOGIN_DETAILS WHERE KF_ACCOUNT_ID = @P0); DELETE FROM KT_LOGIN_DETAILS WHERE KF_ACCOUNT_ID = @P0; DELETE FROM KT_ACCOUNT WHERE KF_ACCOUNT_ID = @P0", true, second ?? -1);
+				if (second != null)
+					new DBGlobals().UpdateSiteCountOnCompanyDelete(db);
 				PageKit.Query("DROP DATABASE [" + db + "]", true);
 			}
 		}
 		Assert.True(offered, db + " is not offered as an existing database");
+	}
+
+	/// <summary>The company's manager is listed on its Users page.</summary>
+	private static void AssertUsersPageListsTheManager()
+	{
+		PageKit.Open("Users");
+		DataView users = PageKit.GridRows(PageKit.Find<DataGrid>("dbgrdUserList"));
+		Assert.Equal(new[] { "admin" }, users.Cast<DataRowView>().Select(row => Convert.ToString(row["UserCode"])).ToArray());
 	}
 
 	[Fact]

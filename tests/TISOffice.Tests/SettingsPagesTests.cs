@@ -260,7 +260,7 @@ public class SettingsPagesTests
 				// The seeded English row is modified as it stands, with no message: its language file is there.
 				int shown = PageKit.Messages.Count;
 				foreach (ListViewItem item in list.Items)
-					item.Selected = item.Text == "EN";
+					item.Selected = item.Text == "ENG";
 				ButtonWithText("Modify").PerformClick();
 				PageKit.Wait(300);
 				Assert.Equal(shown, PageKit.Messages.Count);
