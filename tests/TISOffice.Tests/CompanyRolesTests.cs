@@ -53,9 +53,7 @@ public class CompanyRolesTests
 		}
 		finally
 		{
-			PageKit.Query("DELETE FROM KT_SESSION_INFO WHERE KF_OPER_CODE IN (SELECT KF_OPER_CODE FROM KT_LOGIN_DETAILS WHERE KF_ACCOUNT_ID = @P0); DELETE FROM KT_LOGIN_DETAILS WHERE KF_ACCOUNT_ID = @P0; DELETE FROM KT_ACCOUNT WHERE KF_ACCOUNT_ID = @P0", true, account);
-			// As deleting the company does: its sites leave the licensed site count.
-			new DBGlobals().UpdateSiteCountOnCompanyDelete(db);
+			RemoveCompany(account, db);
 			try
 			{
 				// Free of its company, the database is offered as an existing one to the next company.
@@ -76,13 +74,20 @@ public class CompanyRolesTests
 			finally
 			{
 				object second = PageKit.Scalar("SELECT KF_ACCOUNT_ID FROM KT_ACCOUNT WHERE KF_COMPANY_CODE = @P0", true, code + "E");
-				PageKit.Query("DELETE FROM KT_SESSION_INFO WHERE KF_OPER_CODE IN (SELECT KF_OPER_CODE FROM KT_LOGIN_DETAILS WHERE KF_ACCOUNT_ID = @P0); DELETE FROM KT_LOGIN_DETAILS WHERE KF_ACCOUNT_ID = @P0; DELETE FROM KT_ACCOUNT WHERE KF_ACCOUNT_ID = @P0", true, second ?? -1);
 				if (second != null)
-					new DBGlobals().UpdateSiteCountOnCompanyDelete(db);
+					RemoveCompany(second, db);
 				PageKit.Query("DROP DATABASE [" + db + "]", true);
 			}
 		}
 		Assert.True(offered, db + " is not offered as an existing database");
+	}
+
+	/// <summary>As deleting the company does: its account, logins and their session rows go, and its sites
+	/// leave the licensed site count.</summary>
+	private static void RemoveCompany(object account, string db)
+	{
+		PageKit.Query("DELETE FROM KT_SESSION_INFO WHERE KF_OPER_CODE IN (SELECT KF_OPER_CODE FROM KT_LOGIN_DETAILS WHERE KF_ACCOUNT_ID = @P0); DELETE FROM KT_LOGIN_DETAILS WHERE KF_ACCOUNT_ID = @P0; DELETE FROM KT_ACCOUNT WHERE KF_ACCOUNT_ID = @P0", true, account);
+		new DBGlobals().UpdateSiteCountOnCompanyDelete(db);
 	}
 
 	/// <summary>The company's manager is listed on its Users page.</summary>
