@@ -1084,6 +1084,10 @@ namespace ZentaRio
                 int unLatestDayRecLen = ((Data[unNewestDayRecAddr + 2] & 0xFF) << 8) + (Data[unNewestDayRecAddr + 3] & 0xFF);
 
                 int unEndAddr = m_iAcitvityPointer + 4 + unNewestDayRecLen + unLatestDayRecLen;
+                if (unEndAddr >= iEndAddr)
+                {
+                    unEndAddr = m_iAcitvityPointer + 4 + (unEndAddr - iEndAddr);
+                }
 
                 // Created a new proper array of arrange bytes to be used in the Split activity method
                 for (int i = 0; i < 4; i++)  // For the header section
@@ -1501,7 +1505,7 @@ namespace ZentaRio
                 int unLatestDayRecLen = ((Data[unNewestDayRecAddr + 2] & 0xFF) << 8) + (Data[unNewestDayRecAddr + 3] & 0xFF);
 
                 int unEndAddr = m_iAcitvityPointer + 4 + m_iNewestDayRecLen + unLatestDayRecLen;
-                if (unEndAddr > iEndAddr)
+                if (unEndAddr >= iEndAddr)
                 {
                     unEndAddr = m_iAcitvityPointer + 4 + (unEndAddr - iEndAddr);
                 }
