@@ -702,8 +702,8 @@ namespace ZentaRio
         public void Extract_EF_CA_Certificate(int Pointer, byte[] Data)
         {
 
-            string s = Encoding.Default.GetString(Data, Pointer, 194);
-            MemberStateCertificate = Encoding.Default.GetBytes(s);
+            MemberStateCertificate = new byte[194];
+            Array.Copy(Data, Pointer, MemberStateCertificate, 0, 194);
         }
 
         /// <summary>
@@ -711,8 +711,8 @@ namespace ZentaRio
         /// </summary>
         public void Extract_EF_Card_Certificate(int Pointer, byte[] Data)
         {
-            string s = Encoding.Default.GetString(Data, Pointer, 194);
-            CardCertificate = Encoding.Default.GetBytes(s);
+            CardCertificate = new byte[194];
+            Array.Copy(Data, Pointer, CardCertificate, 0, 194);
         }
 
         /// <summary>

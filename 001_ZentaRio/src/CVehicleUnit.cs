@@ -145,7 +145,7 @@ namespace ZentaRio
                 {
 
                     // In first-generation Russian files each certificate has a two-byte big-endian
-                    // length in front. The stored bytes start at that prefix and are iLen long,
+                    // length in front. The stored bytes start after that prefix and are iLen long,
                     // and the pointer then moves past the prefix plus iLen. Example: prefix 00 C2
                     // gives iLen 194 and advances 196 bytes.
                     if (bIsRussianFile && !m_bIs2ndGenRussianFile)
@@ -154,14 +154,14 @@ namespace ZentaRio
                         int iTemp = Convert.ToInt32(Data[pointer + 1]);
                         iLen = (((iLen & 0xff) << 8) + (iTemp & 0xff));
                         strTemp = System.Text.Encoding.Default.GetString(Data, pointer, iLen);
-                        OverviewBlock.MemberStateCertificate = System.Text.Encoding.Default.GetBytes(strTemp);
+                        OverviewBlock.MemberStateCertificate = CopyBytes(Data, pointer + 2, iLen);
                         pointer += iLen + 2;
                     }
                     else
                     {
                         // All other files use a fixed 194-byte certificate.
                         strTemp = System.Text.Encoding.Default.GetString(Data, pointer, 194);
-                        OverviewBlock.MemberStateCertificate = System.Text.Encoding.Default.GetBytes(strTemp);
+                        OverviewBlock.MemberStateCertificate = CopyBytes(Data, pointer, 194);
                         pointer += 194;
                     }
 
@@ -174,13 +174,13 @@ namespace ZentaRio
                         int iTemp = Convert.ToInt32(Data[pointer + 1]);
                         iLen = (((iLen & 0xff) << 8) + (iTemp & 0xff));
                         strTemp1 = System.Text.Encoding.Default.GetString(Data, pointer, iLen);
-                        OverviewBlock.VUCertificate = System.Text.Encoding.Default.GetBytes(strTemp1);
+                        OverviewBlock.VUCertificate = CopyBytes(Data, pointer + 2, iLen);
                         pointer += iLen + 2;
                     }
                     else
                     {
                         strTemp1 = System.Text.Encoding.Default.GetString(Data, pointer, 194);
-                        OverviewBlock.VUCertificate = System.Text.Encoding.Default.GetBytes(strTemp1);
+                        OverviewBlock.VUCertificate = CopyBytes(Data, pointer, 194);
                         pointer += 194;
                     }
 
@@ -1304,6 +1304,13 @@ namespace ZentaRio
                     break;
             }
             return enc;
+        }
+
+        private static byte[] CopyBytes(byte[] Data, int offset, int count)
+        {
+            byte[] abResult = new byte[count];
+            Array.Copy(Data, offset, abResult, 0, count);
+            return abResult;
         }
     }
 }
