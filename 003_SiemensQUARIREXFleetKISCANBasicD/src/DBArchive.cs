@@ -228,7 +228,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 							byte[] BinargetFile=null;
                             Logger.GetInstance().Log("Calling GetBinaryFile", "GetRetrivalFile", "DBArchive");
 							BinargetFile=GetBinaryFile(arrFileList);
-							FileStream binfile = new FileStream(arrFileList[7]+arrFileList[8], FileMode.OpenOrCreate, FileAccess.Write);
+							FileStream binfile = new FileStream(arrFileList[7]+arrFileList[8], FileMode.Create, FileAccess.Write);
 							try
 							{
 								
@@ -455,7 +455,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 							"AND ((convert(datetime,convert(varchar,a.KF_FIRSTACTIVITYDATE,101),101) <= convert(datetime,'"+System.DateTime.Parse(endDate).ToString("MM/dd/yyyy")+"',101) AND "+
 							" (convert(datetime,convert(varchar,a.KF_LAST_ACTIVITYDATE,101),101) >= convert(datetime,'"+System.DateTime.Parse(startDate).ToString("MM/dd/yyyy")+"',101)"+
 							"))";
-							strQuery +="\tOR (a.KF_FIRSTACTIVITYDATE is NULL and convert(datetime,convert(varchar,a.KF_LASTDOWNLOAD_DATE,101),101) >= convert(datetime,'"+System.DateTime.Parse(startDate).ToString("MM/dd/yyyy")+"',101)))) order by d.kf_drv_id_no,d.KF_SUR_NM,d.KF_FOR_NM";
+							strQuery +="\tOR (a.KF_FIRSTACTIVITYDATE is NULL and convert(datetime,convert(varchar,a.KF_LASTDOWNLOAD_DATE,101),101) >= convert(datetime,'"+System.DateTime.Parse(startDate).ToString("MM/dd/yyyy")+"',101))) order by d.kf_drv_id_no,d.KF_SUR_NM,d.KF_FOR_NM";
 
 				}
 				command = new System.Data.SqlClient.SqlCommand(strQuery,oConn);
