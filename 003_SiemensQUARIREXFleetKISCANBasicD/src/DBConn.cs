@@ -218,8 +218,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				m_strAccountId = value; 
 				
 				DBDetails dbDetails = new DBDetails();
-				// GetDBDetails also returns 0 when no row matches or the query fails; the details
-				// then stay null, and the connection string is built from nulls.
+				// GetDBDetails returns -1 when no row matches or the query fails; the cached
+				// details are then kept and only InvalidCompanyDB is set.
 				int ret = GetDBDetails( m_strAccountId , ref dbDetails );
 				
 				if ( ret == 0 )
@@ -258,12 +258,16 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 							"driver=sql server;server=" + m_strCompanyDBServer + ";UID=" + m_strCompanyDBUser + ";PWD=" + m_strCompanyDBPassword + ";database=" + m_strCompanyDBCatalog;
 						
 						GetInstance().m_arrConnection.Add( "CompanyDBSQL" , conn );
-						m_bInvalidCompanyDBSQL = false;
+						m_bInvalidCompanyDB = false;
 					}
 					catch ( Exception )
 					{
 						m_bInvalidCompanyDB = true;
 					}
+				}
+				else
+				{
+					m_bInvalidCompanyDB = true;
 				}
 			}
 		}
@@ -310,15 +314,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
 					if (conn != null)
 					{
-						((SqlConnection)conn).Open();
 						m_arrConnection.Add(strConnType,(SqlConnection)conn);
+						((SqlConnection)conn).Open();
 					}
 				}
 			}
-			// When checkDBValues is set, every call re-checks the connected-user table; on a
+			// When checkDBValues is set, every call with a connection re-checks the connected-user table; on a
 			// mismatch the returned connection is already closed and disposed, and callers receive
 			// it that way.
-			if(Globals.GetInstance().checkDBValues)
+			if(conn != null && Globals.GetInstance().checkDBValues)
 			{
 				int noOfUsers = CheckConnUsers((SqlConnection)conn);
 				if(noOfUsers == -1)
@@ -357,10 +361,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 		
 		private static int GetDBDetails( string strAccountId , ref DBDetails dbDetails )
 		{
-			// A null connection gives -1. Every other outcome, including no matching row, returns
+			// A null connection, no matching row or a failed query gives -1; a row read returns
 			// 0.
 			SqlConnection conn  = GetInstance().GetConnection( "AdminDBSQL" , "SQLFlag"  );
 			SqlDataReader reader = null;
+			int nRet = -1;
             
 			if( conn == null ) return -1;
 
@@ -387,6 +392,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					dbDetails.m_strDBServer		= reader["KF_DB_SERVER"].ToString();
 					dbDetails.m_strDBUser		= reader["KF_DB_USER"].ToString();
 					dbDetails.m_strDBPassword	= reader["KF_DB_PASSWORD"].ToString();
+					nRet = 0;
 				}
 			}
 			catch ( SqlException e )
@@ -420,11 +426,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				}
 			}
 			
-			return 0;
+			return nRet;
 		}
 		
 		/// <summary>
-		/// Same lookup as GetDBDetails, with the same return rules, as an instance method.
+		/// Same lookup as GetDBDetails, as an instance method; it returns -1 only for a null
+		/// connection and 0 otherwise.
 		/// </summary>
 		public int GetDBValues( string strAccountId, ref DBDetails dbDetails )
 		{

@@ -90,6 +90,18 @@ public class DataLayerTests
 	}
 
 	[Fact]
+	public void AnAccountThatFailsToOpenLeavesTheNextAccountValid()
+	{
+		OpenCompany();
+		string account = DBConn.AccountId;
+		// No account row: its company database can't be opened.
+		DBConn.AccountId = "-1";
+		Assert.True(DBConn.InvalidCompanyDB);
+		DBConn.AccountId = account;
+		Assert.False(DBConn.InvalidCompanyDB);
+	}
+
+	[Fact]
 	public void LoginFindsTheSeededAdministratorAndTellsTheRejectionsApart()
 	{
 		int result;
