@@ -188,7 +188,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
                 string strQuery = "select KF_DRV_CODE, KF_HIRING_DT, KF_LEAVING_DT from KT_DRIVER where KF_DRV_CODE = "
                     + iDrvCode + " and ((KF_HIRING_DT IS NULL or convert(datetime, KF_HIRING_DT, 101) > convert(datetime, '" + DateTime.Parse(strStartDate).ToString("MM/dd/yyyy") + "', 101)) " +
-                    "OR (KF_LEAVING_DT IS NULL or convert(datetime, KF_LEAVING_DT, 101) < convert(datetime, '" + DateTime.Parse(strEndDate).ToString("MM/dd/yyyy") + "', 101)))";
+                    "OR (KF_LEAVING_DT IS NOT NULL and convert(datetime, KF_LEAVING_DT, 101) < convert(datetime, '" + DateTime.Parse(strEndDate).ToString("MM/dd/yyyy") + "', 101)))";
 
                 SqlDataAdapter sqlAdap = new SqlDataAdapter(strQuery, sqlCon);
                 DataSet dsAvailabilityCheck = new DataSet();
@@ -197,7 +197,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 if (dsAvailabilityCheck.Tables["KT_DRIVER"].Rows.Count > 0)
                 {
                     strHiringDate = CommonFunctions.DateToString(Convert.ToDateTime(dsAvailabilityCheck.Tables["KT_DRIVER"].Rows[0]["KF_HIRING_DT"]));
-                    strLeavingDate = CommonFunctions.DateToString(Convert.ToDateTime(dsAvailabilityCheck.Tables["KT_DRIVER"].Rows[0]["KF_LEAVING_DT"]));
+                    strLeavingDate = (dsAvailabilityCheck.Tables["KT_DRIVER"].Rows[0]["KF_LEAVING_DT"] == DBNull.Value) ? "" : CommonFunctions.DateToString(Convert.ToDateTime(dsAvailabilityCheck.Tables["KT_DRIVER"].Rows[0]["KF_LEAVING_DT"]));
                     return -4;
                 }
                 else
@@ -427,7 +427,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 string strQuery = "select KF_DRV_CODE, KF_HIRING_DT, KF_LEAVING_DT from KT_DRIVER where KF_DRV_CODE = " +
                                     "(select KF_DRV_CODE from KT_DP_EVENTS where KF_DRIVER_EVENT_ID = @DrvEventCode)" +
                                     " and ((KF_HIRING_DT IS NULL or convert(datetime, KF_HIRING_DT, 101) > convert(datetime, '" + DateTime.Parse(strStartDate).ToString("MM/dd/yyyy") + "', 101)) " +
-                                    "OR (KF_LEAVING_DT IS NULL or convert(datetime, KF_LEAVING_DT, 101) < convert(datetime, '" + DateTime.Parse(strEndDate).ToString("MM/dd/yyyy") + "', 101)))";
+                                    "OR (KF_LEAVING_DT IS NOT NULL and convert(datetime, KF_LEAVING_DT, 101) < convert(datetime, '" + DateTime.Parse(strEndDate).ToString("MM/dd/yyyy") + "', 101)))";
 
                 SqlDataAdapter sqlAdap = new SqlDataAdapter(strQuery, sqlCon);
                 sqlAdap.SelectCommand.Parameters.Add(new SqlParameter("@DrvEventCode", strDrvEventCode));
@@ -437,7 +437,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 if (dsAvailabilityCheck.Tables["KT_DRIVER"].Rows.Count > 0)
                 {
                     strHiringDate = CommonFunctions.DateToString(Convert.ToDateTime(dsAvailabilityCheck.Tables["KT_DRIVER"].Rows[0]["KF_HIRING_DT"]));
-                    strLeavingDate = CommonFunctions.DateToString(Convert.ToDateTime(dsAvailabilityCheck.Tables["KT_DRIVER"].Rows[0]["KF_LEAVING_DT"]));
+                    strLeavingDate = (dsAvailabilityCheck.Tables["KT_DRIVER"].Rows[0]["KF_LEAVING_DT"] == DBNull.Value) ? "" : CommonFunctions.DateToString(Convert.ToDateTime(dsAvailabilityCheck.Tables["KT_DRIVER"].Rows[0]["KF_LEAVING_DT"]));
                     return -4;
                 }
                 else
@@ -1246,10 +1246,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     iSec = iEntime % 60;
                     DateTime dtEn = new DateTime(dtdtEnDate.Year, dtdtEnDate.Month, dtdtEnDate.Day, iHr, iMin, iSec);
                     
-                    // A flag is raised only when the event's start instant or end instant lies
-                    // inside the analysis window, bounds included. Which instants count follows
-                    // from this test alone.
-                    if((dtActSt >= dtSt && dtActSt <= dtEn) || (dtActEn >= dtSt && dtActEn <= dtEn))
+                    // A flag is raised only when the event's period overlaps the analysis
+                    // window, bounds included.
+                    if(dtActSt <= dtEn && dtActEn >= dtSt)
                     {
                         SqlTransaction sqlTran = sqlCon.BeginTransaction();
                         SqlCommand sqlCom = sqlTran.Connection.CreateCommand();
@@ -1312,7 +1311,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
         /// <summary>
         /// Applies the same window test as SetFlagHourLawEngine without writing anything. Returns 1
-        /// when the event start or end falls inside the analysis window, 0 when it does not or when
+        /// when the event's period overlaps the analysis window, 0 when it does not or when
         /// there is not exactly one analysis row, and -1 on error.
         /// </summary>
         public int UpdateFlagOrNot(string strStartDate, int iStartTime, string strEndDate, int iEndTime, int iDrvCode)
@@ -1369,7 +1368,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     iSec = iEntime % 60;
                     DateTime dtEn = new DateTime(dtdtEnDate.Year, dtdtEnDate.Month, dtdtEnDate.Day, iHr, iMin, iSec);
 
-                    if ((dtActSt >= dtSt && dtActSt <= dtEn) || (dtActEn >= dtSt && dtActEn <= dtEn))
+                    if (dtActSt <= dtEn && dtActEn >= dtSt)
                     {
                         return 1;
                     }

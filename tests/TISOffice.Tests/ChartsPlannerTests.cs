@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
 using System.Windows.Forms;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.UI;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Xunit;
@@ -92,6 +93,28 @@ public class ChartsPlannerTests
 		finally
 		{
 			PageKit.Query("DELETE FROM KT_DP_DEFEVENTS WHERE KF_EVENT_NAME = @P0", false, "CP event");
+		}
+	}
+
+	[Fact]
+	public void AnEventIsAddedForADriverWithNoLeavingDate()
+	{
+		string day = CommonFunctions.DateToString(DateTime.Today);
+		string hiring = null, leaving = null;
+		int result = -1;
+		try
+		{
+			PageKit.Run(() =>
+			{
+				PageKit.Query("INSERT INTO KT_DRIVER (KF_DRV_CODE, KF_DRV_ID_NO, KF_SUR_NM, KF_FOR_NM, KF_SITE_CODE, KF_HIRING_DT) VALUES (9003, 'CPD3', 'Planner', 'Sam', 1, @P0)", false, DateTime.Today.AddYears(-1));
+				result = new BODriverPlanner().AddEvent(1, day, 480, day, 960, "", 9003, ref hiring, ref leaving);
+			});
+			Assert.Equal(0, result);
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_DP_EVENTS WHERE KF_DRV_CODE = 9003", false);
+			PageKit.Query("DELETE FROM KT_DRIVER WHERE KF_DRV_CODE = 9003", false);
 		}
 	}
 
