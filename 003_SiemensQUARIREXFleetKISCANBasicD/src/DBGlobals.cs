@@ -1916,13 +1916,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
 		public static string GetSelectedVehicleCode(ComboBox cboVehicleList, DataSet ds)
 		{
-			if(cboVehicleList.SelectedIndex < 0)
+			if(cboVehicleList.SelectedIndex < 1)
 			{
 				return "";
 			}
 			// The vehicle combo gets a blank first entry whenever the table has rows, so combo
-			// index N maps to table row N-1. Selecting the blank entry (index 0) gives row -1,
-			// which throws here.
+			// index N maps to table row N-1. The blank entry (index 0) is treated as no
+			// selection above.
 			string strVehCode  = Convert.ToString(ds.Tables["KT_VEHICLE"].Rows[cboVehicleList.SelectedIndex-1]["KF_VEH_CODE"]);
 			if(Globals.GetInstance().SessionInfo["Vehicle"] != null )
 			{
