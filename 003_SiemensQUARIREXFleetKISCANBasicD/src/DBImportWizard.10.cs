@@ -77,6 +77,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                         iActFnTime = iActFnTime - 1440;
                         dtActFnDate = dtActFnDate.AddDays(1);
                     }
+                    else if (iActFnTime < 0)
+                    {
+                        iActFnTime = 1440 + iActFnTime;
+                        dtActFnDate = dtActFnDate.Subtract(new TimeSpan(1, 0, 0, 0));
+                    }
 
                     dsChart.Tables["KT_DP_EVENTS"].Rows[i]["KF_CHART_ST_TM"] = iActStTime;
                     dsChart.Tables["KT_DP_EVENTS"].Rows[i]["KF_CHART_ST_DT"] = dtActStDate;
@@ -88,11 +93,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
                 // Check the shifted event for overlapping with other events
                 DataSet dsEvents = new DataSet();
-                // After the loop, dtActStDate, iActStTime and iActFnTime hold the values of the
-                // last row only, and the overlap query below is built from those.
+                // After the loop, dtActStDate, dtActFnDate, iActStTime and iActFnTime hold the
+                // values of the last row only, and the overlap query below is built from those.
                 string strStDate = CommonFunctions.StringToDate(dtActStDate.ToShortDateString()).ToString("MM/dd/yyyy");
+                string strFnDate = CommonFunctions.StringToDate(dtActFnDate.ToShortDateString()).ToString("MM/dd/yyyy");
                 // Picks the first other driver event, by start date and time, that ends on or
-                // after the shifted start and begins on or before the shifted finish on that date.
+                // after the shifted start and begins on or before the shifted finish.
                 // KF_ACT_DUR is clipped to the part that falls on that date.
                 string strGetAllDriverEvnts = "select KF_DRIVER_EVENT_ID as KF_CHART_CODE, KF_START_DATE as KF_CHART_ST_DT,"
                             + "KF_START_DATE as KF_ACT_ST_DT,"
@@ -133,9 +139,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                             + "= convert(datetime,'" + strStDate + "',101) "
                             + "and a2.KF_END_TIME >= " + iActStTime + ")) "
                             + "and (convert(datetime,a2.KF_START_DATE,101) "
-                            + "< convert(datetime,'" + strStDate + "',101) "
+                            + "< convert(datetime,'" + strFnDate + "',101) "
                             + "or  (convert(datetime,a2.KF_START_DATE,101) "
-                            + "= convert(datetime,'" + strStDate + "',101) "
+                            + "= convert(datetime,'" + strFnDate + "',101) "
                             + "and a2.KF_START_TIME <= " + iActFnTime + ")) "
                             + "and KF_DRIVER_EVENT_ID <> " + iChartCode
                             + " order by a2.KF_START_DATE, a2.KF_START_TIME)";
