@@ -300,6 +300,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                                     else
                                         return -630;
                                 }
+                                throw;
                             }
 
                             Logger.GetInstance().Log("Retvalue of inserting fault = " + retValue.ToString(), "TransferOffendingChartData", "DBImportWizard.cs");
