@@ -51,7 +51,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer {
                 // can reload before resolving.
                 if(dtCurrDate != dtConDate)
                 {
-                    sqlTransaction.Rollback();
+                    if (sqlTransaction != null) sqlTransaction.Rollback();
                     return -632;
                 }
                 
@@ -91,7 +91,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer {
                             Logger.GetInstance().Log(sqlCommand.CommandText,"ShiftExistingChart","DBImportWizard.cs");
                             // A null or missing KF_CHART_OFS_PD converts to 0, so no audit entry
                             // is written in that case.
-                            int iOffDirection = Convert.ToInt32(sqlCommand.ExecuteScalar());
+                            object objOffDirection = sqlCommand.ExecuteScalar();
+                            int iOffDirection = (objOffDirection == DBNull.Value) ? 0 : Convert.ToInt32(objOffDirection);
                             if(iOffDirection != 0 )
                             {
                                 // Style 103 is dd/mm/yyyy, matching the format string, so the date
@@ -204,7 +205,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer {
                 // Any exception, including from the called helpers, rolls back the whole
                 // transaction, whether it was opened here or passed in.
                 Logger.GetInstance().Log("Error: "+ ex.Message, "ShiftOffendingChart","DBImportWizard");
-                sqlTransaction.Rollback();
+                if (sqlTransaction != null) sqlTransaction.Rollback();
                 return -630;
             }
         }

@@ -187,13 +187,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer {
                     dsChart.Tables["KT_CHART_DRIVER_VEHICLE"].Rows[iRow]["KF_CHART_MDF_DT"] = CommonFunctions.StringToDate(DateTime.Now.ToShortDateString());
                     dsChart.Tables["KT_CHART_DRIVER_VEHICLE"].Rows[iRow]["KF_CHART_MDF_TM"] = DateTime.Now.Hour * 60 + DateTime.Now.Minute;
                     // KF_CHART_OFS marks whether any offset was applied. KF_CHART_OFS_PD adds up
-                    // the offsets over repeated shifts.
+                    // the offsets over repeated shifts; a null one starts from 0.
                     if (iShiftDuration != 0) {
                         dsChart.Tables["KT_CHART_DRIVER_VEHICLE"].Rows[iRow]["KF_CHART_OFS"] = 1;
                     } else {
                         dsChart.Tables["KT_CHART_DRIVER_VEHICLE"].Rows[iRow]["KF_CHART_OFS"] = 0;
                     }
-                    dsChart.Tables["KT_CHART_DRIVER_VEHICLE"].Rows[iRow]["KF_CHART_OFS_PD"] = Convert.ToInt32(dsChart.Tables["KT_CHART_DRIVER_VEHICLE"].Rows[iRow]["KF_CHART_OFS_PD"]) + iShiftDuration;
+                    dsChart.Tables["KT_CHART_DRIVER_VEHICLE"].Rows[iRow]["KF_CHART_OFS_PD"] = (dsChart.Tables["KT_CHART_DRIVER_VEHICLE"].Rows[iRow]["KF_CHART_OFS_PD"] == DBNull.Value ? 0 : Convert.ToInt32(dsChart.Tables["KT_CHART_DRIVER_VEHICLE"].Rows[iRow]["KF_CHART_OFS_PD"])) + iShiftDuration;
                 }
                 #endregion Driver Vehicle Information
 
