@@ -519,7 +519,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (Exception e)
             {
-                m_transSQL.Rollback();
+                if (m_transSQL != null)
+                    m_transSQL.Rollback();
                 Logger.GetInstance().Log(e.Message, "DeleteExistingChart", "DBImportWizard.cs");
                 return (-1);
             }
@@ -577,7 +578,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (Exception e)
             {
-                m_transSQL.Rollback();
+                if (m_transSQL != null)
+                    m_transSQL.Rollback();
                 Logger.GetInstance().Log(e.Message, "DeleteExistingChart", "DBImportWizard.cs");
                 return (-1);
             }

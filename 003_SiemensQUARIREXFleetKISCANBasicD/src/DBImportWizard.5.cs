@@ -186,7 +186,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				Logger.GetInstance().Log("Update Fails for New Vehicle", "SaveNewVehicle","DBImportWizard.cs");
 				if (objSqlTransaction != null)
 				{
-					objSqlTransaction.Rollback();
+					if (objSqlTransaction != null) objSqlTransaction.Rollback();
 				}
 				return -618; //Faliure to update Vehicle
 			}
@@ -350,7 +350,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				Logger.GetInstance().Log("Update Fails for existing Vehicle", "UpdateVehicleConflictFiles","DBImportWizard.cs");
 				if (objSqlTransaction != null)
 				{
-					objSqlTransaction.Rollback();
+					if (objSqlTransaction != null) objSqlTransaction.Rollback();
 				}
 				return -617; //Faliure to update Vehicle
 			}
@@ -531,7 +531,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				Logger.GetInstance().Log("Update Fails for assign driver", "UpdateDCConflictFiles","DBImportWizard.cs");
 				if (objSqlTransaction != null)
 				{
-					objSqlTransaction.Rollback();
+					if (objSqlTransaction != null) objSqlTransaction.Rollback();
 				}
 				return -608; 
 			}
@@ -612,7 +612,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				Logger.GetInstance().Log(ex.Message, "UpdateProgressConflictFiles","DBImportWizard.cs");
 				if (objSqlTransaction != null)
 				{
-					objSqlTransaction.Rollback();
+					if (objSqlTransaction != null) objSqlTransaction.Rollback();
 				}
 				return -608; 
 			}
