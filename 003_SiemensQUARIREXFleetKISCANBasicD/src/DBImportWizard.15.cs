@@ -252,8 +252,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     dtAdjustedStartTime = newStartDate.Subtract(TSMaxNegativeAdjust);
                     dtAdjustedEndTime = newEndDate.Subtract(TSMaxNegativeAdjust);
 
-                    // This flag is true only when no event overlapped in either direction.
-                    if (iMaxMinutesOverLapAgainstStartTime == 0 && iMaxMinutesOverLapAgainstEndTime == 0)
+                    // Each flag is true when no event overlapped the chart on the opposite side,
+                    // so a single shift in its own direction can clear the overlap.
+                    bNoOverlapWithStartTime = (iMaxMinutesOverLapAgainstEndTime == 0);
+                    if (iMaxMinutesOverLapAgainstStartTime == 0)
                     {
                         bNoOverlapWithEndTime = true;
                     }
