@@ -232,6 +232,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					                intResult = strSqlCmd.ExecuteNonQuery();
 					                blnSuccess = true;
 					            }
+					            else
+					                throw;
 					        }
 					        // The driver code is kept in a member for later 202 handling.
 					        m_intVU202DriverCode = inintDriverCode;
@@ -303,7 +305,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					            DataSet ds = new DataSet();
 					            // This finds the earliest driver event that ends at or after the
 					            // chart start and starts no later than the chart's finish time.
-					            // Both date bounds use the chart's start date.
+					            // The end bound uses the chart's start date and the start bound its finish date.
 					            string strQuery = "select KF_DRIVER_EVENT_ID as KF_CHART_CODE from KT_DP_EVENTS a where KF_DRIVER_EVENT_ID = " +
 					                       "(select TOP 1 a2.KF_DRIVER_EVENT_ID from KT_DP_EVENTS a2 where a2.KF_DRV_CODE = '" +
 					                       inintDriverCode + "' and " +
@@ -313,9 +315,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					                       CommonFunctions.StringToDate(dtFromDate.ToShortDateString()).ToString("MM/dd/yyyy") +
 					                       "',101) and a2.KF_END_TIME >= " + intFromTime + ")) " +
 					                       "and (convert(datetime,a2.KF_START_DATE,101) < convert(datetime,'" +
-					                       CommonFunctions.StringToDate(dtFromDate.ToShortDateString()).ToString("MM/dd/yyyy") + "',101) or " +
+					                       CommonFunctions.StringToDate(dtToDate.ToShortDateString()).ToString("MM/dd/yyyy") + "',101) or " +
 					                       " (convert(datetime,a2.KF_START_DATE,101) = convert(datetime,'" +
-					                       CommonFunctions.StringToDate(dtFromDate.ToShortDateString()).ToString("MM/dd/yyyy") +
+					                       CommonFunctions.StringToDate(dtToDate.ToShortDateString()).ToString("MM/dd/yyyy") +
 					                       "',101) and a2.KF_START_TIME <= " + intToTime + ")) order by " +
 					                       "a2.KF_START_DATE, a2.KF_START_TIME)";
 					            DBConn.GetInstance().GetConnection("CompanyDBSQL", "SQLFlag");
@@ -509,12 +511,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					            strSqlCmd.CommandText = strSqlCmd.CommandText +"',null,N'"+ strArrChuncks[8].ToString().Replace("'","''") + "',N'" + strArrChuncks[9].ToString().Replace("'","''");
 					        else
 					        {
-					            // The date is rebuilt as "yyyy/MM/dd hh:mm:ss" with the culture's
+					            // The date is rebuilt as "yyyy/MM/dd HH:mm:ss" with the culture's
 					            // time separator forced to ':' so that style 120 can parse it on
 					            // any locale.
 					            strVersionStart =  Convert.ToDateTime(strArrChuncks[7]).ToString("yyyy/MM/dd");
 					            strTimeSeperator = System.Globalization.DateTimeFormatInfo.CurrentInfo.TimeSeparator;
-					            strVersionStart = strVersionStart + " " + Convert.ToDateTime(strArrChuncks[7]).ToString("hh:mm:ss").Replace(strTimeSeperator,":");
+					            strVersionStart = strVersionStart + " " + Convert.ToDateTime(strArrChuncks[7]).ToString("HH:mm:ss").Replace(strTimeSeperator,":");
 					            strSqlCmd.CommandText = strSqlCmd.CommandText+ "',convert(datetime,'" + strVersionStart + "',120),N'" + strArrChuncks[8].ToString().Replace("'","''") + "',N'" + strArrChuncks[9].ToString().Replace("'","''");
 					        }
 					    
@@ -525,7 +527,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					        {
 					            strVersionStart =  Convert.ToDateTime(strArrChuncks[10]).ToString("yyyy/MM/dd");
 					            strTimeSeperator = System.Globalization.DateTimeFormatInfo.CurrentInfo.TimeSeparator;
-					            strVersionStart = strVersionStart + " " + Convert.ToDateTime(strArrChuncks[10]).ToString("hh:mm:ss").Replace(strTimeSeperator,":");
+					            strVersionStart = strVersionStart + " " + Convert.ToDateTime(strArrChuncks[10]).ToString("HH:mm:ss").Replace(strTimeSeperator,":");
 					            strSqlCmd.CommandText = strSqlCmd.CommandText+ "',convert(datetime,'" + strVersionStart + "',120)";
 					        }
 
@@ -543,7 +545,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					        {
 					            strVersionStart =  Convert.ToDateTime(strArrChuncks[11]).ToString("yyyy/MM/dd");
 					            strTimeSeperator = System.Globalization.DateTimeFormatInfo.CurrentInfo.TimeSeparator;
-					            strVersionStart = strVersionStart + " " + Convert.ToDateTime(strArrChuncks[11]).ToString("hh:mm:ss").Replace(strTimeSeperator,":");
+					            strVersionStart = strVersionStart + " " + Convert.ToDateTime(strArrChuncks[11]).ToString("HH:mm:ss").Replace(strTimeSeperator,":");
 					            strSqlCmd.CommandText = strSqlCmd.CommandText+ ",convert(datetime,'" + strVersionStart + "',120),@EventsTypeNo,@FaultsTypeNo,@ActivityLength";
 					        }
 
@@ -553,7 +555,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					        {
 					            strVersionStart =  Convert.ToDateTime(strArrChuncks[15]).ToString("yyyy/MM/dd");
 					            strTimeSeperator = System.Globalization.DateTimeFormatInfo.CurrentInfo.TimeSeparator;
-					            strVersionStart = strVersionStart + " " + Convert.ToDateTime(strArrChuncks[15]).ToString("hh:mm:ss").Replace(strTimeSeperator,":");
+					            strVersionStart = strVersionStart + " " + Convert.ToDateTime(strArrChuncks[15]).ToString("HH:mm:ss").Replace(strTimeSeperator,":");
 					            strSqlCmd.CommandText = strSqlCmd.CommandText+ ",convert(datetime,'" + strVersionStart + "',120),";
 					        }
 
