@@ -103,7 +103,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 		    					 "' and (convert(datetime,a2.KF_END_DATE,101) > convert(datetime,'" + DateTime.Parse(strChartStDt).ToString("MM/dd/yyyy") + "',101) or " +
 		    					 "(convert(datetime,a2.KF_END_DATE,101) = convert(datetime,'" + DateTime.Parse(strChartStDt).ToString("MM/dd/yyyy") + "',101) and a2.KF_END_TIME > " + strChartStTm + ")) and " +
 		    					 "(convert(datetime,a2.KF_START_DATE,101) < convert(datetime,'" + DateTime.Parse(strChartEdDt).ToString("MM/dd/yyyy") + "',101) or " +
-		    					 " (convert(datetime,a2.KF_START_DATE,101) = convert(datetime,'" + DateTime.Parse(strChartStDt).ToString("MM/dd/yyyy") + "',101) and a2.KF_START_TIME < " + strChartEdTm + ")) " +
+		    					 " (convert(datetime,a2.KF_START_DATE,101) = convert(datetime,'" + DateTime.Parse(strChartEdDt).ToString("MM/dd/yyyy") + "',101) and a2.KF_START_TIME < " + strChartEdTm + ")) " +
 		    					 "order by a2.KF_START_DATE, a2.KF_START_TIME)";
 		          daCenter = new SqlDataAdapter(strQuery, conn);
 		          daCenter.Fill(dsExistingChartOne, "KT_DP_EVENTS");
@@ -156,12 +156,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 		    					 "' and (convert(datetime,a2.KF_END_DATE,101) > convert(datetime,'" + DateTime.Parse(strChartStDt).ToString("MM/dd/yyyy") + "',101) or " +
 		    					 "(convert(datetime,a2.KF_END_DATE,101) = convert(datetime,'" + DateTime.Parse(strChartStDt).ToString("MM/dd/yyyy") + "',101) and a2.KF_END_TIME > " + strChartStTm + ")) and " +
 		    					 "(convert(datetime,a2.KF_START_DATE,101) < convert(datetime,'" + DateTime.Parse(strChartEdDt).ToString("MM/dd/yyyy") + "',101) or " +
-		    					 " (convert(datetime,a2.KF_START_DATE,101) = convert(datetime,'" + DateTime.Parse(strChartStDt).ToString("MM/dd/yyyy") + "',101) and a2.KF_START_TIME < " + strChartEdTm + ")) " +
+		    					 " (convert(datetime,a2.KF_START_DATE,101) = convert(datetime,'" + DateTime.Parse(strChartEdDt).ToString("MM/dd/yyyy") + "',101) and a2.KF_START_TIME < " + strChartEdTm + ")) " +
 		    					 "and KF_DRIVER_EVENT_ID <> (select TOP 1 a2.KF_DRIVER_EVENT_ID from KT_DP_EVENTS a2 where a2.KF_DRV_CODE = N'" + iDrvCode +
 		    					 "' and (convert(datetime,a2.KF_END_DATE,101) > convert(datetime,'" + DateTime.Parse(strChartStDt).ToString("MM/dd/yyyy") + "',101) or " +
 		    					 "(convert(datetime,a2.KF_END_DATE,101) = convert(datetime,'" + DateTime.Parse(strChartStDt).ToString("MM/dd/yyyy") + "',101) and a2.KF_END_TIME > " + strChartStTm + ")) and " +
 		    					 "(convert(datetime,a2.KF_START_DATE,101) < convert(datetime,'" + DateTime.Parse(strChartEdDt).ToString("MM/dd/yyyy") + "',101) or " +
-		    					 " (convert(datetime,a2.KF_START_DATE,101) = convert(datetime,'" + DateTime.Parse(strChartStDt).ToString("MM/dd/yyyy") + "',101) and a2.KF_START_TIME < " + strChartEdTm + ")) " +
+		    					 " (convert(datetime,a2.KF_START_DATE,101) = convert(datetime,'" + DateTime.Parse(strChartEdDt).ToString("MM/dd/yyyy") + "',101) and a2.KF_START_TIME < " + strChartEdTm + ")) " +
 		    					 "order by a2.KF_START_DATE, a2.KF_START_TIME) " +
 		    					 "order by a2.KF_START_DATE, a2.KF_START_TIME)";
 
