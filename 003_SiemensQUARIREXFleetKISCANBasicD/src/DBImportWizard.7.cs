@@ -88,20 +88,21 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 // Picks faults not yet tied to a chart whose driver and vehicle are null or match
                 // this chart. The first group keeps events between the chart start and end dates
                 // with start and end minutes inside the chart's times. The two OR groups handle
-                // charts spanning midnight: events on the end date, or on the start date ending
-                // before minute 1440. AND binds tighter than OR, so the two OR groups skip the
-                // null-chart, driver and vehicle filters. Dates go through style 101 (MM/dd/yyyy)
+                // charts spanning midnight: events on the end date ending by the chart end time,
+                // or on the start date starting at or after the chart start time. All three groups
+                // sit inside one pair of parentheses, so the null-chart, driver and vehicle
+                // filters apply to each. Dates go through style 101 (MM/dd/yyyy)
                 // on both sides to drop the time of day.
                 strSQLSelect = "Select * from KT_CHART_FAULTS where KF_CHART_CODE is null and (KF_DRV_CODE IS NULL or KF_DRV_CODE = @DrvCode" +
                                ") and (KF_VEH_CODE IS NULL or KF_VEH_CODE = @VehCode"
-                               + ") and (KF_EVENT_END_TM <=" + intChartEndTime + " and KF_EVENT_START_TM >= " + intChartStartTime +
+                               + ") and ((KF_EVENT_END_TM <=" + intChartEndTime + " and KF_EVENT_START_TM >= " + intChartStartTime +
                                " and convert(datetime,convert(varchar,KF_EVENT_START_DT,101),101) >= convert(datetime,'" + DateTime.Parse(strOffendChrtStartDate).ToString("MM/dd/yyyy") +
                                "',101) and convert(datetime,convert(varchar,KF_EVENT_START_DT,101),101) <= convert(datetime,'" + DateTime.Parse(strOffendChrtEndDate).ToString("MM/dd/yyyy") + "',101))"
                                + " OR (convert(datetime,convert(varchar,KF_EVENT_START_DT,101),101) = convert(datetime,'" + DateTime.Parse(strOffendChrtEndDate).ToString("MM/dd/yyyy")
-                               +"',101) and KF_EVENT_START_TM + 1440 >= " + intChartStartTime + " and convert(datetime,'" + DateTime.Parse(strOffendChrtStartDate).ToString("MM/dd/yyyy")
+                               +"',101) and KF_EVENT_END_TM <= " + intChartEndTime + " and convert(datetime,'" + DateTime.Parse(strOffendChrtStartDate).ToString("MM/dd/yyyy")
                                +"',101) <> convert(datetime,'" + DateTime.Parse(strOffendChrtEndDate).ToString("MM/dd/yyyy") + "',101))"
                                + " OR (convert(datetime,convert(varchar,KF_EVENT_START_DT,101),101) = convert(datetime,'" + DateTime.Parse(strOffendChrtStartDate).ToString("MM/dd/yyyy")
-                               + "',101) and KF_EVENT_END_TM < 1440 and convert(datetime,'" + DateTime.Parse(strOffendChrtStartDate).ToString("MM/dd/yyyy") + "',101) <> convert(datetime,'" + DateTime.Parse(strOffendChrtEndDate).ToString("MM/dd/yyyy") + "',101))";
+                               + "',101) and KF_EVENT_START_TM >= " + intChartStartTime + " and KF_EVENT_END_TM < 1440 and convert(datetime,'" + DateTime.Parse(strOffendChrtStartDate).ToString("MM/dd/yyyy") + "',101) <> convert(datetime,'" + DateTime.Parse(strOffendChrtEndDate).ToString("MM/dd/yyyy") + "',101)))";
 
                 oAdapter = new SqlDataAdapter(strSQLSelect, oConn);
                 oAdapter.SelectCommand.Transaction = m_transSQL;
@@ -119,14 +120,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 // removed.
                 string strCommand = "DELETE FROM KT_CHART_FAULTS WHERE KF_CHART_CODE is null and (KF_DRV_CODE IS NULL or KF_DRV_CODE = @DrvCode" +
                                ") and (KF_VEH_CODE IS NULL or KF_VEH_CODE = @VehCode"
-                               + ") and (KF_EVENT_END_TM <=" + intChartEndTime + " and KF_EVENT_START_TM >= " + intChartStartTime +
+                               + ") and ((KF_EVENT_END_TM <=" + intChartEndTime + " and KF_EVENT_START_TM >= " + intChartStartTime +
                                " and convert(datetime,convert(varchar,KF_EVENT_START_DT,101),101) >= convert(datetime,'" + DateTime.Parse(strOffendChrtStartDate).ToString("MM/dd/yyyy") +
                                "',101) and convert(datetime,convert(varchar,KF_EVENT_START_DT,101),101) <= convert(datetime,'" + DateTime.Parse(strOffendChrtEndDate).ToString("MM/dd/yyyy") + "',101))"
                                + " OR (convert(datetime,convert(varchar,KF_EVENT_START_DT,101),101) = convert(datetime,'" + DateTime.Parse(strOffendChrtEndDate).ToString("MM/dd/yyyy")
-                               + "',101) and KF_EVENT_START_TM + 1440 >= " + intChartStartTime + " and convert(datetime,'" + DateTime.Parse(strOffendChrtStartDate).ToString("MM/dd/yyyy")
+                               + "',101) and KF_EVENT_END_TM <= " + intChartEndTime + " and convert(datetime,'" + DateTime.Parse(strOffendChrtStartDate).ToString("MM/dd/yyyy")
                                + "',101) <> convert(datetime,'" + DateTime.Parse(strOffendChrtEndDate).ToString("MM/dd/yyyy") + "',101))"
                                + " OR (convert(datetime,convert(varchar,KF_EVENT_START_DT,101),101) = convert(datetime,'" + DateTime.Parse(strOffendChrtStartDate).ToString("MM/dd/yyyy")
-                               + "',101) and KF_EVENT_END_TM < 1440 and convert(datetime,'" + DateTime.Parse(strOffendChrtStartDate).ToString("MM/dd/yyyy") + "',101) <> convert(datetime,'" + DateTime.Parse(strOffendChrtEndDate).ToString("MM/dd/yyyy") + "',101))";
+                               + "',101) and KF_EVENT_START_TM >= " + intChartStartTime + " and KF_EVENT_END_TM < 1440 and convert(datetime,'" + DateTime.Parse(strOffendChrtStartDate).ToString("MM/dd/yyyy") + "',101) <> convert(datetime,'" + DateTime.Parse(strOffendChrtEndDate).ToString("MM/dd/yyyy") + "',101)))";
 
 
                 oCommand.CommandText = strCommand;
