@@ -35,7 +35,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				DateTime dtUpdateDate = Convert.ToDateTime(objCom.ExecuteScalar().ToString());
 				if (dtCurrDate != dtUpdateDate)
 				{
-					objTran.Rollback();
+					if (objTran != null) objTran.Rollback();
 					return -632;
 				}
 
@@ -174,7 +174,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     catch (Exception oException)
                     {
                         Logger.GetInstance().Log("Error: " + oException.Message, "ShiftExistingChart:Update XML", "DBImportWizard");
-                        objTran.Rollback();
+                        if (objTran != null) objTran.Rollback();
                         return -1;
                     }
 
@@ -224,7 +224,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 							
 						//New code added for Audit maintainence end
 
-						if (iRetVal > 1)
+						if (iRetVal > 0)
 						{
 							DataSet objDsChartDataOffending = new DataSet();
 							Logger.GetInstance().Log("Calling the function GetOffendingChartDetailsGraph", "ShiftExistingChart","DBImportWizard.cs");
@@ -349,7 +349,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				Logger.GetInstance().Log("Error: " + oException.Message, "ShiftExistingChart","DBImportWizard");
 				if (objTran != null)
 				{
-					objTran.Rollback();
+					if (objTran != null) objTran.Rollback();
 				}
 				return -1;
 			}
@@ -357,8 +357,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
         #endregion
 
 		/// <summary>
-		/// This rebuilds m_sXMLFormat from the activity table. On any exception it only logs,
-		/// leaving m_sXMLFormat partly built, and the caller still writes it to KF_XMLDATA.
+		/// This rebuilds m_sXMLFormat from the activity table. On any exception it logs and
+		/// rethrows, so the caller does not write a partly built m_sXMLFormat to KF_XMLDATA.
 		/// </summary>
 		private void GenerateXML(DataSet objChart, int m_iChartCode)
 		{
@@ -475,6 +475,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 			catch(Exception ex)
 			{
                 Logger.GetInstance().Log("Error: " + ex.Message, "ShiftExistingChart:GenerateXML", "DBImportWizard");
+                throw;
 			}	
 		}
 
@@ -643,7 +644,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				Logger.GetInstance().Log("Error: " + oException.Message, "ShiftExistingChart","DBImportWizard");
 				if (objTran != null)
 				{
-					objTran.Rollback();
+					if (objTran != null) objTran.Rollback();
 				}
 				return -1;
 			}

@@ -477,4 +477,27 @@ public class EvaluationTests
 			Assert.Equal("Success", PageKit.Scalar("SELECT KF_EVALUATION_STATUS FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME = 'EvalCardLater.DDD'", false));
 		});
 	}
+
+	[Fact]
+	public void AStoredDayMovedEarlierMakesRoomForTheCardsLaterDay()
+	{
+		const string card = "DF00002000004620";
+		PageKit.Run(() =>
+		{
+			ImportCard(card, "ZWANZIG");
+			TransferImportEvaluate(new Dictionary<string, byte[]> { { "EvalCardMoved.DDD", DownloadFiles.Card(card, "ZWANZIG", "EVA", Day, null, 120) } });
+			DataRow conflict = PageKit.Query("SELECT l.KF_IMPORT_ID, l.KF_DATA_STREAM, f.KF_DOWNLOAD_ID, f.KF_UPDATE_DATE FROM KT_IMPORT_AUDITLOG l INNER JOIN KT_DOWNLOAD_FILES f ON f.KF_DOWNLOAD_ID = l.KF_DOWNLOAD_ID " +
+				"WHERE f.KF_ORIGINAL_FILENAME = 'EvalCardMoved.DDD' AND l.KF_MESSAGE_TYPE = 'Conflict'", false).Rows[0];
+			int offending = Convert.ToInt32(Convert.ToString(conflict["KF_DATA_STREAM"]).Split('~').Last());
+			DataRow later = PageKit.Query("SELECT KF_CHART_ST_DT, KF_CHART_ST_TM, KF_CHART_FN_DT, KF_CHART_FN_TM FROM KT_OFFENDCHART_DRIVER_VEHICLE WHERE KF_CHART_CODE = @P0", false, offending).Rows[0];
+			// The stored day (00:00 to 24:00) moved 22 hours earlier ends where the card's later day begins.
+			Assert.Equal(0, new BOImportWizard().ShiftExistingChart(Convert.ToInt32(PageKit.Scalar("SELECT KF_CHART_CODE FROM KT_CHART_DRIVER_VEHICLE WHERE KF_CARDNUMBER = @P0", false, card)), offending,
+				Convert.ToInt32(conflict["KF_DOWNLOAD_ID"]), Convert.ToInt32(conflict["KF_IMPORT_ID"]), Convert.ToDateTime(Convert.ToString(conflict["KF_UPDATE_DATE"])), 1320,
+				ResourceHandler.GetValue("ChartConflict.Earlier", Globals.GetInstance().Culture), Convert.ToString(later["KF_CHART_ST_DT"]), Convert.ToInt32(later["KF_CHART_ST_TM"]),
+				Convert.ToString(later["KF_CHART_FN_DT"]), Convert.ToInt32(later["KF_CHART_FN_TM"])));
+			Assert.Equal(new[] { "2024-02-29 00:00,120,2024-03-01 00:00,120", "2024-03-01 00:00,120,2024-03-01 00:00,1440" }, Rows(PageKit.Query("SELECT KF_CHART_ST_DT, KF_CHART_ST_TM, KF_CHART_FN_DT, KF_CHART_FN_TM " +
+				"FROM KT_CHART_DRIVER_VEHICLE WHERE KF_CARDNUMBER = @P0 ORDER BY KF_CHART_ST_DT, KF_CHART_ST_TM", false, card)));
+			Assert.Equal("Success", PageKit.Scalar("SELECT KF_EVALUATION_STATUS FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME = 'EvalCardMoved.DDD'", false));
+		});
+	}
 }
