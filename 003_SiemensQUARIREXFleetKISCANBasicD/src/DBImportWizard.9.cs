@@ -34,11 +34,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer {
                     dsChart.Tables["KT_CHART_ACTIVITY"].Rows[iRow]["KF_ACT_ST_TM"] = iStartVal;
                     dsChart.Tables["KT_CHART_ACTIVITY"].Rows[iRow]["KF_ACT_ST_DT"] = dtStartDate;
 
-                    // An activity whose shifted start plus duration passes minute 1439 crosses
+                    // An activity whose shifted start plus duration passes minute 1440 crosses
                     // midnight and must be held as two day pieces. Example: a start of 1380 and a
                     // duration of 120 gives pieces of 60 minutes (1380 to 1440) and 60 minutes
                     // (from 0 on the next date).
-                    if ((iStartVal + Convert.ToInt32(dsChart.Tables["KT_CHART_ACTIVITY"].Rows[iRow]["KF_ACT_DUR"])) > 1439) {
+                    if ((iStartVal + Convert.ToInt32(dsChart.Tables["KT_CHART_ACTIVITY"].Rows[iRow]["KF_ACT_DUR"])) > 1440) {
                         // A flag of "1" marks a row already split on an earlier pass; its two
                         // pieces with flag "2" follow it directly, so they are rewritten in place
                         // rather than inserted again.
@@ -156,7 +156,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer {
                             iRow = iRow + 2; 
                         }
                     } else {
-                        // After this shift the activity ends before midnight. If it was split
+                        // After this shift the activity ends by midnight. If it was split
                         // before, it becomes one row again and its pieces are removed.
                         if (dsChart.Tables["KT_CHART_ACTIVITY"].Rows[iRow]["KF_SPLIT_FLAG"].ToString().Equals("1")) {
                             dsChart.Tables["KT_CHART_ACTIVITY"].Rows[iRow]["KF_SPLIT_FLAG"] = 0;
@@ -224,7 +224,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer {
 
                     if (iStartVal < 0) {
                         iStartVal = iStartVal + 1440;
-                        dtStartDate = dtStartDate.Subtract( new TimeSpan(0,iShiftDuration,0));
+                        dtStartDate = dtStartDate.Add( new TimeSpan(0,iShiftDuration,0));
                     } else if (iStartVal > 1439) {
                         iStartVal = iStartVal - 1440;
                         dtStartDate = dtStartDate.Add(new TimeSpan(0, iShiftDuration, 0));
@@ -240,7 +240,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer {
                     iStartVal = iStartVal + iShiftDuration;
                     if (iStartVal < 0) {
                         iStartVal = iStartVal + 1440;
-                        dtStartDate = dtStartDate.Subtract(new TimeSpan(0, iShiftDuration, 0));
+                        dtStartDate = dtStartDate.Add(new TimeSpan(0, iShiftDuration, 0));
                     } else if (iStartVal > 1439) {
                         iStartVal = iStartVal - 1440;
                         dtStartDate = dtStartDate.Add(new TimeSpan(0, iShiftDuration, 0));
