@@ -47,14 +47,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 // -601.
                 string strQuery = "select distinct a.kf_data_source," +
                     "(select Count(*) from kt_download_files where UPPER(kf_parse_status) = 'FAILURE' and kf_data_source = a.kf_data_source and " +
-                    " kf_file_format='B' and ((kf_archive_deleted <> 'A' AND kf_archive_deleted <> 'B') OR kf_archive_deleted IS NULL)) as ParseFailCount," +
+                    " kf_file_format='B' and ((kf_archive_deleted <> 'A' AND kf_archive_deleted <> 'B') OR kf_archive_deleted IS NULL) and (KF_SITE_CODE = @SiteCode OR KF_SITE_CODE IS NULL)) as ParseFailCount," +
                     "(Select count(KF_DOWNLOAD_ID) from KT_DOWNLOAD_FILES c where (kf_data_source = a.kf_data_source) and(KF_FILE_FORMAT = 'B') and " +
                     "((kf_archive_deleted <> 'A' AND kf_archive_deleted <> 'B') OR kf_archive_deleted IS NULL) and " +
-                    "((UPPER(kf_archive_status) <> 'SUCCESS' or UPPER(kf_archive_status) <> 'DELETED' or kf_archive_status is null)) AND (upper(KF_VALIDATION_STATUS)=upper('CONFLICT')) AND"+
+                    "(c.KF_SITE_CODE = @SiteCode OR c.KF_SITE_CODE IS NULL) and " +
+                    "((UPPER(kf_archive_status) <> 'SUCCESS' and UPPER(kf_archive_status) <> 'DELETED') or kf_archive_status is null) AND (upper(KF_VALIDATION_STATUS)=upper('CONFLICT')) AND"+
                     " (0<> isnull((SELECT a.KF_DOWNLOAD_ID FROM KT_IMPORT_AUDITLOG a WHERE a.KF_DOWNLOAD_ID = c.KF_DOWNLOAD_ID AND upper(KF_MESSAGE_TYPE) = upper('Conflict') AND "+
                     "KF_MESSAGE_CODE =(case when(a.KF_DATA_SOURCE ='DC') then(100) else(case when(a.KF_DATA_SOURCE = 'VU') then(200) else(0) end) end)),0)))as EvalConflictCount,"+
                     "(select Count(*) from kt_download_files where kf_parse_status is null and " +
-                    " kf_data_source = a.kf_data_source and kf_file_format='B' and ((kf_archive_deleted <> 'A' AND kf_archive_deleted <> 'B') OR kf_archive_deleted IS NULL)) as NewFileCount," +
+                    " kf_data_source = a.kf_data_source and kf_file_format='B' and ((kf_archive_deleted <> 'A' AND kf_archive_deleted <> 'B') OR kf_archive_deleted IS NULL) and (KF_SITE_CODE = @SiteCode OR KF_SITE_CODE IS NULL)) as NewFileCount," +
                     "(select" +
                     " max(kf_archive_date) as Max_Archive_date from kt_download_files where kf_data_source = " +
                     " a.kf_data_source and  kf_file_format='B' and (KF_SITE_CODE = @SiteCode OR KF_SITE_CODE IS NULL ) "+
@@ -257,7 +258,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     "Count(*) " +
                     "from kt_download_files where " +
                     "kf_parse_status is null and ((kf_archive_deleted <> 'E' AND kf_archive_deleted <> 'B') OR kf_archive_deleted is null) and" +
-                    " (kf_data_source = a.kf_data_source)" 
+                    " (kf_data_source = a.kf_data_source) and (KF_SITE_CODE = @SiteCode OR KF_SITE_CODE IS NULL)" 
                     + ") as NewFileCount," +
                     "(select " +
                      "max(kf_evaluation_date) as Max_Evaluation_date " +
