@@ -181,11 +181,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                                 // '05/03/2024'.
                                 tempdt = Common.CommonFunctions.StringToDate(tempdt.ToShortDateString());
                                 m_UpdateEquipmentQry += tempdt.ToString("dd/MM/yyyy") + "',103),";
-								// Trim() runs before the null comparison, so a null DTCOEndDate
-								// throws here and lands in the general catch, which rolls back and
-								// returns -185; only blank or whitespace-only text clears the end
-								// date to null.
-								if(inVOVehicle.DTCOEndDate.Trim() == "" || inVOVehicle.DTCOEndDate.Trim() == null)
+								// A null DTCOEndDate, or blank or whitespace-only text, clears the
+								// end date to null.
+								if(inVOVehicle.DTCOEndDate == null || inVOVehicle.DTCOEndDate.Trim() == "")
 								{
 									m_UpdateEquipmentQry += "KF_END_DATE = null where KF_DTCO_ID = @DTCOID";	
 								}

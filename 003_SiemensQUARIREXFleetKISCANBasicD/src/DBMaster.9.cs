@@ -638,9 +638,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                         // 5 March, not 3 May.
                         m_UpdateEquipmentQry = "update kt_vehicle_equipment set KF_START_DATE = Convert(datetime,'" +
                             kpi.CommonFunctions.StringToDate(inVOVehicle.DTCOStartDate.ToShortDateString()).ToString("dd/MM/yyyy") + "',103),";
-                        // An empty or blank end date clears KF_END_DATE. Any other value must be
-                        // readable by StringToDate.
-                        if (inVOVehicle.DTCOEndDate.Trim() == "" || inVOVehicle.DTCOEndDate.Trim() == null)
+                        // A missing, empty or blank end date clears KF_END_DATE. Any other value
+                        // must be readable by StringToDate.
+                        if (inVOVehicle.DTCOEndDate == null || inVOVehicle.DTCOEndDate.Trim() == "")
                         {
                             m_UpdateEquipmentQry += "KF_END_DATE = null where KF_DTCO_ID = @DTCOID";
                         }
