@@ -659,13 +659,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             {
                 // If the connection or BeginTransaction fails, sqlTransaction is still null at
                 // this point.
-                sqlTransaction.Rollback();
+                if (sqlTransaction != null)
+                    sqlTransaction.Rollback();
                 Logger.GetInstance().Log("Error : " + inException.Message, "UpdateDriverForDeleteVehicle", "DBMaster");
                 return -471;
             }
             catch (Exception inException)
             {
-                sqlTransaction.Rollback();
+                if (sqlTransaction != null)
+                    sqlTransaction.Rollback();
                 Logger.GetInstance().Log("Error : " + inException.Message, "UpdateDriverForDeleteVehicle", "DBMaster");
                 return -471;
             }
@@ -736,13 +738,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (SqlException inException)
             {
-                sqlTransaction.Rollback();
+                if (sqlTransaction != null)
+                    sqlTransaction.Rollback();
                 Logger.GetInstance().Log("Error : " + inException.Message, "UpdateChartForDeleteVehicle", "DBMaster");
                 return -451;
 			}
 			catch (Exception inException)
 			{
-				sqlTransaction.Rollback();
+				if (sqlTransaction != null)
+					sqlTransaction.Rollback();
 				Logger.GetInstance().Log("Error : " + inException.Message, "UpdateChartForDeleteVehicle", "DBMaster");
 				return -451;
 			}
