@@ -379,14 +379,16 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
 			catch(SqlException sqlExp)
 			{
-				dbTransaction.Rollback();				
+				if (dbTransaction!=null)
+					dbTransaction.Rollback();
 				//Log
 				Logger.GetInstance().Log("Error : " + sqlExp.Message, "UpdateEquipmentComment", "DBMaster");
 				return -456;
 			}
 			catch (Exception exp)
 			{
-				dbTransaction.Rollback();
+				if (dbTransaction!=null)
+					dbTransaction.Rollback();
 				//Log
 				Logger.GetInstance().Log("Error : " + exp.Message,"UpdateEquipmentComment","DBMaster");
 				
@@ -530,6 +532,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					}
 					else
 					{
+						sqlTran.Rollback();
 						return -327;
 					}
 
@@ -892,11 +895,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					}
 				}
 				// Equipment codes other than 1 and 2 return -1 without running a delete.
+				sqlTran.Rollback();
 				return -1;
 			}
 			catch (Exception exp)
 			{ 
-				 sqlTran.Rollback();
+				if (sqlTran!=null)
+					sqlTran.Rollback();
 				//Log
 				Logger.GetInstance().Log("Error: " + exp.Message, "DeleteEquipmentDetails", "DBMaster.cs");
 				return -1;
