@@ -270,13 +270,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (SqlException sqlEx)
             {
-                myTransaction.Rollback();
+                if (myTransaction != null) myTransaction.Rollback();
                 Logger.GetInstance().Log("Error : " + sqlEx.Message, "UpdateTBPersonnel", "DBMaster");
                 return ((int)Constants.ERROR_CODE.UPDATE_DRIVER_FAILED);
             }
             catch (Exception ex)
             {
-                myTransaction.Rollback();
+                if (myTransaction != null) myTransaction.Rollback();
                 Logger.GetInstance().Log("Error : " + ex.Message, "UpdateTBPersonnel", "DBMaster");
                 return ((int)Constants.ERROR_CODE.UPDATE_DRIVER_FAILED);
             }
@@ -409,13 +409,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (SqlException sqlEx)
             {
-                myTransaction.Rollback();
+                if (myTransaction != null) myTransaction.Rollback();
                 Logger.GetInstance().Log("Error : " + sqlEx.Message, "UpdateTBLicense", "DBMaster");
                 return ((int)Constants.ERROR_CODE.UPDATE_LICENSE_FAILED);
             }
             catch (Exception ex)
             {
-                myTransaction.Rollback();
+                if (myTransaction != null) myTransaction.Rollback();
                 Logger.GetInstance().Log("Error : " + ex.Message, "UpdateTBLicense", "DBMaster");
                 return ((int)Constants.ERROR_CODE.UPDATE_LICENSE_FAILED);
             }
@@ -510,7 +510,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (SqlException sqlEx)
             {
-                myTransaction.Rollback();
+                if (myTransaction != null) myTransaction.Rollback();
                 Logger.GetInstance().Log("Error : " + sqlEx.Message, "InsertTBLicense", "DBMaster");
                 // Every SqlException is reported as LICENSE_NUMBER_EXISTS, whatever the server
                 // error was. Other exceptions map to INSERT_LICENSE_FAILED.
@@ -518,7 +518,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (Exception ex)
             {
-                myTransaction.Rollback();
+                if (myTransaction != null) myTransaction.Rollback();
                 Logger.GetInstance().Log("Error : " + ex.Message, "InsertTBLicense", "DBMaster");
                 return ((int)Constants.ERROR_CODE.INSERT_LICENSE_FAILED);
             }

@@ -170,9 +170,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             catch (Exception oEx)
             {
                 Logger.GetInstance().Log("Error: " + oEx.Message, "DeleteDriverCard", "DBMaster");
-                // If GetConnection or BeginTransaction throws, trans is still null and this
-                // Rollback throws NullReferenceException out of the method.
-                trans.Rollback();
+                // If GetConnection or BeginTransaction throws, trans is still null and no
+                // rollback is attempted.
+                if (trans != null) trans.Rollback();
                 return -1;
             }
         }
@@ -429,7 +429,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (Exception oEx)
             {
-                trans.Rollback();
+                if (trans != null) trans.Rollback();
                 Logger.GetInstance().Log("Error: " + oEx.Message,
                                          "DeleteDTCO", "DBMaster");
                 return -1;
@@ -835,13 +835,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (SqlException oExSql)
             {
-                trans.Rollback();
+                if (trans != null) trans.Rollback();
                 Logger.GetInstance().Log("Error : " + oExSql.Message, "UpdateDriverSite", "DBMaster");
                 return -1;
             }
             catch (Exception oEx)
             {
-                trans.Rollback();
+                if (trans != null) trans.Rollback();
                 Logger.GetInstance().Log("Error : " + oEx.Message, "UpdateDriverSite", "DBMaster");
                 return -1;
             }
