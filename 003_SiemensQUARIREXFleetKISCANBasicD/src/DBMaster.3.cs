@@ -216,15 +216,16 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             catch (SqlException sqlExp)
             {
                 // m_trans is still null if getting the connection or beginning the transaction
-                // threw. In that case this Rollback call itself raises a NullReferenceException
-                // out of the handler.
-                m_trans.Rollback();
+                // threw. In that case there is nothing to roll back.
+                if (m_trans != null)
+                    m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + sqlExp.Message, "DeleteDriver", "DBMaster");
                 return -162;
             }
             catch (Exception exp)
             {
-                m_trans.Rollback();
+                if (m_trans != null)
+                    m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + exp.Message, "DeleteDriver", "DBMaster");
                 return -162;
             }
@@ -302,13 +303,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (SqlException sqlExp)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + sqlExp.Message, "DeleteDriver", "DBMaster");
                 return -467;
             }
             catch (Exception exp)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + exp.Message, "DeleteDriver", "DBMaster");
                 return -467;
             }
@@ -316,8 +317,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
         /// <summary>
         /// Inserts the driver, and also the licence when inVODriver.Number is set, in one
-        /// transaction so both are stored or neither. Returns 0 on success, -202 for SQL error
-        /// number -2147217873, and -163 otherwise.
+        /// transaction so both are stored or neither. Returns 0 on success, -202 for a constraint
+        /// conflict (SQL error 547, such as a deleted site), and -163 otherwise.
         /// </summary>
         public int SaveDriver(ref VODriver inVODriver)
         {
@@ -541,18 +542,18 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
         }
         catch (SqlException sqlExp)
         {
-            m_trans.Rollback();
+            if (m_trans != null) m_trans.Rollback();
             Logger.GetInstance().Log("Error : " + sqlExp.Message, "SaveDriver", "DBMaster");
-            // Only this SQL error number maps to -202. The caller can use it to tell this failure
-            // apart from the generic -163.
-            if (sqlExp.Number == -2147217873)
+            // Only a constraint conflict (SQL error 547) maps to -202, which the caller shows as a
+            // deleted site. Every other SQL error is the generic -163.
+            if (sqlExp.Number == 547)
                 return -202;
             else
                 return -163;
         }
         catch (Exception exp)
         {
-            m_trans.Rollback();
+            if (m_trans != null) m_trans.Rollback();
             Logger.GetInstance().Log("Error : " + exp.Message, "SaveDriver", "DBMaster");
             return -163;
         }
@@ -642,13 +643,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
         }
         catch (SqlException sqlExp)
         {
-            m_trans.Rollback();
+            if (m_trans != null) m_trans.Rollback();
             Logger.GetInstance().Log("Error : " + sqlExp.Message, "SaveLicense", "DBMaster");
             return -164;
         }
         catch (Exception exp)
         {
-            m_trans.Rollback();
+            if (m_trans != null) m_trans.Rollback();
             Logger.GetInstance().Log("Error : " + exp.Message, "SaveLicense", "DBMaster");
             return -164;
         }
