@@ -309,7 +309,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                         else
                         {
                             SqlTrans.Rollback();
-                            return 0;
+                            return -165;
                         }
                     }
                     else
