@@ -578,6 +578,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                                                 m_command.Connection = Trans.Connection;
                                                 m_iRetExecuteQry = m_command.ExecuteNonQuery();
                                             }
+                                            else
+                                            {
+                                                m_iRetExecuteQry = -1;
+                                            }
                                             // Exactly one parent row must go. Zero is reported as
                                             // vehicle_ASSIGNED, and both outcomes roll back the
                                             // whole transaction, including the equipment, file and
