@@ -98,14 +98,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
 			catch ( SqlException e )	
 			{
-				objDBTrans.Rollback();	
+				if(objDBTrans != null)
+					objDBTrans.Rollback();	
 				Logger.GetInstance().Log("Error : "+e.Message,"DeleteSite","DBMaster");
 				return (-171);
 			}
 
 			catch(Exception E)
 			{
-				objDBTrans.Rollback();
+				if (objDBTrans != null) objDBTrans.Rollback();
 				Logger.GetInstance().Log("Error : "+E.Message,"DeleteSite","DBMaster");
 				return(-171);
 			}	
@@ -187,14 +188,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
 			catch ( SqlException e )	
 			{
-				objDBTrans.Rollback();
+				if (objDBTrans != null) objDBTrans.Rollback();
 				Logger.GetInstance().Log("Error : "+e.Message,"DeleteDriver","DBMaster");
 				return (-162);
 			}
 
 			catch(Exception E)
 			{
-				objDBTrans.Rollback();
+				if (objDBTrans != null) objDBTrans.Rollback();
 				Logger.GetInstance().Log("Error : "+E.Message,"DeleteDriver","DBMaster");
 				return(-162);
 			}
@@ -257,14 +258,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
 			catch ( SqlException e )	
 			{
-				objDBTrans.Rollback();
+				if (objDBTrans != null) objDBTrans.Rollback();
 				Logger.GetInstance().Log("Error : "+e.Message,"DeleteSite","DBMaster");
 				return (-171);
 			}
 
 			catch(Exception E)
 			{
-				objDBTrans.Rollback();
+				if (objDBTrans != null) objDBTrans.Rollback();
 				Logger.GetInstance().Log("Error : "+E.Message,"DeleteSite","DBMaster");
 				return(-171);
 			}
@@ -339,14 +340,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
 			catch ( SqlException e )	
 			{
-				objDBTrans.Rollback();
+				if (objDBTrans != null) objDBTrans.Rollback();
 				Logger.GetInstance().Log("Error : "+e.Message,"DeleteVehiclesVehGrp","DBMaster");
 				return (-162);
 			}
 
 			catch(Exception E)
 			{
-				objDBTrans.Rollback();
+				if (objDBTrans != null) objDBTrans.Rollback();
 				Logger.GetInstance().Log("Error : "+E.Message,"DeleteVehiclesVehGrp","DBMaster");
 				return(-162);
 			}
@@ -403,14 +404,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
 			catch ( SqlException e )	
 			{
-				objDBTrans.Rollback();
+				if (objDBTrans != null) objDBTrans.Rollback();
 				Logger.GetInstance().Log("Error : "+e.Message,"DeleteVehGrp","DBMaster");
 				return (-171);
 			}
 
 			catch(Exception E)
 			{
-				objDBTrans.Rollback();
+				if (objDBTrans != null) objDBTrans.Rollback();
 				Logger.GetInstance().Log("Error : "+E.Message,"DeleteVehGrp","DBMaster");
 				return(-171);
 			}
@@ -622,7 +623,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 			}
 			catch( SqlException e)
 			{
-				objDBTrans.Rollback();
+				if (objDBTrans != null) objDBTrans.Rollback();
 				Logger.GetInstance().Log("Error : "+e.Message,"SaveVehicle","DBMaster");
 				// A SqlException with this number returns -202. Every other database error returns
 				// -172.
@@ -632,7 +633,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 			}
 			catch(Exception e)
 			{
-				objDBTrans.Rollback();
+				if (objDBTrans != null) objDBTrans.Rollback();
 				Logger.GetInstance().Log("Error : "+e.Message,"SaveVehicle","DBMaster");
 				return(-172);
 			}
