@@ -40,9 +40,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
         /// </summary>
         public int SaveSite(ref VOSite inVOSite)
         {
+            SqlTransaction m_trans = null;
             try
             {
-                SqlTransaction m_trans = null;
                 SqlConnection connection = DBConn.GetInstance().GetConnection("CompanyDBSQL", "SQLFlag");
                 m_trans = connection.BeginTransaction();
 
@@ -189,11 +189,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (SqlException exc)
             {
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + exc.Message, "SaveSite", "DBMaster");
                 return -173;
             }
             catch (Exception exc)
             {
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + exc.Message, "SaveSite", "DBMaster");
                 return -173;
             }
@@ -292,7 +294,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (SqlException sqlEx)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + sqlEx.Message, "SaveDrvGrp", "DBMaster");
                 // SQL Server error 547 is a constraint conflict, for example a member code that no
                 // referenced row matches. It is reported as -205 so callers can tell it apart from
@@ -304,7 +306,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (Exception exc)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + exc.Message, "SaveDrvGrp", "DBMaster");
                 return -173;
             }
@@ -390,7 +392,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (SqlException sqlEx)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + sqlEx.Message, "SaveVehicleGrp", "DBMaster");
                 if (sqlEx.Number == 547)
                     return -205;
@@ -399,7 +401,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (Exception exc)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + exc.Message, "SaveVehicleGrp", "DBMaster");
                 return -173;
             }
@@ -541,7 +543,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (SqlException exc)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + exc.Message, "SaveTBGeneral", "DBMaster");
                 // One specific provider error number is reported as -202. All other SQL errors are
                 // reported as -174.
@@ -552,7 +554,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (Exception exc)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + exc.Message, "SaveTBGeneral", "DBMaster");
                 return -174;
             }

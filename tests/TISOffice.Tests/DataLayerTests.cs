@@ -142,6 +142,28 @@ public class DataLayerTests
 	}
 
 	[Fact]
+	public void ASiteSaveThatFailsLeavesTheNextSaveWorking()
+	{
+		OpenCompany();
+		VOSite site = new VOSite();
+		site.SiteCode = "1";
+		site.Reference = "DLSITE";
+		site.Name = "second try";
+		// Code 1 is the seeded site, so the insert fails.
+		Assert.Equal(-173, new DBMaster().SaveSite(ref site));
+		site.SiteCode = Convert.ToString(Convert.ToInt32(PageKit.Scalar("SELECT MAX(KF_SITE_CODE) FROM KT_SITES", false)) + 1);
+		try
+		{
+			Assert.Equal(0, new DBMaster().SaveSite(ref site));
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_USER_SITES WHERE KF_SITE_CODE = @P0", false, site.SiteCode);
+			PageKit.Query("DELETE FROM KT_SITES WHERE KF_SITE_CODE = @P0", false, site.SiteCode);
+		}
+	}
+
+	[Fact]
 	public void VehicleGroupIsAddedValidatedEditedAndDeleted()
 	{
 		OpenCompany();
