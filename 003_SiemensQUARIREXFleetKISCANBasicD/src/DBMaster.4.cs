@@ -388,8 +388,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 if (SqlTrans != null)
                     SqlTrans.Rollback();
                 Logger.GetInstance().Log("Error : " + ex.Message, "UpdateDriver", "DBMaster");
-                // This one SQL error number maps to -202. Every other SqlException maps to -165.
-                if (ex.Number == -2147217873)
+                // A constraint conflict (SQL error 547, such as a deleted site) maps to -202. Every
+                // other SqlException maps to -165.
+                if (ex.Number == 547)
                     return -202;
                 else
                     return -165;

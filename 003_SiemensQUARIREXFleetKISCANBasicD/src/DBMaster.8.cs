@@ -223,9 +223,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				if(m_trans != null)
 					m_trans.Rollback();
 				Siemens.QUARIREX.Fleet.KISCAN.Common.Logger.GetInstance().Log("Error : " + SQLex.Message,"UpdateDriverTBGeneral","DBMaster");
-				// This specific error number gets its own return code, -202. Every other SQL error
-				// maps to -175.
-				if(SQLex.Number == -2147217873)
+				// A constraint conflict (SQL error 547, such as a deleted site) gets its own return
+				// code, -202. Every other SQL error maps to -175.
+				if(SQLex.Number == 547)
 					return -202;
 				else
 					return -175;
@@ -609,9 +609,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 if (m_trans != null)
                     m_trans.Rollback();
                 Siemens.QUARIREX.Fleet.KISCAN.Common.Logger.GetInstance().Log("Error : " + SQLex.Message, "UpdateTBGeneral", "DBMaster");
-                // This error number maps to -1001 for vehicles, while the driver and equipment
-                // methods map it to -202.
-                if (SQLex.Number == -2147217873)
+                // A constraint conflict (SQL error 547, such as a deleted site) maps to -1001 for
+                // vehicles, while the driver update maps it to -202.
+                if (SQLex.Number == 547)
                     return -1001;
                 else
                     return -177;

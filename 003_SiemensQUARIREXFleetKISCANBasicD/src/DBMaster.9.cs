@@ -487,9 +487,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 if (m_sTrans != null)
                     m_sTrans.Rollback();
                 kpi.Logger.GetInstance().Log("Error : " + sqlex.Message, "UpdateVehicle", "DBMaster");
-                // This error number is reported as -1000. Every other SQL error is reported as
-                // -180.
-                if (sqlex.Number == -2147217873)
+                // A constraint conflict (SQL error 547, such as a deleted site) is reported as
+                // -1000. Every other SQL error is reported as -180.
+                if (sqlex.Number == 547)
                     return -1000;
                 else
                     return -180;
