@@ -341,12 +341,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                             int fchange = FileChanges_Vehicle(ref inVOVehicle, ref m_sTrans);
 
                             int iResult = VehicleAssignedSiteChanged(ref inVOVehicle, ref m_sTrans);
-                            // A non-zero result from the site-change step rolls back but returns
-                            // 0, the same code as success.
+                            // A non-zero result from the site-change step rolls back and returns
+                            // -180.
                             if (iResult != 0)
                             {
                                 m_sTrans.Rollback();
-                                return 0;
+                                return -180;
                             }
 
                             // An equipment step runs when an equipment type is given, or always
@@ -416,9 +416,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                         }
                         else
                         {
-                            // This branch tests only for null, so an empty EquipmentType still
-                            // goes into the equipment step, unlike the site-changed branch above.
-                            if (inVOVehicle.EquipmentType != null ||
+                            // As in the site-changed branch above, an empty or missing
+                            // EquipmentType skips the equipment step unless the flag is DTCO.
+                            if ((inVOVehicle.EquipmentType != "" && inVOVehicle.EquipmentType != null) ||
                                 iFlag == (int)mvo.VOVehicle.OPERATION_TYPE.DTCO)
                             {
                                 if (strOperation == "Modify")
