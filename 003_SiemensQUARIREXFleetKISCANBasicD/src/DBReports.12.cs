@@ -334,9 +334,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 // Requires the same "Surname,Forename" form. A missing comma ends in -1.
                 string[] strSplitString = strDriverName[iDisp].Split(',');
 
-                // Names are compared as non-Unicode literals here, unlike the N'' literals in the
-                // method above. Rows are ordered by activity date and start time first.
-                strSQL.Append(" (KF_SUR_NM = '" + strSplitString[0].Replace("'", "''") + "') AND (KF_FOR_NM = '" + strSplitString[1].Replace("'", "''") +
+                // Names are compared as N'' literals here, as in the method above. Rows are
+                // ordered by activity date and start time first.
+                strSQL.Append(" (KF_SUR_NM = N'" + strSplitString[0].Replace("'", "''") + "') AND (KF_FOR_NM = N'" + strSplitString[1].Replace("'", "''") +
                                   "') group by a.KF_CHART_ST_DT,a.KF_SUR_NM,a.KF_FOR_NM,a.KF_DRV_ID_NO,a.VehRegNo,a.VehIdNo,a.KF_ST_LOC,a.KF_ST_ODO,a.KF_FN_LOC,a.KF_FN_ODO,b.ST,b.ET,b.Act,b.DT,b.AT,b.PT,b.RT,b.Dst,b.FC,b.AvgSpd,a.KF_DRV_CODE,b.kf_act_st_tm,b.KF_SLOT,b.KF_DRIVING_STATUS,b.KF_CARD_STATUS,b.kf_act_st_dt ORDER BY b.kf_act_st_dt,b.ST,a.KF_DRV_CODE,a.VehRegNo,b.kf_act_st_tm");
 
                 var strSQLFinal = strSQL.ToString();

@@ -135,7 +135,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					
 					//To handle Driver name with single quotes (within single quote)
 
-				 sbDDAP2.Append(" (KF_SUR_NM = '"+strTempDriverName[0]+"') AND (KF_FOR_NM = '"+strTempDriverName[1]+"') group by a.KF_CHART_ST_DT,a.KF_SUR_NM,a.KF_FOR_NM,a.KF_DRV_ID_NO,a.VehRegNo,a.VehIdNo,a.KF_ST_LOC,a.KF_ST_ODO,a.KF_FN_LOC,a.KF_FN_ODO,b.ST,b.ET,b.Act,b.DT,b.AT,b.PT,b.RT,b.Dst,b.FC,b.AvgSpd,a.KF_DRV_CODE,b.kf_act_st_tm,a.KF_CHART_READ_DATE,b.KF_SLOT,b.KF_DRIVING_STATUS,b.KF_CARD_STATUS,b.kf_act_st_dt ORDER BY a.KF_DRV_CODE,b.kf_act_st_dt,b.ST,a.VehRegNo,b.kf_act_st_tm");
+				 sbDDAP2.Append(" (KF_SUR_NM = N'"+strTempDriverName[0]+"') AND (KF_FOR_NM = N'"+strTempDriverName[1]+"') group by a.KF_CHART_ST_DT,a.KF_SUR_NM,a.KF_FOR_NM,a.KF_DRV_ID_NO,a.VehRegNo,a.VehIdNo,a.KF_ST_LOC,a.KF_ST_ODO,a.KF_FN_LOC,a.KF_FN_ODO,b.ST,b.ET,b.Act,b.DT,b.AT,b.PT,b.RT,b.Dst,b.FC,b.AvgSpd,a.KF_DRV_CODE,b.kf_act_st_tm,a.KF_CHART_READ_DATE,b.KF_SLOT,b.KF_DRIVING_STATUS,b.KF_CARD_STATUS,b.kf_act_st_dt ORDER BY a.KF_DRV_CODE,b.kf_act_st_dt,b.ST,a.VehRegNo,b.kf_act_st_tm");
 					strQueryString2 = sbDDAP2.ToString();
 
 				SqlCommand dataCommand = CostingDbConn.CreateCommand();
