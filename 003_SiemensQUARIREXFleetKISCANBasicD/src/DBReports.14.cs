@@ -91,11 +91,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 }
                 else if (strRptType.Equals(ResourceHandler.GetValue("ReadingDate.True", Globals.GetInstance().Culture)))
                 {
-                    // The reading-date variant filters the outer rows on KF_CHART_READ_DATE, but
-                    // its CountDstNull subquery still filters on KF_CHART_ST_DT.
+                    // The reading-date variant filters the outer rows and its CountDstNull
+                    // subquery on KF_CHART_READ_DATE.
                     strQuery = @"select a.KF_VEH_ID_NO, a.KF_VEH_CODE,a.KF_VEH_REG_NO,sum(a.TotShift) " +
                         " TotShift, sum(a.TotDrv) TotDrv, sum(a.TotNonDrv) TotNonDrv, round(sum(a.DRV_DST)* (Replace('" +
-                        DistUnit + @"',',','.')),2) Drv_Dst,sum(a.FL_USD) FL_USD, (select count(*) from V_VAS_CHARTDATE d where d.KF_VEH_CODE=a.KF_VEH_CODE and d.DRV_DST IS NULL and convert(datetime,convert(char(10),d.KF_CHART_ST_DT ,101),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") +
+                        DistUnit + @"',',','.')),2) Drv_Dst,sum(a.FL_USD) FL_USD, (select count(*) from V_VAS_CHARTDATE d where d.KF_VEH_CODE=a.KF_VEH_CODE and d.DRV_DST IS NULL and convert(datetime,convert(char(10),d.KF_CHART_READ_DATE ,101),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") +
                         @"',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") +
                         @"',101)) as CountDstNull " +
                         " from V_VAS_CHARTDATE a where convert(datetime,convert(char(10),a.KF_CHART_READ_DATE ,101),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") +
