@@ -304,7 +304,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                         // within the range.
                         strSQL = "select a.KF_SUR_NM, a.KF_FOR_NM, (Select distinct Max(c1.KF_Event_Start_DT) from KT_CHART_FAULTS c1 where c1.KF_DRV_CODE=a.KF_DRV_CODE ) As KF_Event_Start_DT "+
                                 ", a.KF_DRV_CODE from KT_DRIVER a,KT_CHART_FAULTS c where a.KF_DRV_CODE = c.KF_DRV_CODE "+
-                                "AND convert(datetime,convert(datetime,c.KF_Event_Start_DT),101) <= convert(datetime,'"+DateTime.Parse(endDate).ToString("MM/dd/yyyy")+"',101) "+
+                                "AND convert(datetime,convert(char(10),c.KF_Event_Start_DT,101),101) <= convert(datetime,'"+DateTime.Parse(endDate).ToString("MM/dd/yyyy")+"',101) "+
                                 "AND (c.KF_Event_END_DT IS NULL or convert(datetime,convert(datetime,c.KF_Event_END_DT),101) >= convert(datetime,'"+DateTime.Parse(startDate).ToString("MM/dd/yyyy")+"',101)) "+
                                 "AND a.KF_SITE_CODE = @SiteID group by a.KF_SUR_NM, a.KF_FOR_NM, a.KF_DRV_CODE, a.KF_DRV_ID_NO";
                     }
@@ -316,7 +316,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                         strSQL = "select a.KF_SUR_NM, a.KF_FOR_NM, (Select distinct Max(c1.KF_Event_Start_DT) from KT_CHART_FAULTS c1 where c1.KF_DRV_CODE=a.KF_DRV_CODE ) As KF_Event_Start_DT "+
                                 ", a.KF_DRV_CODE from KT_DRIVER a,KT_CHART_FAULTS c,KT_DRIVER_CONFIG_GROUP e " +
                                 " where a.KF_DRV_CODE = c.KF_DRV_CODE AND c.KF_DRV_CODE = e.KF_DRV_CODE and e.KF_GROUP_ID = @SiteID and " +
-                                " convert(datetime,convert(datetime,c.KF_Event_Start_DT),101) <= convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) AND (c.KF_Event_END_DT IS NULL or " +
+                                " convert(datetime,convert(char(10),c.KF_Event_Start_DT,101),101) <= convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) AND (c.KF_Event_END_DT IS NULL or " +
                                 "convert(datetime,convert(datetime,c.KF_Event_END_DT),101) >= convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101)) group by a.KF_SUR_NM, a.KF_FOR_NM, a.KF_DRV_CODE, a.KF_DRV_ID_NO";
                     }
                 }
