@@ -219,6 +219,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					// Clock text is built from minute counts: 545 gives 545/60 = 9 and 545%60 = 5,
 					// shown through dbo.TwoDigitNumber as hours ':' minutes. Category 1 faults
 					// show the chart start instead of the event start.
+					string strChartPeriod = " AND convert(datetime,convert(datetime,a1.KF_CHART_ST_DT),101) between convert(datetime,'"+DateTime.Parse(startDate).ToString("MM/dd/yyyy")+"',101) and convert(datetime,'"+DateTime.Parse(endDate).ToString("MM/dd/yyyy")+"',101)";
 					strSQL="select b.KF_DRV_ID_NO, b.KF_SUR_NM, b.KF_FOR_NM, "+
 						"(case when(d.KF_FAULT_CAT_CODE = 1) then (a.KF_CHART_ST_DT) else(c.KF_EVENT_START_DT) end) KF_CHART_ST_DT,"+
 						"(case when(d.KF_FAULT_CAT_CODE = 1) then(CAST(dbo.TwoDigitNumber(a.KF_CHART_ST_TM / 60) AS varchar) + ':' +"+
@@ -235,31 +236,31 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 							"else((1440-KF_EVENT_START_TM)+KF_EVENT_END_TM) end) from KT_CHART_DRIVER_VEHICLE a1,KT_CHART_FAULTS c1, "+
 							"KT_CHART_FAULT_DEF d1, KT_DRIVER b1 where b1.KF_DRV_CODE=a.KF_DRV_CODE "+
 							"and d1.KF_EVENT_CATEGORY = 'General events' and a1.KF_DRV_CODE = b1.KF_DRV_CODE "+
-							"AND a1.KF_CHART_CODE = c1.KF_CHART_CODE AND c1.KF_FAULT_ID=d1.KF_FAULT_ID),0) as DurGen,";
-					// The category sums in this mode carry no date filter, so they total every
-					// chart of the driver rather than the chosen period.
+							"AND a1.KF_CHART_CODE = c1.KF_CHART_CODE AND c1.KF_FAULT_ID=d1.KF_FAULT_ID"+strChartPeriod+"),0) as DurGen,";
+					// The category sums in this mode total the charts of the driver that start
+					// in the chosen period.
 					strSQL+="IsNull((select sum(case when(KF_EVENT_START_DT = KF_EVENT_END_DT) then(KF_EVENT_END_TM-KF_EVENT_START_TM)"+
 							" else((1440-KF_EVENT_START_TM)+KF_EVENT_END_TM) end) from KT_CHART_DRIVER_VEHICLE a1,KT_CHART_FAULTS c1, "+
 							"KT_CHART_FAULT_DEF d1, KT_DRIVER b1 where b1.KF_DRV_CODE=a.KF_DRV_CODE "+
 							" and d1.KF_EVENT_CATEGORY = 'Vehicle unit related security breach attempt events' and a1.KF_DRV_CODE = b1.KF_DRV_CODE "+
-							"AND a1.KF_CHART_CODE = c1.KF_CHART_CODE AND c1.KF_FAULT_ID=d1.KF_FAULT_ID), 0) as DurVehUnit,"+
+							"AND a1.KF_CHART_CODE = c1.KF_CHART_CODE AND c1.KF_FAULT_ID=d1.KF_FAULT_ID"+strChartPeriod+"), 0) as DurVehUnit,"+
 							"IsNull((select sum(case when(KF_EVENT_START_DT = KF_EVENT_END_DT) then(KF_EVENT_END_TM-KF_EVENT_START_TM) "+
 							"else((1440-KF_EVENT_START_TM)+KF_EVENT_END_TM) end) from KT_CHART_DRIVER_VEHICLE a1,KT_CHART_FAULTS c1, "+
 							"KT_CHART_FAULT_DEF d1, KT_DRIVER b1 where b1.KF_DRV_CODE=a.KF_DRV_CODE and d1.KF_EVENT_CATEGORY = 'Sensor"+
 							" related security breach attempt events' and a1.KF_DRV_CODE = b1.KF_DRV_CODE AND a1.KF_CHART_CODE = c1.KF_CHART_CODE "+
-							"AND c1.KF_FAULT_ID=d1.KF_FAULT_ID),0) as DurSensor, "+
+							"AND c1.KF_FAULT_ID=d1.KF_FAULT_ID"+strChartPeriod+"),0) as DurSensor, "+
 							"IsNull((select sum(case when(KF_EVENT_START_DT = KF_EVENT_END_DT) then(KF_EVENT_END_TM-KF_EVENT_START_TM) "+
 							"else((1440-KF_EVENT_START_TM)+KF_EVENT_END_TM) end) from KT_CHART_DRIVER_VEHICLE a1,KT_CHART_FAULTS c1, "+
 							"KT_CHART_FAULT_DEF d1, KT_DRIVER b1 where b1.KF_DRV_CODE=a.KF_DRV_CODE and d1.KF_EVENT_CATEGORY = "+
 							"'Recording equipment faults' and a1.KF_DRV_CODE = b1.KF_DRV_CODE AND a1.KF_CHART_CODE = c1.KF_CHART_CODE "+
-							"AND c1.KF_FAULT_ID=d1.KF_FAULT_ID),0) as DurRecording,";
+							"AND c1.KF_FAULT_ID=d1.KF_FAULT_ID"+strChartPeriod+"),0) as DurRecording,";
 					// An event that ends on a later date is taken to wrap once past midnight:
 					// start 1380 and end 60 give (1440 - 1380) + 60 = 120 minutes.
 					strSQL+="IsNull((select sum(case when(KF_EVENT_START_DT = KF_EVENT_END_DT) then(KF_EVENT_END_TM-KF_EVENT_START_TM) "+
 							"else((1440-KF_EVENT_START_TM)+KF_EVENT_END_TM) end) from KT_CHART_DRIVER_VEHICLE a1,KT_CHART_FAULTS c1, "+
 							"KT_CHART_FAULT_DEF d1, KT_DRIVER b1 where b1.KF_DRV_CODE=a.KF_DRV_CODE and d1.KF_EVENT_CATEGORY = "+
 							"'Card faults' and a1.KF_DRV_CODE = b1.KF_DRV_CODE AND a1.KF_CHART_CODE = c1.KF_CHART_CODE AND "+
-							"c1.KF_FAULT_ID=d1.KF_FAULT_ID),0) as DurCard "+
+							"c1.KF_FAULT_ID=d1.KF_FAULT_ID"+strChartPeriod+"),0) as DurCard "+
                             "from KT_CHART_DRIVER_VEHICLE a, KT_DRIVER b, KT_CHART_FAULTS c, KT_CHART_FAULT_DEF d where a.KF_DRV_CODE = b.KF_DRV_CODE "+
 						"AND a.KF_CHART_CODE = c.KF_CHART_CODE AND c.KF_FAULT_ID=d.KF_FAULT_ID AND b.KF_DRV_CODE IN ("+strDrvCodes+") "+
 						"AND convert(datetime,convert(datetime,a.KF_CHART_ST_DT),101) between convert(datetime,'"+DateTime.Parse(startDate).ToString("MM/dd/yyyy")+"',101) and convert(datetime,'"+DateTime.Parse(endDate).ToString("MM/dd/yyyy")+"',101)";
@@ -272,7 +273,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 						" b.KF_DRV_CODE from KT_CHART_DRIVER_VEHICLE a, KT_DRIVER b, KT_CHART_FAULTS c, KT_CHART_FAULT_DEF d where "+
 						"a.KF_DRV_CODE = b.KF_DRV_CODE AND a.KF_CHART_CODE = c.KF_CHART_CODE AND c.KF_FAULT_ID=d.KF_FAULT_ID "+
 						"AND b.KF_DRV_CODE IN ("+strDrvCodes+") AND convert(datetime,convert(datetime,a.KF_CHART_ST_DT),101) between "+
-						"convert(datetime,'"+DateTime.Parse(startDate).ToString("MM/dd/yyyy")+"',101) and convert(datetime,'"+DateTime.Parse(endDate).ToString("MM/dd/yyyy")+"',101))";
+						"convert(datetime,'"+DateTime.Parse(startDate).ToString("MM/dd/yyyy")+"',101) and convert(datetime,'"+DateTime.Parse(endDate).ToString("MM/dd/yyyy")+"',101)) "+
+						"AND dr.KF_DRV_CODE IN ("+strDrvCodes+")"+(strSiteGroup=="S" ? " and dr.KF_SITE_CODE = "+iSiteCode :
+						" and dr.KF_DRV_CODE IN (select s.KF_DRV_CODE from KT_DRIVER_CONFIG_GROUP s where s.KF_GROUP_ID = "+iSiteCode+")");
 					if(strFormat.Equals("Driver Code,Surname forename Order by reference"))
 					{
 						strSQL+=" order by b.KF_DRV_ID_NO, b.KF_SUR_NM, b.KF_FOR_NM, a.KF_CHART_ST_DT, a.KF_CHART_ST_TM";
@@ -289,6 +292,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				// KF_CHART_READ_DATE from KT_CHART_CENTER instead of the chart start.
 				if(strDateFormat.Equals(ResourceHandler.GetValue("ReadingDate.True",Globals.GetInstance().Culture)))
 				{
+					string strReadPeriod = " AND a1.KF_CHART_CODE IN (select e1.KF_CHART_CODE from KT_CHART_CENTER e1 where convert(datetime,convert(datetime,e1.KF_CHART_READ_DATE),101) between convert(datetime,'"+DateTime.Parse(startDate).ToString("MM/dd/yyyy")+"',101) and convert(datetime,'"+DateTime.Parse(endDate).ToString("MM/dd/yyyy")+"',101))";
 					strSQL="select b.KF_DRV_ID_NO, b.KF_SUR_NM, b.KF_FOR_NM, (case when(d.KF_FAULT_CAT_CODE = 1) then (a.KF_CHART_ST_DT) else"+
 						"(c.KF_EVENT_START_DT) end) KF_CHART_ST_DT, (case when(d.KF_FAULT_CAT_CODE = 1) then(CAST(dbo.TwoDigitNumber(a.KF_CHART_ST_TM / 60) "+
 						"AS varchar) + ':' + CAST(dbo.TwoDigitNumber(a.KF_CHART_ST_TM % 60) AS varchar)) else(cast(cast(dbo.twodigitnumber(c.KF_EVENT_START_TM/60)"+
@@ -301,24 +305,24 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 						"a.KF_DRV_CODE, ISNULL((select sum(case when(KF_EVENT_START_DT = KF_EVENT_END_DT) then(KF_EVENT_END_TM-KF_EVENT_START_TM) else"+
 						"((1440-KF_EVENT_START_TM)+KF_EVENT_END_TM) end) from KT_CHART_DRIVER_VEHICLE a1,KT_CHART_FAULTS c1, KT_CHART_FAULT_DEF d1, "+
 						"KT_DRIVER b1 where b1.KF_DRV_CODE=a.KF_DRV_CODE and d1.KF_EVENT_CATEGORY = 'General events' and a1.KF_DRV_CODE = b1.KF_DRV_CODE "+
-						"AND a1.KF_CHART_CODE = c1.KF_CHART_CODE AND c1.KF_FAULT_ID=d1.KF_FAULT_ID),0) as DurGen,";
+						"AND a1.KF_CHART_CODE = c1.KF_CHART_CODE AND c1.KF_FAULT_ID=d1.KF_FAULT_ID"+strReadPeriod+"),0) as DurGen,";
 					strSQL+= "IsNull((select sum(case when(KF_EVENT_START_DT = KF_EVENT_END_DT) then(KF_EVENT_END_TM-KF_EVENT_START_TM) else"+
 						"((1440-KF_EVENT_START_TM)+KF_EVENT_END_TM) end) from KT_CHART_DRIVER_VEHICLE a1,KT_CHART_FAULTS c1, KT_CHART_FAULT_DEF d1,"+
 						" KT_DRIVER b1 where b1.KF_DRV_CODE=a.KF_DRV_CODE  and d1.KF_EVENT_CATEGORY = 'Vehicle unit related security breach attempt"+
-						" events' and a1.KF_DRV_CODE = b1.KF_DRV_CODE AND a1.KF_CHART_CODE = c1.KF_CHART_CODE AND c1.KF_FAULT_ID=d1.KF_FAULT_ID), 0) as DurVehUnit,"+
+						" events' and a1.KF_DRV_CODE = b1.KF_DRV_CODE AND a1.KF_CHART_CODE = c1.KF_CHART_CODE AND c1.KF_FAULT_ID=d1.KF_FAULT_ID"+strReadPeriod+"), 0) as DurVehUnit,"+
 						"IsNull((select sum(case when(KF_EVENT_START_DT = KF_EVENT_END_DT) then(KF_EVENT_END_TM-KF_EVENT_START_TM) else "+
 						"((1440-KF_EVENT_START_TM)+KF_EVENT_END_TM) end) from KT_CHART_DRIVER_VEHICLE a1,KT_CHART_FAULTS c1, KT_CHART_FAULT_DEF d1,"+
 						" KT_DRIVER b1 where b1.KF_DRV_CODE=a.KF_DRV_CODE and d1.KF_EVENT_CATEGORY = 'Sensor related security breach attempt events'"+
-						" and a1.KF_DRV_CODE = b1.KF_DRV_CODE AND a1.KF_CHART_CODE = c1.KF_CHART_CODE AND c1.KF_FAULT_ID=d1.KF_FAULT_ID),0) as DurSensor, "+
+						" and a1.KF_DRV_CODE = b1.KF_DRV_CODE AND a1.KF_CHART_CODE = c1.KF_CHART_CODE AND c1.KF_FAULT_ID=d1.KF_FAULT_ID"+strReadPeriod+"),0) as DurSensor, "+
 						"IsNull((select sum(case when(KF_EVENT_START_DT = KF_EVENT_END_DT) then(KF_EVENT_END_TM-KF_EVENT_START_TM) else"+
 						"((1440-KF_EVENT_START_TM)+KF_EVENT_END_TM) end) from KT_CHART_DRIVER_VEHICLE a1,KT_CHART_FAULTS c1, KT_CHART_FAULT_DEF d1, "+
 						"KT_DRIVER b1 where b1.KF_DRV_CODE=a.KF_DRV_CODE and d1.KF_EVENT_CATEGORY = 'Recording equipment faults' and "+
-						"a1.KF_DRV_CODE = b1.KF_DRV_CODE AND a1.KF_CHART_CODE = c1.KF_CHART_CODE AND c1.KF_FAULT_ID=d1.KF_FAULT_ID),0) "+
+						"a1.KF_DRV_CODE = b1.KF_DRV_CODE AND a1.KF_CHART_CODE = c1.KF_CHART_CODE AND c1.KF_FAULT_ID=d1.KF_FAULT_ID"+strReadPeriod+"),0) "+
 						"as DurRecording,";
 					strSQL+= "IsNull((select sum(case when(KF_EVENT_START_DT = KF_EVENT_END_DT) then(KF_EVENT_END_TM-KF_EVENT_START_TM) else "+
 						"((1440-KF_EVENT_START_TM)+KF_EVENT_END_TM) end) from KT_CHART_DRIVER_VEHICLE a1,KT_CHART_FAULTS c1, KT_CHART_FAULT_DEF d1,"+
 						" KT_DRIVER b1 where b1.KF_DRV_CODE=a.KF_DRV_CODE and d1.KF_EVENT_CATEGORY = 'Card faults' and a1.KF_DRV_CODE = b1.KF_DRV_CODE "+
-						"AND a1.KF_CHART_CODE = c1.KF_CHART_CODE AND c1.KF_FAULT_ID=d1.KF_FAULT_ID),0) as DurCard "+
+						"AND a1.KF_CHART_CODE = c1.KF_CHART_CODE AND c1.KF_FAULT_ID=d1.KF_FAULT_ID"+strReadPeriod+"),0) as DurCard "+
 						"from KT_CHART_DRIVER_VEHICLE a, KT_DRIVER b, KT_CHART_FAULTS c, KT_CHART_FAULT_DEF d, KT_CHART_CENTER e "+
 						"where a.KF_DRV_CODE = b.KF_DRV_CODE AND a.KF_CHART_CODE = c.KF_CHART_CODE AND c.KF_FAULT_ID = d.KF_FAULT_ID "+
 						"AND a.KF_CHART_CODE = e.KF_CHART_CODE AND b.KF_DRV_CODE IN ("+strDrvCodes+") AND convert(datetime,convert(datetime,"+
@@ -333,7 +337,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 						" b.KF_DRV_CODE from KT_CHART_DRIVER_VEHICLE a, KT_DRIVER b, KT_CHART_FAULTS c, KT_CHART_FAULT_DEF d, KT_CHART_CENTER e "+
 						"where a.KF_DRV_CODE = b.KF_DRV_CODE AND a.KF_CHART_CODE = e.KF_CHART_CODE AND a.KF_CHART_CODE = c.KF_CHART_CODE "+
 						"AND c.KF_FAULT_ID=d.KF_FAULT_ID AND b.KF_DRV_CODE IN ("+strDrvCodes+") AND convert(datetime,convert(datetime,e.KF_CHART_READ_DATE),101)"+
-						" between convert(datetime,'"+DateTime.Parse(startDate).ToString("MM/dd/yyyy")+"',101) and convert(datetime,'"+DateTime.Parse(endDate).ToString("MM/dd/yyyy")+"',101))";
+						" between convert(datetime,'"+DateTime.Parse(startDate).ToString("MM/dd/yyyy")+"',101) and convert(datetime,'"+DateTime.Parse(endDate).ToString("MM/dd/yyyy")+"',101)) "+
+						"AND dr.KF_DRV_CODE IN ("+strDrvCodes+")"+(strSiteGroup=="S" ? " and dr.KF_SITE_CODE = "+iSiteCode :
+						" and dr.KF_DRV_CODE IN (select s.KF_DRV_CODE from KT_DRIVER_CONFIG_GROUP s where s.KF_GROUP_ID = "+iSiteCode+")");
 					if(strFormat.Equals("Driver Code,Surname forename Order by reference"))
 					{
 						strSQL+=" order by b.KF_DRV_ID_NO, b.KF_SUR_NM, b.KF_FOR_NM, a.KF_CHART_ST_DT, a.KF_CHART_ST_TM";
