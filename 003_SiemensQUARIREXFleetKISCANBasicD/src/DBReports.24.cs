@@ -50,8 +50,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 string sname = ds.Tables["KT_VEHICLE_SPEED"].Rows[0]["KF_SUR_NM"].ToString();
                 string vehid = ds.Tables["KT_VEHICLE_SPEED"].Rows[0]["KF_VEH_ID_NO"].ToString();
                 string vehregno = ds.Tables["KT_VEHICLE_SPEED"].Rows[0]["KF_VEH_REG_NO"].ToString();
-                // vehdt is 1 when the first row has no registration date. Every generated row of
-                // the matching branches then writes DBNull instead of dt1.
+                // vehdt is 1 when the row last loaded has no registration date. Every generated row
+                // of the matching branches then writes DBNull instead of dt1.
                 int vehdt = 0;  //for vehicle registration date
                 // dt1 is only a placeholder when the registration date is missing, because vehdt
                 // keeps it from being written.
@@ -247,8 +247,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                                 sname = ds.Tables["KT_VEHICLE_SPEED"].Rows[kk]["KF_SUR_NM"].ToString();
                                 vehid = ds.Tables["KT_VEHICLE_SPEED"].Rows[kk]["KF_VEH_ID_NO"].ToString();
                                 vehregno = ds.Tables["KT_VEHICLE_SPEED"].Rows[kk]["KF_VEH_REG_NO"].ToString();
+                                vehdt = ds.Tables["KT_VEHICLE_SPEED"].Rows[kk]["KF_VEH_REG_DATE"] == DBNull.Value ? 1 : 0;
                                 if (vehdt == 0)
-                                    dt1 = Convert.ToDateTime(ds.Tables["KT_VEHICLE_SPEED"].Rows[0]["KF_VEH_REG_DATE"]);
+                                    dt1 = Convert.ToDateTime(ds.Tables["KT_VEHICLE_SPEED"].Rows[kk]["KF_VEH_REG_DATE"]);
                                 authspeed = ds.Tables["KT_VEHICLE_SPEED"].Rows[kk]["KF_AUTHORIZED_SPEED"].ToString();
                                 HarshBrkBorder = Convert.ToInt32(ds.Tables["KT_VEHICLE_SPEED"].Rows[kk]["KF_HARSHBRK_BORDER"]);
                                 cntFormula1 = Convert.ToInt32(ds.Tables["KT_VEHICLE_SPEED"].Rows[kk]["CountFormula1"]);
@@ -462,8 +463,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                         sname = ds.Tables["KT_VEHICLE_SPEED"].Rows[kk]["KF_SUR_NM"].ToString();
                         vehid = ds.Tables["KT_VEHICLE_SPEED"].Rows[kk]["KF_VEH_ID_NO"].ToString();
                         vehregno = ds.Tables["KT_VEHICLE_SPEED"].Rows[kk]["KF_VEH_REG_NO"].ToString();
+                        vehdt = ds.Tables["KT_VEHICLE_SPEED"].Rows[kk]["KF_VEH_REG_DATE"] == DBNull.Value ? 1 : 0;
                         if (vehdt == 0)
-                            dt1 = Convert.ToDateTime(ds.Tables["KT_VEHICLE_SPEED"].Rows[0]["KF_VEH_REG_DATE"]);
+                            dt1 = Convert.ToDateTime(ds.Tables["KT_VEHICLE_SPEED"].Rows[kk]["KF_VEH_REG_DATE"]);
                         authspeed = ds.Tables["KT_VEHICLE_SPEED"].Rows[kk]["KF_AUTHORIZED_SPEED"].ToString();
                         HarshBrkBorder = Convert.ToInt32(ds.Tables["KT_VEHICLE_SPEED"].Rows[kk]["KF_HARSHBRK_BORDER"]);
                         cntFormula1 = Convert.ToInt32(ds.Tables["KT_VEHICLE_SPEED"].Rows[kk]["CountFormula1"]);
