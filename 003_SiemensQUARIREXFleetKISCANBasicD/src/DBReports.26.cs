@@ -48,8 +48,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 string chrKF_SUR_NM = ds.Tables["KT_DRIVER_SPEED"].Rows[0]["KF_SUR_NM"].ToString();
                 string chrKF_VEH_ID_NO = ds.Tables["KT_DRIVER_SPEED"].Rows[0]["KF_VEH_ID_NO"].ToString();
                 string chrKF_VEH_REG_NO = ds.Tables["KT_DRIVER_SPEED"].Rows[0]["KF_VEH_REG_NO"].ToString();
-                // The first row alone fixes this flag. Later groups reuse it and never re-test
-                // their own registration date for null.
+                // The first row sets this flag. Each later row re-tests its own registration
+                // date for null.
                 int blnNullOrNot = 0;
                 DateTime dteKF_VEH_REG_DATE = DateTime.Now;
                 if (ds.Tables["KT_DRIVER_SPEED"].Rows[0]["KF_VEH_REG_DATE"] != DBNull.Value)
@@ -218,11 +218,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                                 chrKF_VEH_ID_NO = ds.Tables["KT_DRIVER_SPEED"].Rows[iCounter]["KF_VEH_ID_NO"].ToString();
                                 chrKF_VEH_REG_NO = ds.Tables["KT_DRIVER_SPEED"].Rows[iCounter]["KF_VEH_REG_NO"].ToString();
 
-                                if (blnNullOrNot == 0)
+                                if (ds.Tables["KT_DRIVER_SPEED"].Rows[iCounter]["KF_VEH_REG_DATE"] != DBNull.Value)
                                 {
-                                    // The registration date is always re-read from the first row
-                                    // and never from the current row.
-                                    dteKF_VEH_REG_DATE = Convert.ToDateTime(ds.Tables["KT_DRIVER_SPEED"].Rows[0]["KF_VEH_REG_DATE"]);
+                                    // The registration date is re-read from the current row.
+                                    blnNullOrNot = 0;
+                                    dteKF_VEH_REG_DATE = Convert.ToDateTime(ds.Tables["KT_DRIVER_SPEED"].Rows[iCounter]["KF_VEH_REG_DATE"]);
+                                }
+                                else
+                                {
+                                    blnNullOrNot = 1;
                                 }
                                 chrKF_AUTHORIZED_SPEED = ds.Tables["KT_DRIVER_SPEED"].Rows[iCounter]["KF_AUTHORIZED_SPEED"].ToString();
                                 dblKF_HARSHBRK_BORDER = Convert.ToInt32(ds.Tables["KT_DRIVER_SPEED"].Rows[iCounter]["KF_HARSHBRK_BORDER"]);
@@ -397,9 +401,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                         chrKF_VEH_ID_NO = ds.Tables["KT_DRIVER_SPEED"].Rows[iCounter]["KF_VEH_ID_NO"].ToString();
                         chrKF_VEH_REG_NO = ds.Tables["KT_DRIVER_SPEED"].Rows[iCounter]["KF_VEH_REG_NO"].ToString();
 
-                        if (blnNullOrNot == 0)
+                        if (ds.Tables["KT_DRIVER_SPEED"].Rows[iCounter]["KF_VEH_REG_DATE"] != DBNull.Value)
                         {
-                            dteKF_VEH_REG_DATE = Convert.ToDateTime(ds.Tables["KT_DRIVER_SPEED"].Rows[0]["KF_VEH_REG_DATE"]);
+                            blnNullOrNot = 0;
+                            dteKF_VEH_REG_DATE = Convert.ToDateTime(ds.Tables["KT_DRIVER_SPEED"].Rows[iCounter]["KF_VEH_REG_DATE"]);
+                        }
+                        else
+                        {
+                            blnNullOrNot = 1;
                         }
                         chrKF_AUTHORIZED_SPEED = ds.Tables["KT_DRIVER_SPEED"].Rows[iCounter]["KF_AUTHORIZED_SPEED"].ToString();
                         dblKF_HARSHBRK_BORDER = Convert.ToInt32(ds.Tables["KT_DRIVER_SPEED"].Rows[iCounter]["KF_HARSHBRK_BORDER"]);
