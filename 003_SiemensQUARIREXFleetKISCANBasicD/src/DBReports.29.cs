@@ -131,13 +131,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                
                 dataSet.Clear();
 
-                // When strSiteCode is "S", sSiteCode stays null and the select list starts at
-                // KF_SPEED31 without the leading columns. Column positions 0-66 used in the loop
-                // then no longer line up.
+                // When strSiteCode is "S", the site filter compares the site column with itself,
+                // so all sites are included. The leading columns are selected in every case.
                 if (strSiteCode == "S")
                     strSiteFilter = "a.KF_SITE_CODE";
-                else
-                    sSiteCode = " SELECT b.KF_VEH_REG_NO, b.KF_VEH_ID_NO,ISNULL(c.KF_SUR_NM, 'UNKNOWN') AS KF_SUR_NM,ISNULL(c.KF_FOR_NM, 'UNKNOWN') AS KF_FOR_NM, c.KF_DRV_ID_NO, a.KF_DATE, a.KF_TIME,a.KF_SPEED1,KF_SPEED2,KF_SPEED3,KF_SPEED4,KF_SPEED5,KF_SPEED6,KF_SPEED7,KF_SPEED8,KF_SPEED9,KF_SPEED10,KF_SPEED11,KF_SPEED12,KF_SPEED13,KF_SPEED14,KF_SPEED15,KF_SPEED16,KF_SPEED17,KF_SPEED18,KF_SPEED19,KF_SPEED20,KF_SPEED21,KF_SPEED22,KF_SPEED23,KF_SPEED24,KF_SPEED25,KF_SPEED26,KF_SPEED27,KF_SPEED28,KF_SPEED29,KF_SPEED30,";
+                sSiteCode = " SELECT b.KF_VEH_REG_NO, b.KF_VEH_ID_NO,ISNULL(c.KF_SUR_NM, 'UNKNOWN') AS KF_SUR_NM,ISNULL(c.KF_FOR_NM, 'UNKNOWN') AS KF_FOR_NM, c.KF_DRV_ID_NO, a.KF_DATE, a.KF_TIME,a.KF_SPEED1,KF_SPEED2,KF_SPEED3,KF_SPEED4,KF_SPEED5,KF_SPEED6,KF_SPEED7,KF_SPEED8,KF_SPEED9,KF_SPEED10,KF_SPEED11,KF_SPEED12,KF_SPEED13,KF_SPEED14,KF_SPEED15,KF_SPEED16,KF_SPEED17,KF_SPEED18,KF_SPEED19,KF_SPEED20,KF_SPEED21,KF_SPEED22,KF_SPEED23,KF_SPEED24,KF_SPEED25,KF_SPEED26,KF_SPEED27,KF_SPEED28,KF_SPEED29,KF_SPEED30,";
 
                 // The speed columns are split across two strings. The first half, up to
                 // KF_SPEED30, comes from sSiteCode, and the rest always follows here. The full
@@ -214,9 +212,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 }
                 dataSet.AcceptChanges();
 
-                // strSiteCode must be numeric here or the method fails and returns -1. In the "V"
-                // branch the same number is used as a group id.
-                int iSiteCode = Convert.ToInt32(strSiteCode);
+                // strSiteCode must be numeric here unless it is "S", or the method fails and
+                // returns -1. In the "V" branch the same value is used as a group id.
+                string iSiteCode = strSiteFilter ?? Convert.ToInt32(strSiteCode).ToString();
                 string strSQLString1 = null;
 
                 // The list of vehicles with no speed rows in the period is built only when
