@@ -514,13 +514,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (SqlException SE)
             {
-                sqlTxn.Rollback();
+                if (sqlTxn != null)
+                    sqlTxn.Rollback();
                 Logger.GetInstance().Log("Error : " + SE.Message, "InsertAdminParam", "DBReports.cs");
                 return -123;
             }
             catch (Exception ex)
             {
-                sqlTxn.Rollback();
+                if (sqlTxn != null)
+                    sqlTxn.Rollback();
                 Logger.GetInstance().Log("Error : " + ex.Message, "InsertAdminParam", "DBReports.cs");
                 return -123;
             }
@@ -687,13 +689,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (SqlException SE)
             {
-                sqlTxn.Rollback();
+                if (sqlTxn != null)
+                    sqlTxn.Rollback();
                 Logger.GetInstance().Log("Error : " + SE.Message, "DeleteParam", "DBReports.cs");
                 return -123;
             }
             catch (Exception ex)
             {
-                sqlTxn.Rollback();
+                if (sqlTxn != null)
+                    sqlTxn.Rollback();
                 Logger.GetInstance().Log("Error : " + ex.Message, "DeleteParam", "DBReports.cs");
                 return -123;
             }
