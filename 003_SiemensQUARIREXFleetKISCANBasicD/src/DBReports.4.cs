@@ -319,8 +319,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     sqlAdapter.Fill(dsDrvInfringement, "KT_Sub_infringement");
                 }
                 // This reads the first 'Exceptions' row for the operator. If no row exists,
-                // Rows[0] throws and the method returns -1.
-                if (dsDrvInfringement.Tables["KT_Param_Settings"].Rows[0][0].ToString() == "0")
+                // exceptions are left out as when the setting is "0".
+                if (dsDrvInfringement.Tables["KT_Param_Settings"].Rows.Count == 0 || dsDrvInfringement.Tables["KT_Param_Settings"].Rows[0][0].ToString() == "0")
                 {
                     foreach (DataRow dr in dsDrvInfringement.Tables["KT_Infringement_letter"].Rows)
                     {

@@ -46,7 +46,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 command.Parameters.AddWithValue("@OperCode", Convert.ToString(Globals.OperCode));
                 // A value of "1" adds exception records into the infringement total below; any
                 // other value leaves them out.
-                String strexp = command.ExecuteScalar().ToString();
+                String strexp = Convert.ToString(command.ExecuteScalar());
 
                 string strSelectOrder = Globals.GetInstance().Settings["DriverReferenceName"].ToString();
 
