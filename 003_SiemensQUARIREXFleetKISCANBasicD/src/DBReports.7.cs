@@ -140,7 +140,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                            " From kt_vufile_detail AF, KT_VEHICLE veh,kt_archive_detail AD ,kt_download_files DF "+
                            "Where AF.KF_VEH_REG_NO = veh.KF_VEH_REG_NO And veh.KF_VEH_code in("+veh+")"+
                            " AND AF.kf_lastdownload_date >= convert(datetime,'"+ DateTime.Parse(startDate).ToString("MM/dd/yyyy") +"',101)"+
-                           " AND AF.kf_lastdownload_date <= convert(datetime,'"+ DateTime.Parse(endDate).ToString("MM/dd/yyyy") +"',101) ";
+                           " AND AF.kf_lastdownload_date < convert(datetime,'"+ DateTime.Parse(endDate).AddDays(1).ToString("MM/dd/yyyy") +"',101) ";
 
 
                 // Joins the archive and download tables on the download id. A file without a row
@@ -398,9 +398,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 SqlConnection dbSQLConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL", "SQLFlag");
                 // Dates are sent as MM/dd/yyyy with style 101. The HAVING clause keeps only the
                 // row with the maximum KF_ACT_ST_DT within the same range for each vehicle code.
-                string strQuery = "SELECT KF_VEH_REG_NO ,KF_ACT_ST_DT FROM V_DVAP1 a WHERE convert(datetime,convert(datetime,KF_ACT_ST_DT ),101) between convert(datetime,'" + 
+                string strQuery = "SELECT KF_VEH_REG_NO ,KF_ACT_ST_DT FROM V_DVAP1 a WHERE convert(datetime,convert(char(10),convert(datetime,KF_ACT_ST_DT ),101),101) between convert(datetime,'" + 
                     DateTime.Parse(strStartDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(strEndDate).ToString("MM/dd/yyyy") + "',101) AND KF_SITE_CODE= " + "@SiteID" +
-                    "" + "  GROUP BY KF_VEH_REG_NO,KF_ACT_ST_DT,KF_VEH_CODE HAVING KF_ACT_ST_DT=(SELECT max(KF_ACT_ST_DT) FROM V_DVAP1 b WHERE a.KF_VEH_CODE=b.KF_VEH_CODE and convert(datetime,convert(datetime,KF_ACT_ST_DT ),101) between convert(datetime,'" +
+                    "" + "  GROUP BY KF_VEH_REG_NO,KF_ACT_ST_DT,KF_VEH_CODE HAVING KF_ACT_ST_DT=(SELECT max(KF_ACT_ST_DT) FROM V_DVAP1 b WHERE a.KF_VEH_CODE=b.KF_VEH_CODE and convert(datetime,convert(char(10),convert(datetime,KF_ACT_ST_DT ),101),101) between convert(datetime,'" +
                     DateTime.Parse(strStartDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(strEndDate).ToString("MM/dd/yyyy") + "',101))";
                 SqlCommand dbSQLCommand = dbSQLConnection.CreateCommand();
                 dbSQLCommand.CommandText = strQuery;
