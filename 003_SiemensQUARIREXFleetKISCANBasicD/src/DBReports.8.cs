@@ -222,14 +222,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					// not only those in the period. The GROUP BY folds the several matching fault
 					// rows into one row per vehicle. KF_VEH_ID_NO is part of the grouping so that
 					// the code ordering below is allowed.
-					strDisplay="select a.KF_VEH_REG_NO,  (Select distinct Max(c1.KF_Event_Start_DT) from KT_CHART_FAULTS c1 where c1.KF_VEH_CODE=a.KF_VEH_CODE ) As KF_Event_Start_DT ,a.KF_VEH_CODE from KT_VEHICLE a,KT_CHART_FAULTS c where a.KF_VEH_CODE = c.KF_VEH_CODE AND  convert(datetime,convert(datetime,c.KF_Event_Start_DT),101) <= convert(datetime,'"+DateTime.Parse(strEvaluationMonth).ToString("MM/dd/yyyy")+"',101) AND (c.KF_Event_END_DT IS NULL or convert(datetime,convert(datetime,c.KF_Event_END_DT),101) >= convert(datetime,'"+DateTime.Parse(startDate).ToString("MM/dd/yyyy")+"',101)) " +
+					strDisplay="select a.KF_VEH_REG_NO,  (Select distinct Max(c1.KF_Event_Start_DT) from KT_CHART_FAULTS c1 where c1.KF_VEH_CODE=a.KF_VEH_CODE ) As KF_Event_Start_DT ,a.KF_VEH_CODE from KT_VEHICLE a,KT_CHART_FAULTS c where a.KF_VEH_CODE = c.KF_VEH_CODE AND  convert(datetime,convert(char(10),c.KF_Event_Start_DT,101),101) <= convert(datetime,'"+DateTime.Parse(strEvaluationMonth).ToString("MM/dd/yyyy")+"',101) AND (c.KF_Event_END_DT IS NULL or convert(datetime,convert(char(10),c.KF_Event_END_DT,101),101) >= convert(datetime,'"+DateTime.Parse(startDate).ToString("MM/dd/yyyy")+"',101)) " +
 						" and  "+strQuerySite+"= @SiteID group by a.KF_VEH_CODE, a.KF_VEH_REG_NO, a.KF_VEH_ID_NO";				
 				}
 				else if(strType == "V")
 				{
 					strDisplay="select a.KF_VEH_REG_NO,  (Select distinct Max(c1.KF_Event_Start_DT) from KT_CHART_FAULTS c1 where c1.KF_VEH_CODE=a.KF_VEH_CODE ) As KF_Event_Start_DT ,a.KF_VEH_CODE from KT_VEHICLE a,KT_CHART_FAULTS c,KT_VEHICLE_CONFIG_GROUP e where  c.KF_VEH_CODE = e.KF_VEH_CODE and a.KF_VEH_CODE = c.KF_VEH_CODE " +
 						" and  "+strQuerySite+"= @SiteID " +
-						" AND  convert(datetime,convert(datetime,c.KF_Event_Start_DT),101) <= convert(datetime,'"+DateTime.Parse(strEvaluationMonth).ToString("MM/dd/yyyy")+"',101) AND(c.KF_Event_END_DT IS NULL or convert(datetime,convert(datetime,c.KF_Event_END_DT),101) >= convert(datetime,'"+DateTime.Parse(startDate).ToString("MM/dd/yyyy")+"',101)) " +
+						" AND  convert(datetime,convert(char(10),c.KF_Event_Start_DT,101),101) <= convert(datetime,'"+DateTime.Parse(strEvaluationMonth).ToString("MM/dd/yyyy")+"',101) AND(c.KF_Event_END_DT IS NULL or convert(datetime,convert(char(10),c.KF_Event_END_DT,101),101) >= convert(datetime,'"+DateTime.Parse(startDate).ToString("MM/dd/yyyy")+"',101)) " +
 						"  group by a.KF_VEH_CODE, a.KF_VEH_REG_NO, a.KF_VEH_ID_NO";				
 				}
 				
