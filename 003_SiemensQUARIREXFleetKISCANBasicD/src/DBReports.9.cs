@@ -78,8 +78,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer{
                                               "AND " +
                                               " c1.KF_FAULT_ID=d1.KF_FAULT_ID " +
                                               " and " +
-                                            " convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) " +
-                                                "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) " +
+                                            " convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101))) " +
+                                                "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101))) " +
                                               "  and d1.KF_FAULT_CAT_CODE = 2 " +
                                               "),0) as DurGen, ";
 
@@ -100,8 +100,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer{
                                               "AND " +
                                               " c1.KF_FAULT_ID=d1.KF_FAULT_ID " +
                                               " and " +
-                                "convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) " +
-                                              "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) " +
+                                "convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101))) " +
+                                              "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101))) " +
                                               "  and d1.KF_FAULT_CAT_CODE = 2 " +
                                               "),0) as CntGen," +
 
@@ -117,8 +117,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer{
                                               "AND " +
                                               " c1.KF_FAULT_ID=d1.KF_FAULT_ID " +
                                               "and " +
-                                "convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) " +
-                                 "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) " +
+                                "convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101))) " +
+                                 "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101))) " +
                                               "  and  d1.KF_FAULT_CAT_CODE = 2 " +
                                               " ), 0) as DurVehUnit," +
                              "IsNull((select Count(d1.KF_EVENT_CATEGORY) " +
@@ -132,8 +132,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer{
                                               "AND " +
                                               " c1.KF_FAULT_ID=d1.KF_FAULT_ID " +
                                               " and " +
-                                "convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) " +
-                                "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101)" +
+                                "convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101))) " +
+                                "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101)))" +
                                               " and d1.KF_FAULT_CAT_CODE = 2 " +
                                               "),0) as CntVehUnit,";
 
@@ -157,8 +157,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer{
                                               "AND " +
                                               " c1.KF_FAULT_ID=d1.KF_FAULT_ID " +
                                               " and " +
-                                 "convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) " +
-                                  "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) " +
+                                 "convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101))) " +
+                                  "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101))) " +
                                               "and d1.KF_FAULT_CAT_CODE = 2 " +
                                               "),0) as DurSensor," +
 
@@ -173,8 +173,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer{
                                               "AND " +
                                               " c1.KF_FAULT_ID=d1.KF_FAULT_ID " +
                                               " and " +
-                                "convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) " +
-                                "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) " +
+                                "convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101))) " +
+                                "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101))) " +
                                               "  and d1.KF_FAULT_CAT_CODE = 2 " +
                                               "),0) as CntSensor, ";
 
@@ -195,8 +195,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer{
                                               "AND " +
                                               " c1.KF_FAULT_ID=d1.KF_FAULT_ID " +
                                               " and " +
-                                 "convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) " +
-                                  "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) " +
+                                 "convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101))) " +
+                                  "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101))) " +
                                               "  and  d1.KF_FAULT_CAT_CODE = 2 " +
                                               "),0)  as DurRecording," +
 
@@ -211,8 +211,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer{
                                               "AND " +
                                               " c1.KF_FAULT_ID=d1.KF_FAULT_ID " +
                                               " and " +
-                                "convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) " +
-                                "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) " +
+                                "convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101))) " +
+                                "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101))) " +
                                               "and  d1.KF_FAULT_CAT_CODE = 2 " +
                                               "),0) as CntRecording,";
 
@@ -230,8 +230,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer{
                                               "AND " +
                                               " c1.KF_FAULT_ID=d1.KF_FAULT_ID " +
                                               " and " +
-                                "convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) " +
-                                 "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) " +
+                                "convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101))) " +
+                                 "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101))) " +
                                               "and d1.KF_FAULT_CAT_CODE = 2 " +
                                               "),0)  as DurCard," +
 
@@ -246,8 +246,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer{
                                               "AND " +
                                               " c1.KF_FAULT_ID=d1.KF_FAULT_ID " +
                                               " and " +
-                                 "convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) " +
-                                "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) " +
+                                 "convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101))) " +
+                                "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101))) " +
                                               "  and d1.KF_FAULT_CAT_CODE = 2 " +
                                               "),0) as CntCard, ";
                 // CntTeco has no category filter. It counts every category code 1 entry of the
@@ -264,8 +264,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer{
                                               "AND " +
                                               " c1.KF_FAULT_ID=d1.KF_FAULT_ID " +
                                               " and " +
-                                "convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) " +
-                                "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) " +
+                                "convert(datetime,convert(datetime,c1.KF_EVENT_START_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101))) " +
+                                "and convert(datetime,convert(datetime,c1.KF_EVENT_END_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101))) " +
                                               "  and d1.KF_FAULT_CAT_CODE = 1 ),0) as CntTeco, ";
 
 
@@ -284,9 +284,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer{
                                             "a.KF_VEH_CODE = c.KF_VEH_CODE AND c.KF_FAULT_ID=d.KF_FAULT_ID AND " +
                                             "a.KF_VEH_REG_NO IN (" + strVehicleCode + ") " +
                                             " AND convert(datetime,convert(datetime,c.KF_EVENT_START_DT),101) between " +
-                                            "convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101)" +
+                                            "convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101)))" +
                                             "and convert(datetime,convert(datetime,c.KF_EVENT_END_DT),101) between "+
-                                            "convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101)" +
+                                            "convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and dateadd(ms,-3,dateadd(day,1,convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101)))" +
                                             "group by a.KF_VEH_CODE,a.KF_VEH_ID_NO,b.KF_SUR_NM,c.KF_FAULT_ID, b.KF_FOR_NM, b.KF_DRV_ID_NO, d.KF_FAULT_DESC, " +
                                             "c.KF_EVENT_START_DT, c.KF_EVENT_START_TM, d.KF_FAULT_CAT_CODE, c.KF_EVENT_END_DT," +
                                             "c.KF_VEH_CODE, c.KF_EVENT_END_TM, d.KF_EVENT_CATEGORY,c.KF_DRV_CODE,d.KF_FAULT_DESC,c.KF_CHART_CODE, d.KF_FAULT_ID";
@@ -349,7 +349,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer{
                 }
                 else if (strVehicleRegOption.Equals("Vehicle Code, Registration Number Order By Code"))
                  {
-                     strQuery = strQuery + " order by a.KF_VEH_ID_NO,VehRegNo,KF_EVENT_START_DT, KF_EVENT_START_TM";
+                     strQuery = strQuery + " order by KF_VEH_ID_NO,VehRegNo,KF_EVENT_START_DT, KF_EVENT_START_TM";
                 }
                 // The adapter opens and closes the connection itself when it is closed on entry.
                 SqlDataAdapter mySqlDataAdapter = new SqlDataAdapter(strQuery, conn);

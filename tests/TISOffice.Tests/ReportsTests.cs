@@ -286,6 +286,21 @@ public class ReportsTests : IDisposable
 	}
 
 	[Fact]
+	public void VehicleEventAndFaultProtocolHoldsTheLastDayOfTheMonth()
+	{
+		PageKit.Run(() =>
+		{
+			Charts();
+			DateTime last = Day1.AddMonths(1).AddDays(-1);
+			PageKit.Query("INSERT INTO KT_CHART_FAULTS (KF_CHART_CODE, KF_FAULT_ID, KF_EVENT_START_DT, KF_EVENT_START_TM, KF_EVENT_END_DT, KF_EVENT_END_TM, KF_VEH_CODE, KF_DRV_CODE) VALUES (9301, '7', @P0, 600, @P1, 610, 9201, 9101)",
+				false, last.AddHours(10), last.AddHours(10).AddMinutes(10));
+			DataTable events = Table(Report("VehicleReports", "VehicleReport.VehicleEventFaultProtocol", "RPT 1"), "KT_Vehicle_Event");
+			Assert.Equal(2, events.Rows.Count);
+			Assert.All(events.Rows.Cast<DataRow>(), r => Assert.Equal(2, Convert.ToInt32(r["CntGen"])));
+		});
+	}
+
+	[Fact]
 	public void VehicleListAndGroupReportsListTheVehicles()
 	{
 		PageKit.Run(() =>
