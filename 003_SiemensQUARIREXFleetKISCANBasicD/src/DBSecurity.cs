@@ -472,7 +472,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (SqlException sqlEx)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + sqlEx.Message, "SaveDrvGrp", "DBSecurity");
                 if (sqlEx.Number == 547)
                     return -205;
@@ -480,7 +480,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (System.Exception Ex)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + Ex.Message, "SaveDrvGrp", "DBSecurity");
                 return -173;
             }
@@ -977,6 +977,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     if (iRetQueryExec >= 0)
                     {
                         iRetQueryExec = CreateSessionInfo(m_trans, iUserDetCode);
+                        if (iRetQueryExec != 0)
+                            return -170;
                         m_commandSQL = new SqlCommand();
                         strQuery = "Select * from KT_DEFAULT_PARAM_SETTINGS";
                         DataSet oDf = new DataSet();
@@ -1109,7 +1111,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (SqlException sqlEx)
             {
-                m_transSites.Rollback();
+                if (m_transSites != null)
+                    m_transSites.Rollback();
+                else if (m_trans != null && m_trans.Connection != null)
+                    m_trans.Rollback();
                 DeleteRollBack(iUserDetCode);
                 Logger.GetInstance().Log("Error : " + sqlEx.Message, "InsertUserDetails", "DBSecurity");
                 if (sqlEx.Number == 547)
@@ -1118,7 +1123,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (System.Exception Ex)
             {
-                m_transSites.Rollback();
+                if (m_transSites != null)
+                    m_transSites.Rollback();
+                else if (m_trans != null && m_trans.Connection != null)
+                    m_trans.Rollback();
                 DeleteRollBack(iUserDetCode);
                 Logger.GetInstance().Log("Error : " + Ex.Message, "InsertUserDetails", "DBSecurity");
                 return -173;
@@ -1327,13 +1335,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (SqlException sqlEx)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + sqlEx.Message, "UpdateUserDetails", "DBSecurity");
                 return -170;
             }
             catch (System.Exception Ex)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + Ex.Message, "UpdateUserDetails", "DBSecurity");
                 return -170;
             }
@@ -1408,7 +1416,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (SqlException sqlEx)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + sqlEx.Message, "SaveDrvGrp", "DBSecurity");
                 if (sqlEx.Number == 547)
                     return -205;
@@ -1416,7 +1424,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (System.Exception Ex)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + Ex.Message, "SaveDrvGrp", "DBSecurity");
                 return -173;
             }
@@ -1471,7 +1479,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (SqlException sqlEx)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + sqlEx.Message, "SaveDrvGrp", "DBSecurity");
                 if (sqlEx.Number == 547)
                     return -205;
@@ -1479,7 +1487,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (System.Exception Ex)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + Ex.Message, "SaveDrvGrp", "DBSecurity");
                 return -173;
             }
@@ -1546,13 +1554,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (SqlException sqlEx)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + sqlEx.Message, "DeleteRole", "DBSecurity");
                 return -162;
             }
             catch (System.Exception Ex)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + Ex.Message, "DeleteRole", "DBSecurity");
                 return -162;
             }
@@ -1690,7 +1698,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (SqlException sqlEx)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + sqlEx.Message, "UpdateRolePrivs", "DBSecurity");
                 if (sqlEx.Number == 547)
                     return -205;
@@ -1698,7 +1706,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (System.Exception Ex)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + Ex.Message, "UpdateRolePrivs", "DBSecurity");
                 return -173;
             }
@@ -1893,13 +1901,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (SqlException sqlEx)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + sqlEx.Message, "DeleteRole", "DBSecurity");
                 return -162;
             }
             catch (System.Exception Ex)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + Ex.Message, "DeleteRole", "DBSecurity");
                 return -162;
             }
@@ -1996,13 +2004,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (SqlException sqlEx)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + sqlEx.Message, "DeleteUserDetails", "DBSecurity");
                 return -162;
             }
             catch (System.Exception Ex)
             {
-                m_trans.Rollback();
+                if (m_trans != null) m_trans.Rollback();
                 Logger.GetInstance().Log("Error : " + Ex.Message, "DeleteUserDetails", "DBSecurity");
                 return -162;
             }
