@@ -92,7 +92,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             {
                 if (oTransType != null)
                 {
-                    oTransType.Rollback();
+                    if (oTransType != null) oTransType.Rollback();
                 }
                 Logger.GetInstance().Log("Error : " + exp.Message, "UpdateTachographType", "DBSettings");
                 if (exp.Number == 547)
@@ -108,7 +108,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             {
                 if (oTransType != null)
                 {
-                    oTransType.Rollback();
+                    if (oTransType != null) oTransType.Rollback();
                 }
                 Logger.GetInstance().Log("Error : " + exp.Message, "UpdateTachographType", "DBSettings");
                 return -166;
@@ -311,7 +311,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             {
                 if (oTransTach != null)
                 {
-                    oTransTach.Rollback();
+                    if (oTransTach != null) oTransTach.Rollback();
                 }
                 Logger.GetInstance().Log("Error : " + exp.Message, "DeleteTachograph", "DBSettings");
                 return -502;
@@ -320,7 +320,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             {
                 if (oTransTach != null)
                 {
-                    oTransTach.Rollback();
+                    if (oTransTach != null) oTransTach.Rollback();
                 }
                 Logger.GetInstance().Log("Error : " + exp.Message, "DeleteTachograph", "DBSettings");
                 return -502;

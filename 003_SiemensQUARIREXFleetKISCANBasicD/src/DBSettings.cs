@@ -222,20 +222,26 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				da.SelectCommand.Parameters.AddWithValue("@OperCode", Globals.OperCode);
 				da.Fill(myDataSet,"KT_PARAM_SETTINGS");
 				da.FillSchema(myDataSet, SchemaType.Source, "KT_PARAM_SETTINGS");
-				DataColumn[] keyColumns = new DataColumn[1];
-				Object[] keyValues = new Object[1];
+				DataColumn[] keyColumns = new DataColumn[2];
+				Object[] keyValues = new Object[2];
 				dtTableToUpdate = myDataSet.Tables["KT_PARAM_SETTINGS"];
 				keyColumns[0] = dtTableToUpdate.Columns["KF_PARAM_NAME"];
-				// The key is replaced with the parameter name alone. Setting it throws if two
-				// loaded rows share a name, for example the same name under the user's code and
-				// under 0, and that is reported as -264.
+				keyColumns[1] = dtTableToUpdate.Columns["KF_OPER_CODE"];
+				// The key is replaced with the parameter name and the operator code. When a name
+				// exists under the user's code and under 0, the user's row is updated.
 				dtTableToUpdate.PrimaryKey = keyColumns;
 				// Keys in the hashtable that match no loaded row are skipped. Values are stored as
 				// strings, so a null value becomes an empty string.
 				foreach (DictionaryEntry myDE in arrSettings) 
 				{
 					keyValues[0] = myDE.Key;
+					keyValues[1] = Globals.OperCode;
 					dr = dtTableToUpdate.Rows.Find(keyValues);
+					if (dr == null)
+					{
+						keyValues[1] = "0";
+						dr = dtTableToUpdate.Rows.Find(keyValues);
+					}
 					if (dr != null)
 					{
 						dr.BeginEdit();
