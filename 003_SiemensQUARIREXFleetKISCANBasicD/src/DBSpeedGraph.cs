@@ -115,6 +115,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             // while a query error gives null, so callers must check for both.
             string[] drv = new string[3];
             string[] returnVal = null;
+            SqlDataReader oRdrCompany = null;
             try
             {
                 SqlConnection sqlConn = DBConn.GetInstance().GetConnection("CompanyDBSQL", "SQLFlag");
@@ -126,7 +127,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 // the command fail.
                 oSqlCmdSrch.Parameters.AddWithValue("@card", (object)card ?? string.Empty);
                 oSqlCmdSrch.CommandTimeout = Globals.GetInstance().CommandTimeout;
-                SqlDataReader oRdrCompany = oSqlCmdSrch.ExecuteReader();
+                oRdrCompany = oSqlCmdSrch.ExecuteReader();
                 if (oRdrCompany.Read())
                 {
                     // Surname and forename are cast directly, so a NULL in either column lands in
@@ -151,17 +152,23 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             catch (SqlException)
             {
                 Logger.GetInstance().Log("fail to Initailize for speed graph data", "GetDriverInfo", "DBSpeedGraph");
+                if (oRdrCompany != null)
+                    oRdrCompany.Close();
                 return returnVal;
             }
             catch (Exception excp)
             {
                 Logger.GetInstance().Log("Error :" + excp.Message, "GetDriverInfo", "DBSpeedGraph");
+                if (oRdrCompany != null)
+                    oRdrCompany.Close();
                 return returnVal;
             }
             return drv;
         }
         private void InitializePoperties()
         {
+            SqlDataReader oRdrCompany = null;
+            SqlDataReader oRdrCompany1 = null;
             try
             {
                 SqlConnection sqlConn = DBConn.GetInstance().GetConnection("CompanyDBSQL", "SQLFlag");
@@ -170,7 +177,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 SqlCommand oSqlCmdSrch = sqlConn.CreateCommand();
                 oSqlCmdSrch.CommandText = strSQL;
                 oSqlCmdSrch.CommandTimeout = Globals.GetInstance().CommandTimeout;
-                SqlDataReader oRdrCompany = oSqlCmdSrch.ExecuteReader();
+                oRdrCompany = oSqlCmdSrch.ExecuteReader();
                 // Only the first row is used. If none matches, strvrn stays null and the second
                 // query searches for an empty registration number.
                 if (oRdrCompany.Read())
@@ -191,7 +198,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 oSqlCmdSrch1.CommandText = strSQL;
                 oSqlCmdSrch1.Parameters.Add("@vrn", SqlDbType.NVarChar).Value = (object)strvrn ?? string.Empty;
                 oSqlCmdSrch1.CommandTimeout = Globals.GetInstance().CommandTimeout;
-                SqlDataReader oRdrCompany1 = oSqlCmdSrch1.ExecuteReader();
+                oRdrCompany1 = oSqlCmdSrch1.ExecuteReader();
                 if (oRdrCompany1.Read())
                 {
                     // The authorised speed column is read as a string and parsed. A non-numeric
@@ -206,10 +213,18 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             catch (SqlException)
             {
                 Logger.GetInstance().Log("fail to Initailize for speed graph data", "InitializePoperties", "DBSpeedGraph");
+                if (oRdrCompany != null)
+                    oRdrCompany.Close();
+                if (oRdrCompany1 != null)
+                    oRdrCompany1.Close();
             }
             catch (Exception excp)
             {
                 Logger.GetInstance().Log("Error :" + excp.Message, "InitializePoperties", "DBSpeedGraph");
+                if (oRdrCompany != null)
+                    oRdrCompany.Close();
+                if (oRdrCompany1 != null)
+                    oRdrCompany1.Close();
             }
         }
         /// <summary>
