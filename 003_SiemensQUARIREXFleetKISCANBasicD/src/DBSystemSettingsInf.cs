@@ -110,9 +110,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             {
                 if (sqlConn != null && sqlConn.State != System.Data.ConnectionState.Closed)
                     sqlConn.Close();
-                // This runs even when sqlConn is null, so a failure inside GetConnection raises a
-                // NullReferenceException out of finally and replaces the return code.
-                sqlConn.Dispose();
+                // Dispose is skipped when GetConnection failed and left sqlConn null.
+                if (sqlConn != null)
+                    sqlConn.Dispose();
                 if (sqlAdapter != null)
                     sqlAdapter.Dispose();
             }
@@ -347,7 +347,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             {
                 if (objConn != null && objConn.State != System.Data.ConnectionState.Closed)
                     objConn.Close();
-                objConn.Dispose();
+                if (objConn != null)
+                    objConn.Dispose();
                 if (sqlAdapter != null)
                     sqlAdapter.Dispose();
             }
@@ -453,7 +454,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             {
                 if (objConn != null && objConn.State != System.Data.ConnectionState.Closed)
                     objConn.Close();
-                objConn.Dispose();
+                if (objConn != null)
+                    objConn.Dispose();
                 if (sqlAdapter != null)
                     sqlAdapter.Dispose();
             }
@@ -461,28 +463,37 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
         /// <summary>
         /// Marks every KT_INF_ANL_PARAM row as modified so the analysis engine recalculates. The
-        /// connection is neither closed nor disposed here, and any exception goes to the caller.
+        /// connection is closed and disposed here, and any exception goes to the caller.
         /// </summary>
         public void SetFlagHourLawEngine()
         {
             SqlConnection objConn = DBConn.GetInstance().GetConnection("CompanyDBSQL", "SQLFlag");
-            SqlTransaction sqlTrans = objConn.BeginTransaction();
-            SqlCommand sqlCmd = objConn.CreateCommand();
-            sqlCmd.Transaction = sqlTrans;
-            sqlCmd.CommandText = " UPDATE KT_INF_ANL_PARAM SET KF_DT_MDF = 1 ";
-            int rowAffected = sqlCmd.ExecuteNonQuery();
-            // ExecuteNonQuery returns -1 only when the count is unavailable, for example with
-            // NOCOUNT on. Zero rows still counts as success.
-            if (rowAffected >= 0)//allow even when no row affected
+            try
             {
-                sqlTrans.Commit();
-                sqlCmd.Dispose();
+                SqlTransaction sqlTrans = objConn.BeginTransaction();
+                SqlCommand sqlCmd = objConn.CreateCommand();
+                sqlCmd.Transaction = sqlTrans;
+                sqlCmd.CommandText = " UPDATE KT_INF_ANL_PARAM SET KF_DT_MDF = 1 ";
+                int rowAffected = sqlCmd.ExecuteNonQuery();
+                // ExecuteNonQuery returns -1 only when the count is unavailable, for example with
+                // NOCOUNT on. Zero rows still counts as success.
+                if (rowAffected >= 0)//allow even when no row affected
+                {
+                    sqlTrans.Commit();
+                    sqlCmd.Dispose();
+                }
+                else
+                {
+                    sqlTrans.Rollback();
+                    sqlCmd.Dispose();
+                    Logger.GetInstance().Log("Error: Faliure in updation","SetFlagHourLawEngine", "DBImportWizard");
+                }
             }
-            else
+            finally
             {
-                sqlTrans.Rollback();
-                sqlCmd.Dispose();
-                Logger.GetInstance().Log("Error: Faliure in updation","SetFlagHourLawEngine", "DBImportWizard");
+                if (objConn.State != System.Data.ConnectionState.Closed)
+                    objConn.Close();
+                objConn.Dispose();
             }
         }
 
@@ -493,12 +504,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
         /// </summary>
         public string GetLanguageCode()
         {
+            SqlConnection objSqlConn = null;
+            SqlCommand objSqlComm = null;
             try
             {
                 string strCulture;
                 strCulture = Globals.GetInstance().Culture;
-                SqlConnection objSqlConn = DBConn.GetInstance().GetConnection("AdminDBSQL", "SQLFlag");
-                SqlCommand objSqlComm = objSqlConn.CreateCommand();
+                objSqlConn = DBConn.GetInstance().GetConnection("AdminDBSQL", "SQLFlag");
+                objSqlComm = objSqlConn.CreateCommand();
                 objSqlComm.CommandText = "Select KF_LANG_CODE from KT_LANGUAGE where Ltrim(rtrim(KF_FILE_CODE))=Ltrim(rtrim(@KF_FILE_CODE))";
                 // Add(string, object) infers the SQL type from the value. A null Culture leaves
                 // the parameter without a value, so the command fails and the method returns an
@@ -514,6 +527,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             {
                 Logger.GetInstance().Log("Error:" + ex.Message , "GetLanguageCode", "DBSystemSettingsInf");
                 return string.Empty;
+            }
+            finally
+            {
+                if (objSqlComm != null)
+                    objSqlComm.Dispose();
+                if (objSqlConn != null)
+                    objSqlConn.Dispose();
             }
         }
     }
