@@ -489,7 +489,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 cmd.Parameters["@enddate"].Value = System.DateTime.Parse(strEndDate).ToString("MM/dd/yyyy");
                 cmd.Parameters["@enddate"].Direction = ParameterDirection.Input;
 
-                cmd.Parameters.Add("@siteCode", SqlDbType.NVarChar, 2);
+                cmd.Parameters.Add("@siteCode", SqlDbType.NVarChar);
                 cmd.Parameters["@siteCode"].Value = strSite;
                 cmd.Parameters["@siteCode"].Direction = ParameterDirection.Input;
 
@@ -543,12 +543,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 queryString = "SELECT DISTINCT a.KF_DRV_CODE " +
                     "FROM dbo.KT_DRIVER a " +
 
-                    "where (convert(datetime,convert(datetime,kf_hiring_dt),101) <= convert(datetime,'" + System.DateTime.Parse(monthEndDateStr).ToString("MM/dd/yyyy") + "',101)) and " +
+                    "where a.KF_SITE_CODE = @siteCode and (convert(datetime,convert(datetime,kf_hiring_dt),101) <= convert(datetime,'" + System.DateTime.Parse(monthEndDateStr).ToString("MM/dd/yyyy") + "',101)) and " +
                     "((convert(datetime,convert(datetime,kf_leaving_dt),101) >= convert(datetime,'" + System.DateTime.Parse(monthStartDateStr).ToString("MM/dd/yyyy") + "',101)) or " +
                     "(convert(datetime,convert(datetime,kf_leaving_dt),101) is Null ))";
 
                 SqlCommand selectCommand = m_ObjDbConnection.CreateCommand();
                 selectCommand.CommandText = queryString;
+                selectCommand.Parameters.AddWithValue("@siteCode", (object)strSite ?? "");
 
                 SqlDataAdapter dAdaptor = new SqlDataAdapter();
                 dAdaptor.SelectCommand = selectCommand;
@@ -739,7 +740,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             try
             {
                 SqlConnection objConn = DBConn.GetInstance().GetConnection("CompanyDBSQL", "SQLFlag");
-                string queryString = "SELECT KF_OPER_TM FROM KT_CHART_AUDIT WHERE KF_CHART_CODE =" + chartcode + " AND KF_OPER_DESC = 'Chart Modified' ORDER BY KF_OPER_DATE, KF_OPER_TM DESC";
+                string queryString = "SELECT KF_OPER_TM FROM KT_CHART_AUDIT WHERE KF_CHART_CODE =" + chartcode + " AND KF_OPER_DESC = 'Chart Modified' ORDER BY KF_OPER_DATE DESC, KF_OPER_TM DESC";
 
                 SqlCommand selectCommand = objConn.CreateCommand();
                 selectCommand.CommandText = queryString;
@@ -1096,7 +1097,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 dAdapter = new SqlDataAdapter(queryString, objConn);
 
                 dAdapter.Fill(dsDrivingDetails, "KT_CHART_DRIVER_VEHICLE");
-                iShiftValue = Convert.ToInt32(dsDrivingDetails.Tables["KT_CHART_DRIVER_VEHICLE"].Rows[0]["KF_CHART_OFS_PD"]);
+                iShiftValue = dsDrivingDetails.Tables["KT_CHART_DRIVER_VEHICLE"].Rows[0]["KF_CHART_OFS_PD"] == DBNull.Value ? 0 : Convert.ToInt32(dsDrivingDetails.Tables["KT_CHART_DRIVER_VEHICLE"].Rows[0]["KF_CHART_OFS_PD"]);
                 return iShiftValue;
 
             }
