@@ -228,10 +228,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
         /// </summary>
         public int checkSiteExists(string DBName, string CompanyCode)
         {
-            SqlConnection sqlConnection = new SqlConnection("Initial Catalog=" + DBName +
-                "; Data Source=" + DBConn.m_strAdminDBServer + "; User Id=" + DBConn.m_strAdminDBUser + ";Password="
-                + DBConn.m_strAdminDBPassword
-                + ";pooling=false");
+            SqlConnection sqlConnection = new SqlConnection(new SqlConnectionStringBuilder { InitialCatalog = DBName,
+                DataSource = DBConn.m_strAdminDBServer, UserID = DBConn.m_strAdminDBUser, Password =
+                DBConn.m_strAdminDBPassword,
+                Pooling = false }.ConnectionString);
             try
             {
                 DataSet dsTemp = new DataSet();
@@ -291,6 +291,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             {
                 Logger.GetInstance().Log("Error : " + Exp.Message, "checkSiteExists", "DBUtilities");
                 return (int)Common.ReturnValues.RC_DROP_DB;
+            }
+            finally
+            {
+                sqlConnection.Dispose();
             }
         }
 

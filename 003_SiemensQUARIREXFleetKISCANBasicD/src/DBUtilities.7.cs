@@ -352,8 +352,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 m_Connection.Close();
 
                 //To insert the Default Param Settings
-                m_Connection = new SqlConnection("Initial Catalog=" + DBName + "; Data Source=" + DBConn.m_strAdminDBServer +
-                    "; User Id=" + DBConn.m_strAdminDBUser + ";Password=" + DBConn.m_strAdminDBPassword + ";pooling=false");
+                m_Connection = new SqlConnection(new SqlConnectionStringBuilder { InitialCatalog = DBName, DataSource = DBConn.m_strAdminDBServer,
+                    UserID = DBConn.m_strAdminDBUser, Password = DBConn.m_strAdminDBPassword, Pooling = false }.ConnectionString);
                 try
                 {
                     m_Connection.Open();
