@@ -110,13 +110,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 }
                 // COMPANY INSERT OVER
 
-                strSql = "Select max(kf_account_id) from KT_ACCOUNT";
+                strSql = "Select max(kf_account_id) from KT_ACCOUNT where KF_COMPANY_CODE = @CompanyCode";
                 // Every statement reuses m_commandSQL under Tr, so all reads see the uncommitted
                 // insert and roll back together with it.
                 m_commandSQL.Transaction = Tr;
                 m_commandSQL.CommandText = strSql;
-                // This reads back the identifier the insert above assigned. It relies on the new
-                // row holding the highest kf_account_id, and runs inside Tr so it sees the
+                // This reads back the identifier the insert above assigned. It picks the row with
+                // the new company code, and runs inside Tr so it sees the
                 // uncommitted row.
                 intAccountID = Convert.ToInt32(m_commandSQL.ExecuteScalar());
 
@@ -250,6 +250,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 // later steps are outside Tr, so a negative return from either leaves the account
                 // and login rows in place.
                 Tr.Commit();
+                Tr = null;
 
                 // Fill DB globals.
                 DBGlobals objDBGlobal = new DBGlobals();
@@ -279,8 +280,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             }
             catch (System.Data.SqlClient.SqlException SQLDBException)
             {
-                // Tr is still null when the failure happens before BeginTransaction, so the
-                // rollback is skipped in that case.
+                // Tr is null when the failure happens before BeginTransaction or after the
+                // commit, so the rollback is skipped in those cases.
                 if (Tr != null)
                     Tr.Rollback();
                 Logger.GetInstance().Log("Error : " + SQLDBException.Message, "InsertCompanyDetailsUpdateDB", "DBUtilities");
