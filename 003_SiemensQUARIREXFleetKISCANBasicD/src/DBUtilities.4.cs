@@ -216,10 +216,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 							{
 								KF_CHART_CODE=Convert.ToInt32(dsMain.Tables[kk].Rows[i]["KF_CHART_CODE"].ToString());
 								KF_DRV_CODE=Convert.ToInt32(dsMain.Tables[kk].Rows[i]["KF_DRV_CODE"].ToString());
-								// An empty or "0" vehicle code leaves KF_VEH_CODE unchanged, so it
-								// keeps the previous row's value, or 0 for the first row.
+								// An empty or "0" vehicle code is stored as 0.
 								if(dsMain.Tables[kk].Rows[i]["KF_VEH_CODE"].ToString() != "" && dsMain.Tables[kk].Rows[i]["KF_VEH_CODE"].ToString() != "0")
 								KF_VEH_CODE=Convert.ToInt32(dsMain.Tables[kk].Rows[i]["KF_VEH_CODE"].ToString());
+								else
+								KF_VEH_CODE = 0;
 								KF_EQUIP_CODE =Convert.ToInt32(dsMain.Tables[kk].Rows[i]["KF_EQUIP_TYPE_CODE"].ToString());								
 								KF_CHART_ST_DT=Convert.ToDateTime(dsMain.Tables[kk].Rows[i]["KF_CHART_ST_DT"].ToString());
 								KF_CHART_ST_TM=Convert.ToInt32(dsMain.Tables[kk].Rows[i]["KF_CHART_ST_TM"].ToString());
@@ -342,10 +343,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					                        {
 
 					                            // This only runs when the previous activity's type
-					                            // was 0. timeloss takes the Seconds component of the
-					                            // previous start minus the current start. For
-					                            // example, starts of 3725 s and 3600 s differ by 2
-					                            // min 5 s, which gives 5. The last matching pair in
+					                            // was 0. timeloss is the previous start minus the
+					                            // current start in whole seconds. For example,
+					                            // starts of 3725 s and 3600 s differ by 2 min 5 s,
+					                            // which gives 125. The last matching pair in
 					                            // the sequence wins.
 					                            if(ptype == 0)
 					                            {
@@ -356,7 +357,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					                                TimeSpan first_time = new TimeSpan(pre_time.Days,pre_time.Hours,pre_time.Minutes,pre_time.Seconds);
 					                                TimeSpan recent_time = new TimeSpan(time.Days,time.Hours,time.Minutes,time.Seconds);
 
-									                timeloss = first_time.Subtract(recent_time).Seconds;
+									                timeloss = (int)first_time.Subtract(recent_time).TotalSeconds;
 
 					                            }
 
