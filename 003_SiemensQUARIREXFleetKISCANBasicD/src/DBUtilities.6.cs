@@ -650,7 +650,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 			{
 				if (tx != null)
 				{
-					tx.Rollback();
+					if (tx != null) tx.Rollback();
 				}
 				Logger.GetInstance().Log("Error : " + e.Message,"DeleteCompanyDetails", "DBUtilities");
 				return -171;

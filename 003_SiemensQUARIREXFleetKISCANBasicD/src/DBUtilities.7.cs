@@ -266,9 +266,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     m_Command.Transaction = m_Transaction;
                     m_Command.Connection = m_Transaction.Connection;
                     // The IF NOT EXISTS guard makes rerunning for the same operator and parameter
-                    // a no-op. ExecuteNonQuery then returns -1 rather than 1, so the loop below
-                    // treats an already stored parameter as a failure and rolls back the whole
-                    // batch.
+                    // a no-op. ExecuteNonQuery then returns -1 rather than 1, which the loop below
+                    // accepts as an already stored parameter.
                     m_Command.CommandText = "if not exists(select * from kt_session_info where kf_oper_code=@KF_OPER_CODE and KF_PARAM_NAME=@KF_PARAM_NAME)" +
                                             "Insert into KT_SESSION_INFO(KF_OPER_CODE,KF_PARAM_NAME,KF_PARAM_VALUE,KF_UPDATE_USER,LF_UPDATE_DATE) values(@KF_OPER_CODE,@KF_PARAM_NAME,@KF_PARAM_VALUE,@Usercode,@UpdateDate)";
 
@@ -290,7 +289,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     m_Command.Parameters.Add(new SqlParameter("@Usercode", Globals.UserCode));
                     m_Command.Parameters.Add(new SqlParameter("@UpdateDate", DateTime.Now));
                     error = m_Command.ExecuteNonQuery();
-                    if (error != 1)
+                    if (error != 1 && error != -1)
                     {
                         error = -173;
                         break;
@@ -298,7 +297,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 }
                 // error keeps its initial 0 when SessionInfo is empty, so an empty session rolls
                 // back and returns -168 rather than committing.
-                if (error == 1)
+                if (error == 1 || error == -1)
                 {
                     m_Transaction.Commit();
                     return 0;
@@ -313,13 +312,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             catch (SqlException SQLexc)
             {
                 Logger.GetInstance().Log("Error : " + SQLexc.Message, "CreateSessionInfo", "DBSecurity");
-                m_Transaction.Rollback();
+                if (m_Transaction != null) m_Transaction.Rollback();
                 return -168;
             }
             catch (Exception exc)
             {
                 Logger.GetInstance().Log("Error : " + exc.Message, "CreateSessionInfo", "DBSecurity");
-                m_Transaction.Rollback();
+                if (m_Transaction != null) m_Transaction.Rollback();
                 return -168;
             }
         }
@@ -464,6 +463,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 Logger.GetInstance().Log("Error : " + exc.Message, "CreateParamSettings", "DBUtilities");
                 return -168;
             }
+            finally
+            {
+                if (m_Connection != null)
+                    m_Connection.Close();
+            }
         }
 
         /// <summary>
@@ -476,11 +480,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             int error = 0;
             string strDBName = "";
             SqlTransaction m_Transaction = null; //transaction variable
+            SqlConnection m_Connection = null;
             try
             {
 
 
-                SqlConnection m_Connection = null;
                 m_Connection = DBConn.GetInstance().GetConnection("AdminDBSQL", "SQLFlag");
                 string sSQLQuery;
                 sSQLQuery = "Select kf_db_name from KT_Account where kf_account_id=@AccountID";
@@ -552,6 +556,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             {
                 Logger.GetInstance().Log("Error : " + exc.Message, "DeleteParamSettings", "DBUtilities");
                 return -168;
+            }
+            finally
+            {
+                if (m_Connection != null)
+                    m_Connection.Close();
             }
         }
 
