@@ -31,6 +31,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 			Logger.GetInstance().Log("Enter Function","SaveCompanyDetails","DBUtilities.cs");
 			SqlTransaction trans = null;
 			int iServerVersion = 0;
+			bool bNewDBPending = false;
+			DBProgressBar progbar = null;
 			
 			try
 			{
@@ -73,7 +75,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					
 					if(iRes == 0)
 					{
-						DBProgressBar progbar = new DBProgressBar();
+						bNewDBPending = true;
+						progbar = new DBProgressBar();
 						progbar.progressBar1.Minimum =0; 
 						progbar.progressBar1.Maximum =10000; 
 						progbar.progressBar1.Step = 1;
@@ -195,6 +198,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 						while (progbar.progressBar1.Value < 10000) 
 							progbar.progressBar1.Value = progbar.progressBar1.Value + progbar.progressBar1.Step;
 						progbar.Close();
+						bNewDBPending = false;
 						
 						/** Population of KT_ACCOUNT and KT_LOGIN tables **/
 
@@ -583,6 +587,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				if(trans != null && trans.Connection != null)
 					trans.Rollback();
 				Logger.GetInstance().Log("Error : " + sqlex.Message + "","InsertCompanyDetails","DBUtilities");
+				if(bNewDBPending)
+				{
+					if(progbar != null)
+						progbar.Close();
+					DropDatabase(voCompany.DBName);
+				}
 
 				// Every exception becomes -170, and only its message goes to the log.
 				return -170;
@@ -592,6 +602,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				if(trans != null && trans.Connection != null)
 					trans.Rollback();
 				Logger.GetInstance().Log("Error : " + exp.Message + "","InsertCompanyDetails","DBUtilities");
+				if(bNewDBPending)
+				{
+					if(progbar != null)
+						progbar.Close();
+					DropDatabase(voCompany.DBName);
+				}
 
 				return -170;
 			}			
