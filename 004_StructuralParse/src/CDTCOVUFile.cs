@@ -702,7 +702,7 @@ namespace StructuralParse
 
                                 // 2-byte big-endian value; for example, 0x1F 0x40 gives 8000.
                                 iVehicleCharacteristicConstant[i] = ((frameData[iTempByte + 36 + 36 + 18 + 4 + 17 + 15 + 1 + 1] & 0xff) << 8) + (frameData[iTempByte + 36 + 36 + 18 + 4 + 17 + 15 + 1 + 2] & 0xff);
-                                ikConstantOfRecordingEquipment[i] = ((frameData[iTempByte + 36 + 36 + 18 + 4 + 17 + 15 + 2 + 1] & 0xff) << 8) + (frameData[iTempByte + 36 + 36 + 18 + 4 + 17 + 15 + 2 + 2] & 0xff);
+                                ikConstantOfRecordingEquipment[i] = ((frameData[iTempByte + 1 + 36 + 36 + 18 + 4 + 17 + 15 + 2 + 1] & 0xff) << 8) + (frameData[iTempByte + 1 + 36 + 36 + 18 + 4 + 17 + 15 + 2 + 2] & 0xff);
                                 ilTyreCircumference[i] = ((frameData[iTempByte + 1 + 36 + 36 + 18 + 4 + 17 + 15 + 2 + 2 + 1] & 0xff) << 8) + (frameData[iTempByte + 1 + 36 + 36 + 18 + 4 + 17 + 15 + 2 + 2 + 2] & 0xff);
                                 sTyreSize[i] = System.Text.Encoding.Default.GetString(frameData, iTempByte + 1 + 36 + 36 + 18 + 4 + 17 + 15 + 2 + 2 + 2 + 1, 14).Trim(charsToTrim);
                                 iAuthorisedSpeed[i] = frameData[iTempByte + 1 + 36 + 36 + 18 + 4 + 17 + 15 + 2 + 2 + 2 + 15 + 1];
