@@ -599,7 +599,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 				DateTime dtStart = Convert.ToDateTime(startDate);
 				DateTime dtEnd = Convert.ToDateTime(endDate);
-				DateTime dtEval = Convert.ToDateTime(m_strEvaluationMonthDate);
+				DateTime dtEval = CommonFunctions.MonthYearToDate(m_strEvaluationMonthDate);
 
 				int iReturn = boReports.GetDriverListCompanyCSV(startDate, endDate, strSelective, m_strType, ref dataSet);
 

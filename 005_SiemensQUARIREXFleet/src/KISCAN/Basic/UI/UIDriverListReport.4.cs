@@ -178,7 +178,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 								edate = Convert.ToDateTime(eDate);
 								// These conversions throw on unparsable text, and the outer catch
 								// reports that as a generic report error.
-								dateMin = Convert.ToDateTime(m_strEvaluationMonthDate);
+								dateMin = CommonFunctions.MonthYearToDate(m_strEvaluationMonthDate);
 
 								// The site code narrows the driver query to the site selected in
 								// the combo.

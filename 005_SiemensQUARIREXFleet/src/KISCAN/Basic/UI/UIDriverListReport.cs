@@ -564,7 +564,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 					DateTime D2 = Convert.ToDateTime(m_strDateTo);
                     m_strEvaluationMonthDate = m_txtEvaluationMonth.Text;
-                    DateTime strEvalMonth = Convert.ToDateTime(m_strEvaluationMonthDate);
+                    DateTime strEvalMonth = CommonFunctions.MonthYearToDate(m_strEvaluationMonthDate);
 
                     if (D1>D2)
                     {
