@@ -787,6 +787,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 				VODownLoadOptions oVo = new VODownLoadOptions(); 
 
+				m_bStatusTabTrans = false;
+
 				oVo.dtDownOpt = dtDownOptTrans;
 			
 				// SelectedIndex is looked up in the parallel array filled by LoadParameters in the
