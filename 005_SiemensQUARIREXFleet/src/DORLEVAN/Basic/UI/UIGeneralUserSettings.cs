@@ -15,9 +15,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		private static bool m_bDirty = false;	
 
 		/// <summary>
-		/// All four directory buttons share one lazily created FolderBrowser. A path chosen earlier
-		/// stays in DirectoryPath, so a later browse that returns no new path may copy the previous
-		/// choice into this text box.
+		/// All four directory buttons share one FolderBrowser field. A fresh instance is created
+		/// before each browse, so a path chosen earlier for another field is not copied into this
+		/// text box.
 		/// </summary>
 		private void m_cmdDirectoryImport_Click(object sender, System.EventArgs e)
 		{
@@ -28,6 +28,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			if( !m_bFolderBrowserOpen )
 			{
 				m_bFolderBrowserOpen = true;
+				m_FolderBrowser = new Siemens.QUARIREX.Fleet.DORLEVAN.Common.FolderBrowser();
 				m_FolderBrowser.ShowDialog();
 				m_bFolderBrowserOpen = false;
 			}
@@ -43,6 +44,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			if( !m_bFolderBrowserOpen )
 			{
 				m_bFolderBrowserOpen = true;
+				m_FolderBrowser = new Siemens.QUARIREX.Fleet.DORLEVAN.Common.FolderBrowser();
 				m_FolderBrowser.ShowDialog();
 				m_bFolderBrowserOpen = false;
 			}
@@ -58,6 +60,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			if( !m_bFolderBrowserOpen )
 			{
 				m_bFolderBrowserOpen = true;
+				m_FolderBrowser = new Siemens.QUARIREX.Fleet.DORLEVAN.Common.FolderBrowser();
 				m_FolderBrowser.ShowDialog();
 				m_bFolderBrowserOpen = false;
 			}
@@ -72,6 +75,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			if( !m_bFolderBrowserOpen )
 			{
 				m_bFolderBrowserOpen = true;
+				m_FolderBrowser = new Siemens.QUARIREX.Fleet.DORLEVAN.Common.FolderBrowser();
 				m_FolderBrowser.ShowDialog();
 				m_bFolderBrowserOpen = false;
 			}

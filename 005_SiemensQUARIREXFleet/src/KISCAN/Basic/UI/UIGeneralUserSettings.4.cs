@@ -619,8 +619,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         }
 
         /// <summary>
-        /// Lets the user pick the driver report folder. The browser instance is created once and
-        /// reused by the other folder buttons.
+        /// Lets the user pick the driver report folder. A fresh browser instance is created before
+        /// each browse, so a path chosen for another folder box is not copied into this one.
         /// </summary>
         private void m_cmdDirectoryDriverReports_Click(object sender, EventArgs e)
         {
@@ -631,6 +631,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             if (m_bFolderBrowserOpen == false)
             {
                 m_bFolderBrowserOpen = true;
+                m_FolderBrowser = new Siemens.QUARIREX.Fleet.KISCAN.Common.FolderBrowser();
                 m_FolderBrowser.ShowDialog();
                 m_bFolderBrowserOpen = false;
             }
@@ -642,8 +643,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         }
 
         /// <summary>
-        /// Same as the driver folder button, but it fills the vehicle report folder box and shares
-        /// the same browser instance.
+        /// Same as the driver folder button, but it fills the vehicle report folder box.
         /// </summary>
         private void m_cmdDirectoryVehicleReports_Click(object sender, EventArgs e)
         {
@@ -652,6 +652,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             if (m_bFolderBrowserOpen == false)
             {
                 m_bFolderBrowserOpen = true;
+                m_FolderBrowser = new Siemens.QUARIREX.Fleet.KISCAN.Common.FolderBrowser();
                 m_FolderBrowser.ShowDialog();
                 m_bFolderBrowserOpen = false;
             }
