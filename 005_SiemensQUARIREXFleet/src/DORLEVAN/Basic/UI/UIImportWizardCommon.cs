@@ -1573,6 +1573,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                             tmpInProcessStatus="In Process";
                                         }
                                     }
+                                    if(objListItem.SubItems.Count<5)
+                                        objListItem.SubItems.Add(string.Empty);
                                     objListItem.SubItems.Add(dsFileList.Tables[0].Rows[nCount]["KF_DOWNLOAD_ID"].ToString());
                                     objListItem.SubItems.Add(dsFileList.Tables[0].Rows[nCount]["KF_UPDATE_DATE"].ToString());
                                     objListItem.SubItems.Add(dsFileList.Tables[0].Rows[nCount]["KF_FILE_FORMAT"].ToString());
@@ -2643,8 +2645,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         }
                         if(strParseStatus.ToUpper(System.Globalization.CultureInfo.InvariantCulture)=="PARSE FAILED" || strValidStatus.ToUpper(System.Globalization.CultureInfo.InvariantCulture)=="PARSE FAILED")
                         {
+                           string strPrevProcessSelected = Globals.GetInstance().ProcessSelected;
                            Globals.GetInstance().ProcessSelected="B";
                            retFileDelete = objBOImportWizard.DeleteDownloadFile(m_intFileId,m_strCurrentFileType, m_strFileName, m_dtResolvedActivity);
+                           Globals.GetInstance().ProcessSelected=strPrevProcessSelected;
                            item.Checked=false;
                         }
                         else
