@@ -953,6 +953,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
                 _dtblSpeedChart.Clear();
                 
+                _dtblDriverTimeSpanRecord.Clear();
                 // Midnight of the selected day is the base that all second offsets are added to.
                 dtZero = new DateTime(l_dtCurrentDate.Year, l_dtCurrentDate.Month, l_dtCurrentDate.Day, 0, 0, 0, 0);
 
@@ -1149,6 +1150,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 _dtblSpeedChart.Clear();
 
                 dtZero = new DateTime(l_dtCurrentDate.Year, l_dtCurrentDate.Month, l_dtCurrentDate.Day, 0, 0, 0, 0);
+
+                _dtblDriverTimeSpanRecord.Clear();
 
                 // This overload loads only the selected card's rows, so the card is taken from the
                 // node's Name, not from the data.
@@ -1731,9 +1734,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             else // if driver is selected
             {
                 // The driver part of the name is the display text up to its last "(", which drops
-                // the card number in brackets. If the text has no "(", LastIndexOf returns -1 and
-                // Substring throws.
-                string DriverName = dndDriver.Text.Substring(0, dndDriver.Text.LastIndexOf("("));
+                // the card number in brackets. If the text has no "(", the whole text is used.
+                int iBracket = dndDriver.Text.LastIndexOf("(");
+                string DriverName = iBracket >= 0 ? dndDriver.Text.Substring(0, iBracket) : dndDriver.Text;
 
                 // to get the date of the driving
                 TreeNode dNode = new TreeNode();
