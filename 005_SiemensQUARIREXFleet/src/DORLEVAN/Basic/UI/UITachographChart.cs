@@ -1689,7 +1689,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // If the chart has been deleted, cancel stops after the message. Otherwise the
                 // baseline time is refreshed before the changes are discarded, so a later save
                 // compares against the current stored state.
-                bool bExising = new BOTachograph().CheckChartForDeletion(iChartCode);
+                bool bExising = !bNeworOld && new BOTachograph().CheckChartForDeletion(iChartCode);
                 if(bExising)
                 {
                     MessageBox.Show(ResourceHandler.GetValue("TcoUI.DeleteConcurrency",Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture),
@@ -1798,6 +1798,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 catch(Exception eChartException)
                 {
                     Logger.GetInstance().Log(eChartException.Message, "OnCommandSave", this.GetType().ToString());
+                    m_bResult = false;
+                    return;
                 }
             }
             else
