@@ -381,7 +381,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                             MessageBox.Show(ResourceHandler.GetValue("UtilityUser.NewPasswordChg", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Error);
 							txtNewPassword .Focus();
 						}
-                        else if (txtNewPassword.Text.Length > boSecurity.GetPasswordLength() || txtNewPassword.Text.Length < 5)
+                        else if (txtNewPassword.Text.Length > boSecurity.GetPasswordLength() || txtNewPassword.Text.Trim().Length < 5)
                         {
                             MessageBox.Show(ResourceHandler.GetValue("UserDetails.PwdLength", Globals.GetInstance().Culture) + boSecurity.GetPasswordLength().ToString(), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Information);
                             txtNewPassword.Focus();
