@@ -766,7 +766,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			// example, start 4 with end 3 triggers this, while start 2 with end 5 keeps 5.
 			if (m_iToChart<Convert.ToInt32(this.txtFromChart.Text))
 			{
-				int iTo=m_iFromChart+1;
+				int iTo=Convert.ToInt32(this.txtFromChart.Text)+1;
 				this.txtToChart.Text=Convert.ToString(iTo);
 				m_iToChart = Convert.ToInt32(this.txtToChart.Text);
 			}
