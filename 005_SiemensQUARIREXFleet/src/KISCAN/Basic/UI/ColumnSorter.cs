@@ -118,6 +118,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // A blank or whitespace-only cell acts as the smallest value. It sorts first in
                 // ascending order and last in descending order. The early return skips the
                 // negation at the end, because the sign is already chosen for the current order.
+                if((item1.SubItems[m_iColumnIndex].Text == null || item1.SubItems[m_iColumnIndex].Text.Trim().Length == 0)
+                    && (item2.SubItems[m_iColumnIndex].Text == null || item2.SubItems[m_iColumnIndex].Text.Trim().Length == 0))
+                    return 0;
                 if(item1.SubItems[m_iColumnIndex].Text == null|| item1.SubItems[m_iColumnIndex].Text.Trim().Length == 0)
                     if(m_SortingOrder == SortOrder.Ascending)
                         return -1;
@@ -136,6 +139,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 //for type double
             else if(m_DataType == typeof(double))
             {
+                if((item1.SubItems[m_iColumnIndex].Text == null || item1.SubItems[m_iColumnIndex].Text.Trim().Length == 0)
+                    && (item2.SubItems[m_iColumnIndex].Text == null || item2.SubItems[m_iColumnIndex].Text.Trim().Length == 0))
+                    return 0;
                 if(item1.SubItems[m_iColumnIndex].Text == null|| item1.SubItems[m_iColumnIndex].Text.Trim().Length == 0)
                     if(m_SortingOrder == SortOrder.Ascending)
                         return -1;
