@@ -68,7 +68,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             g.FillRectangle(backColour, bounds.X, bounds.Y, bounds.Width, bounds.Height);
 
             Font ft = new Font(FontFamily.GenericSansSerif, 8.25f);
-            g.DrawImage(new Bitmap(imagePath), bounds.X, bounds.Y);
+            using (Bitmap icon = new Bitmap(imagePath))
+                g.DrawImage(icon, bounds.X, bounds.Y);
         }
         /// <summary>
         /// Displays the column information in the specified column
@@ -103,7 +104,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             g.FillRectangle(backColour, bounds.X, bounds.Y, bounds.Width, bounds.Height);
 
             Font ft = new Font(FontFamily.GenericSansSerif, 8.25f);
-            g.DrawImage(new Bitmap(imagePath), bounds.X, bounds.Y);
+            using (Bitmap icon = new Bitmap(imagePath))
+                g.DrawImage(icon, bounds.X, bounds.Y);
         }
         /// <summary>
         /// Displays the column information in the specified column
@@ -146,7 +148,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             // The icon is drawn at the cell's top-left at its own size and is not scaled to the
             // bounds. A fresh Bitmap is loaded from disk on every paint, so a missing file throws
             // here.
-            g.DrawImage(new Bitmap(imagePath), bounds.X, bounds.Y);
+            using (Bitmap icon = new Bitmap(imagePath))
+                g.DrawImage(icon, bounds.X, bounds.Y);
         }
         /// <summary>
         /// Aborts an editing operation
