@@ -104,7 +104,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             g.FillRectangle(LighColor, Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height);
             Font drawFont = new Font(System.Drawing.FontFamily.GenericSansSerif, 8.25f);
             //------------------Show Image------------------------
-            g.DrawImage(new System.Drawing.Bitmap(imagePath), Bounds.X, Bounds.Y);
+            using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(imagePath)) g.DrawImage(image, Bounds.X, Bounds.Y);
 
         }
 
@@ -151,7 +151,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             g.FillRectangle(LighColor, Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height);
             Font drawFont = new Font(System.Drawing.FontFamily.GenericSansSerif, 8.25f);
             //------------------Show Image------------------------
-            g.DrawImage(new System.Drawing.Bitmap(imagePath), Bounds.X, Bounds.Y);
+            using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(imagePath)) g.DrawImage(image, Bounds.X, Bounds.Y);
 
 
 
@@ -206,7 +206,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             Font drawFont = new Font(System.Drawing.FontFamily.GenericSansSerif, 8.25f);
 
             //------------------Show Image------------------------
-            g.DrawImage(new System.Drawing.Bitmap(imagePath), Bounds.X, Bounds.Y);
+            using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(imagePath)) g.DrawImage(image, Bounds.X, Bounds.Y);
         }
     }
     #endregion
