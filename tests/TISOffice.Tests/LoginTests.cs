@@ -45,14 +45,14 @@ public class LoginTests
 		});
 
 		// The run ends (Startup goes on to its finally block, which removes the user entry) after
-		// the exit and the close it raises, each waiting five seconds, with no message.
+		// the exit has waited five seconds, with no message; the close it raises logs off no more.
 		Assert.InRange(seconds, 0, 30);
 		Assert.Empty(messages);
 		DataTable session = PageKit.Query("SELECT KF_PARAM_NAME, KF_PARAM_VALUE, KF_UPDATE_USER FROM KT_GLOBAL_SESSION_INFO WHERE KF_HOST_ADDR = @P0 ORDER BY KF_PARAM_NAME", true, host);
 		Assert.Equal(2, session.Rows.Count);
 		Assert.Equal("CompanyCode|TIS|1", string.Join("|", session.Rows[0].ItemArray));
 		Assert.Equal("UserCode|ADMIN|1", string.Join("|", session.Rows[1].ItemArray));
-		Assert.True(Convert.ToInt32(PageKit.Scalar("SELECT COUNT(*) FROM KT_AUDIT WHERE KF_AUDIT_ACTION = 'Logoff'", true)) > logoffsBefore);
+		Assert.Equal(logoffsBefore + 1, Convert.ToInt32(PageKit.Scalar("SELECT COUNT(*) FROM KT_AUDIT WHERE KF_AUDIT_ACTION = 'Logoff'", true)));
 	}
 
 	[Fact]

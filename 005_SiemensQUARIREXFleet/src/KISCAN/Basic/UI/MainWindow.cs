@@ -91,6 +91,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 		private bool m_bLoggedIn = false;
 
+        // Set once the exit path has finished its logoff work and is leaving the application.
+        private bool m_bExiting = false;
+
         private UIContactTIS m_UIContactTIS = null;
 
         /// <summary>
@@ -743,11 +746,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
    
 #region Exit and Help
         /// <summary>
-        /// Closing always goes through the logoff path. The close itself is not cancelled here; if
-        /// exit is declined, the close still continues.
+        /// Closing goes through the logoff path unless the exit link has run it already. The close
+        /// itself is not cancelled here; if exit is declined, the close still continues.
         /// </summary>
         private void MainWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            if (m_bExiting)
+                return;
             HyperLinkExitClicked(sender, null);
         }
 
@@ -2446,6 +2451,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         // the wait cursor shown.
                         Thread.Sleep(5000);
                         this.Cursor = System.Windows.Forms.Cursors.Default;
+                        m_bExiting = true;
                         // From Closing (e null) the window is closing already; Mono's Application.Exit
                         // has no re-entry guard and would raise Closing again.
                         if (e != null) Application.Exit();
