@@ -165,7 +165,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     }
 
                     left = right;
-                    right += Columns[i].Width;
+                    if (i + 1 < Columns.Count)
+                        right += Columns[i + 1].Width;
                 }
 
                 // The cell text and the heading compared are both taken at index plus one.
