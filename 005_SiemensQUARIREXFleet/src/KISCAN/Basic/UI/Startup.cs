@@ -358,6 +358,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					}
 				
 					Application.Run(mainWindow);
+					GC.KeepAlive(m);
 				}
 
 		
