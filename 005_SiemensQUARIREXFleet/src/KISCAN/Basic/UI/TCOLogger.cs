@@ -81,15 +81,23 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         // The writer is closed first so the file handle is released before the
                         // file is copied and deleted.
                         streamWriter.Close();
-                        string FileName = LogFileName.Substring(0, LogFileName.IndexOf("."));
-                        string InfoFilePath = RegistryHandler.ReadValueLM("LogFilePath","SOFTWARE\\QUARIREX\\TISOffice\\Common");
-                        // Only one backup is kept, so any earlier "_Old" file is replaced.
-                        if (File.Exists(FileName + "_Old.log"))
-                            File.Delete(FileName + "_Old.log");
-                        File.Copy(LogFileName, FileName + "_Old.log", true);
-                        File.Delete(LogFileName);
-                        // The fresh writer starts the new log file from empty.
-                        streamWriter = new StreamWriter(LogFileName);
+                        streamWriter = null;
+                        try
+                        {
+                            string FileName = LogFileName.Substring(0, LogFileName.IndexOf("."));
+                            string InfoFilePath = RegistryHandler.ReadValueLM("LogFilePath","SOFTWARE\\QUARIREX\\TISOffice\\Common");
+                            // Only one backup is kept, so any earlier "_Old" file is replaced.
+                            if (File.Exists(FileName + "_Old.log"))
+                                File.Delete(FileName + "_Old.log");
+                            File.Copy(LogFileName, FileName + "_Old.log", true);
+                            File.Delete(LogFileName);
+                        }
+                        finally
+                        {
+                            // The fresh writer starts the new log file from empty, or continues
+                            // the existing one if the roll-over did not complete.
+                            streamWriter = new StreamWriter(LogFileName, true);
+                        }
                     }
                     // The date and time fields are not zero-padded, so single-digit values appear
                     // as one digit.
