@@ -184,4 +184,46 @@ public class ChartsPlannerTests
 			PageKit.Query("DELETE FROM KT_DRIVER WHERE KF_DRV_CODE = 9002", false);
 		}
 	}
+
+	[Fact]
+	public void APlannerEventDeletedMeanwhileIsReportedAndNotOpened()
+	{
+		DateTime month = DateTime.Today.AddDays(1 - DateTime.Today.Day);
+		List<Form> dialogs = new List<Form>();
+		try
+		{
+			List<string> messages = PageKit.Run(() =>
+			{
+				PageKit.Answer = form =>
+				{
+					dialogs.Add(form);
+					if (!(form is UIShowPlannerEvents))
+						return false;
+					ListView list = PageKit.Find<ListView>("m_lvwEventsList");
+					list.Items[0].Selected = true;
+					// Another user deletes the event before this one opens it.
+					PageKit.Query("DELETE FROM KT_DP_EVENTS WHERE KF_DRV_CODE = 9003", false);
+					PageKit.Invoke(list, "OnDoubleClick", EventArgs.Empty);
+					form.Close();
+					return true;
+				};
+				PageKit.Query("INSERT INTO KT_DRIVER (KF_DRV_CODE, KF_DRV_ID_NO, KF_SUR_NM, KF_FOR_NM, KF_SITE_CODE, KF_HIRING_DT, KF_LEAVING_DT) VALUES (9003, 'CPD3', 'Planner', 'Pia', 1, @P0, @P1)", false, month.AddYears(-1), month.AddYears(50));
+				PageKit.Query("INSERT INTO KT_DP_EVENTS (KF_DRV_CODE, KF_EVENT_ID, KF_START_DATE, KF_START_TIME, KF_END_DATE, KF_END_TIME, KF_UPDATE_DATE) SELECT 9003, MIN(KF_EVENT_ID), @P0, 0, @P0, 1439, GETDATE() FROM KT_DP_DEFEVENTS", false, month);
+				PageKit.Open("DriverPlanner");
+				ComboBox drivers = PageKit.Find<ComboBox>("m_cboDriver");
+				for (int i = 0; i < drivers.Items.Count; i++)
+					if (drivers.GetItemText(drivers.Items[i]).Contains("CPD3"))
+						drivers.SelectedIndex = i;
+				PageKit.Click("m_cmdShowEvents");
+				dialogs.ForEach(d => d.Dispose());
+			});
+			Assert.Equal(new[] { T("DriverPlanner.EventDelete") }, messages.ToArray());
+			Assert.DoesNotContain(dialogs, d => d is UIAddModifyDriverEvents);
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_DP_EVENTS WHERE KF_DRV_CODE = 9003", false);
+			PageKit.Query("DELETE FROM KT_DRIVER WHERE KF_DRV_CODE = 9003", false);
+		}
+	}
 }

@@ -800,7 +800,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         MessageBox.Show(ResourceHandler.GetValue("DriverPlanner.EventDelete", Globals.GetInstance().Culture),
                                         ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture),
                                         MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        Close();
+                        if (IsHandleCreated)
+                            Close();
+                        else
+                            Load += new EventHandler(CloseOnLoad);
 
                     }
                 }
@@ -816,6 +819,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture),
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+        }
+
+        private void CloseOnLoad(object sender, EventArgs e)
+        {
+            Close();
         }
 
         /// <summary>
