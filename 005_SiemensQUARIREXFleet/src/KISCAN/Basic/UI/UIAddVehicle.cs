@@ -473,7 +473,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
 			} else {
 				objVOAddVehicle.TransportType = DBNull.Value.ToString();
 			}
-			objVOAddVehicle.AssignedSite = Convert.ToString(m_intSiteCode);
+			objVOAddVehicle.AssignedSite = Convert.ToString(m_intCurrentSiteCode);
 			// VehicleType is derived by comparing the selected text, upper-cased with the
 			// invariant culture, against the localised names: Goods gives "1", Passenger gives
 			// "2", Others gives "3". For example, with the Goods name selected the type is "1".
