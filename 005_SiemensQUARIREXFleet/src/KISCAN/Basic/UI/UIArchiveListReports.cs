@@ -1302,7 +1302,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{
 				HtGlobal.Clear();
 				String moduleName = ResourceHandler.GetValue("ArchiveReport.DriverCardDownloadReminder",Globals.GetInstance().Culture);
-				String moduleName1 = ResourceHandler.GetValue("ArchiveReport.VehicleUnitReminder",Globals.GetInstance().Culture);
+				String moduleName1 = ResourceHandler.GetValue("ArchiveReport.VehicleUnitDownloadReminder",Globals.GetInstance().Culture);
 
 				String moduleName2 = ResourceHandler.GetValue("ArchiveReport.VehicleUnitArchiveSummary",Globals.GetInstance().Culture);
 				String strField = Convert.ToString(Globals.GetInstance().Settings["FieldSeperator"]);
