@@ -520,6 +520,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 					if (objDataSet.Tables["V_DDAP1"].Rows[i]["KF_DRIVING_STATUS"]!=System.DBNull.Value || objDataSet.Tables["V_DDAP1"].Rows[i]["KF_DRIVING_STATUS"].ToString().Trim()!="")
 					{
+						string strRawDrivingStatus = objDataSet.Tables["V_DDAP1"].Rows[i]["KF_DRIVING_STATUS"].ToString().Trim().ToUpper(System.Globalization.CultureInfo.InvariantCulture);
 						if ((objDataSet.Tables["V_DDAP1"].Rows[i]["KF_DRIVING_STATUS"].ToString().Trim().ToUpper(System.Globalization.CultureInfo.InvariantCulture)=="SINGLE"))
 						{
 							objDataSet.Tables["V_DDAP1"].Rows[i]["KF_DRIVING_STATUS"]=singleStatus;
@@ -528,15 +529,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						{
 							objDataSet.Tables["V_DDAP1"].Rows[i]["KF_DRIVING_STATUS"]=doubleStatus;
 						}
-						// This runs after the translation above, so it compares the already
-						// translated status text. The card status it reads is still the raw code,
+						// This runs after the translation above, so it compares the raw status
+						// code saved before it. The card status it reads is still the raw code,
 						// because the card column is only translated further down. Moving the card
 						// block above this one would stop "NOT INSERTED" from matching.
-						if (((objDataSet.Tables["V_DDAP1"].Rows[i]["KF_DRIVING_STATUS"].ToString().Trim().ToUpper(System.Globalization.CultureInfo.InvariantCulture)=="SINGLE")) & ((objDataSet.Tables["V_DDAP1"].Rows[i]["KF_CARD_STATUS"].ToString().Trim().ToUpper(System.Globalization.CultureInfo.InvariantCulture)=="NOT INSERTED")))
+						if (((strRawDrivingStatus=="SINGLE")) & ((objDataSet.Tables["V_DDAP1"].Rows[i]["KF_CARD_STATUS"].ToString().Trim().ToUpper(System.Globalization.CultureInfo.InvariantCulture)=="NOT INSERTED")))
 						{
 							objDataSet.Tables["V_DDAP1"].Rows[i]["KF_DRIVING_STATUS"]=strSetSlot;
 						}
-						if (((objDataSet.Tables["V_DDAP1"].Rows[i]["KF_DRIVING_STATUS"].ToString().Trim().ToUpper(System.Globalization.CultureInfo.InvariantCulture)=="DOUBLE")) & ((objDataSet.Tables["V_DDAP1"].Rows[i]["KF_CARD_STATUS"].ToString().Trim().ToUpper(System.Globalization.CultureInfo.InvariantCulture)=="NOT INSERTED")))
+						if (((strRawDrivingStatus=="DOUBLE")) & ((objDataSet.Tables["V_DDAP1"].Rows[i]["KF_CARD_STATUS"].ToString().Trim().ToUpper(System.Globalization.CultureInfo.InvariantCulture)=="NOT INSERTED")))
 						{
 							objDataSet.Tables["V_DDAP1"].Rows[i]["KF_DRIVING_STATUS"]=strDrivingStatus;
 						}
