@@ -228,9 +228,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 }
                                 else
                                 {
-                                    // If the status query fails, strDrivNum stays all null.
-                                    // drNumber then stays null, and no driver gets queued.
+                                    // If the status query fails, the error is logged, the user
+                                    // is told and no file is written.
                                     Logger.GetInstance().Log("Error: ", "m_cmdGenerateCSV_Click", "UICDriverListReport");
+                                    MessageBox.Show(ResourceHandler.GetValue("Reports.Error", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                    return;
                                 }
 
                                 // Joins the non-null entries. Because the filled entries sit at
@@ -287,6 +289,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 else
                                 {
                                     Logger.GetInstance().Log("New Driver List not filled", "m_cmdGenerateCSV_Click", "UICDriverListReport.cs");
+                                    MessageBox.Show(ResourceHandler.GetValue("Reports.Error", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                    return;
                                 }
 
                                 // If even one driver needs analysis, the whole request goes
@@ -646,6 +650,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 else
                                 {
                                     Logger.GetInstance().Log("Error: ", "m_cmdGenerateCSV_Click", "UICDriverListReport");
+                                    MessageBox.Show(ResourceHandler.GetValue("Reports.Error", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                    return;
                                 }
 
                                 for (i = 0; i < strDrivNum.Length; i++)
@@ -688,6 +694,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 else
                                 {
                                     Logger.GetInstance().Log("New Driver List not filled", "m_cmdGenerateCSV_Click", "UICDriverListReport.cs");
+                                    MessageBox.Show(ResourceHandler.GetValue("Reports.Error", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                    return;
                                 }
 
                                 if (iDriverWindow != 0)

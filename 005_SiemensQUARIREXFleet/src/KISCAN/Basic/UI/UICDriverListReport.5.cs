@@ -279,9 +279,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                     string strMessage = null;
                                     StringBuilder sbDrvNames = new StringBuilder(strMessage);
                                     int iCheckEval = new BOReports().CheckEvaluationStatus(strDriverCodes, ref ddsCheckEval);
-                                    // If the evaluation check fails, the error is only logged and
-                                    // strDrivNum stays all null. No driver then reaches the
-                                    // analysis list.
+                                    // If the evaluation check fails, the error is logged, the user
+                                    // is told and no report is opened.
                                     if (iCheckEval == 0)
                                     {
                                         for (int iCount = 0; iCount < strDriverIdNumber.Length; iCount++)
@@ -321,6 +320,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                     else
                                     {
                                         Logger.GetInstance().Log("Error: ", "m_cmdPrint_Click", this.GetType().Name);
+                                        MessageBox.Show(ResourceHandler.GetValue("Reports.Error", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                        return;
                                     }
 
                                     // strDrivNum can have null entries at its end for drivers that
@@ -393,6 +394,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                     else
                                     {
                                         Logger.GetInstance().Log("New Driver List not filled", "m_cmdPrint_Click", "UICDriverListReport.cs");
+                                        MessageBox.Show(ResourceHandler.GetValue("Reports.Error", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                        return;
                                     }
                                     // When every selected driver already has a covering analysis,
                                     // the report is opened directly instead of starting the

@@ -815,6 +815,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							else
 							{
 								Logger.GetInstance().Log("Error: ", "m_cmdGenerateCSV_Click","UIDriverListReport");
+								MessageBox.Show(ResourceHandler.GetValue("Reports.Error",Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),MessageBoxButtons.OK,MessageBoxIcon.Hand);
+								return;
 							}
 
 							for(int i=0;i<strDrivNum.Length;i++)
@@ -864,9 +866,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							}
 							else
 							{
-								// When this lookup fails nothing is queued, iCntr stays 0, and the
-								// code goes on to the "already analysed" export below.
+								// When this lookup fails, the user is told and no file is written.
 								Logger.GetInstance().Log("New Driver List not filled", "m_cmdGenerateCSV_Click","UIDriverListReport.cs");
+								MessageBox.Show(ResourceHandler.GetValue("Reports.Error",Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),MessageBoxButtons.OK,MessageBoxIcon.Hand);
+								return;
 							}
 										
 							// A count of 0 means no driver needs a fresh analysis, so the CSV is
@@ -1210,6 +1213,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							else
 							{
 								Logger.GetInstance().Log("Error: ", "m_cmdGenerateCSV_Click","UIDriverListReport");
+								MessageBox.Show(ResourceHandler.GetValue("Reports.Error",Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),MessageBoxButtons.OK,MessageBoxIcon.Hand);
+								return;
 							}
 
 							for(int i=0;i<strDrivNum.Length;i++)
@@ -1253,6 +1258,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							else
 							{
 								Logger.GetInstance().Log("New Driver List not filled", "m_cmdGenerateCSV_Click","UIDriverListReport.cs");
+								MessageBox.Show(ResourceHandler.GetValue("Reports.Error",Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),MessageBoxButtons.OK,MessageBoxIcon.Hand);
+								return;
 							}
 
 							// Unlike the infringement branch, this path has no thread-limit check
