@@ -281,6 +281,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				strStDate = UICVehicleReports.startDate;
 				strEdDate = UICVehicleReports.endDate;
 				strRptType = UICVehicleReports.m_strDateFormat;
+				strRptName = UICVehicleReports.strRptName;
 				// Formula text is a Crystal string literal in single quotes, so single quotes in
 				// user-entered names are doubled. A site called Bay's End becomes 'Site Bay''s
 				// End' and prints as Bay's End. A null site name or type throws at Replace and
