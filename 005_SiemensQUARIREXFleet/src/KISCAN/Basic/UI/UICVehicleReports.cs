@@ -1565,9 +1565,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 try
                 {
                     m_strDateFrom = m_txtFromDate.Text;
-                    // The From text is parsed with Convert.ToDateTime, in the current culture,
-                    // while the To date goes through CommonFunctions.StringToDate.
-                    System.DateTime fromDate = System.Convert.ToDateTime(m_strDateFrom);
+                    // The From text is parsed through CommonFunctions.StringToDate, like the To
+                    // date.
+                    System.DateTime fromDate = CommonFunctions.StringToDate(m_strDateFrom);
 
                     dtToDate = dt.GetDate(CommonFunctions.GetCurrentDateFormat());
                     if (dtToDate !="" )
