@@ -1743,6 +1743,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 m_iChartCodeOffending = 0;
                 m_iChartExistingOne = 0;
                 m_iChartExistingTwo = 0;
+                m_dtExistingTwoStart = new DateTime();
+                m_dtExistingTwoEnd = new DateTime();
+                m_iChartExistingTwoStTm = 0;
+                m_iChartExistingTwoEdTm = 0;
+                m_iChartExistingTwoActType = 0;
                 m_iDownloadID = 0;
                 m_strCurrentSource = null;
                 m_strSelDatastream = null;
