@@ -575,7 +575,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						txtDatabase.Visible=false;
 						cboDBName.Visible=true;
 						cboDBName.Enabled=true;
-						cboDBName.Text=txtDatabase.Text;
+						cboDBName.Text=cboDBName.Items[0].ToString();
 					}
 				}
 				if(m_appWindow.Globals.CurrentOperation=="DoubleClick")
