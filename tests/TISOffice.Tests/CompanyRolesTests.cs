@@ -125,6 +125,27 @@ public class CompanyRolesTests
 	}
 
 	[Fact]
+	public void CompanyUtilitiesShowACompanyStoredWithoutTimeZone()
+	{
+		object zone = null;
+		List<string> messages = PageKit.Run(() =>
+		{
+			PageKit.Query("UPDATE KT_ACCOUNT SET KF_TIMEZONE = '' WHERE KF_COMPANY_CODE = 'TIS'", true);
+			PageKit.Open("CompanyUtilities");
+			zone = PageKit.Find<ComboBox>("cboTimeZone").SelectedValue;
+		});
+		try
+		{
+			Assert.Empty(messages);
+			Assert.Equal("GMTStandardTime", Convert.ToString(zone).Trim());
+		}
+		finally
+		{
+			PageKit.Query("UPDATE KT_ACCOUNT SET KF_TIMEZONE = 'GMTStandardTime' WHERE KF_COMPANY_CODE = 'TIS'", true);
+		}
+	}
+
+	[Fact]
 	public void ModifyFromTheListSavesAndAStaleTimeStampIsRefused()
 	{
 		List<string> messages = PageKit.Run(() =>

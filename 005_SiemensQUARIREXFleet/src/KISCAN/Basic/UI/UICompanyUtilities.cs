@@ -257,7 +257,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							m_strCountryCode = cboCountry.SelectedValue.ToString();
 						}
 
-						if(objCompanyInfo.Tables[0].Rows[iIndex]["KF_TIMEZONE"] != System.DBNull.Value ||
+						if(objCompanyInfo.Tables[0].Rows[iIndex]["KF_TIMEZONE"] != System.DBNull.Value &&
 							 Convert.ToString(objCompanyInfo.Tables[0].Rows[iIndex]["KF_TIMEZONE"]) != "")
 						{							
 							cboTimeZone.SelectedValue = Convert.ToString(objCompanyInfo.Tables[0].Rows[iIndex]["KF_TIMEZONE"]).Trim();
