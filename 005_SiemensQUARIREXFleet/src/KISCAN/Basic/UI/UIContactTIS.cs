@@ -98,6 +98,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		/// <param name="objRetVal">TIS Operation performed by BOTISInterface object.</param>
 		public void EndOfTISOperation(object objRetVal)
 		{
+			if (progressBar1.InvokeRequired)
+			{
+				progressBar1.Invoke(new TISDelegate(EndOfTISOperation), new object[] { objRetVal });
+				return;
+			}
 			// The handler runs under the same static lock as cmdCancel_Click, so a cancel and a
 			// completion cannot both update TISOperationInProgess at the same time.
 			lock(m_Mutex)
@@ -113,6 +118,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					// "ContactTIS.<TISOpr>Success" or "ContactTIS.<TISOpr>Failure". Every TISOpr
 					// value passed back therefore needs both resource entries.
 					if ((m_boTIS != null) && (m_boTIS.RetVal == 0)) MessageBox.Show(ResourceHandler.GetValue("ContactTIS." + (TISOpr) objRetVal + "Success", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture), MessageBoxButtons.OK ,MessageBoxIcon.Information);
+
+					else if (m_boTIS == null) MessageBox.Show(ResourceHandler.GetValue("ContactTIS." + (TISOpr) objRetVal + "Failure", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture), MessageBoxButtons.OK ,MessageBoxIcon.Error);
 
 					else if (m_boTIS.RetVal == -16)
 					{
@@ -518,8 +525,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			cmdTransfer.Enabled = false;
 			cmdCreate.Enabled = false;
 
-			// This turns off the framework-wide cross-thread check, so that EndOfTISOperation can
-			// update controls from the BOTISInterface callback thread.
+			// This turns off the framework-wide cross-thread check. EndOfTISOperation itself
+			// moves its control updates onto the UI thread.
 			Control.CheckForIllegalCrossThreadCalls = false;
 		}
 		
@@ -792,10 +799,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		private void lvwDriverList_ColumnClicked(object sender, ColumnClickEventArgs e)
 		{
 			// as Column 4 Stores Date 
-			if(e.Column == 4 || e.Column == 6 )
+			if(e.Column == 4 || e.Column == 5 || e.Column == 7 )
 			{
-				// Columns 4 and 6 are compared as dates. Column 6 holds the log file name, so it
-				// gets the date comparer too.
+				// Columns 4, 5 and 7 hold dates and are compared as dates.
 				m_DriverListColumnSorter.DataType = typeof(System.DateTime);
 			}
 			else
@@ -1201,8 +1207,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     if (Globals.GetInstance().TISOperationInProgess)
                     {
                         m_boTIS.Stop();
-                        MessageBox.Show(ResourceHandler.GetValue("ContactTIS.OprCancelled", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        // Cleared before the message, whose loop can run a completion that arrives meanwhile.
                         Globals.GetInstance().TISOperationInProgess = false;
+                        MessageBox.Show(ResourceHandler.GetValue("ContactTIS.OprCancelled", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     else
                     {
