@@ -516,20 +516,17 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					// and the outer catch shows the load failure message.
 					ArrayList arrayList = (ArrayList)HtGlobal["ServiceId"];
 					
-					// The array is sized to all service IDs, but only entries with a resource text
-					// are filled. Combo positions therefore match array positions only while every
-					// entry up to the selected one has a text. A skipped entry shifts the combo
-					// items against the array.
+					// The array is sized to all service IDs, and each entry with a resource text
+					// is stored at the position of its combo item.
 					m_arrServiceID = new string[arrayList.Count];
 
 					for (int count = 0; count < arrayList.Count; count++)
 					{
-						// A service ID with no localized text is left out of the combo, and its
-						// array slot stays null.
+						// A service ID with no localized text is left out of the combo and the
+						// array.
 						if(ResourceHandler.GetValue("Servicetxt." + Convert.ToString(arrayList[count]), Globals.GetInstance().Culture) != "")
 						{
-							m_cboServiceID.Items.Add(ResourceHandler.GetValue("Servicetxt." + Convert.ToString(arrayList[count]), Globals.GetInstance().Culture));
-							m_arrServiceID[count] = Convert.ToString(arrayList[count]);
+							m_arrServiceID[m_cboServiceID.Items.Add(ResourceHandler.GetValue("Servicetxt." + Convert.ToString(arrayList[count]), Globals.GetInstance().Culture))] = Convert.ToString(arrayList[count]);
 						}
 					}
 					#endregion Combo Box ProductType
@@ -563,10 +560,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					m_strUser = m_txtUser.Text;
 
 					// Xml directory
-					strXmlDirectory						= (System.String)htResultTISWeb["XmlDirectory"];
-					// A DBNull value makes the earlier string cast throw, so this DBNull branch is
-					// only reached if that cast succeeds. An empty stored directory falls back to
-					// the XML folder under the install path read from the registry.
+					strXmlDirectory						= Convert.ToString(htResultTISWeb["XmlDirectory"]);
+					// A DBNull or empty stored directory falls back to the XML folder under the
+					// install path read from the registry.
 					if(htResultTISWeb["XmlDirectory"] == System.DBNull.Value || strXmlDirectory == "")
 					{
 						string strApp = RegistryHandler.ReadValueLM("TISOffice_HOME","SOFTWARE\\QUARIREX\\TISOffice\\Common");
@@ -774,8 +770,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					objTISWebSetting.PoxyPort = m_txtProxyPort.Text;
 					objTISWebSetting.PoxyUser = m_txtProxyUserName.Text;
 					objTISWebSetting.PoxyPassword = m_txtProxyPassword.Text;
-					// Throws if nothing is selected (index -1). A null slot saves a null service
-					// ID.
+					// Throws if nothing is selected (index -1).
 					objTISWebSetting.ServiceID = m_arrServiceID[m_cboServiceID.SelectedIndex];
 					objTISWebSetting.dtUrl = dtUrlDT;
 
