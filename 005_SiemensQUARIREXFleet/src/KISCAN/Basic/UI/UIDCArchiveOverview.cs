@@ -1048,7 +1048,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			// A click can arrive without a selection. The XML file is named after the display name
 			// with its extension replaced. For example, "C_1234.DDD" becomes "C_1234.xml" under
 			// the XML folder in the install path.
-			if(m_lvwDCAOverview.SelectedItems[0].Index>=0)
+			if(m_lvwDCAOverview.SelectedItems.Count>0 && m_lvwDCAOverview.SelectedItems[0].Index>=0)
 			{
 				System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
 				int nItemNo=this.m_lvwDCAOverview.SelectedItems[0].Index;

@@ -1195,6 +1195,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		{
 			// subItemSelected and subItemText are set by the mouse handlers before Click fires.
 			// Column 0, the icon, opens the file viewer. The speed-link text opens the graph.
+			// A click that leaves no item selected does nothing.
+			if(m_lvwVUAOverview.SelectedItems.Count == 0) return;
 			if(subItemSelected ==0)
 			{
 					if(!(m_lvwVUAOverview.SelectedItems[0].Index <0))
