@@ -278,10 +278,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			int iMonth = Dt.Month;
 			int iYear= Dt.Year;
 			int iNoofDays = System.DateTime.DaysInMonth(iYear,iMonth);
-			// The month window runs from the first day to the last day, both at midnight. For a
-			// February 2024 choice that is 01.02.2024 to 29.02.2024.
+			// The month window runs from midnight on the first day to the end of the last day. For
+			// a February 2024 choice that is 01.02.2024 00:00 to the end of 29.02.2024.
 			DateTime fileRecStart = new DateTime(iYear, iMonth, 1);
-			DateTime fileRecEnd = new DateTime(iYear , iMonth, iNoofDays);
+			DateTime fileRecEnd = new DateTime(iYear , iMonth, iNoofDays).AddDays(1).AddTicks(-1);
             string DDDatein="";
             string strActivityDate = "";
 
@@ -318,6 +318,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						int iColsubItem=1;
                         if(m_dsFileList.Tables[0].Rows[i].ItemArray.Length > 0)
 						{
+							if (oldCardNo != m_dsFileList.Tables[0].Rows[i][0].ToString())
+							{
+								totalRun = 0;
+								russianCardCount = 0;
+							}
 							totalRun++;
                             oldCardNo = m_dsFileList.Tables[0].Rows[i][0].ToString();
                             // This value is summed as a count, so the column is expected to hold 0
@@ -892,8 +897,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		private void m_lvwDCASummary_Click(object sender, System.EventArgs e)
 		{
 			DataSet dataSet = new DataSet();
-            // This runs outside the try, so a click with no selected item throws here instead of
-            // being logged.
+            // A click that leaves no item selected does nothing.
+            if (m_lvwDCASummary.SelectedItems.Count == 0) return;
             int iSelectedItem = m_lvwDCASummary.SelectedItems[0].Index;
 		    int count = m_lvwDCASummary.Columns.Count;
             try

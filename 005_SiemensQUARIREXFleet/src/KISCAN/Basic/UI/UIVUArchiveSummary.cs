@@ -923,8 +923,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		private void m_lvwVUASummary_Click(object sender, System.EventArgs e)
 		{
 			DataSet vehCode = new DataSet();
-			// SelectedItems[0] is read outside the try, so a click that leaves no item selected
-			// throws here.
+			// A click that leaves no item selected does nothing.
+			if (m_lvwVUASummary.SelectedItems.Count == 0) return;
 			int index = m_lvwVUASummary.SelectedItems[0].Index;
 			
 			int columns = m_lvwVUASummary.Columns.Count;
