@@ -467,12 +467,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 if (retVal == Globals.SUCCESS)
                 {
                     // Rows with no columns are skipped. Every other row becomes one list item in
-                    // table order, which the row lookup in RetriveFile depends on.
+                    // table order, and the item's Tag keeps its row index for the lookup in RetriveFile.
                     for (int counter = 0; counter < m_dsFilelist.Tables[0].Rows.Count; counter++)
                     {
                         if (m_dsFilelist.Tables[0].Rows[counter].ItemArray.Length > 0)
                         {
                             ListViewItem li = new ListViewItem();
+                            li.Tag = counter;
                             li.SubItems.Add(m_dsFilelist.Tables[0].Rows[counter]["WholeName"].ToString());
                             li.SubItems.Add(m_dsFilelist.Tables[0].Rows[counter]["KF_ORIGINAL_FILENAME"].ToString());
                             li.SubItems.Add(m_dsFilelist.Tables[0].Rows[counter]["KF_DRIVERCARD_NO"].ToString());
@@ -630,7 +631,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         {
             // Returns to the retrieval selection screen. The host panel is cleared before the new
             // screen attaches itself.
-            dvLockStatus = new DataView(m_dsFilelist.Tables[0]);
+            if (m_dsFilelist != null && m_dsFilelist.Tables.Count > 0)
+                dvLockStatus = new DataView(m_dsFilelist.Tables[0]);
 
             m_AppWindow.SelectNode("RetrievalDC");
             m_PanelContent.Controls.Clear();
@@ -710,6 +712,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                             }
                             else
                             {
+                                IsDeleteArcFile = false;
                                 RetriveFile();
                             }
                         }
@@ -797,10 +800,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         // file name. Changing m_maxWidth moves this slot and also changes where
                         // WrapWords breaks lines.
                         arrData[m_maxWidth] = li.SubItems[2].Text;                   
-                        // The source row is looked up by the item's position in the list. Items
-                        // must therefore stay in the same order as the rows of Tables[0], one item
-                        // per row, for the byte size to belong to this file.
-                        arrData[9] = m_dsFilelist.Tables[0].Rows[li.Index]["KF_FILE_SIZE"].ToString();//Used to Archive Protocol
+                        // The source row is looked up by the row index stored in the item's Tag,
+                        // so the byte size belongs to this file whatever the list order.
+                        arrData[9] = m_dsFilelist.Tables[0].Rows[(int)li.Tag]["KF_FILE_SIZE"].ToString();//Used to Archive Protocol
                         arrData[10] = "DC";
                         arrData[11] = now;
                         // This running total feeds the "KB transferred" box. It is added before

@@ -697,7 +697,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		/// </summary>
 		private void CommandBack_Clicked(object sender, System.EventArgs e)
 		{
-			dvLockStatus = new DataView(m_dsFilelist.Tables[0]);	
+			if (m_dsFilelist != null && m_dsFilelist.Tables.Count > 0)
+				dvLockStatus = new DataView(m_dsFilelist.Tables[0]);	
 			m_AppWindow.SelectNode("RetrievalVU");			
 			m_PanelContent.Controls.Clear();
 			
@@ -824,8 +825,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						if(System.Convert.ToBoolean(Globals.GetInstance().Settings["VUArchPromptForArchDelRetr"]))
 						{
 							System.Windows.Forms.DialogResult ret = System.Windows.Forms.MessageBox.Show(ResourceHandler.GetValue("RetrievalVU.Deletearchivefile",Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture), MessageBoxButtons.YesNo,MessageBoxIcon.Question);
-							// Answering No leaves IsDeleteArcFile at whatever value it already
-							// had.
 							if(ret.ToString() == DialogResult.Yes.ToString())
 							{
 								IsDeleteArcFile = true;
@@ -833,6 +832,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							}
 							else
 							{
+								IsDeleteArcFile = false;
 								RetriveFile();
 							}
 						}
