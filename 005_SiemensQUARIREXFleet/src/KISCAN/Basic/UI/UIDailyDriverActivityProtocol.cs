@@ -518,11 +518,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							// These checks read KF_CARD_STATUS before it is translated further
 							// down. They depend on still seeing the raw "NOT INSERTED" value, so
 							// card status must be translated after this block.
-							if (drActivity["KF_DRIVING_STATUS"].ToString().Trim().ToUpper(CultureInfo.InvariantCulture) == "SINGLE" && drActivity["KF_CARD_STATUS"].ToString().Trim().ToUpper(CultureInfo.InvariantCulture) == "NOT INSERTED")
+							if (drActivity["KF_DRIVING_STATUS"].ToString() == strStatusSingle && drActivity["KF_CARD_STATUS"].ToString().Trim().ToUpper(CultureInfo.InvariantCulture) == "NOT INSERTED")
 							{
 								drActivity["KF_DRIVING_STATUS"] = strKnown;
 							}
-							if (drActivity["KF_DRIVING_STATUS"].ToString().Trim().ToUpper(CultureInfo.InvariantCulture) == "DOUBLE" && drActivity["KF_CARD_STATUS"].ToString().Trim().ToUpper(CultureInfo.InvariantCulture) == "NOT INSERTED")
+							if (drActivity["KF_DRIVING_STATUS"].ToString() == strStatusDouble && drActivity["KF_CARD_STATUS"].ToString().Trim().ToUpper(CultureInfo.InvariantCulture) == "NOT INSERTED")
 							{
 								drActivity["KF_DRIVING_STATUS"] = strUnknown;
 							}
