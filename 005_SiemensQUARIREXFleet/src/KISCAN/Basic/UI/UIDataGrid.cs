@@ -23,7 +23,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // Reporting Delete as handled keeps it from acting as a dialog key.
                 return true;
             }
-            return false;
+            return base.ProcessDialogKey(keyData);
         }
 
         public override bool PreProcessMessage(ref Message msg)
@@ -31,7 +31,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             // Masking with KeyCode drops modifier bits, so Shift+Delete and Ctrl+Delete are
             // swallowed too.
             Keys keyCode = (Keys)(int)msg.WParam & Keys.KeyCode; 
-            if (keyCode == Keys.Delete)
+            if (msg.Msg == 0x0100 && keyCode == Keys.Delete)
             {                
                 // Returning true marks the message handled, so the grid never sees Delete and no
                 // row is removed.
