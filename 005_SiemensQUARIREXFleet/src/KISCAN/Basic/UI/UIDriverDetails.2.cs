@@ -773,7 +773,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 }
 
                 //Set the Assigned Site to Current Site
-                cboAssignedSite.Text = cboSite.Text;
+                cboAssignedSite.Text = m_strSiteID;
                 // 
                 // lblComments
                 // 
