@@ -345,11 +345,12 @@ using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 				// already known to be above 0.
 				if (m_iCurRec == -1){m_iCurRec = 0;}
 				m_DBMaster.CheckDriverChart(appWindow.Globals.DriverCode,ref dsChartDates);
-				// An empty stored start or finish date skips the check entirely and returns 0.
+				// An empty stored start date skips the check entirely and returns 0; an empty
+				// stored finish date skips only the leaving-date check.
 				if (m_dsDriverDetails.Tables["KT_DRIVER"].Rows[m_iCurRec]["StartDate"].ToString() == "") return 0;
-				if (m_dsDriverDetails.Tables["KT_DRIVER"].Rows[m_iCurRec]["FinishDate"].ToString() == "") return 0;
+				bool bHasFinishDate = m_dsDriverDetails.Tables["KT_DRIVER"].Rows[m_iCurRec]["FinishDate"].ToString() != "";
 				DateTime dtStartDate = Convert.ToDateTime(m_dsDriverDetails.Tables["KT_DRIVER"].Rows[m_iCurRec]["StartDate"].ToString());
-				DateTime dtFinishDate = Convert.ToDateTime(m_dsDriverDetails.Tables["KT_DRIVER"].Rows[m_iCurRec]["FinishDate"].ToString());
+				DateTime dtFinishDate = bHasFinishDate ? Convert.ToDateTime(m_dsDriverDetails.Tables["KT_DRIVER"].Rows[m_iCurRec]["FinishDate"].ToString()) : DateTime.MaxValue;
 				// Only a hire date moved later can strand charts. Example: stored start 1 Jan, new
 				// hire 1 Mar, a chart starting 1 Feb gives -1.
 				if(m_dtHiringDate.CompareTo(dtStartDate) > 0)
@@ -372,7 +373,7 @@ using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 				}
 				// The same test mirrored for the leaving date: only moving it earlier than the
 				// stored finish date can leave charts outside the employment period.
-				if (m_dtLeavingDate.CompareTo(dtFinishDate) < 0 )
+				if (bHasFinishDate && m_dtLeavingDate.CompareTo(dtFinishDate) < 0 )
 				{
 					if (dsChartDates.Tables["KT_DRIVER_CHART"].Rows.Count > 0)
 					{
