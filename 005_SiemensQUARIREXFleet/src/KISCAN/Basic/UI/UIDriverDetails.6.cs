@@ -75,10 +75,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 m_strState = cboState.Text.Trim();
                 m_strDate = txtDate.Text.Trim();
                 m_strAuthority = txtAuthority.Text.Trim();
-                // SelectedValue is read through ToString, so a language combo with no selection
-                // makes this throw and the catch below shows the common error; the fields already
-                // assigned stay copied, but m_bDirty is not reset.
-                m_strPreferedLng = cboPreferedLng.SelectedValue.ToString();
+                // With no language selected SelectedValue is null, and an empty string is kept.
+                m_strPreferedLng = cboPreferedLng.SelectedValue == null ? "" : cboPreferedLng.SelectedValue.ToString();
                 // The check box state is stored as "1" or "0" text, which is the form
                 // LoadScreenValues converts back through Convert.ToInt32 and Convert.ToBoolean.
                 m_strDownloadMassMemory = Convert.ToInt32(chkDownloadMassMemory.Checked).ToString();

@@ -37,10 +37,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 m_strHiringDate = txtHiringDate.Text.Trim();
                 m_strLeavingDate = txtLeavingDate.Text.Trim();
                 m_strTransportType = cboTransportType.Text.Trim();
-                // SelectedValue is read without a null check, so with no language selected this
-                // throws and the catch shows the common error, leaving the snapshot fields after
-                // this point from the previous driver.
-                m_strPreferedLng = cboPreferedLng.SelectedValue.ToString();
+                // With no language selected SelectedValue is null, and the snapshot holds an
+                // empty string as for a new driver.
+                m_strPreferedLng = cboPreferedLng.SelectedValue == null ? "" : cboPreferedLng.SelectedValue.ToString();
                 // Check states are stored as "1" or "0" so they compare as strings with the other
                 // snapshot values.
                 m_strDownloadMassMemory = Convert.ToInt32(chkDownloadMassMemory.Checked).ToString();
