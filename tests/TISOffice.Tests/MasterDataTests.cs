@@ -269,4 +269,33 @@ public class MasterDataTests
 			PageKit.Query("DELETE FROM KT_CONFIGURATION_GROUP WHERE KF_GROUP_CODE IN ('MDDriverGroup', 'MDVehicleGroup')", false);
 		}
 	}
+
+	[Fact]
+	public void BackWithASaveThatFailsKeepsAGroupOpen()
+	{
+		try
+		{
+			PageKit.Run(() =>
+			{
+				PageKit.Reply = text => "Yes";
+				foreach (string menu in new[] { "DriverGroup", "VehicleGroup" })
+				{
+					PageKit.Open(menu);
+					PageKit.Click("cmdAdd");
+					PageKit.Set("txtCode", "MB" + menu);
+					PageKit.Set("txtDesc", menu);
+					PageKit.Click("cmdSave");
+					PageKit.Click("cmdModify");
+					PageKit.Set("txtDesc", "");
+					// The save that Back asks for is refused (no description), so the edits stay shown.
+					PageKit.Click("cmdBack");
+					Assert.Equal("MB" + menu, PageKit.Find("txtCode").Text);
+				}
+			});
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_CONFIGURATION_GROUP WHERE KF_GROUP_CODE IN ('MBDriverGroup', 'MBVehicleGroup')", false);
+		}
+	}
 }

@@ -100,8 +100,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             // The navigation panel calls ReceiveCallback before it leaves this screen. Returning
             // cmdSave asks it to save first; returning null lets it go on without saving.
             inAppWindow.CallbackListener = new CallbackDelegate(ReceiveCallback);
-            // ResultedCallback reports m_bResult, which is set to true after a save succeeds. No
-            // shown code sets it back to false.
+            // ResultedCallback reports m_bResult, which is set to true after a save succeeds. Each
+            // save attempt sets it back to false first.
             inAppWindow.ResultListener = new ResultDelegate(ResultedCallback);
             m_DrvGrpDetailsBO = new BOMasterData();
             m_dsDrvGrpDetails = new DataSet();
@@ -1449,6 +1449,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             try
             {
                 Logger.GetInstance().Log("Save button clicked", "CmdSaveClicked", "UIDriverGroupDetails");
+                m_bSaveSuccess = false;
+                m_bResult = false;
                 if (txtCode.Text.Trim() == "")
                 {
                     m_iSaveNow = 0;

@@ -915,8 +915,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		#endregion
 		#region ResultedCallback
 		/// <summary>
-		/// Returns whether a save succeeded on this screen. The flag is set to true on save and
-		/// never set back to false here.
+		/// Returns whether the last save succeeded on this screen. Each save attempt sets the flag
+		/// back to false first.
 		/// </summary>
 		public object ResultedCallback(object objRetVal)
 		{
@@ -1541,6 +1541,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			try
 			{
 				Logger.GetInstance().Log("Save button clicked","CmdSaveClicked","UIVehicleGroupDetails");
+				m_bSaveSuccess = false;
+				m_bResult = false;
 				
 				// Validation order: code first, then description, then a duplicate check on the
 				// code. Each failure clears m_iSaveNow, focuses the field and leaves without
