@@ -399,6 +399,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
                                     }
                                 } else {
                                     Logger.GetInstance().Log("Error: ", "m_cmdPrint_Click", "UIDriverListReport");
+                                    MessageBox.Show(ResourceHandler.GetValue("Reports.Error", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                    return;
                                 }
 
                                 // A comma is written only when the next slot is filled. Because
@@ -432,13 +434,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI {
                                         }
                                         // Drivers without a covering, unmodified row are gathered
                                         // from the front into strDriverNumber. hrs counts them.
-                                        if (checkFlag == false) {
+                                        if (checkFlag == false && strDrivNum[i] != null) {
                                             strDriverNumber[hrs] = strDrivNum[i];
                                             hrs++;
                                         }
                                     }
                                 } else {
                                     Logger.GetInstance().Log("New Driver List not filled", "m_cmdPrint_Click", "UIDriverListReport.cs");
+                                    MessageBox.Show(ResourceHandler.GetValue("Reports.Error", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                    return;
                                 }
                                 // When hrs is 0, every driver already has a valid analysis, so the
                                 // report is opened at once in the else branch without queuing
