@@ -967,8 +967,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         {
             #region - RC Changes -
             // Changes are found by comparing shown texts with the snapshots taken at load or after
-            // a save. Password fields are not compared here and only set the flag through
-            // m_bDirty.
+            // a save. Password field values are compared with their snapshots as well.
             if (m_strCurrencyUnit != m_cboCurrencyUnit.Text)
                 m_bDirty = true;
             if (m_strNumOfCharts != m_cboNumberOfDecimal.Text)
@@ -982,6 +981,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             if (m_strVolume != m_cboVolume.Text)
                 m_bDirty = true;
             if (m_strConsumption != m_cboConsumption.Text)
+                m_bDirty = true;
+            if (m_strMaxLength != m_numMaxLength.Value.ToString())
+                m_bDirty = true;
+            if (m_strValDays != m_numValDays.Value.ToString())
                 m_bDirty = true;
             #endregion - RC Changes -
 
