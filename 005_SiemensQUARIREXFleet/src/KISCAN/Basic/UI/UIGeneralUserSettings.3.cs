@@ -458,7 +458,7 @@ public partial class UIGeneralUserSettings
                     m_chkAutoSave.Checked = bAutoSave;
                     m_bAutoSave = m_chkAutoSave.Checked;
                     // DirDriverReport
-                    strRM7 = (string)htUser["DirDriverReport"];
+                    strRM7 = htUser["DirDriverReport"] as string;
                     // A DBNull value or an empty string falls back to the install folder read from
                     // the registry, plus "\Export".
                     if (htUser["DirDriverReport"] == DBNull.Value || strRM7 == "")
@@ -475,7 +475,7 @@ public partial class UIGeneralUserSettings
                         m_strDirDriverReport = m_txtDirectorydriverReports.Text;
                     }
                     // DirVehicleReport
-                    strRM8 = (string)htUser["DirVehicleReport"];
+                    strRM8 = htUser["DirVehicleReport"] as string;
                     if (htUser["DirVehicleReport"] == DBNull.Value || strRM8 == "")
                     {
                         string strDirReport = RegistryHandler.ReadValueLM("TISOffice_HOME", "SOFTWARE\\QUARIREX\\TISOffice\\Common");
@@ -490,7 +490,7 @@ public partial class UIGeneralUserSettings
                         m_strDirVehicleReport = m_txtDirectoryVehicleReports.Text;
                     }
                     // DirSecurityReport
-                    strRM9 = (string)htUser["DirSecurityReport"];
+                    strRM9 = htUser["DirSecurityReport"] as string;
                     if (htUser["DirSecurityReport"] == DBNull.Value || strRM9 == "")
                     {
                         string strDirReport = RegistryHandler.ReadValueLM("TISOffice_HOME", "SOFTWARE\\QUARIREX\\TISOffice\\Common");
@@ -505,7 +505,7 @@ public partial class UIGeneralUserSettings
                         m_strDirSecurityReport = m_txtDirectorySecurityReports.Text;
                     }
                     // DirArchiveReport
-                    strRM10 = (string)htUser["DirArchiveReport"];
+                    strRM10 = Convert.ToString(htUser["DirArchiveReport"]);
                     // Only this folder value is trimmed before the check, so here a value made
                     // only of spaces also falls back. The else branch stores the untrimmed value
                     // again.
@@ -524,7 +524,7 @@ public partial class UIGeneralUserSettings
                         m_strDirArchiveReport = m_txtDirectoryArchiveReports.Text;
                     }
                     // DirMasterDataExport
-                    strRM11 = (string)htUser["DirMasterDataExport"];
+                    strRM11 = htUser["DirMasterDataExport"] as string;
                     if (htUser["DirMasterDataExport"] == DBNull.Value || strRM11 == "")
                     {
                         String strDirReport = RegistryHandler.ReadValueLM("TISOffice_HOME", "SOFTWARE\\QUARIREX\\TISOffice\\Common");
@@ -539,7 +539,7 @@ public partial class UIGeneralUserSettings
                         m_strDirMasterDataExport = m_txtDirectoryExport.Text;
                     }
                     // DirMasterDataImport
-                    strRM12 = (string)htUser["DirMasterDataImport"];
+                    strRM12 = htUser["DirMasterDataImport"] as string;
                     if (htUser["DirMasterDataImport"] == DBNull.Value || strRM12 == "")
                     {
                         String strDirReport = RegistryHandler.ReadValueLM("TISOffice_HOME", "SOFTWARE\\QUARIREX\\TISOffice\\Common");
