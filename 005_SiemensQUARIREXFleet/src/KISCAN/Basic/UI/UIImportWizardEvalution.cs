@@ -1804,13 +1804,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     }
                     else if (m_strCurrentFileType == "SV")
                     {
-                        // For SV, subitem 8 (the English status) is used for the return value, the
-                        // status and the file type alike.
+                        // For SV, subitem 8 (the English status) is used for the return value and
+                        // the status; the file type comes from subitem 7 (the file format).
                         strReturnVal = lvselectedList.SubItems[8].Text;
                         nDownoadID = Convert.ToInt32(lvselectedList.SubItems[5].Text);
                         nUpdateDate = System.Convert.ToDateTime(lvselectedList.SubItems[6].Text);
                         strParseStatus = lvselectedList.SubItems[8].Text;
-                        strFileType = Convert.ToString(lvselectedList.SubItems[8].Text);
+                        strFileType = Convert.ToString(lvselectedList.SubItems[7].Text);
                     }
                     // An in-process file may be deleted only while the evaluation service reports
                     // stopped (status other than 1). If it is running, the method returns at once:
