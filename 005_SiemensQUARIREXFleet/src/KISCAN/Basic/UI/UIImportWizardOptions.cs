@@ -1365,7 +1365,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 m_ProcessNewSV = this.m_chkProcessNewSV.Checked;
                 m_PromptUnknownDriSV = this.m_optSVPrompUnknowDri.Checked;
                 m_IgnoreDriSV = this.m_optSVIgnoreUnknownDri.Checked;
-                m_includesuccessSV = this.m_chkProcessNewSV.Checked;
+                m_includesuccessSV = this.m_chkSVIncludeSuccess.Checked;
 
                 m_AddUnknownDriDC = m_chkAddUnDriver.Checked;
                 m_AddUnknownVehDC = m_optAddUnVehicle.Checked;
@@ -1704,7 +1704,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                             m_ProcessNewSV = this.m_chkProcessNewSV.Checked;
                             m_PromptUnknownDriSV = this.m_optSVPrompUnknowDri.Checked;
                             m_IgnoreDriSV = this.m_optSVIgnoreUnknownDri.Checked;
-                            m_includesuccessSV = this.m_chkProcessNewSV.Checked;
+                            m_includesuccessSV = this.m_chkSVIncludeSuccess.Checked;
 
                             m_AddUnknownDriDC = m_chkAddUnDriver.Checked;
                             m_AddUnknownVehDC = m_optAddUnVehicle.Checked;
@@ -1868,7 +1868,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                             m_ProcessNewSV = this.m_chkProcessNewSV.Checked;
                             m_PromptUnknownDriSV = this.m_optSVPrompUnknowDri.Checked;
                             m_IgnoreDriSV = this.m_optSVIgnoreUnknownDri.Checked;
-                            m_includesuccessSV = this.m_chkProcessNewSV.Checked;
+                            m_includesuccessSV = this.m_chkSVIncludeSuccess.Checked;
 
                             m_AddUnknownDriDC = this.m_chkAddUnDriver.Checked;
                             m_AddUnknownVehDC = this.m_optAddUnVehicle.Checked;
@@ -2011,7 +2011,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         m_ProcessNewSV = this.m_chkProcessNewSV.Checked;
                         m_PromptUnknownDriSV = this.m_optSVPrompUnknowDri.Checked;
                         m_IgnoreDriSV = this.m_optSVIgnoreUnknownDri.Checked;
-                        m_includesuccessSV = this.m_chkProcessNewSV.Checked;
+                        m_includesuccessSV = this.m_chkSVIncludeSuccess.Checked;
                         m_AddUnknownDriDC = this.m_chkAddUnDriver.Checked;
                         m_AddUnknownVehDC = this.m_optAddUnVehicle.Checked;
                         m_AddUnknownVehVU = this.m_chkAddUnVehicle.Checked;
@@ -2196,7 +2196,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                          m_ProcessNewSV = this.m_chkProcessNewSV.Checked;
                          m_PromptUnknownDriSV = this.m_optSVPrompUnknowDri.Checked;
                          m_IgnoreDriSV = this.m_optSVIgnoreUnknownDri.Checked;
-                         m_includesuccessSV = this.m_chkProcessNewSV.Checked;
+                         m_includesuccessSV = this.m_chkSVIncludeSuccess.Checked;
 
                          m_AddUnknownDriDC = this.m_chkAddUnDriver.Checked;
                          m_AddUnknownVehDC = this.m_optAddUnVehicle.Checked;
@@ -2354,7 +2354,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     m_ProcessNewSV = this.m_chkProcessNewSV.Checked;
                     m_PromptUnknownDriSV = this.m_optSVPrompUnknowDri.Checked;
                     m_IgnoreDriSV = this.m_optSVIgnoreUnknownDri.Checked;
-                    m_includesuccessSV = this.m_chkProcessNewSV.Checked;
+                    m_includesuccessSV = this.m_chkSVIncludeSuccess.Checked;
                     m_AddUnknownDriDC = this.m_chkAddUnDriver.Checked;
                     m_AddUnknownVehDC = this.m_optAddUnVehicle.Checked;
                     m_AddUnknownVehVU = this.m_chkAddUnVehicle.Checked;
@@ -2427,7 +2427,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             if (this.m_ProcessNewSV != this.m_chkProcessNewSV.Checked) { m_bDirty = true; }
             if (this.m_PromptUnknownDriSV != this.m_optSVPrompUnknowDri.Checked) { m_bDirty = true; }
             if (this.m_IgnoreDriSV != this.m_optSVIgnoreUnknownDri.Checked) { m_bDirty = true; }
-            if (this.m_includesuccessSV != this.m_chkProcessNewSV.Checked) { m_bDirty = true; }
+            if (this.m_includesuccessSV != this.m_chkSVIncludeSuccess.Checked) { m_bDirty = true; }
 
             if (this.m_AddUnknownDriDC != this.m_chkAddUnDriver.Checked) { m_bDirty = true; }
             if (this.m_AddUnknownVehDC != this.m_optAddUnVehicle.Checked) { m_bDirty = true; }
