@@ -74,9 +74,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 m_AppWindow.EnableMenu(false);
             }
 
-			// Throws FormatException for an empty or non-numeric value and OverflowException past
-			// Int32 range. The value "0" parses to 0, so no module buttons are built, only Return.
-			m_intModule = Convert.ToInt32(strAppModules);
+			// An empty, non-numeric or out-of-range value is taken as 0.
+			// The value "0" parses to 0, so no module buttons are built, only Return.
+			if (!int.TryParse(strAppModules, out m_intModule))
+			{
+				m_intModule = 0;
+			}
 			
             // Add an option to return to the previous screen
             const int optionSpacing = 120;
