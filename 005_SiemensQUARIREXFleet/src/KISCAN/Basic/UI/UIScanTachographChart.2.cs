@@ -36,7 +36,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				// index into its tab position. If the chart has no tab, pos is -1 and
 				// SelectedIndex is set to -1.
 				pos = FindPosition(iCurrentIndex,iNoOfCharts);
-				iCurrentIndex = pos;
 				tabChart.SelectedIndex = pos;								
 				iCnt=0;
 			}
@@ -45,7 +44,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{          
 				iCnt++;
 				pos = FindPosition(iCurrentIndex,iNoOfCharts);
-				iCurrentIndex = pos;
 				tabChart.SelectedIndex = pos;
 				iCnt=0;				
 			}
@@ -54,7 +52,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{ 			
 				iCnt++;                 
 				pos = FindPosition(iCurrentIndex,iNoOfCharts);
-				iCurrentIndex = pos;
 				tabChart.SelectedIndex = pos;								
 				iCnt=0;
 			}
@@ -63,7 +60,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{ 			
 				iCnt++;                 
 				pos = FindPosition(iCurrentIndex,iNoOfCharts);
-				iCurrentIndex = pos;
 				tabChart.SelectedIndex = pos;								
 				iCnt=0;
 			}
@@ -72,7 +68,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{ 			
 				iCnt++;                 
 				pos = FindPosition(iCurrentIndex,iNoOfCharts);
-				iCurrentIndex = pos;
 				tabChart.SelectedIndex = pos;								
 				iCnt=0;
 			}
@@ -81,7 +76,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{ 			
 				iCnt++;                 
 				pos = FindPosition(iCurrentIndex,iNoOfCharts);
-				iCurrentIndex = pos;
 				tabChart.SelectedIndex = pos;								
 				iCnt=0;
 			}
