@@ -542,7 +542,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 iCnt++;
                 // Setting SelectedIndex re-enters this handler. iCnt is raised to 2 first so that
                 // nested call takes the reset branch instead of this one.
-                tabChart.SelectedIndex = iCurrentIndex;
+                tabChart.SelectedIndex = GetTabPosition(iCurrentIndex);
                 iCurrentIndex = iChartSelection;
                 iChartSelection = m_ChartTabIndex[tabChart.SelectedIndex];
             }
@@ -596,6 +596,19 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 else
                     Image6Select();
             }
+        }
+
+        /// <summary>
+        /// Returns the tab position that shows the given chart index.
+        /// </summary>
+        private int GetTabPosition(int chartIndex)
+        {
+            for (int i = 0; i < tabChart.TabCount; i++)
+            {
+                if (m_ChartTabIndex[i] == chartIndex)
+                    return i;
+            }
+            return chartIndex;
         }
 
         /// <summary>
