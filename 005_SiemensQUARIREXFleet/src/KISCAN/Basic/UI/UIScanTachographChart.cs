@@ -612,9 +612,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 iIndexArr[iTemp] = m_ChartTabIndex[iTemp];
             }
             // An iChartShow of 1 to 6 adds chart iChartShow-1 in its sorted place, so the array
-            // grows by one. A larger value removes the chart numbered iChartShow-7, and the array
-            // keeps its old length.
-            if (iChartShow <= Int32.Parse("0006"))
+            // grows by one unless that chart is already shown. A larger value removes the chart
+            // numbered iChartShow-7, and the array keeps its old length.
+            bool bAlreadyShown = Array.IndexOf(iIndexArr, iChartShow - Int32.Parse("0001")) >= Int32.Parse("0000");
+            if (iChartShow <= Int32.Parse("0006") && !bAlreadyShown)
             {
                 m_ChartTabIndex = new int[iNoOfCharts + Int32.Parse("0001")];
             }
@@ -626,7 +627,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // before the first old value it is smaller than, or at the end. Example: tabs
                 // {0,2} with iChartShow 2 gives {0,1,2}. A value already present (iChartShow 3
                 // with {0,2}) matches none of the conditions and is not inserted.
-                for (pos = Int32.Parse("0000"); pos < (iNoOfCharts + Int32.Parse("0001")); pos++)
+                for (pos = Int32.Parse("0000"); pos < (iNoOfCharts + (bAlreadyShown ? Int32.Parse("0000") : Int32.Parse("0001"))); pos++)
                 {
                     if (index == Int32.Parse("0000"))
                     {
