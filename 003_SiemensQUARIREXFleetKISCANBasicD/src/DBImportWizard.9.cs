@@ -224,13 +224,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer {
 
                     if (iStartVal < 0) {
                         iStartVal = iStartVal + 1440;
-                        dtStartDate = dtStartDate.Add( new TimeSpan(0,iShiftDuration,0));
                     } else if (iStartVal > 1439) {
                         iStartVal = iStartVal - 1440;
-                        dtStartDate = dtStartDate.Add(new TimeSpan(0, iShiftDuration, 0));
-                    } else {
-                        dtStartDate = dtStartDate.Add(new TimeSpan(0, iShiftDuration, 0));
                     }
+                    dtStartDate = dtStartDate.Add(new TimeSpan(0, iShiftDuration, 0));
 
                     dsChart.Tables["KT_CHART_FAULTS"].Rows[iRow]["KF_EVENT_START_TM"] = iStartVal;
                     dsChart.Tables["KT_CHART_FAULTS"].Rows[iRow]["KF_EVENT_START_DT"] = dtStartDate;
@@ -240,13 +237,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer {
                     iStartVal = iStartVal + iShiftDuration;
                     if (iStartVal < 0) {
                         iStartVal = iStartVal + 1440;
-                        dtStartDate = dtStartDate.Add(new TimeSpan(0, iShiftDuration, 0));
                     } else if (iStartVal > 1439) {
                         iStartVal = iStartVal - 1440;
-                        dtStartDate = dtStartDate.Add(new TimeSpan(0, iShiftDuration, 0));
-                    } else {
-                        dtStartDate = dtStartDate.Add(new TimeSpan(0, iShiftDuration, 0));
                     }
+                    dtStartDate = dtStartDate.Add(new TimeSpan(0, iShiftDuration, 0));
                     dsChart.Tables["KT_CHART_FAULTS"].Rows[iRow]["KF_EVENT_END_TM"] = iStartVal;
                     dsChart.Tables["KT_CHART_FAULTS"].Rows[iRow]["KF_EVENT_END_DT"] = dtStartDate;
                 }
