@@ -168,6 +168,21 @@ public class SettingsPagesTests
 		});
 	}
 
+	/// <summary>A threshold refused as out of range is still an unsaved change when the user leaves the page.</summary>
+	[Fact]
+	public void ScannerSettingsAskOnLeavingAfterARefusedThreshold()
+	{
+		List<string> messages = Run(() =>
+		{
+			PageKit.Open("ScannerSetting");
+			PageKit.Set("m_txtThreshold", "300");
+			PageKit.Click("m_cmdOk");
+			PageKit.Reply = text => "No";
+			PageKit.Open("Drivers");
+		});
+		Assert.Equal(new[] { ResourceHandler.GetValue("Setting.ThreshError", "en-GB"), ResourceHandler.GetValue("Common.CallBackSave", "en-GB") }, messages);
+	}
+
 	[Fact]
 	public void ContactTISWebSettingsSaveAndReopen()
 	{

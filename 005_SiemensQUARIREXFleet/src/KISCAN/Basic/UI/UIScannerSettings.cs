@@ -332,10 +332,22 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				}
 				else 
 				{
-                    // m_iThreshold is overwritten before the range check. After a rejected value,
-                    // ReceiveCallback compares against this rejected number and not the stored
-                    // one.
-                    m_iThreshold = Convert.ToInt32(m_txtThreshold.Text);
+                    // The fields are updated only after the range check passes, so after a
+                    // rejected value ReceiveCallback still compares against the stored values.
+                    int iThreshold = Convert.ToInt32(m_txtThreshold.Text);
+
+					if (iThreshold >256 || iThreshold <1)
+					{
+                        // An out-of-range threshold is rejected without writing anything. The
+                        // dirty flag is cleared anyway, so an unchanged page still compares
+                        // against the old m_iThreshold in ReceiveCallback.
+                        m_bDirty = false;
+						MessageBox.Show(ResourceHandler.GetValue("Setting.ThreshError", Globals.GetInstance().Culture) ,ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture),MessageBoxButtons.OK ,MessageBoxIcon.Error);	
+						m_txtThreshold.Focus();
+					}
+					else
+					{
+                        m_iThreshold = iThreshold;
 					if(m_optToptoBottom.Checked)
 						m_cScanDirection = 'Y';
 					if(m_optBottomtoTop.Checked)
@@ -348,27 +360,17 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						m_cUseBitmap = 'Y';
 					else
 						m_cUseBitmap = 'N';
-
-					if (m_iThreshold >256 || m_iThreshold <1)
-					{
-                        // An out-of-range threshold is rejected without writing anything. The
-                        // dirty flag is cleared anyway, so an unchanged page still compares
-                        // against the old m_iThreshold in ReceiveCallback.
+                        // The dirty flag is cleared before the registry writes. If a write
+                        // fails, the catch sets the dirty flag again. The result is set only
+                        // after all writes succeed.
                         m_bDirty = false;
-						MessageBox.Show(ResourceHandler.GetValue("Setting.ThreshError", Globals.GetInstance().Culture) ,ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture),MessageBoxButtons.OK ,MessageBoxIcon.Error);	
-						m_txtThreshold.Focus();
-					}
-					else
-					{
-                        // The dirty flag and the result are set before the registry writes. If a
-                        // write throws, the catch sets the dirty flag again, but m_bResult stays
-                        // true.
-                        m_bDirty = false;
+						int iRet = RegistryHandler.WriteValueLM("ScanDirection",Convert.ToString(m_cScanDirection), "SOFTWARE\\QUARIREX\\TISOffice\\Scanner");
+						iRet |= RegistryHandler.WriteValueLM("MemoryTransfer",Convert.ToString(m_cMemoryTransfer), "SOFTWARE\\QUARIREX\\TISOffice\\Scanner");
+						iRet |= RegistryHandler.WriteValueLM("UseBitmap",Convert.ToString(m_cUseBitmap), "SOFTWARE\\QUARIREX\\TISOffice\\Scanner");
+						iRet |= RegistryHandler.WriteValueLM("Threshold",Convert.ToString(m_iThreshold), "SOFTWARE\\QUARIREX\\TISOffice\\Scanner");
+						if (iRet != 0)
+							throw new Exception("Registry write failed");
                         m_bResult = true;
-						RegistryHandler.WriteValueLM("ScanDirection",Convert.ToString(m_cScanDirection), "SOFTWARE\\QUARIREX\\TISOffice\\Scanner");
-						RegistryHandler.WriteValueLM("MemoryTransfer",Convert.ToString(m_cMemoryTransfer), "SOFTWARE\\QUARIREX\\TISOffice\\Scanner");
-						RegistryHandler.WriteValueLM("UseBitmap",Convert.ToString(m_cUseBitmap), "SOFTWARE\\QUARIREX\\TISOffice\\Scanner");
-						RegistryHandler.WriteValueLM("Threshold",Convert.ToString(m_iThreshold), "SOFTWARE\\QUARIREX\\TISOffice\\Scanner");
                         MessageBox.Show(ResourceHandler.GetValue("Setting.Success", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Information);
                         // The fields are rebuilt from the controls after the save so
                         // ReceiveCallback compares against exactly what was written. For example,
