@@ -855,8 +855,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				}
 				
 			}
-			catch(Exception)
+			catch(Exception objexception)
 			{
+				MessageBox.Show(ResourceHandler.GetValue("UIShiftDriver.CommonError",Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),MessageBoxButtons.OK,MessageBoxIcon.Error);
+				Logger.GetInstance().Log("Error : "+objexception.Message,"cmdAddDrvClick","UIShiftDriver");	
 			}
 			
 		}
@@ -1082,8 +1084,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				}
 
 			}
-			catch(Exception)
+			catch(Exception objexception)
 			{
+				MessageBox.Show(ResourceHandler.GetValue("UIShiftDriver.CommonError",Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),MessageBoxButtons.OK,MessageBoxIcon.Error);
+				Logger.GetInstance().Log("Error : "+objexception.Message,"cmdRemDrvClick","UIShiftDriver");	
 			}
 		}
 			
@@ -1251,8 +1255,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 				}
 			}
-			catch(Exception)
+			catch(Exception objexception)
 			{
+				MessageBox.Show(ResourceHandler.GetValue("UIShiftDriver.CommonError",Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),MessageBoxButtons.OK,MessageBoxIcon.Error);
+				Logger.GetInstance().Log("Error : "+objexception.Message,"cmdAddAllDrvClick","UIShiftDriver");	
 			}
 			
 		}
@@ -1441,8 +1447,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				}
 
 			}
-			catch(Exception)
+			catch(Exception objexception)
 			{
+				MessageBox.Show(ResourceHandler.GetValue("UIShiftDriver.CommonError",Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),MessageBoxButtons.OK,MessageBoxIcon.Error);
+				Logger.GetInstance().Log("Error : "+objexception.Message,"cmdRemAllDrvClick","UIShiftDriver");	
 			}
 		}
 		
@@ -1450,9 +1458,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		{ 
 			// Enable rules compare row counts only: the assigned table still holds exactly the
 			// rows loaded in FillList, so equal counts mean nothing has been added yet. With 4
-			// loaded and 2 added, 6 differs from 4, so Remove and Save are enabled. Both tables
-			// must exist here, otherwise this throws.
-			if ( dsOldDriver.Tables["KT_AVL_DRIVER"].Rows.Count.Equals(dsAssignedDriver.Tables["KT_AVL_DRIVER"].Rows.Count))
+			// loaded and 2 added, 6 differs from 4, so Remove and Save are enabled. A missing
+			// snapshot table counts as no loaded rows.
+			int iOldCount = (dsOldDriver.Tables["KT_AVL_DRIVER"] == null) ? 0 : dsOldDriver.Tables["KT_AVL_DRIVER"].Rows.Count;
+			if ( iOldCount.Equals(dsAssignedDriver.Tables["KT_AVL_DRIVER"].Rows.Count))
 			{
 				this.cmdRemAllDrv.Enabled = false;
 				this.cmdRemDrv.Enabled = false;
@@ -1488,8 +1497,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		{ 
 			// Same count rule as for drivers: Remove and Save stay off while the assigned vehicle
 			// table has exactly as many rows as the snapshot taken in FillList, for example 3
-			// loaded and 3 still shown.
-			if ( dsOldVehicle.Tables["KT_AVL_VEHICLE"].Rows.Count.Equals(dsAssignedVehicle.Tables["KT_AVL_VEHICLE"].Rows.Count))
+			// loaded and 3 still shown. A missing snapshot table counts as no loaded rows.
+			int iOldCount = (dsOldVehicle.Tables["KT_AVL_VEHICLE"] == null) ? 0 : dsOldVehicle.Tables["KT_AVL_VEHICLE"].Rows.Count;
+			if ( iOldCount.Equals(dsAssignedVehicle.Tables["KT_AVL_VEHICLE"].Rows.Count))
 			{
 				this.cmdRemAllDrv.Enabled = false;
 				this.cmdRemDrv.Enabled = false;
@@ -1735,7 +1745,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					// Unequal counts mean entries were added but not saved, so the user is asked
 					// whether to save first. Choosing Yes leaves it to the save to close the
 					// dialog.
-					if (!dsOldDriver.Tables["KT_AVL_DRIVER"].Rows.Count.Equals(dsAssignedDriver.Tables["KT_AVL_DRIVER"].Rows.Count))
+					int iOldCount = (dsOldDriver.Tables["KT_AVL_DRIVER"] == null) ? 0 : dsOldDriver.Tables["KT_AVL_DRIVER"].Rows.Count;
+					int iNewCount = (dsAssignedDriver.Tables["KT_AVL_DRIVER"] == null) ? 0 : dsAssignedDriver.Tables["KT_AVL_DRIVER"].Rows.Count;
+					if (!iOldCount.Equals(iNewCount))
 					{
 						if(MessageBox.Show(ResourceHandler.GetValue("Common.CallBackSave",Globals.GetInstance().Culture), 
 							ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),
@@ -1761,7 +1773,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					// Unequal counts mean entries were added but not saved, so the user is asked
 					// whether to save first. Choosing Yes leaves it to the save to close the
 					// dialog.
-					if (!dsOldVehicle.Tables["KT_AVL_VEHICLE"].Rows.Count.Equals(dsAssignedVehicle.Tables["KT_AVL_VEHICLE"].Rows.Count))
+					int iOldCount = (dsOldVehicle.Tables["KT_AVL_VEHICLE"] == null) ? 0 : dsOldVehicle.Tables["KT_AVL_VEHICLE"].Rows.Count;
+					int iNewCount = (dsAssignedVehicle.Tables["KT_AVL_VEHICLE"] == null) ? 0 : dsAssignedVehicle.Tables["KT_AVL_VEHICLE"].Rows.Count;
+					if (!iOldCount.Equals(iNewCount))
 					{
 						if(MessageBox.Show(ResourceHandler.GetValue("Common.CallBackSave",Globals.GetInstance().Culture), 
 							ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),
