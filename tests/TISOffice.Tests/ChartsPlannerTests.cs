@@ -185,6 +185,53 @@ public class ChartsPlannerTests
 		}
 	}
 
+	/// <summary>Deleting two events, the first inside an analysed period, marks the analysis as changed.</summary>
+	[Fact]
+	public void DeletingEventsMarksTheAnalysisWhenAnyEventIsInItsPeriod()
+	{
+		DateTime month = DateTime.Today.AddDays(1 - DateTime.Today.Day);
+		List<Form> dialogs = new List<Form>();
+		try
+		{
+			List<string> messages = PageKit.Run(() =>
+			{
+				PageKit.Answer = form =>
+				{
+					dialogs.Add(form);
+					if (!(form is UIShowPlannerEvents))
+						return false;
+					foreach (ListViewItem item in PageKit.Find<ListView>("m_lvwEventsList").Items)
+						item.Checked = true;
+					PageKit.Reply = text => "Yes";
+					PageKit.Click("m_cmdDelete");
+					form.Close();
+					return true;
+				};
+				PageKit.Query("INSERT INTO KT_DRIVER (KF_DRV_CODE, KF_DRV_ID_NO, KF_SUR_NM, KF_FOR_NM, KF_SITE_CODE, KF_HIRING_DT, KF_LEAVING_DT) VALUES (9004, 'CPD4', 'Planner', 'Pam', 1, @P0, @P1)", false, month.AddYears(-1), month.AddYears(50));
+				foreach (DateTime day in new[] { month, month.AddDays(1) })
+					PageKit.Query("INSERT INTO KT_DP_EVENTS (KF_DRV_CODE, KF_EVENT_ID, KF_START_DATE, KF_START_TIME, KF_END_DATE, KF_END_TIME, KF_UPDATE_DATE) SELECT 9004, MIN(KF_EVENT_ID), @P0, 0, @P0, 1439, GETDATE() FROM KT_DP_DEFEVENTS", false, day);
+				// An analysis of the first morning (times in seconds).
+				PageKit.Query("INSERT INTO KT_INF_ANL_PARAM (KF_ANL_RL, KF_ANL_STATUS, KF_DRV_CODE, KF_DT_MDF, KF_AP_ST_DT, KF_AP_ST_TM, KF_AP_FN_DT, KF_AP_FN_TM) VALUES (5, 0, 9004, 0, @P0, 0, @P0, 43200)", false, month);
+				PageKit.Open("DriverPlanner");
+				ComboBox drivers = PageKit.Find<ComboBox>("m_cboDriver");
+				for (int i = 0; i < drivers.Items.Count; i++)
+					if (drivers.GetItemText(drivers.Items[i]).Contains("CPD4"))
+						drivers.SelectedIndex = i;
+				PageKit.Click("m_cmdShowEvents");
+				dialogs.ForEach(d => d.Dispose());
+			});
+			Assert.DoesNotContain(Error, messages);
+			Assert.Null(PageKit.Scalar("SELECT KF_EVENT_ID FROM KT_DP_EVENTS WHERE KF_DRV_CODE = 9004", false));
+			Assert.Equal(1, Convert.ToInt32(PageKit.Scalar("SELECT KF_DT_MDF FROM KT_INF_ANL_PARAM WHERE KF_DRV_CODE = 9004", false)));
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_INF_ANL_PARAM WHERE KF_DRV_CODE = 9004", false);
+			PageKit.Query("DELETE FROM KT_DP_EVENTS WHERE KF_DRV_CODE = 9004", false);
+			PageKit.Query("DELETE FROM KT_DRIVER WHERE KF_DRV_CODE = 9004", false);
+		}
+	}
+
 	[Fact]
 	public void APlannerEventDeletedMeanwhileIsReportedAndNotOpened()
 	{

@@ -313,16 +313,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							int l_intEndMins = Convert.ToInt32(l_strEndSplitTime[1]);
 							l_intEndTime = (l_intEndHours * 60) + l_intEndMins;
 							
-							// Each checked row is tested separately, but the flag is overwritten
-							// on every pass. Only the last checked row's result reaches
-							// DeleteEvents.
+							// Each checked row is tested separately. Once any checked row needs
+							// the flag, it stays set for DeleteEvents.
 							intExecuteCode = new BODriverPlanner().UpdateFlagOrNot(l_strStartDate,l_intStartTime,l_strEndDate,l_intEndTime,l_intDrvId);
 							if (intExecuteCode == 1)
 							{
 								l_intEventFlag = 1;
 							}
-							else
-								l_intEventFlag=0;
 							// Builds a comma-separated id list with no trailing comma. The comma
 							// is skipped for the final index, so ids 12 and 15 give "12,15".
 							strEventid = strEventid + m_lvwEventsList.Items[l_intCtr].SubItems[7].Text;
