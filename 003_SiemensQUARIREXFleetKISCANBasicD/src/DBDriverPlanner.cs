@@ -512,7 +512,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
         /// <summary>
         /// KF_WORKING_DAYS must fit in a byte (0 to 255), otherwise Convert.ToByte throws. This
-        /// method catches nothing. A missing site row gives a null scalar, which converts to 0.
+        /// method catches nothing. A missing site row gives a null scalar, and a null cell gives
+        /// DBNull; both are read as 0, no working days.
         /// </summary>
         public byte[] GetSiteWorkingDays(int iSiteCode)
         {
@@ -521,7 +522,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             string strQuery = "select KF_WORKING_DAYS from KT_SITES where KF_SITE_CODE = " + iSiteCode;
             SqlCommand sqlCom = sqlCon.CreateCommand();
             sqlCom.CommandText = strQuery;
-            int iWorkingDays = Convert.ToInt32(sqlCom.ExecuteScalar());
+            object objWorkingDays = sqlCom.ExecuteScalar();
+            int iWorkingDays = (objWorkingDays == DBNull.Value) ? 0 : Convert.ToInt32(objWorkingDays);
             byte[] bWorkingDays = new byte[8];
 
             bWorkingDays = CommonFunctions.ByteToBits(Convert.ToByte(iWorkingDays));

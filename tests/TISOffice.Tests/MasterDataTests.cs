@@ -72,6 +72,31 @@ public class MasterDataTests
 		}
 	}
 
+	/// <summary>A site stored with no working days opens in both site pages and the planner without an error.</summary>
+	[Fact]
+	public void ASiteWithNoWorkingDaysOpens()
+	{
+		try
+		{
+			List<string> messages = PageKit.Run(() =>
+			{
+				PageKit.Query("UPDATE KT_SITES SET KF_WORKING_DAYS = NULL WHERE KF_SITE_CODE = 1", false);
+				foreach (bool infringement in new[] { false, true })
+				{
+					Globals.GetInstance().InfringementFlag = infringement;
+					PageKit.Open("Sites");
+					PageKit.Click("cmdModify");
+				}
+				PageKit.Open("DriverPlanner");
+			});
+			Assert.Empty(messages);
+		}
+		finally
+		{
+			PageKit.Query("UPDATE KT_SITES SET KF_WORKING_DAYS = 62 WHERE KF_SITE_CODE = 1", false);
+		}
+	}
+
 	[Fact]
 	public void ASecondSiteNeedsTheCompanyModule()
 	{

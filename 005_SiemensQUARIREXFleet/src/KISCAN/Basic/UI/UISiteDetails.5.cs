@@ -456,13 +456,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					{
 						dColIndex = dCol.Ordinal;
 						// The working-days value is parsed as a byte, so the stored text must be a
-						// whole number from 0 to 255. A null cell, an empty string or a larger
-						// value throws, and the outer catch stops the load, leaving the remaining
-						// day boxes as they were.
-						m_arrWorkingDays = CommonFunctions.
-							ByteToBits(System.Convert.ToByte(
+						// whole number from 0 to 255. A null cell or an empty string is read as no
+						// working days. A larger value throws, and the outer catch stops the load,
+						// leaving the remaining day boxes as they were.
+						string strWorkingDays = 
 							m_dsSiteDetails.Tables["KT_SITES"].Rows[m_iCurRec].
-							ItemArray[(int) dColIndex].ToString()));
+							ItemArray[(int) dColIndex].ToString();
+						m_arrWorkingDays = CommonFunctions.
+							ByteToBits(strWorkingDays.Length == 0 ? (byte) 0 : 
+							System.Convert.ToByte(strWorkingDays));
 						// Element 0 of the bit array maps to Sunday and elements 1 to 6 map to
 						// Monday through Saturday. The checkboxes must follow this order whenever
 						// they are written back to the database.

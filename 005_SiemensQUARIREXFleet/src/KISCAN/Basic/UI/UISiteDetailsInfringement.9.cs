@@ -189,10 +189,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
                         // The working days are stored as one byte, and each element of the bit
                         // array marks one day. Index 0 is Sunday and index 6 is Saturday, as the
-                        // checks below assume. A null, empty or non-numeric value, or one above
-                        // 255, makes Convert.ToByte throw. The inner catch then takes over, so no
-                        // working-time settings are loaded for this site.
-                        m_arrWorkingDays = CommonFunctions.ByteToBits(Convert.ToByte(m_dsSiteDetails.Tables["KT_SITES"].Rows[m_iCurRec].ItemArray[dColIndex].ToString()));
+                        // checks below assume. A null or empty value is read as no working days. A
+                        // non-numeric value, or one above 255, makes Convert.ToByte throw. The
+                        // inner catch then takes over, so no working-time settings are loaded for
+                        // this site.
+                        string strWorkingDays = m_dsSiteDetails.Tables["KT_SITES"].Rows[m_iCurRec].ItemArray[dColIndex].ToString();
+                        m_arrWorkingDays = CommonFunctions.ByteToBits(strWorkingDays.Length == 0 ? (byte)0 : Convert.ToByte(strWorkingDays));
 
                         #region Working Days Decision Block
 
