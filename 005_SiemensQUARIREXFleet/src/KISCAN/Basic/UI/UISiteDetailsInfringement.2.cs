@@ -914,6 +914,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     this.chkWednesday.Location = new System.Drawing.Point(32, 117);
                     this.chkTuesday.Location = new System.Drawing.Point(32, 74);
                     this.chkMonday.Location = new System.Drawing.Point(32, 35);
+                    this.grpbxWorkingDay.Size = new System.Drawing.Size(420, 358);
                 }
                 // 
                 // grpbxGeneral
