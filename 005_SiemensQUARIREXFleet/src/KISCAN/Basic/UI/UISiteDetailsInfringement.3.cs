@@ -31,9 +31,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         public void cboDirective_SelectedIndexChanged(object sender, EventArgs e)
         {
             // SelectedValue is null while the combo box has no selection or is still being bound,
-            // and ToString would then throw. The value is trimmed before use, so trailing padding
-            // in the stored directive key does not reach DrawUI. Every selection change redraws
+            // and the handler then returns without redrawing. The value is trimmed before use, so trailing padding
+            // in the stored directive key does not reach DrawUI. Every change to a selected directive redraws
             // the screen for the chosen directive.
+            if (cboDirective.SelectedValue == null)
+                return;
             DrawUI(cboDirective.SelectedValue.ToString().Trim());
 
         }
