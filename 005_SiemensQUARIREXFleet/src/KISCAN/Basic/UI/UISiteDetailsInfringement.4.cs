@@ -14,6 +14,19 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 	public partial class UISiteDetailsInfringement : System.Windows.Forms.Form
 	{
         /// <summary>
+        /// Removes the time boxes' LostFocus handlers, so each DrawUI branch attaches one of each.
+        /// </summary>
+        private void DetachLostFocusHandlers()
+        {
+            txtstarttimeHGV.LostFocus -= new EventHandler(txtstarttimeHGV_LostFocus);
+            txtFinishtimeHGV.LostFocus -= new EventHandler(txtFinishtimeHGV_LostFocus);
+            txtstarttime.LostFocus -= new EventHandler(txtstarttime_LostFocus);
+            txtFinishtime.LostFocus -= new EventHandler(txtFinishtime_LostFocus);
+            txtMaxhours.LostFocus -= new EventHandler(txtMaxhours_LostFocus);
+            txtMinWorkingTime.LostFocus -= new EventHandler(txtMinWorkingTime_LostFocus);
+        }
+
+        /// <summary>
         /// creates the working time textboxes depending on the working time selected
         /// </summary>
         /// <param name="WorkingValue">It holds the working time that will be selected in the combo box</param>
@@ -33,6 +46,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // rows. The time grid starts with the column headers at y=95, and the rows below
                 // step 28 pixels apart (123, 151, 179).
                 case "0":
+                    DetachLostFocusHandlers();
                     lblMinWorkingTime.Visible= false;
                     lblTotalNightWorkers.Visible= false;
                     lblHolidayAllocation.Visible= false;
@@ -105,7 +119,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     // In this rule set the goods night period defaults to 00:00 to 04:00, and the
                     // passenger period defaults to 01:00 to 05:00.
                     txtstarttimeHGV.Text = "00:00";
-                    // The LostFocus handlers are attached each time this branch runs.
+                    // The LostFocus handlers are attached each time this branch runs, after
+                    // DetachLostFocusHandlers has removed those of an earlier call.
                     txtstarttimeHGV.LostFocus +=new EventHandler(txtstarttimeHGV_LostFocus);
 
                     txtFinishtimeHGV.Location = new System.Drawing.Point(305, 123);
@@ -168,6 +183,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // goods 123 to 150), and the threshold row is added at the bottom. Rule set "3"
                 // uses the same layout and defaults.
                 case "1":
+                    DetachLostFocusHandlers();
                     lblMinWorkingTime.Visible= false;
                     lblTotalNightWorkers.Visible= false;
                     lblHolidayAllocation.Visible= true;
@@ -337,6 +353,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // max hours 179). It adds the minimum-working-time row at 207 and the night-worker
                 // count at 235, keeping the 28-pixel step.
                 case "2":
+                    DetachLostFocusHandlers();
                     lblMinWorkingTime.Visible= true;
                     lblTotalNightWorkers.Visible= true;
                     lblHolidayAllocation.Visible=false;
@@ -519,6 +536,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // hours and threshold in the x=305 column, and the same default times and tab
                 // order.
                 case"3":
+                    DetachLostFocusHandlers();
                     lblMinWorkingTime.Visible = false;
                     lblTotalNightWorkers.Visible = false;
                     lblHolidayAllocation.Visible = true;
@@ -679,6 +697,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // visible. Because the controls keep these settings, a later switch to another
                 // rule set starts from a known state.
                 case "-1":
+                    DetachLostFocusHandlers();
                     lblMinWorkingTime.Visible= false;
                     lblTotalNightWorkers.Visible= false;
                     lblHolidayAllocation.Visible= false;
