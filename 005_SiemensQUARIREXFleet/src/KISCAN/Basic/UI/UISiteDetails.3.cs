@@ -84,9 +84,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							DialogResult dlgAdd = MessageBox.Show(ResourceHandler.GetValue("SiteDetails.UnsavedChanges", Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),MessageBoxButtons.YesNo,MessageBoxIcon.Question);
 							if(dlgAdd.ToString()==DialogResult.Yes.ToString())
 							{
-								// When saving from here, navigation carries on whether or not the
-								// save succeeded, unlike CmdBackClick which first checks
-								// m_bSaveSuccess.
+								// When saving from here, the caller moves on only if m_bSaveSuccess
+								// shows that the save succeeded, as CmdBackClick does.
 								CmdSaveClick(sender,e);
 							}	
 							else
@@ -241,7 +240,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			try
 			{
 				Logger.GetInstance().Log("Go To First button clicked","CmdFirstClick","UISiteDetails");	
+				m_bSaveSuccess = true;
 				AutoSaveonNavigate(sender,e);
+				if(!m_bSaveSuccess) return;
 				// Navigation runs after the possible save prompt, so a save made there has already
 				// updated the dataset and the current index before they are checked here.
 				if(m_iCurRec>0)
@@ -273,7 +274,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			try
 			{
 				Logger.GetInstance().Log("Go To Previous button clicked","CmdPreviousClick","UISiteDetails");
+				m_bSaveSuccess = true;
 				AutoSaveonNavigate(sender,e);
+				if(!m_bSaveSuccess) return;
 				if(m_iCurRec>0)
 				{
 					//Show previous record
@@ -378,7 +381,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			try
 			{
 				Logger.GetInstance().Log("Go To Next button clicked","CmdNextClick","UISiteDetails");
+				m_bSaveSuccess = true;
 				AutoSaveonNavigate(sender,e);
+				if(!m_bSaveSuccess) return;
 				// Nothing moves when already on the last row; with an empty table Count-1 is -1.
 				if(m_iCurRec != (m_dsSiteDetails.Tables["kt_sites"].Rows.Count-1))
 				{
@@ -407,7 +412,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			try
 			{
 				Logger.GetInstance().Log("Go To Last button clicked","CmdLastClick","UISiteDetails");
+				m_bSaveSuccess = true;
 				AutoSaveonNavigate(sender,e);
+				if(!m_bSaveSuccess) return;
 				// When already on the last row nothing is reloaded and no new timestamp is
 				// fetched.
 				if(m_iCurRec !=(m_dsSiteDetails.Tables["KT_SITES"].Rows.Count-1))

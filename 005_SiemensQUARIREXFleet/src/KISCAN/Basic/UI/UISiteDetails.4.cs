@@ -44,6 +44,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				{
 				// Add a entry into Logdile
 				Logger.GetInstance().Log("Save button clicked","CmdSaveClicked","UISiteDetails");
+				// Set again only when the site is stored, so the callers see whether this save succeeded.
+				m_bSaveSuccess = false;
 				// Build Out Text
 				MakeTextForSaving();
 

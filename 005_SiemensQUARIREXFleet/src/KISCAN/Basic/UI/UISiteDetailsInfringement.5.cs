@@ -55,7 +55,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         }
         /// <summary>
         /// Prompts to save pending Add or Modify changes before a record move; unlike CmdBackClick
-        /// it does not check whether the save succeeded, so the caller moves on either way.
+        /// it does not check whether the save succeeded, so the caller reads m_bSaveSuccess.
         /// </summary>
         private void AutoSaveonNavigate(object sender, System.EventArgs e)
         {
@@ -203,7 +203,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             try
             {
                 Logger.GetInstance().Log("Go To First button clicked", "CmdFirstClick", "UISiteDetails");
+                m_bSaveSuccess = true;
                 AutoSaveonNavigate(sender, e);
+                if (!m_bSaveSuccess) return;
                 // The move happens after AutoSaveonNavigate, so a save that reloads the data set
                 // is done before the index is changed and the row shown.
                 if (m_iCurRec > 0)
@@ -225,7 +227,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             try
             {
                 Logger.GetInstance().Log("Go To Previous button clicked", "CmdPreviousClick", "UISiteDetails");
+                m_bSaveSuccess = true;
                 AutoSaveonNavigate(sender, e);
+                if (!m_bSaveSuccess) return;
                 if (m_iCurRec > 0)
                 {
                     m_iCurRec--;
@@ -297,7 +301,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             try
             {
                 Logger.GetInstance().Log("Go To Next button clicked", "CmdNextClick", "UISiteDetails");
+                m_bSaveSuccess = true;
                 AutoSaveonNavigate(sender, e);
+                if (!m_bSaveSuccess) return;
                 // The lower-case table name works because DataTableCollection falls back to a
                 // case-insensitive match when no exact-case table exists.
                 if (m_iCurRec != m_dsSiteDetails.Tables["kt_sites"].Rows.Count - 1)
@@ -319,7 +325,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             try
             {
                 Logger.GetInstance().Log("Go To Last button clicked", "CmdLastClick", "UISiteDetails");
+                m_bSaveSuccess = true;
                 AutoSaveonNavigate(sender, e);
+                if (!m_bSaveSuccess) return;
                 if (m_iCurRec != m_dsSiteDetails.Tables["KT_SITES"].Rows.Count - 1)
                 {
                     m_iCurRec = m_dsSiteDetails.Tables["KT_SITES"].Rows.Count - 1;
