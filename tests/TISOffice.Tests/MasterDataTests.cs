@@ -47,26 +47,39 @@ public class MasterDataTests
 		{
 			List<string> messages = PageKit.Run(() =>
 			{
+				// Working time checks on: a new site takes the set directive, 0.
+				PageKit.Query("UPDATE KT_PARAM_SETTINGS SET KF_PARAM_VALUE = @P0 WHERE KF_PARAM_NAME = @P1", false, "True", "ChkWTD");
 				Globals.GetInstance().InfringementFlag = true;
 				PageKit.Open("Sites");
 				PageKit.Click("cmdAdd");
 				Assert.NotEmpty(((DataTable)PageKit.Find<ComboBox>("cboDirective").DataSource).Rows);
-				PageKit.Set("txtReference", "MDSITE");
+				// The seeded site's reference is refused.
+				PageKit.Set("txtReference", "TIS");
 				PageKit.Set("txtName", "Depot two");
 				PageKit.Set("txtLocation", "Leeds");
+				PageKit.Click("cmdSave");
+				PageKit.Set("txtReference", "MDSITE");
 				PageKit.Click("cmdSave");
 				PageKit.Click("cmdModify");
 				PageKit.Set("txtName", "Depot 2");
 				PageKit.Click("cmdSave");
 				Assert.Equal("Depot 2", PageKit.Scalar("SELECT KF_SITE_NAME FROM KT_SITES WHERE KF_SITE_ID = @P0", false, "MDSITE"));
+				// A save that fails on moving to another site keeps the input on screen.
 				PageKit.Reply = text => "Yes";
+				PageKit.Click("cmdModify");
+				PageKit.Set("txtName", "");
+				PageKit.Click("cmdFirst");
+				Assert.Equal("", PageKit.Find("txtName").Text);
+				PageKit.Click("cmdClear");
 				PageKit.Click("cmdDelete");
 			});
-			Assert.Equal(new[] { T("SiteDetails.SaveSuccess"), T("SiteDetails.SaveSuccess"), T("SiteDetails.DeleteQuestion"), T("SiteList.DeleteSuccess") }, messages);
+			Assert.Equal(new[] { T("SiteDetails.SameRefNo"), T("SiteDetails.SaveSuccess"), T("SiteDetails.SaveSuccess"), T("SiteDetails.UnsavedChanges"), T("SiteDetails.NameMandatory"), T("SiteDetails.DeleteQuestion"), T("SiteList.DeleteSuccess") }, messages);
 			Assert.Null(PageKit.Scalar("SELECT KF_SITE_CODE FROM KT_SITES WHERE KF_SITE_ID = @P0", false, "MDSITE"));
 		}
 		finally
 		{
+			PageKit.Query("UPDATE KT_PARAM_SETTINGS SET KF_PARAM_VALUE = @P0 WHERE KF_PARAM_NAME = @P1", false, "False", "ChkWTD");
+			PageKit.Query("DELETE FROM KT_SITES WHERE KF_SITE_NAME = @P0", false, "Depot two");
 			PageKit.Query("DELETE FROM KT_SITES WHERE KF_SITE_ID = @P0", false, "MDSITE");
 			PageKit.Query("UPDATE KT_SITECOUNT SET KF_SITECOUNT = @P0", true, count);
 		}

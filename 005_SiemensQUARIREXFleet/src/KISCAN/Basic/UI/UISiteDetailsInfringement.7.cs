@@ -244,9 +244,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						}
 
 						// Shift times are range-checked only when no directive is chosen or
-						// directive "0" is chosen. Because this is an if/else-if chain, the
-						// reference duplicate check and the directive "1"/"2"/"3" field checks run
-						// only when this branch is not taken.
+						// directive "0" is chosen. The reference duplicate check and the
+						// directive "1"/"2"/"3" field checks follow as separate steps after this
+						// branch.
 						if ( cboDirective.SelectedIndex == -1 || cboDirective.SelectedValue.Equals("0"))
 						{
 							if ( RetStartFinishTime1() )
@@ -340,10 +340,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							m_iSaveNow = 1;
 						}
 						
-						else if (txtReference.Text.Trim()!="")
+						if (txtReference.Text.Trim()!="")
 						{
-							// This check runs only when a reference is entered and the directive
-							// branch above was not taken.
+							// This check runs only when a reference is entered.
 							if (m_SiteDetailsBO.CheckDuplicateSiteReference(txtReference.Text.Trim()) == 1 )
 							{
 								// As with the name, an existing reference is allowed only when it
@@ -360,7 +359,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							}
 							m_iSaveNow = 1;
 						}
-						else if (cboDirective.SelectedIndex != -1)
+						if (cboDirective.SelectedIndex != -1)
 						{
 							// Directive "2" requires a minimum working time in "hh:mm" form.
 							// Directives "1" and "3" validate holiday allocation only when it is
@@ -608,7 +607,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							}
 							else
 							{
-								m_SiteVO.Directive			= cboDirective.SelectedValue.ToString().Trim();
+								m_SiteVO.Directive			= Convert.ToString(cboDirective.SelectedValue).Trim();
 								m_SiteVO.MinWorkingTime		= string.Empty;
 								m_SiteVO.HolidayAllocation	= string.Empty;
 								m_SiteVO.Threshold			= string.Empty;
