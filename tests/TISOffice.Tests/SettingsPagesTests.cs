@@ -237,6 +237,28 @@ public class SettingsPagesTests
 		});
 	}
 
+	/// <summary>Where regulation 3820 is not offered, a stored regulation 2009 is still the one shown.</summary>
+	[Fact]
+	public void InfringementSettingsKeepTheStoredRegulationWhere3820IsNotOffered()
+	{
+		string common = "SOFTWARE\\QUARIREX\\TISOffice\\Common", regulation = "UPDATE KT_PARAM_SETTINGS SET KF_PARAM_VALUE = @P0 WHERE KF_PARAM_CODE = 21 AND KF_OPER_CODE = 0 AND KF_PARAM_NAME = 'CouncilRegulation'";
+		RegistryHandler.WriteValueLM("RegulationsApplicable", "2", common);
+		try
+		{
+			Run(() =>
+			{
+				PageKit.Query(regulation, false, "2");
+				PageKit.Open("Infringement");
+				Assert.True(PageKit.Find<RadioButton>("radioBtnECCouncilRegulation561Dir2009").Checked);
+			});
+		}
+		finally
+		{
+			RegistryHandler.WriteValueLM("RegulationsApplicable", "1", common);
+			PageKit.Query(regulation, false, "1");
+		}
+	}
+
 	[Fact]
 	public void LanguageFileIsAddedAndModified()
 	{

@@ -1097,7 +1097,8 @@ using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 							{
 								//Driver Regulation 3820 is added to 561. It will work only with 3A or 3
 								radioBtnCouncilRegulationNo3820.Enabled=false;
-								radioBtnCouncilRegulationNo561.Checked=true;
+								if(!radioBtnECCouncilRegulation561Dir2009.Checked && !radioBtnAETRAccord.Checked)
+									radioBtnCouncilRegulationNo561.Checked=true;
 								radioBtnCouncilRegulationNo3820.Checked=false;
 							}
 
