@@ -75,7 +75,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         Hashtable m_arrDriverCodes3 = new Hashtable();
 
         /// <summary>
-        /// FillChartList leaves the last driver row's "Surname,Forename" here, and that text is put
+        /// FillChartList leaves the shown driver's "Surname,Forename" here, and that text is put
         /// into the driver combo.
         /// </summary>
         public static string strname = null;
@@ -447,6 +447,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                             MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     }
+                    IComparer savedSorter = m_lvwDriveOverview.ListViewItemSorter;
+                    m_lvwDriveOverview.ListViewItemSorter = null;
                     try
                     {
                         int retVal = businessObj.GetDriverOverview(m_strDriverCode, strMonthYear, m_strSiteCode, ref dataReader);
@@ -741,6 +743,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         // This closes the reader on every path, including exceptions thrown during
                         // Read, so the connection behind it is freed.
                         if (dataReader != null && !dataReader.IsClosed) dataReader.Close();
+                        m_lvwDriveOverview.ListViewItemSorter = savedSorter;
                     }
                 }
                 else
@@ -966,20 +969,19 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 {
                     string strFNTemp = m_DriverDS.Tables["KT_DRIVER"].Rows[i]["KF_FOR_NM"].ToString();
                     string strSNTemp = m_DriverDS.Tables["KT_DRIVER"].Rows[i]["KF_SUR_NM"].ToString();
-                    // The combo text is "Surname,Forename" of the last driver row in the table,
-                    // because strname is overwritten on each pass. With rows A then B, B's name is
-                    // what gets selected.
+                    // The combo text is "Surname,Forename" of the driver row whose code matches
+                    // the driver being shown.
                     string strNameTemp = strSNTemp + ',' + strFNTemp;
-                    strname = strNameTemp;
+                    if (m_DriverDS.Tables["KT_DRIVER"].Rows[i]["KF_DRV_CODE"].ToString() == m_strDriverCode)
+                        strname = strNameTemp;
                     string strDrivercode = m_DriverDS.Tables["KT_DRIVER"].Rows[i]["KF_DRV_CODE"].ToString();
                     // Convert.ToUInt32 throws on a negative or non-numeric KF_DRV_CODE, and on a
                     // value above 4294967295. The outer catch then shows the load failure.
                     m_lDriverCodeList[i] = Convert.ToUInt32(strDrivercode);
                 }
                 // m_flag is cleared before the combo text and month are set, so the change events
-                // they raise do not call ListViewLoad with half-set state. It is set again only
-                // after rows are read, so with no rows it stays false until a site or month
-                // handler sets it.
+                // they raise do not call ListViewLoad with half-set state. It is set again once
+                // the chart query has finished.
                 m_flag = false;
                 m_cboDriver.Text = strname;
                 m_txtEdcMonthValue.Text = month;
@@ -1241,6 +1243,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         dataReader.Close();
                     }
                 }
+                m_flag = true;
                 Cursor.Current = currentCursor;
             }
             catch (Exception ex)
