@@ -99,6 +99,11 @@ public class LoginTests
 		List<string> messages = PageKit.Run(() =>
 		{
 			PageKit.Query("INSERT INTO KT_DRIVER (KF_DRV_CODE, KF_DRV_ID_NO, KF_SUR_NM, KF_FOR_NM, KF_SITE_CODE, KF_HIRING_DT, KF_UPDATE_USER, KF_UPDATE_DATE) VALUES (9151, 'LT9151', 'Nochart', 'Nina', 1, @P0, 'ADMIN', @P0)", false, DateTime.Today.AddYears(-1));
+			// A driver whose chart of the month has no fuel figure is listed beside her, and a click
+			// on him opens his overview with that chart.
+			PageKit.Query("INSERT INTO KT_DRIVER (KF_DRV_CODE, KF_DRV_ID_NO, KF_SUR_NM, KF_FOR_NM, KF_SITE_CODE, KF_HIRING_DT, KF_UPDATE_USER, KF_UPDATE_DATE) VALUES (9152, 'LT9152', 'Nofuel', 'Otto', 1, @P0, 'ADMIN', @P0)", false, DateTime.Today.AddYears(-1));
+			PageKit.Query("INSERT INTO KT_CHART_DRIVER_VEHICLE (KF_CHART_CODE, KF_DRV_CODE, KF_CHART_ST_DT, KF_CHART_ST_TM, KF_CHART_FN_DT, KF_CHART_FN_TM, KF_CHART_DAT_SC, KF_SOURCE_DC, KF_IS_RUSSIAN_FILE) VALUES (9152, 9152, @P0, 360, @P0, 1000, 1, '0', 0)", false, DateTime.Today);
+			PageKit.Query("INSERT INTO KT_CHART_CENTER (KF_CHART_CODE, KF_CHART_READ_DATE, KF_ST_ODO, KF_FN_ODO, KF_DRV_DST, KF_TOT_DRIVING, KF_TOT_ACTIVE, KF_TOT_PASSIVE, KF_TOT_RESTING) VALUES (9152, @P0, 1000, 1400, 400, 540, 60, 30, 90)", false, DateTime.Today);
 			try
 			{
 				PageKit.Open("FleetSummary");
@@ -113,11 +118,15 @@ public class LoginTests
 						rows++;
 						driver = item.SubItems[1].Text;
 					}
+					item.Selected = item.SubItems[1].Text == "Nofuel,Otto";
 				}
+				PageKit.Invoke(list, "OnClick", EventArgs.Empty);
+				Assert.Single(PageKit.Find<ListView>("m_lvwDriveOverview").Items);
 			}
 			finally
 			{
-				PageKit.Query("DELETE FROM KT_DRIVER WHERE KF_DRV_CODE = 9151", false);
+				PageKit.Query("DELETE FROM KT_CHART_CENTER WHERE KF_CHART_CODE = 9152; DELETE FROM KT_CHART_DRIVER_VEHICLE WHERE KF_CHART_CODE = 9152", false);
+				PageKit.Query("DELETE FROM KT_DRIVER WHERE KF_DRV_CODE IN (9151, 9152)", false);
 			}
 		});
 

@@ -620,12 +620,17 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                     bShowDetails = Convert.ToBoolean(Globals.GetInstance().Settings["ConsumptionDO"]);
                                     if (bShowDetails)
                                     {
-                                        // There is no DBNull check here, unlike distance. A value
-                                        // that cannot be converted raises an exception, which is
-                                        // caught by the handler around the read, so the rest of
-                                        // the list is not built.
-                                        decimal consumption = decimal.Round(Convert.ToDecimal((dataReader["KF_FL_USD"]).ToString()), 0);
-                                        items[i] = consumption.ToString();
+                                        // Like distance, a missing consumption gives an empty
+                                        // cell.
+                                        if (dataReader["KF_FL_USD"] != System.DBNull.Value)
+                                        {
+                                            decimal consumption = decimal.Round(Convert.ToDecimal((dataReader["KF_FL_USD"]).ToString()), 0);
+                                            items[i] = consumption.ToString();
+                                        }
+                                        else
+                                        {
+                                            items[i] = "";
+                                        }
                                         i++;
                                         count++;
                                     }
@@ -1143,8 +1148,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 bShowDetails = Convert.ToBoolean(Globals.GetInstance().Settings["ConsumptionDO"]);
                                 if (bShowDetails)
                                 {
-                                    decimal consumption = decimal.Round(Convert.ToDecimal((dataReader["KF_FL_USD"]).ToString()), 0);
-                                    items[i] = consumption.ToString();
+                                    if (dataReader["KF_FL_USD"] != System.DBNull.Value)
+                                    {
+                                        decimal consumption = decimal.Round(Convert.ToDecimal((dataReader["KF_FL_USD"]).ToString()), 0);
+                                        items[i] = consumption.ToString();
+                                    }
+                                    else
+                                    {
+                                        items[i] = "";
+                                    }
                                     i++;
                                     count++;
                                 }

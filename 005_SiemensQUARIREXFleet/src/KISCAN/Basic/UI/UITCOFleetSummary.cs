@@ -579,10 +579,18 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							bSetting=Convert.ToBoolean(Globals.GetInstance().Settings["ConsumptionFS"]);
 							if(bSetting)
 							{
-								// Rounded to whole units; unlike distance there is no check for an
-								// empty value before conversion.
-								decimal TotFlUsd=Decimal.Round(Convert.ToDecimal(FindDisplay(objDataTable,dataReader["KF_DRV_CODE"].ToString(),"TotFlUsd")),0);
-								drow[col]=TotFlUsd.ToString();
+								// Rounded to whole units; like distance, an empty value shows a
+								// blank cell.
+								string strFlUsd=FindDisplay(objDataTable,dataReader["KF_DRV_CODE"].ToString(),"TotFlUsd");
+								if(strFlUsd!=System.DBNull.Value.ToString())
+								{
+									decimal TotFlUsd=Decimal.Round(Convert.ToDecimal(strFlUsd),0);
+									drow[col]=TotFlUsd.ToString();
+								}
+								else
+								{
+									drow[col]=" ";
+								}
 								col++;
 							}
 							#endregion Totals
@@ -730,7 +738,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				// Rows.Find requires a primary key on the table, set by whoever fills
 				// objDataTable.
 				dr1=dtReader.Rows.Find(Drvcode);
-				if(dr1==null && (ColumnName=="TotDrvDst"||ColumnName=="TotFlUsd"||ColumnName=="ChartCount"))
+				if(dr1==null && (ColumnName=="TotDrvDst"||ColumnName=="TotFlUsd"||ColumnName=="ChartCount"||ColumnName=="KF_IS_RUSSIAN_FILE"))
 					return "0";
 				else if(dr1==null)
 				{
@@ -741,7 +749,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			}
 			else
 			{
-				if(ColumnName=="TotDrvDst"||ColumnName=="TotFlUsd"||ColumnName=="ChartCount")
+				if(ColumnName=="TotDrvDst"||ColumnName=="TotFlUsd"||ColumnName=="ChartCount"||ColumnName=="KF_IS_RUSSIAN_FILE")
 					return "0";
 				else
 					return "00:00";
