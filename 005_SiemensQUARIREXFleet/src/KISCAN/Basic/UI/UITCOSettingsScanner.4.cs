@@ -112,6 +112,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				// Otherwise ScanSettings is never assigned, and the stored scanner values are left
 				// as they are.
 				Hashtable htScanSettings = null;
+				int iScanFilter = 0;
 				if (Globals.GetInstance().ScannerFlag || Globals.GetInstance().ScannerFlagP)
 				{
 					htScanSettings = new Hashtable();
@@ -119,7 +120,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					htScanSettings.Add("ScanConsumptionTwoL", optTwoLitres.Checked);
 					htScanSettings.Add("ScanConsumptionFiveL", optFiveLitres.Checked);
 					// The filter is stored as the raw text of txtFilter. It is converted to a
-					// number only later, when the cached field is refreshed.
+					// number here, before anything is saved, and reused for the cached field.
+					iScanFilter = Convert.ToInt32(txtFilter.Text);
 					htScanSettings.Add("ScanFilter", txtFilter.Text);
 					htScanSettings.Add("ScanTemplateDateWeek", optOneWeek.Checked);
 					htScanSettings.Add("ScanTemplateDateDay", optSameDay.Checked);
@@ -240,10 +242,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						m_bConsumptionNoneANS = optNone.Checked;
 						m_bConsumptionTwoLANS = optTwoLitres.Checked;
 						m_bConsumptionFiveLANS = optFiveLitres.Checked;
-						// Convert.ToInt32 throws on empty or non-numeric filter text. The save
-						// itself has already succeeded by this point, yet the catch still shows
-						// the failure message.
-						m_iFliterANS = Convert.ToInt32(txtFilter.Text);
+						// The filter text was already converted before the save.
+						m_iFliterANS = iScanFilter;
 						m_bDateWeekANS = optOneWeek.Checked;
 						m_bDateDayANS = optSameDay.Checked;
 						m_bPosition1ANS = chkPosition1.Checked;
