@@ -19,10 +19,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		// Variable declaration
 		DataSet dsTachographType = null; // For storing the Tachograph Types
 		/// <summary>
-		/// Replaced by the caller's window in AttachToContentPanel only. The constructor ignores
-		/// inAppWindow, so icon paths and bindings here use this instance.
+		/// Set to the caller's window in the constructor and again in AttachToContentPanel. Icon
+		/// paths and bindings here use this instance.
 		/// </summary>
-		MainWindow appWindow = new MainWindow(); // The main window
+		MainWindow appWindow; // The main window
 		DataGridTableStyle tsTachographType = new DataGridTableStyle();
 		ToolTip toolTipTachographType = new ToolTip();
 		VOPrivileges voPrivs = new VOPrivileges();	   		// Privilege VO
@@ -62,6 +62,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				this.pnlContent = inpnlContent;
 				this.pnlContentNavBar = inpnlContentNavBar;
 				this.pnlCountryIdentifier = inpnlCountryIdentifier;
+				this.appWindow = inAppWindow;
 
 				// The resource manager is built from the UISiteList type, and the button texts
 				// below reuse SiteList resource keys.
