@@ -775,8 +775,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							if (((object)result).ToString() == "Yes")
 							{
 								// The save may fail validation or hit a duplicate name. In that
-								// case m_bSaveSuccess stays as it was and the user stays on this
+								// case m_bSaveSuccess stays false and the user stays on this
 								// screen to correct the input.
+								m_bSaveSuccess = false;
 								CmdSaveClick(sender,e);	
 								if(m_bSaveSuccess)
 								{
@@ -839,6 +840,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 							if (((object)result).ToString() == "Yes")
 							{
+								m_bSaveSuccess = false;
 								CmdSaveClick(sender,e);
 								if(m_bSaveSuccess)
 								{
