@@ -1832,7 +1832,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 								// The date is stored as MM/dd/yyyy HH:mm:ss. The culture's time
 								// separator is swapped for ":" so the string does not depend on
 								// the current locale.
-								string strDateTimeNew = Convert.ToDateTime(fileCollection[5]).ToString("MM/dd/yyyy");
+								string strDateTimeNew = Convert.ToDateTime(fileCollection[5]).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
 
 								string dateSeperator = DateTimeFormatInfo.CurrentInfo.TimeSeparator;
 								strDateTimeNew = strDateTimeNew + " " + Convert.ToDateTime(fileCollection[5]).ToString("HH:mm:ss").Replace(dateSeperator,":");
@@ -1933,19 +1933,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 									return;
 								}
 
-								m_txtStatus.Text = strTransferredSuccess + filePath;
-								m_txtStatus.Text = ResourceHandler.GetValue("TransferDownload.FileTransferedSuccessfully", Globals.GetInstance().Culture);
-
-								// The bar runs from 0 to 99 one step per file, then wraps to 1.
-								// With more than 99 files it keeps moving rather than stopping
-								// full.
-								if (m_prgbrTransferFile.Value != 99)
-									m_prgbrTransferFile.PerformStep();
-								else
-									m_prgbrTransferFile.Value = 1;
-
-								selItem.Checked = false;
-								selItem.SubItems[4].Text = strTransferredSuccess;
 								// file path and file name given
 
 								fileCollection[8]= selItem.SubItems[8].Text;
@@ -1957,7 +1944,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 								DateTime t1 = new DateTime (fi.LastWriteTime.Year,fi.LastWriteTime.Month,fi.LastWriteTime.Day,fi.LastWriteTime.Hour,fi.LastWriteTime.Minute,fi.LastWriteTime.Second,fi.LastWriteTime.Millisecond);
 
-								strDateTimeNew = t1.ToString("MM/dd/yyyy") + " " + t1.ToString("HH:mm:ss").Replace(dateSeperator,":");
+								strDateTimeNew = t1.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + " " + t1.ToString("HH:mm:ss").Replace(dateSeperator,":");
 								fileCollection[13]= strDateTimeNew;								
 								// Code [14] is the first enabled option in the order shown. For DC
 								// it is 1 prompt, 2 ignore, 3 assign a blank vehicle, 4 add the
@@ -2038,6 +2025,20 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 									this.DialogResult = DialogResult.Cancel;
 									return;
 								}
+
+								m_txtStatus.Text = strTransferredSuccess + filePath;
+								m_txtStatus.Text = ResourceHandler.GetValue("TransferDownload.FileTransferedSuccessfully", Globals.GetInstance().Culture);
+
+								// The bar runs from 0 to 99 one step per file, then wraps to 1.
+								// With more than 99 files it keeps moving rather than stopping
+								// full.
+								if (m_prgbrTransferFile.Value != 99)
+									m_prgbrTransferFile.PerformStep();
+								else
+									m_prgbrTransferFile.Value = 1;
+
+								selItem.Checked = false;
+								selItem.SubItems[4].Text = strTransferredSuccess;
 
 								bool bDeleteFile;
 								bDeleteFile = Convert.ToBoolean(Globals.GetInstance().Settings["DeleteFile"].ToString());
