@@ -2598,13 +2598,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 											// space, because the row advance below is skipped for
 											// them.
 											if(
-												dsdataPrivileges.Tables[0].Rows[subLayCnt]["KF_SUBFEATURE_KEY"].ToString().EndsWith("1") ||
-												dsdataPrivileges.Tables[0].Rows[subLayCnt]["KF_SUBFEATURE_KEY"].ToString().EndsWith("2") ||
-												dsdataPrivileges.Tables[0].Rows[subLayCnt]["KF_SUBFEATURE_KEY"].ToString().EndsWith("3")
+												dsdataPrivileges.Tables[0].Rows[j]["KF_SUBFEATURE_KEY"].ToString().EndsWith("1") ||
+												dsdataPrivileges.Tables[0].Rows[j]["KF_SUBFEATURE_KEY"].ToString().EndsWith("2") ||
+												dsdataPrivileges.Tables[0].Rows[j]["KF_SUBFEATURE_KEY"].ToString().EndsWith("3")
 												)
 											{
 
-												if(dsdataPrivileges.Tables[0].Rows[subLayCnt]["KF_MENU_NAME"].ToString() != System.DBNull.Value.ToString())
+												if(dsdataPrivileges.Tables[0].Rows[j]["KF_MENU_NAME"].ToString() != System.DBNull.Value.ToString())
 												{
 													chkSubMasterFeatures[subLayCnt].Visible = false;
 												}
@@ -2639,13 +2639,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 
 										if(
-											dsdataPrivileges.Tables[0].Rows[subLayCnt-1]["KF_SUBFEATURE_KEY"].ToString().EndsWith("1") ||
-											dsdataPrivileges.Tables[0].Rows[subLayCnt-1]["KF_SUBFEATURE_KEY"].ToString().EndsWith("2") ||
-											dsdataPrivileges.Tables[0].Rows[subLayCnt-1]["KF_SUBFEATURE_KEY"].ToString().EndsWith("3")
+											dsdataPrivileges.Tables[0].Rows[j]["KF_SUBFEATURE_KEY"].ToString().EndsWith("1") ||
+											dsdataPrivileges.Tables[0].Rows[j]["KF_SUBFEATURE_KEY"].ToString().EndsWith("2") ||
+											dsdataPrivileges.Tables[0].Rows[j]["KF_SUBFEATURE_KEY"].ToString().EndsWith("3")
 											)
 										{
 
-											if(dsdataPrivileges.Tables[0].Rows[subLayCnt-1]["KF_MENU_NAME"].ToString() != System.DBNull.Value.ToString())
+											if(dsdataPrivileges.Tables[0].Rows[j]["KF_MENU_NAME"].ToString() != System.DBNull.Value.ToString())
 											{
 											}
 											else
@@ -2947,13 +2947,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 											chkSubMasterFeatures[subLayCnt].Enabled=false;
 
 										if(
-											dsFeatures.Tables[0].Rows[subLayCnt]["KF_SUBFEATURE_KEY"].ToString().EndsWith("1") ||
-											dsFeatures.Tables[0].Rows[subLayCnt]["KF_SUBFEATURE_KEY"].ToString().EndsWith("2") ||
-											dsFeatures.Tables[0].Rows[subLayCnt]["KF_SUBFEATURE_KEY"].ToString().EndsWith("3")
+											dsFeatures.Tables[0].Rows[j]["KF_SUBFEATURE_KEY"].ToString().EndsWith("1") ||
+											dsFeatures.Tables[0].Rows[j]["KF_SUBFEATURE_KEY"].ToString().EndsWith("2") ||
+											dsFeatures.Tables[0].Rows[j]["KF_SUBFEATURE_KEY"].ToString().EndsWith("3")
 											)
 										{
 
-											if(dsFeatures.Tables[0].Rows[subLayCnt]["KF_MENU_NAME"].ToString() != System.DBNull.Value.ToString())
+											if(dsFeatures.Tables[0].Rows[j]["KF_MENU_NAME"].ToString() != System.DBNull.Value.ToString())
 											{
 												chkSubMasterFeatures[subLayCnt].Visible = false;
 											}
@@ -2971,13 +2971,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 											
 										if(
-											dsFeatures.Tables[0].Rows[subLayCnt-1]["KF_SUBFEATURE_KEY"].ToString().EndsWith("1") ||
-											dsFeatures.Tables[0].Rows[subLayCnt-1]["KF_SUBFEATURE_KEY"].ToString().EndsWith("2") ||
-											dsFeatures.Tables[0].Rows[subLayCnt-1]["KF_SUBFEATURE_KEY"].ToString().EndsWith("3")
+											dsFeatures.Tables[0].Rows[j]["KF_SUBFEATURE_KEY"].ToString().EndsWith("1") ||
+											dsFeatures.Tables[0].Rows[j]["KF_SUBFEATURE_KEY"].ToString().EndsWith("2") ||
+											dsFeatures.Tables[0].Rows[j]["KF_SUBFEATURE_KEY"].ToString().EndsWith("3")
 											)
 										{
 
-											if(dsFeatures.Tables[0].Rows[subLayCnt-1]["KF_MENU_NAME"].ToString() != System.DBNull.Value.ToString())
+											if(dsFeatures.Tables[0].Rows[j]["KF_MENU_NAME"].ToString() != System.DBNull.Value.ToString())
 											{
 											}
 											else

@@ -412,9 +412,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 												chkSubMasterFeatures[iInner].Enabled = false;
 
 												//need to hide only one for each menu item
-												if(dsMasterFeatures.Tables[0].Rows[iInner]["KF_SUBFEATURE_KEY"].ToString().EndsWith("1")
-													|| dsMasterFeatures.Tables[0].Rows[iInner]["KF_SUBFEATURE_KEY"].ToString().EndsWith("2")
-													|| dsMasterFeatures.Tables[0].Rows[iInner]["KF_SUBFEATURE_KEY"].ToString().EndsWith("3"))
+												if(dsMasterFeatures.Tables[0].Rows[iRowsCount]["KF_SUBFEATURE_KEY"].ToString().EndsWith("1")
+													|| dsMasterFeatures.Tables[0].Rows[iRowsCount]["KF_SUBFEATURE_KEY"].ToString().EndsWith("2")
+													|| dsMasterFeatures.Tables[0].Rows[iRowsCount]["KF_SUBFEATURE_KEY"].ToString().EndsWith("3"))
 												{
 													if (dsMasterFeatures.Tables[0].Rows[iRowsCount]["KF_MENU_NAME"].ToString() != System.DBNull.Value.ToString())
 													{
@@ -447,11 +447,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                                 
 												// Hidden entries skip the vertical advance with
 												// continue, so the next visible box takes their
-												// place. This check reads row iInner-1, the row of
+												// place. This check reads row iRowsCount, the row of
 												// the box just added.
-												if(dsMasterFeatures.Tables[0].Rows[iInner-1]["KF_SUBFEATURE_KEY"].ToString().EndsWith("1")
-													|| dsMasterFeatures.Tables[0].Rows[iInner-1]["KF_SUBFEATURE_KEY"].ToString().EndsWith("2")
-													|| dsMasterFeatures.Tables[0].Rows[iInner-1]["KF_SUBFEATURE_KEY"].ToString().EndsWith("3"))
+												if(dsMasterFeatures.Tables[0].Rows[iRowsCount]["KF_SUBFEATURE_KEY"].ToString().EndsWith("1")
+													|| dsMasterFeatures.Tables[0].Rows[iRowsCount]["KF_SUBFEATURE_KEY"].ToString().EndsWith("2")
+													|| dsMasterFeatures.Tables[0].Rows[iRowsCount]["KF_SUBFEATURE_KEY"].ToString().EndsWith("3"))
 												{
 													if (dsMasterFeatures.Tables[0].Rows[iRowsCount]["KF_MENU_NAME"].ToString() != System.DBNull.Value.ToString())
 													{
@@ -1501,6 +1501,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				// because the privileges were already redrawn above if needed.
 				m_iModVar = 1;
 				cboModuleList.Text = Globals.GetInstance().SessionInfo["ModuleId"].ToString();
+				m_iModVar = 0;
 				// Restoring the check box runs CheckedChanged, but the value equals the saved
 				// flag, so the form does not become dirty again.
 				m_chkShowPermissions.Checked	= bShowPermissionsFlag;
