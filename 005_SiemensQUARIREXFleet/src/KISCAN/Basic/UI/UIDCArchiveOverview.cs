@@ -886,6 +886,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			// drivers, the list is cleared and the user is told. Otherwise the driver codes are
 			// collected into the static array, which is shared by every instance.
 			m_strDriverCode=DBArchive.FillDriverCombo(m_strDriverCode, m_cboDriver, strSite, ref m_DriverDS,tempDate);
+			if(m_DriverDS==null)
+				return;
 			int rowCount=m_DriverDS.Tables["KT_DRIVER"].Rows.Count;
 			if(rowCount==0)
 			{

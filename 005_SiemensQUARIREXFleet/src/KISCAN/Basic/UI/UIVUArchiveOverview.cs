@@ -479,6 +479,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			if((m_VehicleDS==null)||(m_strVehCode==null))
 			{
 				MessageBox.Show(ErrorHandler.GetErrorMessage(-154,Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),MessageBoxButtons.OK,MessageBoxIcon.Information);
+				if(m_VehicleDS==null)
+					return;
 			}
 			// A site with no vehicles clears the list, so rows from the previous site are not left
 			// on screen.
@@ -580,6 +582,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             if((m_VehicleDS==null)||(m_strVehCode==null))
             {
                 MessageBox.Show(ErrorHandler.GetErrorMessage(-154,Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),MessageBoxButtons.OK,MessageBoxIcon.Information);
+                if(m_VehicleDS==null)
+                    return;
             }
             int vehicleCount = m_VehicleDS.Tables["KT_VEHICLE"].Rows.Count;
 
@@ -1357,11 +1361,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 
 				int mouseX = X;
-				// The running width starts at column 0's width and then adds each column again
-				// from column 0. The ranges tested are therefore offset from those in the
-				// MouseMove handler.
+				// The running width starts at column 0's width and then adds each column after
+				// the two hidden ones, so a loop index i above 0 stands for column i+2.
 				int pre =0; int current =m_lvwVUAOverview.Columns[0].Width;
-				for (int i = 0; i < m_lvwVUAOverview.Columns.Count; ++i)
+				for (int i = 0; i < m_lvwVUAOverview.Columns.Count - 2; ++i)
 				{
 					if (mouseX > pre && mouseX < current)
 					{
@@ -1369,7 +1372,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						break;
 					}
 					pre = current; 
-					current += m_lvwVUAOverview.Columns[i].Width;
+					if (i + 3 < m_lvwVUAOverview.Columns.Count)
+						current += m_lvwVUAOverview.Columns[i + 3].Width;
 					
 
 				}
