@@ -1318,6 +1318,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				m_blnIndCheck = m_optIndividual.Checked;
 				m_blnForEvlCheck = m_optForEvaluation.Checked;
 				m_blnClientPCCheck = m_optClientPC.Checked;
+				m_blnClientPC = m_optClientPC.Checked;
 				m_strEval = m_txtEvaluationMonth.Text;
 
 				if(m_lvwVehicleList.CheckedItems.Count > 0)
