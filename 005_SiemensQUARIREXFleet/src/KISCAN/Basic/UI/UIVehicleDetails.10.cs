@@ -569,7 +569,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				{
 					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
-				else if (this.m_strStatusOneValue != cboFuelConsOne.Text)
+				else if ((this.m_strStatusOneValue != cboFuelConsOne.Text) && (this.m_strStatusOneValue != txtStatusOne.Text))
 				{
 					if (this.m_strStatusOneValue != txtStatusOne.Text)	
 					{
@@ -702,7 +702,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				{
 					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
-				else if (this.m_strStatusOneValue != cboFuelConsOne.Text)
+				else if ((this.m_strStatusOneValue != cboFuelConsOne.Text) && (this.m_strStatusOneValue != txtStatusOne.Text))
 				{
 					if (this.m_strStatusOneValue != txtStatusOne.Text)	
 					{
