@@ -141,7 +141,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				{
 					m_iChangesMade = 1;
 				}
-				else if (cboFuelConsOne.Text != m_strStatusOneValue &&  m_iTbEquipmentSaved == 0)
+				else if (cboFuelConsOne.Text != m_strStatusOneValue && txtStatusOne.Text != m_strStatusOneValue &&  m_iTbEquipmentSaved == 0)
 				{
 					if(txtStatusOne.Text != m_strStatusOneValue &&  m_iTbEquipmentSaved == 0)
 					{
@@ -206,7 +206,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				{
 					m_iChangesMade = 1;
 				}
-				else if (cboFuelConsOne.Text != m_strStatusOneValue &&  m_iTbEquipmentSaved == 0)
+				else if (cboFuelConsOne.Text != m_strStatusOneValue && txtStatusOne.Text != m_strStatusOneValue &&  m_iTbEquipmentSaved == 0)
 				{
 					if(txtStatusOne.Text != m_strStatusOneValue &&  m_iTbEquipmentSaved == 0)
 					{
