@@ -236,6 +236,20 @@ public class MasterDataTests
 		}
 	}
 
+	[Fact]
+	public void ACancelledCalendarKeepsAVehicleDate()
+	{
+		PageKit.Run(() =>
+		{
+			PageKit.Open("Vehicles");
+			PageKit.Click("cmdAdd");
+			PageKit.Set("txtRegistrationDate", "01/02/2020");
+			// The calendar is closed without OK (PageKit.Answer closes it).
+			PageKit.Click("cmdRegistrationDate");
+			Assert.Equal("01/02/2020", PageKit.Find("txtRegistrationDate").Text);
+		});
+	}
+
 	/// <summary>Import fleet data and the driver page's Add draw their codes from the same sequence.</summary>
 	[Fact]
 	public void AnImportedDriverTakesTheNextCodeAndAnAddAfterItSaves()

@@ -26,12 +26,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 Logger.GetInstance().Log("DTCO End date button clicked", "cmdDTCOEndDateClick", "UIVehicleDetails");
 
                 DateDialog oDateDialog = new DateDialog();
-                // Blocks until the dialog closes; its result is not read, so the text box below is
-                // filled however the dialog was closed.
-                oDateDialog.ShowDialog();
-
-                // Formatted with the current date format, so the shown text follows that setting.
-                this.txtDTCOEndDate.Text = oDateDialog.GetDate(CommonFunctions.GetCurrentDateFormat());
+                // Blocks until the dialog closes; the text box below is only filled when the
+                // dialog is confirmed with OK.
+                if (oDateDialog.ShowDialog() == DialogResult.OK)
+                {
+                    // Formatted with the current date format, so the shown text follows that setting.
+                    this.txtDTCOEndDate.Text = oDateDialog.GetDate(CommonFunctions.GetCurrentDateFormat());
+                }
                 oDateDialog.Dispose();
             }
             catch (Exception ex)

@@ -42,8 +42,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		private void cmdDTCOStartDateClick(object sender, System.EventArgs e)
 		{
 			// Date button handler: it opens a modal calendar and writes the chosen date, in the
-			// current date format, into the DTCO start field. The field is overwritten whatever
-			// GetDate returns after the dialog closes. Any failure shows the shared error message
+			// current date format, into the DTCO start field. The field is only written when the
+			// dialog is confirmed with OK. Any failure shows the shared error message
 			// and logs it, and the field keeps its old value.
 			try
 			{
@@ -51,8 +51,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				Logger.GetInstance().Log("DTCO Start date button clicked","cmdDTCOStartDateClick","UIVehicleDetails");
                 DateDialog objCalenderPopUp = new DateDialog();
 
-				objCalenderPopUp.ShowDialog();
-				txtDTCOStartDt.Text = objCalenderPopUp.GetDate(CommonFunctions.GetCurrentDateFormat());
+				if (objCalenderPopUp.ShowDialog() == DialogResult.OK)
+					txtDTCOStartDt.Text = objCalenderPopUp.GetDate(CommonFunctions.GetCurrentDateFormat());
 				// Dispose runs only when no exception comes before it, since it is not in a
 				// finally block.
 				objCalenderPopUp.Dispose();
@@ -85,8 +85,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 Logger.GetInstance().Log("registration date button clicked", "CmdRegistrationDateClick", "UIVehicleDetails");
                 DateDialog objCalenderPopUp = new DateDialog();
 
-                objCalenderPopUp.ShowDialog();
-                txtRegistrationDate.Text = objCalenderPopUp.GetDate(CommonFunctions.GetCurrentDateFormat());
+                if (objCalenderPopUp.ShowDialog() == DialogResult.OK)
+                    txtRegistrationDate.Text = objCalenderPopUp.GetDate(CommonFunctions.GetCurrentDateFormat());
                 objCalenderPopUp.Dispose();
             }
             catch (Exception ex)
@@ -114,8 +114,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 Logger.GetInstance().Log("Purchase date button clicked", "CmdPurchaseDateClick", "UIVehicleDetails");
                 DateDialog objCalenderPopUp = new DateDialog();
 
-                objCalenderPopUp.ShowDialog();
-                txtPurchaseDate.Text = objCalenderPopUp.GetDate(CommonFunctions.GetCurrentDateFormat());
+                if (objCalenderPopUp.ShowDialog() == DialogResult.OK)
+                    txtPurchaseDate.Text = objCalenderPopUp.GetDate(CommonFunctions.GetCurrentDateFormat());
                 objCalenderPopUp.Dispose();
             }
             catch (Exception ex)
@@ -143,8 +143,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 Logger.GetInstance().Log("Disposal date button clicked", "CmdDisposalDateClick", "UIVehicleDetails");
                 DateDialog objCalenderPopUp = new DateDialog();
 
-                objCalenderPopUp.ShowDialog();
-                txtDisposalDate.Text = objCalenderPopUp.GetDate(CommonFunctions.GetCurrentDateFormat());
+                if (objCalenderPopUp.ShowDialog() == DialogResult.OK)
+                    txtDisposalDate.Text = objCalenderPopUp.GetDate(CommonFunctions.GetCurrentDateFormat());
                 objCalenderPopUp.Dispose();
             }
             catch (Exception ex)
@@ -171,8 +171,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 Logger.GetInstance().Log("Last Odometer Entry date button clicked", "cmdLastOdoMeterEntryDateClick", "UIVehicleDetails");
                 DateDialog objCalenderPopUp = new DateDialog();
 
-                objCalenderPopUp.ShowDialog();
-                txtDtLastOdoEntry.Text = objCalenderPopUp.GetDate(CommonFunctions.GetCurrentDateFormat());
+                if (objCalenderPopUp.ShowDialog() == DialogResult.OK)
+                    txtDtLastOdoEntry.Text = objCalenderPopUp.GetDate(CommonFunctions.GetCurrentDateFormat());
                 objCalenderPopUp.Dispose();
             }
             catch (Exception ex)
