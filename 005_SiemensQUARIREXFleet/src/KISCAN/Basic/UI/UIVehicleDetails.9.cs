@@ -1373,8 +1373,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                             else if (iEquipmentType == 0)
                             {
                                 // A blank fuel consumption value is reported, and the tab switches
-                                // to the equipment tab only when tab 0 was chosen. This check does
-                                // not return, so the start date checks below still run.
+                                // to the equipment tab only when tab 0 was chosen. This check
+                                // returns, so the start date checks below do not run.
                                 if (optFuelConsOne.Checked == true)
                                 {
                                     if (cboFuelConsOne.Text == "")
@@ -1392,6 +1392,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                             tbcVehGeneral.SelectedIndex = 1;
                                         }
                                         cboFuelConsOne.Focus();
+                                        return;
                                     }
                                 }
                                 else if (optFuelConsTwo.Checked == true)
@@ -1411,6 +1412,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                             tbcVehGeneral.SelectedIndex = 1;
                                         }
                                         cboFuelConsTwo.Focus();
+                                        return;
                                     }
                                 }
 
