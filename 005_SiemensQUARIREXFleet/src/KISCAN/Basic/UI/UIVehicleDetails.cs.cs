@@ -333,8 +333,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                                             }
                                                             else
                                                             {
-                                                                // Here the shown row is m_iCurRec - 1, but m_iCurRec
-                                                                // itself is not changed.
+                                                                // Show sets m_iCurRec to the row it shows, so the
+                                                                // index moves back one row with it.
                                                                 Show(ref dsVehicleDetails, m_iCurRec - 1);
                                                             }
                                                         }
