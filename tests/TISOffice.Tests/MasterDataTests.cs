@@ -64,6 +64,9 @@ public class MasterDataTests
 				PageKit.Set("txtName", "Depot 2");
 				PageKit.Click("cmdSave");
 				Assert.Equal("Depot 2", PageKit.Scalar("SELECT KF_SITE_NAME FROM KT_SITES WHERE KF_SITE_ID = @P0", false, "MDSITE"));
+				// Moving between the sites shows each one without an error.
+				PageKit.Click("cmdLast");
+				PageKit.Click("cmdFirst");
 				// A save that fails on moving to another site keeps the input on screen.
 				PageKit.Reply = text => "Yes";
 				PageKit.Click("cmdModify");

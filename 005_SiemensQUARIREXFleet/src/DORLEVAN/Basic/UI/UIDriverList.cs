@@ -942,7 +942,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // The fixed indices below, up to 33, assume the table style holds at least 34
                 // column styles. A result with fewer columns throws here, and the error is caught
                 // and reported below.
-                dbgrdDriverList.TableStyles.Add(tsDriverList);
+                if (!dbgrdDriverList.TableStyles.Contains(tsDriverList))
+                    dbgrdDriverList.TableStyles.Add(tsDriverList);
 				//Edit Captions
 				dbgrdDriverList.TableStyles[0].GridColumnStyles[0].ReadOnly = true;
 				dbgrdDriverList.TableStyles[0].GridColumnStyles[1].ReadOnly = true;

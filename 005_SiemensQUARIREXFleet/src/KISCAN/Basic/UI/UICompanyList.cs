@@ -665,10 +665,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 Logger.GetInstance().Log("Hiding extra columns that have been selected in query", "HideColumn", "UICompanyList");
 				//MapName for grid table should match with DataMember name for grid.
 				tsCompanyList.MappingName = dbgrdCompanyList.DataMember;
-				// The style fills its column styles from the bound table when it is added. The
+				// The style fills its column styles from the bound table when it is first added. The
 				// index-based settings below need at least 31 columns, or they throw and are
 				// caught.
-				dbgrdCompanyList.TableStyles.Add(this.tsCompanyList);
+				if (!dbgrdCompanyList.TableStyles.Contains(this.tsCompanyList))
+					dbgrdCompanyList.TableStyles.Add(this.tsCompanyList);
 				//Make it as Read Only
 				dbgrdCompanyList.TableStyles[0].GridColumnStyles[0].ReadOnly = true;
 				dbgrdCompanyList.TableStyles[0].GridColumnStyles[1].ReadOnly = true;

@@ -316,10 +316,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				// The style's MappingName must equal the grid's DataMember, or the grid ignores
 				// the style. It is set before the style is added.
 				tablestyle_Driver.MappingName = dbgrdAssignedDrivers.DataMember;
-				dbgrdAssignedDrivers.TableStyles.Add(tablestyle_Driver);
+				// Added on the first call only: Show calls this for each site shown.
+				if (!dbgrdAssignedDrivers.TableStyles.Contains(tablestyle_Driver))
+					dbgrdAssignedDrivers.TableStyles.Add(tablestyle_Driver);
 				// Index 0 assumes this is the only table style on the grid. The column indexes
-				// assume the style already holds at least five driver columns; a second call, or
-				// fewer columns, throws and lands in the catch.
+				// assume the style already holds at least five driver columns; fewer columns
+				// throw and land in the catch.
 				dbgrdAssignedDrivers.TableStyles[0].GridColumnStyles[0].ReadOnly = true;
 				dbgrdAssignedDrivers.TableStyles[0].GridColumnStyles[1].ReadOnly = true;
 				dbgrdAssignedDrivers.TableStyles[0].GridColumnStyles[2].ReadOnly = true;
@@ -340,7 +342,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				dbgrdAssignedDrivers.TableStyles[0].HeaderBackColor = Color.DarkGray;
 				// Same pattern as the driver grid, with three columns.
 				tablestyle_Vehicle.MappingName = dbgrdAssignedVehicles.DataMember;
-				dbgrdAssignedVehicles.TableStyles.Add(tablestyle_Vehicle);
+				if (!dbgrdAssignedVehicles.TableStyles.Contains(tablestyle_Vehicle))
+					dbgrdAssignedVehicles.TableStyles.Add(tablestyle_Vehicle);
 				dbgrdAssignedVehicles.TableStyles[0].GridColumnStyles[0].ReadOnly = true;
 				dbgrdAssignedVehicles.TableStyles[0].GridColumnStyles[1].ReadOnly = true;
 				dbgrdAssignedVehicles.TableStyles[0].GridColumnStyles[2].ReadOnly = true;

@@ -23,10 +23,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // the style. It is set before the style is added so that TableStyles[0] becomes
                 // the style that is used.
                 tablestyle_Driver.MappingName = dbgrdAssignedDrivers.DataMember;
-                dbgrdAssignedDrivers.TableStyles.Add(tablestyle_Driver);
-                // Index 0 assumes this is the first style added to the grid. If this method runs a
-                // second time, a second style with the same MappingName is added, which throws,
-                // and the exception ends up in the catch below.
+                // Added on the first call only: Show calls this for each site shown, and index 0
+                // below is this style.
+                if (!dbgrdAssignedDrivers.TableStyles.Contains(tablestyle_Driver))
+                    dbgrdAssignedDrivers.TableStyles.Add(tablestyle_Driver);
                 dbgrdAssignedDrivers.TableStyles[0].GridColumnStyles[0].ReadOnly = true;
                 dbgrdAssignedDrivers.TableStyles[0].GridColumnStyles[1].ReadOnly = true;
                 dbgrdAssignedDrivers.TableStyles[0].GridColumnStyles[2].ReadOnly = true;
@@ -53,7 +53,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
                 //assigned vehicles
                 tablestyle_Vehicle.MappingName = dbgrdAssignedVehicles.DataMember;
-                dbgrdAssignedVehicles.TableStyles.Add(tablestyle_Vehicle);
+                if (!dbgrdAssignedVehicles.TableStyles.Contains(tablestyle_Vehicle))
+                    dbgrdAssignedVehicles.TableStyles.Add(tablestyle_Vehicle);
                 // The vehicle style must hold at least three column styles.
                 dbgrdAssignedVehicles.TableStyles[0].GridColumnStyles[0].ReadOnly = true;
                 dbgrdAssignedVehicles.TableStyles[0].GridColumnStyles[1].ReadOnly = true;

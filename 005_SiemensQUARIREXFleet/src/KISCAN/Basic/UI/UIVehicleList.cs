@@ -962,9 +962,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{
 				Logger.GetInstance().Log("Hiding the extra columns, setting the width, headers and read only property","HideColumn","UIVehicleList");
 				float width=System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;
-				// Added once per load. SetGridStyle keeps tsVehicleList from being rebuilt, but
-				// this line runs on every successful BindDataGrid.
-				dbgrdVehicleList.TableStyles.Add(tsVehicleList);
+				// Added on the first load only. SetGridStyle keeps tsVehicleList from being rebuilt,
+				// and later loads find the style already on the grid.
+				if (!dbgrdVehicleList.TableStyles.Contains(tsVehicleList))
+					dbgrdVehicleList.TableStyles.Add(tsVehicleList);
 				dbgrdVehicleList.TableStyles[0].GridColumnStyles[1].ReadOnly = true;
 				dbgrdVehicleList.TableStyles[0].GridColumnStyles[2].ReadOnly = true;
 				dbgrdVehicleList.TableStyles[0].GridColumnStyles[4].ReadOnly = true;
