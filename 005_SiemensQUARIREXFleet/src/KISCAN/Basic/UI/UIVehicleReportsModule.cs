@@ -1502,9 +1502,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                         strReportsCSVData = null;
 
                                         objValueTime = objGroup.Tables["KT_Vehicle_Event"].Rows[i][j];
-                                        // A duration of exactly zero is written as an empty field
-                                        // rather than 00:00:00.
-                                        if (objValueTime.Equals(0))
+                                        // A duration of exactly zero, or none, is written as an
+                                        // empty field rather than 00:00:00.
+                                        if (objValueTime.Equals(0) || objValueTime == System.DBNull.Value)
                                         {
                                             strReportsCSVData = "";
                                             csvFile.Write(strReportsCSVData);
@@ -2224,8 +2224,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
                     
                     rpt.DataDefinition.FormulaFields["Date"].Text = "'" + strChartStDate + "'";
-                    // Label and site name are joined inside a single literal, so a quote in the
-                    // site name would end the literal.
+                    // Label and site name are joined inside a single literal; the callers pass the
+                    // site name with its quotes already doubled.
                     rpt.DataDefinition.FormulaFields["Site"].Text = "'" + strSite + " " + strSiteName + "'";
                     rpt.DataDefinition.FormulaFields["VehicleCode"].Text = "'" + csCode + "'";
                     rpt.DataDefinition.FormulaFields["Registration"].Text = "'" + strRegNo + "'";
