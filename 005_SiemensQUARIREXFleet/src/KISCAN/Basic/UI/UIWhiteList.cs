@@ -128,6 +128,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			cmdOKCancel.Text = ResourceHandler.GetValue ("UIWhiteList.Cancel", Globals.GetInstance().Culture);
 
 			// The transfer begins as soon as the dialog is constructed, not when it is shown.
+			// The window handle is created here so the worker can marshal its final update to the UI thread.
+			IntPtr formHandle = this.Handle;
 			m_WorkerThread = new Thread(new ThreadStart(this.StartSendingWhiteList));
 			m_WorkerThread.Start();  
 		}
@@ -172,13 +174,18 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				int returnStatus = buObj.SendWhiteListToTerminals (m_EventStopThread, m_EventThreadStopped, this.lstMessages);
 				// Reached only when the send returns, whether it finished or was stopped; it
 				// switches the button to OK.
-				cmdOKCancel.Image = new Bitmap(Globals.GetInstance().IconLocation + "Ok.ico");
-                cmdOKCancel.Text = ResourceHandler.GetValue("UIWhiteList.Ok", Globals.GetInstance().Culture);
+				this.BeginInvoke(new MethodInvoker(this.ShowOkButton));
 			}
 			catch(Exception ex)
 			{
 				MessageBox.Show(ex.Message);
 			}
+		}
+
+		private void ShowOkButton()
+		{
+			cmdOKCancel.Image = new Bitmap(Globals.GetInstance().IconLocation + "Ok.ico");
+			cmdOKCancel.Text = ResourceHandler.GetValue("UIWhiteList.Ok", Globals.GetInstance().Culture);
 		}
 
 		/// <summary>
