@@ -31,7 +31,7 @@ namespace Upgrade_Database
         static void Main()
         {
             Program upgrade = new Program();
-            upgrade.InitilizeUpgrade();
+            Environment.ExitCode = upgrade.InitilizeUpgrade();
         }
 
         /// <summary>
@@ -367,20 +367,23 @@ namespace Upgrade_Database
                                                     cmdAdmin.CommandText = sbQuery.ToString();
                                                     cmdAdmin.ExecuteNonQuery();
 
-                                                    // Text after the last GO in a file is never executed
-                                                    // here; it stays in sbQuery and is prepended to the
-                                                    // first batch of the next patch file applied on this
-                                                    // connection.
                                                     sbQuery = new StringBuilder();
                                                 }
                                                 else
                                                 {
-                                                    // A space replaces each line break, so the batch
-                                                    // arrives as one line; a "--" comment in a script
-                                                    // therefore comments out everything after it in the
-                                                    // same batch.
-                                                    sbQuery.Append(strSqlString + " ");
+                                                    // Line breaks are kept, so a "--" comment ends at
+                                                    // its own line.
+                                                    sbQuery.AppendLine(strSqlString);
                                                 }
+                                            }
+                                            if (sbQuery.ToString().Trim() != "")
+                                            {
+                                                cmdAdmin = new SqlCommand();
+                                                cmdAdmin.Connection = cnAdmin;
+                                                cmdAdmin.CommandTimeout = 600;
+                                                cmdAdmin.CommandText = sbQuery.ToString();
+                                                cmdAdmin.ExecuteNonQuery();
+                                                sbQuery = new StringBuilder();
                                             }
                                             sr.Close();
                                         }
@@ -424,7 +427,7 @@ namespace Upgrade_Database
                         string dbMinorVersion = dsN.Tables["KT_APPSERVERSION"].Rows[0]["KF_SERVERMINORVER"].ToString();
                         if (dbMajorVersion == "2" && dbMinorVersion == "7")
                         {
-                            int dbBuildVer = 0;
+                            int dbBuildVer = dsN.Tables["KT_APPSERVERSION"].Rows[0]["KF_SERVERBUILDVER"].ToString() == "" ? 0 : Convert.ToInt32(dsN.Tables["KT_APPSERVERSION"].Rows[0]["KF_SERVERBUILDVER"]);
                             // Same build test as for the admin database, applied per company, so
                             // each company is brought up independently from its own recorded
                             // build.
@@ -481,8 +484,17 @@ namespace Upgrade_Database
                                                         }
                                                         else
                                                         {
-                                                            sbQuery.Append(strSqlString + " ");
+                                                            sbQuery.AppendLine(strSqlString);
                                                         }
+                                                    }
+                                                    if (sbQuery.ToString().Trim() != "")
+                                                    {
+                                                        cmdAdmin = new SqlCommand();
+                                                        cmdAdmin.Connection = cnAdmin;
+                                                        cmdAdmin.CommandTimeout = 600;
+                                                        cmdAdmin.CommandText = sbQuery.ToString();
+                                                        cmdAdmin.ExecuteNonQuery();
+                                                        sbQuery = new StringBuilder();
                                                     }
                                                     sr.Close();
                                                 }
@@ -621,8 +633,7 @@ namespace Upgrade_Database
 
                 Logger.GetInstance().Log("InitilizeUpgrade Exit", "InitilizeUpgrade", "TISOfficeUpgrade");
                 // Returns 0 on success, 601 or a SQL error number on failure, and -1 when nothing
-                // is installed. Main discards this value, so the process exit code does not show
-                // the result.
+                // is installed. Main passes this value on as the process exit code.
                 return retVal64;
             }
             catch (Exception exp)

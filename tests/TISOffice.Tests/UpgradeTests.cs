@@ -79,6 +79,27 @@ public class UpgradeTests
 		}
 	}
 
+	[Fact]
+	public void ACompanyDatabaseAboveBuild6KeepsItsBuild()
+	{
+		string previous = Environment.CurrentDirectory;
+		string company = Convert.ToString(Query(RegistryHandler.ReadValueLM("AdminDBCatalog", CommonKey), "SELECT KF_DB_NAME FROM KT_ACCOUNT")[0][0]);
+		Query(company, "UPDATE KT_APPSERVERSION SET KF_SERVERBUILDVER = 7");
+		try
+		{
+			// The tool reads its 2.7.x scripts from the current folder, as ./start.sh upgrade starts it.
+			Environment.CurrentDirectory = Path.Combine(RepositoryRoot(), "006_UpgradeDatabase");
+			Type program = Assembly.Load("UpgradeDatabase").GetType("Upgrade_Database.Program");
+			Assert.Equal(0, (int)program.GetMethod("InitilizeUpgrade").Invoke(Activator.CreateInstance(program, true), null));
+			Assert.Equal(7, Convert.ToInt32(Query(company, "SELECT KF_SERVERBUILDVER FROM KT_APPSERVERSION")[0][0]));
+		}
+		finally
+		{
+			Environment.CurrentDirectory = previous;
+			Query(company, "UPDATE KT_APPSERVERSION SET KF_SERVERBUILDVER = 6");
+		}
+	}
+
 	private static List<object[]> Query(string catalog, string sql)
 	{
 		string server = RegistryHandler.ReadValueLM("AdminDBServer", CommonKey);
