@@ -210,6 +210,30 @@ public class ImportArchiveTests
 	}
 
 	[Fact]
+	public void TheVUSummarySortsByFileName()
+	{
+		List<string> messages = PageKit.Run(() =>
+		{
+			const string strClean = "DELETE FROM KT_VUFILE_DETAIL WHERE KF_VEH_REG_NO LIKE 'IA SUM%'; DELETE FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME LIKE 'ia-sum%'; DELETE FROM KT_VEHICLE WHERE KF_VEH_CODE IN (961, 962)";
+			PageKit.Query(strClean, false);
+			for (int n = 1; n <= 2; n++)
+			{
+				PageKit.Query("INSERT INTO KT_VEHICLE (KF_VEH_CODE, KF_VEH_REG_NO, KF_VEH_ID_NO, KF_SITE_CODE) VALUES (@P0, @P1, @P1, 1);" +
+					"INSERT INTO KT_DOWNLOAD_FILES (KF_ARCHIVE_DATE, KF_ARCHIVE_STATUS, KF_DATA_SOURCE, KF_FILE_SIZE, KF_ORIGINAL_FILENAME, KF_SITE_CODE) VALUES (@P2, 'Success', 'VU', 2048, @P3, 1)", false, 960 + n, "IA SUM" + n, DateTime.Today, "ia-sum" + n + ".DDD");
+				PageKit.Query("INSERT INTO KT_VUFILE_DETAIL (KF_DOWNLOAD_ID, KF_VEH_REG_NO, KF_LASTDOWNLOAD_DATE, KF_SITE_CODE) VALUES ((SELECT MAX(KF_DOWNLOAD_ID) FROM KT_DOWNLOAD_FILES), @P0, @P1, 1)", false, "IA SUM" + n, DateTime.Today);
+			}
+			SiteDisplay();
+			PageKit.Open("SummaryVU");
+			ListView list = PageKit.All(PageKit.Window).OfType<ListView>().First(l => l.Visible);
+			ColumnHeader name = list.Columns.Cast<ColumnHeader>().First(h => h.Text == ResourceHandler.GetValue("Setting.FileName", Globals.GetInstance().Culture));
+			PageKit.Invoke(list, "OnColumnClick", new ColumnClickEventArgs(name.Index));
+			PageKit.Query(strClean, false);
+			Assert.Equal(new[] { "ia-sum2.DDD", "ia-sum1.DDD" }, list.Items.Cast<ListViewItem>().Select(i => i.SubItems[name.Index].Text).Where(t => t.StartsWith("ia-sum")));
+		});
+		Assert.Empty(messages);
+	}
+
+	[Fact]
 	public void TheDriverCardGapOverviewShowsTheGap()
 	{
 		PageKit.Run(() =>

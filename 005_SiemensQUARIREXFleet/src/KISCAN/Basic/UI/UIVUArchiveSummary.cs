@@ -334,7 +334,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					m_lvwVUASummary.Sorting = SortOrder.Descending;
 				}
 				m_VehicleListColumnSorter.ColumnIndex = e.Column;
-				// File size and file name columns are registered as double; both go through
+				// The file size column is registered as double; it goes through
 				// ListViewItemComparer, which strips a trailing three-character unit such as " KB"
 				// and parses the rest as a decimal.
 				if(strColumnDataType=="System.Double")
@@ -749,7 +749,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 										l=1;
 									}
 									j=j+1;
-									ht.Add(intCount,typeof(double));
+									ht.Add(intCount,typeof(string));
 									intCount=intCount+1;
 								}
 								else
