@@ -326,7 +326,7 @@ public class MasterDataTests
 	}
 
 	[Fact]
-	public void BackWithASaveThatFailsKeepsAGroupOpen()
+	public void AMoveOrBackWithASaveThatFailsKeepsAGroupOpen()
 	{
 		try
 		{
@@ -336,21 +336,42 @@ public class MasterDataTests
 				foreach (string menu in new[] { "DriverGroup", "VehicleGroup" })
 				{
 					PageKit.Open(menu);
-					PageKit.Click("cmdAdd");
-					PageKit.Set("txtCode", "MB" + menu);
-					PageKit.Set("txtDesc", menu);
-					PageKit.Click("cmdSave");
+					foreach (string code in new[] { "MA", "MB" })
+					{
+						PageKit.Click("cmdAdd");
+						PageKit.Set("txtCode", code + menu);
+						PageKit.Set("txtDesc", menu);
+						PageKit.Click("cmdSave");
+					}
 					PageKit.Click("cmdModify");
 					PageKit.Set("txtDesc", "");
-					// The save that Back asks for is refused (no description), so the edits stay shown.
+					// The save that a move or Back asks for is refused (no description), so the edits stay shown.
+					PageKit.Click("cmdFstRec");
+					Assert.Equal("MB" + menu, PageKit.Find("txtCode").Text);
 					PageKit.Click("cmdBack");
 					Assert.Equal("MB" + menu, PageKit.Find("txtCode").Text);
 				}
 			});
+			// A tachograph type likewise, after an earlier save of it succeeded.
+			PageKit.Run(() =>
+			{
+				PageKit.Reply = text => "Yes";
+				PageKit.Open("TachTypes");
+				PageKit.Click("cmdAdd");
+				foreach (string box in new[] { "txtMinDist", "txtMaxDist", "txtMinCons", "txtMaxCons", "txtConsumption", "txtMinMode", "txtMaxMode", "txtDriving", "txtActive", "txtPassive", "txtRest" })
+					PageKit.Set(box, "1");
+				PageKit.Set("txtName", "MB tach");
+				PageKit.Click("cmdSave");
+				PageKit.Click("cmdModify");
+				PageKit.Set("txtRest", "");
+				PageKit.Click("cmdBack");
+				Assert.Equal("MB tach", PageKit.Find("txtName").Text);
+			});
 		}
 		finally
 		{
-			PageKit.Query("DELETE FROM KT_CONFIGURATION_GROUP WHERE KF_GROUP_CODE IN ('MBDriverGroup', 'MBVehicleGroup')", false);
+			PageKit.Query("DELETE FROM KT_CONFIGURATION_GROUP WHERE KF_GROUP_CODE IN ('MADriverGroup', 'MAVehicleGroup', 'MBDriverGroup', 'MBVehicleGroup')", false);
+			PageKit.Query("DELETE FROM KT_TACHOGRAPH_TYPES WHERE KF_TCO_TYPE = 'MB tach'", false);
 		}
 	}
 }

@@ -494,6 +494,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				// Pending changes are handled before the record index moves, so they are saved
 				// against the record they were entered for.
 				AutoSaveonNavigate(sender, e);
+				if (!m_bSaveSuccess) return;
 				// At the first record nothing is reloaded.
 				if(m_iCurRec > 0)
 				{    
@@ -522,6 +523,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{
 				Logger.GetInstance().Log("Go To Previous button clicked","CmdPreviousClick","UIDriverDetails");
 				AutoSaveonNavigate(sender, e);
+				if (!m_bSaveSuccess) return;
 				// Moving back stops at index 0.
 				if(m_iCurRec > 0)
 				{    
@@ -545,6 +547,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{
 				Logger.GetInstance().Log("Go To Next button clicked","CmdNextClick","UIDriverDetails");
 				AutoSaveonNavigate(sender, e);
+				if (!m_bSaveSuccess) return;
 				// Moving forward stops at the last row, e.g. with 5 drivers the last index is 4.
 				if(m_iCurRec != (m_dsDriverDetails.Tables["KT_DRIVER"].Rows.Count-1))
 				{    
@@ -568,6 +571,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{
 				Logger.GetInstance().Log("Go To Last button clicked","CmdLastClick","UIDriverDetails");
 				AutoSaveonNavigate(sender, e);
+				if (!m_bSaveSuccess) return;
 				if(m_iCurRec != (m_dsDriverDetails.Tables["KT_DRIVER"].Rows.Count-1))
 				{    
 					ClearAll ();	

@@ -35,9 +35,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				try
 				{
 					
-					// m_bResult becomes true only after a full first save on Add or a successful
-					// update on Modify.
+					// m_bResult and m_bSaveSuccess become true only after a full first save on Add
+					// or a successful update on Modify.
 					m_bResult = false;
+					m_bSaveSuccess = false;
 					int iRetValue = 0;
 					int iInfoRetValue = 0;
 					int ret;

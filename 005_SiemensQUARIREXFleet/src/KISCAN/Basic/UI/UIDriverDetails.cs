@@ -1149,11 +1149,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 		/// <summary>
 		/// Before a navigation button moves to another record, offers to save unsaved changes.
+		/// m_bSaveSuccess is left false when a save asked for here fails, so the record stays.
 		/// </summary>
 		private void AutoSaveonNavigate(object sender, System.EventArgs e)
 		{
 			try
 			{
+				m_bSaveSuccess = true;
 				Logger.GetInstance().Log("Navigate button clicked", "AutoSaveonNavigate", "UIDriverDetails");
 				int iChanged = 0;
 				if (appWindow.Globals.CurrentOperation == "Add")

@@ -68,6 +68,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
         //flag used to check for save event
         bool m_bSaveSuccess = false;
+        //flag set when a save requested during navigation did not succeed
+        bool m_bStayOnRecord = false;
 
         //flag used to check for unsaved changes
         private static bool m_bDirty = false;
@@ -528,6 +530,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         {
             try
             {
+                m_bStayOnRecord = false;
                 Logger.GetInstance().Log("Back button clicked", "CmdBackClick", "UIdDrvGrpDetails");
                 int result;
                 System.Windows.Forms.DialogResult resultmsg;
@@ -571,6 +574,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                             if (resultmsg.ToString() == DialogResult.Yes.ToString())
                             {
                                 CmdSaveClick(sender, e);
+                                if (!m_bSaveSuccess)
+                                {
+                                    m_bStayOnRecord = true;
+                                    return;
+                                }
                                 intLstBoxUpdated = 0;
                             }
                             else
@@ -711,9 +719,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             try
             {
                 Logger.GetInstance().Log("Go To First button clicked", "CmdFirstClick", "UIDriverGroupDetails");
-                // Unsaved work is offered for saving before the pointer moves. The move still
-                // happens even if that save fails.
+                // Unsaved work is offered for saving before the pointer moves. The pointer stays
+                // when that save fails in Modify.
                 AutoSaveonNavigate(sender, e);
+                if (m_bStayOnRecord) return;
 
                 //if previous record available
                 if (m_iCurRec > 0)
@@ -747,6 +756,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             {
                 Logger.GetInstance().Log("Go To Previous button clicked", "CmdPreviousClick", "UIDriverGroupDetails");
                 AutoSaveonNavigate(sender, e);
+                if (m_bStayOnRecord) return;
 
                 //if previous record available
                 if (m_iCurRec > 0)
@@ -840,6 +850,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             {                
                 Logger.GetInstance().Log("Go To Next button clicked", "CmdNextClick", "UIDriverGroupDetails");
                 AutoSaveonNavigate(sender, e);
+                if (m_bStayOnRecord) return;
 
                 //if next record available
                 if (m_iCurRec != m_dsDrvGrpDetails.Tables["KT_DRIVER_CONFIG_GROUP"].Rows.Count - 1)
@@ -869,6 +880,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             {
                 Logger.GetInstance().Log("Go To Last button clicked", "CmdLastClick", "UIDriverGroupDetails");
                 AutoSaveonNavigate(sender, e);
+                if (m_bStayOnRecord) return;
 
                 //if next record available
                 if (m_iCurRec != m_dsDrvGrpDetails.Tables["KT_DRIVER_CONFIG_GROUP"].Rows.Count - 1)

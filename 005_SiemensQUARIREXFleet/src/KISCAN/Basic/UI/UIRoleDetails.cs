@@ -1030,6 +1030,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{
 				Logger.GetInstance().Log("Go To Last button clicked","CmdLastClick","UIRoleDetails");
 				AutoSaveonNavigate(sender,e);
+				if (!m_bSaveSuccess) return;
 				//Navigate to last record
 				if(m_iCurRec != m_dsRoleDetails.Tables["kt_roles"].Rows.Count - 1)
 				{
@@ -3255,6 +3256,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			try
 			{
 				Logger.GetInstance().Log("Save button clicked", "CmdSaveClicked", "UIRoleDetails");
+				m_bSaveSuccess = false;
+				m_bResult = false;
 
 				if(txtRoleCode.Text.Trim() == "")
 				{
@@ -3829,6 +3832,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				// Any pending edits are offered for saving before m_iCurRec moves. If they are
 				// declined, the tracked values are reset so that the prompt does not come back.
 				AutoSaveonNavigate(sender,e);
+				if (!m_bSaveSuccess) return;
 
 				//Navigate to previous record
 				if(m_iCurRec > 0)
@@ -3855,6 +3859,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{
 				Logger.GetInstance().Log("Go To First button clicked", "CmdFirstClick", "UIRoleDetails");
 				AutoSaveonNavigate(sender,e);
+				if (!m_bSaveSuccess) return;
 				//Navigate to first record
 				if(m_iCurRec > 0)
 				{
@@ -3881,6 +3886,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{
 				Logger.GetInstance().Log("Go To Next button clicked", "CmdNextClick", "UIRoleDetails");
 				AutoSaveonNavigate(sender,e);
+				if (!m_bSaveSuccess) return;
 				//Navigate to next record
 				if(m_iCurRec != m_dsRoleDetails.Tables["kt_roles"].Rows.Count - 1)
 				{
@@ -3907,6 +3913,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{
 				Logger.GetInstance().Log("Go To Last button clicked", "CmdLastClick", "UIRoleDetails");
 				AutoSaveonNavigate(sender,e);
+				if (!m_bSaveSuccess) return;
 				//Navigate to last record
 				if(m_iCurRec != m_dsRoleDetails.Tables["KT_ROLES"].Rows.Count - 1)
 				{
@@ -3931,9 +3938,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		{
 			// In Add mode, declining to save clears the screen. In Modify mode the edits stay on
 			// screen, but the tracked values are reset to the edited text, so the change no longer
-			// counts as pending.
+			// counts as pending. m_bSaveSuccess is left false when a save asked for here fails,
+			// so the record stays.
 			try
 			{
+				m_bSaveSuccess = true;
 				Logger.GetInstance().Log("Navigate button clicked", "CmdNavigateClick", "UIRoleDetails");
 				int chk=0;
 				System.Windows.Forms.DialogResult dResult;

@@ -56,6 +56,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					Logger.GetInstance().Log("Save button clicked","CmdSaveClicked","UISiteDetails");
 					// Set again only when the site is stored, so the callers see whether this save succeeded.
 					m_bSaveSuccess = false;
+					m_bResult = false;
 				
 					// This prepares the text fields before any of them are read for validation.
 					MakeTextForSaving();

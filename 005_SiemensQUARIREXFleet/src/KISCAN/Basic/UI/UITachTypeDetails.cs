@@ -919,6 +919,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				// The unsaved-changes prompt runs before the index moves. A "Yes" saves the record
 				// the user is looking at, not the one navigated to.
 				AutoSaveonNavigate(sender,e);
+				if (!m_bSaveSuccess) return;
 
 				// On the first record this does nothing, so no reload or timestamp read happens.
 				if(m_iCurRec > 0)
@@ -959,6 +960,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 										 "UITachTypeDetails");
 
 				AutoSaveonNavigate(sender,e);
+				if (!m_bSaveSuccess) return;
 				
 				// The bound is checked before the reload, against the list as it was last read.
 				if(m_iCurRec > 0)
@@ -991,6 +993,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		{
 			try 
 			{
+				// m_bSaveSuccess is left false when a save asked for in Modify fails, so the
+				// caller stays on the record.
+				m_bSaveSuccess = true;
 				Logger.GetInstance().Log("Any button in menu is clicked",
 										 "AutoSaveonNavigate",
 										 "UITachTypeDetails");
@@ -1037,6 +1042,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 							if (((object)result).ToString() == "Yes")
 							{
+								m_bSaveSuccess = false;
 								CmdSaveClick(sender,e);
 							}
 							else
@@ -1132,6 +1138,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 										 "CmdNextClick",
 										 "UITachTypeDetails");
 				AutoSaveonNavigate(sender,e);
+				if (!m_bSaveSuccess) return;
 
 				// Compares against the row count of the list before the reload. Example: with 5
 				// rows and index 4, nothing happens. If another user removed rows in the meantime,
@@ -1170,6 +1177,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 										 "CmdLastClick",
 										 "UITachTypeDetails");
 				AutoSaveonNavigate(sender,e);
+				if (!m_bSaveSuccess) return;
 				if(m_iCurRec != m_dsTCOTypeDetails.Tables["KT_TACHOGRAPH_TYPES"].Rows.Count - 1)
 				{
 					m_TachTypeDetailsBO.GetTachographTypeList(ref m_dsTCOTypeDetails);
@@ -1594,6 +1602,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			try
 			{
 				Logger.GetInstance().Log("Save button clicked" , "CmdSaveClicked", "UITachTypeDetails");
+				m_bResult = false;
 				if(txtName.Text.Trim()=="")
 				{
 					m_iSaveNow = 0;

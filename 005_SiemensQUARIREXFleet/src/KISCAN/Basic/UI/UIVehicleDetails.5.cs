@@ -33,9 +33,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 string pstrConfFlag = null;
                 int iRetVal = 0;
 
-                // Reset on every click, so m_bResult is true only when a save or update in this
-                // call returns 0.
+                // Reset on every click, so m_bResult and m_bSaveSuccess are true only when a save
+                // or update in this call returns 0.
                 m_bResult = false;
+                m_bSaveSuccess = false;
 
                 DateTime dtRegDate = new DateTime();
                 DateTime dtLstOdoEntry = new DateTime();

@@ -95,6 +95,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		private String m_strDesc = "";
 		///variable to know that save is successful
 		private Boolean m_bSaveSuccess=false;
+		///variable set when a save requested during navigation did not succeed
+		private bool m_bStayOnRecord = false;
 		
 		#endregion
 
@@ -641,9 +643,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		{
 			// Shared prompt used by the four record-navigation buttons. It only asks about and
 			// optionally saves pending changes. The caller moves to the new record afterwards
-			// whatever the answer or save result was.
+			// unless a save requested in Modify mode did not succeed.
 			try
 			{
+				m_bStayOnRecord = false;
 				Logger.GetInstance().Log("Back button clicked","CmdBackClick","UIdVehGrpDetails");
 				// Add mode counts any text or any vehicle move as a change. Modify mode compares
 				// against the values remembered when the record was shown. Other modes have
@@ -686,6 +689,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							if (retValue.ToString() == DialogResult.Yes.ToString())
 							{						
 								CmdSaveClick(sender,e);
+								if (!m_bSaveSuccess)
+								{
+									m_bStayOnRecord = true;
+									return;
+								}
 								intLstBoxUpdated = 0;
 							}
 							else
@@ -812,6 +820,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{
 				Logger.GetInstance().Log("Go To First button clicked","CmdFirstClick","UIVehicleGroupDetails");
 				AutoSaveonNavigate(sender, e);
+				if (m_bStayOnRecord) return;
 				// At record 0 there is nothing to move to, so the display and timestamp are left
 				// untouched.
 				if(m_iCurRec > 0)
@@ -841,6 +850,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{
 				Logger.GetInstance().Log("Go To Previous button clicked","CmdPreviousClick","UIVehicleGroupDetails");
 				AutoSaveonNavigate(sender, e);
+				if (m_bStayOnRecord) return;
 				// Stops at index 0, so the row index never goes negative here.
 				if (m_iCurRec > 0)
 				{
@@ -933,6 +943,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{
 				Logger.GetInstance().Log("Go To Next button clicked","CmdNextClick","UIVehicleGroupDetails");
 				AutoSaveonNavigate(sender, e);
+				if (m_bStayOnRecord) return;
 				// The row count is read again on every click because a save or delete may have
 				// reloaded the list.
 				if (m_iCurRec != (m_dsVehGrpDetails.Tables["KT_VEHICLE_CONFIG_GROUP"].Rows.Count - 1))
@@ -960,6 +971,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{
 				Logger.GetInstance().Log("Go To Last button clicked","CmdLastClick","UIVehicleGroupDetails");
 				AutoSaveonNavigate(sender, e);
+				if (m_bStayOnRecord) return;
 				if (m_iCurRec != (m_dsVehGrpDetails.Tables["KT_VEHICLE_CONFIG_GROUP"].Rows.Count - 1))
 				{
 					// Example: with 7 groups, the last index is 6.
