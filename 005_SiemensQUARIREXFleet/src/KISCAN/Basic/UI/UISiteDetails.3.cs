@@ -71,6 +71,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		{
 			try
 			{
+				// Left false by a save asked for here that fails, so the caller stays on the record.
+				m_bSaveSuccess = true;
 				Logger.GetInstance().Log("Back button clicked","CmdBackClick","UISiteDetails");
 				// Add and Modify use different change checks: CheckForChanges counts any non-zero
 				// result as a change, while CheckIfModifyDone counts only a result of 1.
@@ -240,7 +242,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			try
 			{
 				Logger.GetInstance().Log("Go To First button clicked","CmdFirstClick","UISiteDetails");	
-				m_bSaveSuccess = true;
 				AutoSaveonNavigate(sender,e);
 				if(!m_bSaveSuccess) return;
 				// Navigation runs after the possible save prompt, so a save made there has already
@@ -274,7 +275,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			try
 			{
 				Logger.GetInstance().Log("Go To Previous button clicked","CmdPreviousClick","UISiteDetails");
-				m_bSaveSuccess = true;
 				AutoSaveonNavigate(sender,e);
 				if(!m_bSaveSuccess) return;
 				if(m_iCurRec>0)
@@ -381,7 +381,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			try
 			{
 				Logger.GetInstance().Log("Go To Next button clicked","CmdNextClick","UISiteDetails");
-				m_bSaveSuccess = true;
 				AutoSaveonNavigate(sender,e);
 				if(!m_bSaveSuccess) return;
 				// Nothing moves when already on the last row; with an empty table Count-1 is -1.
@@ -412,7 +411,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			try
 			{
 				Logger.GetInstance().Log("Go To Last button clicked","CmdLastClick","UISiteDetails");
-				m_bSaveSuccess = true;
 				AutoSaveonNavigate(sender,e);
 				if(!m_bSaveSuccess) return;
 				// When already on the last row nothing is reloaded and no new timestamp is

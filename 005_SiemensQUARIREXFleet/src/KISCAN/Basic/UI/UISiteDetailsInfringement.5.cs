@@ -61,6 +61,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         {
             try
             {
+                // Left false by a save asked for here that fails, so the caller stays on the record.
+                m_bSaveSuccess = true;
                 Logger.GetInstance().Log("Back button clicked", "CmdBackClick", "UISiteDetails");
                 int iRetVal;
                 // In Add mode only a non-zero CheckForChanges result counts as pending; in Modify
@@ -203,7 +205,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             try
             {
                 Logger.GetInstance().Log("Go To First button clicked", "CmdFirstClick", "UISiteDetails");
-                m_bSaveSuccess = true;
                 AutoSaveonNavigate(sender, e);
                 if (!m_bSaveSuccess) return;
                 // The move happens after AutoSaveonNavigate, so a save that reloads the data set
@@ -227,7 +228,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             try
             {
                 Logger.GetInstance().Log("Go To Previous button clicked", "CmdPreviousClick", "UISiteDetails");
-                m_bSaveSuccess = true;
                 AutoSaveonNavigate(sender, e);
                 if (!m_bSaveSuccess) return;
                 if (m_iCurRec > 0)
@@ -301,7 +301,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             try
             {
                 Logger.GetInstance().Log("Go To Next button clicked", "CmdNextClick", "UISiteDetails");
-                m_bSaveSuccess = true;
                 AutoSaveonNavigate(sender, e);
                 if (!m_bSaveSuccess) return;
                 // The lower-case table name works because DataTableCollection falls back to a
@@ -325,7 +324,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             try
             {
                 Logger.GetInstance().Log("Go To Last button clicked", "CmdLastClick", "UISiteDetails");
-                m_bSaveSuccess = true;
                 AutoSaveonNavigate(sender, e);
                 if (!m_bSaveSuccess) return;
                 if (m_iCurRec != m_dsSiteDetails.Tables["KT_SITES"].Rows.Count - 1)
