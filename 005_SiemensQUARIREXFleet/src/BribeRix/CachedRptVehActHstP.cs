@@ -60,8 +60,7 @@ namespace BribeRix {
         
         public virtual string GetCustomizedCacheKey(RequestContext request) {
             // Null is returned for every request, so no custom cache key is supplied.
-            string key = null;
-            return key;
+            return null;
         }
     }
 }

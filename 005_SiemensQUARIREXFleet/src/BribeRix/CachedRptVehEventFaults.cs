@@ -51,8 +51,7 @@ namespace BribeRix {
         }
         
         public virtual string GetCustomizedCacheKey(RequestContext request) {
-            string key = null;
-            return key;
+            return null;
         }
     }
 }

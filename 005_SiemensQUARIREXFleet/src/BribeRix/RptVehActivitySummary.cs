@@ -33,8 +33,7 @@ namespace BribeRix
         /// </summary>
         public virtual string GetCustomizedCacheKey(RequestContext request)
         {
-            string key = null;
-            return key;
+            return null;
         }
 
         [Browsable(false)]
