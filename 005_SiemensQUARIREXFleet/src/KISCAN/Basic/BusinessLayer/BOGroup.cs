@@ -105,7 +105,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
             int nReturnedResult = dbCall.IAddGroupInfo(p_objGroup, out out_nGroupIndex);
             // Records a group add under the vehicle subsystem for the current operator; int.Parse
             // throws if the from-page constant is not numeric.
-            MasterChangeLog.Getinstance().ObserverMessage(Globals.OperCode, Convert.ToString(DBSubsystem.Vehicle.ToString()), DataChangeStatus.USER_GROUP_ADD, int.Parse(Constants.CHANGE_FROMPAGE_VALUE));
+            MasterChangeLog.Getinstance().ObserverMessage(Globals.OperCode, DBSubsystem.Vehicle.ToString(), DataChangeStatus.USER_GROUP_ADD, int.Parse(Constants.CHANGE_FROMPAGE_VALUE));
             return nReturnedResult;
         }
 
@@ -116,7 +116,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
             int nReturnedResult = dbCall.IEditGroupInfo(p_objGroup, p_nGroupId);
             // Sent after the edit regardless of its result code, in the same form as the add
             // notice.
-            MasterChangeLog.Getinstance().ObserverMessage(Globals.OperCode, Convert.ToString(DBSubsystem.Vehicle.ToString()), DataChangeStatus.USER_GROUP_EDIT, int.Parse(Constants.CHANGE_FROMPAGE_VALUE));
+            MasterChangeLog.Getinstance().ObserverMessage(Globals.OperCode, DBSubsystem.Vehicle.ToString(), DataChangeStatus.USER_GROUP_EDIT, int.Parse(Constants.CHANGE_FROMPAGE_VALUE));
             return nReturnedResult;
         }
 
@@ -127,7 +127,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
             int nReturnedResult = dbCall.IDeleteGroupInfo(p_nGroupId);
             // Sent after the delete regardless of its result code, in the same form as the add
             // notice.
-            MasterChangeLog.Getinstance().ObserverMessage(Globals.OperCode, Convert.ToString(DBSubsystem.Vehicle.ToString()), DataChangeStatus.USER_GROUP_DELETE, int.Parse(Constants.CHANGE_FROMPAGE_VALUE));
+            MasterChangeLog.Getinstance().ObserverMessage(Globals.OperCode, DBSubsystem.Vehicle.ToString(), DataChangeStatus.USER_GROUP_DELETE, int.Parse(Constants.CHANGE_FROMPAGE_VALUE));
             return nReturnedResult;
         }
 
