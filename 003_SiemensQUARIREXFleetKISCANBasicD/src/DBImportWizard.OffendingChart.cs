@@ -53,7 +53,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             {
                 // The connection is taken from the transaction, so every command here must also be
                 // given m_transSQL or SQL Server rejects it.
-                SqlConnection oConn = (SqlConnection)m_transSQL.Connection;
+                SqlConnection oConn = m_transSQL.Connection;
                 Logger.GetInstance().Log("Getting Offending Chart Details Graph", "GetOffendingChartDetailsGraph", "DBImportWizard.cs");
 
                 string strSQLSelect = "select KF_CHART_CODE, KF_DRV_CODE, KF_VEH_CODE, KF_EQUIP_TYPE_CODE, KF_CHART_ST_DT, KF_CHART_ST_TM, KF_CHART_FN_DT, KF_CHART_FN_TM, KF_CHART_DAT_SC, KF_CHART_MDF, KF_CHART_MDF_DT, KF_CHART_MDF_TM, KF_CHART_OFS, KF_CHART_OFS_PD, KF_TIS_IMPORT_DATE, KF_OPER_CODE, KF_SOURCE_DC, KF_SOURCE_VU, KF_CARDNUMBER, KF_CODRVCODE, KF_COCARDNUMBER, KF_COSTARTDATE, KF_COENDDATE, KF_DOWNLOAD_ID,KF_DC_MANUAL, KF_ORIG_CHART_START_DATE, KF_ORIG_CHART_START_TIME, KF_ORIG_CHART_END_DATE, KF_ORIG_CHART_END_TIME,KF_IS_RUSSIAN_FILE from KT_OFFENDCHART_DRIVER_VEHICLE where KF_CHART_CODE = " + iChartCode +

@@ -28,7 +28,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 // The duration arrives as a positive count of minutes; it is negated only when the
                 // direction matches the localized "Earlier" text, so any other direction string
                 // shifts later.
-                if (strShftDirection.Equals((string)ResourceHandler.GetValue("ChartConflict.Earlier", Globals.GetInstance().Culture)) && iShiftDuration > 0)
+                if (strShftDirection.Equals(ResourceHandler.GetValue("ChartConflict.Earlier", Globals.GetInstance().Culture)) && iShiftDuration > 0)
                 {
                     iShiftDuration = -iShiftDuration;
                 }

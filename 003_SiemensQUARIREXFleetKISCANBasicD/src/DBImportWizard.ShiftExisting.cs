@@ -139,9 +139,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 						// An empty string is stored as NULL. This covers cells that are already
 						// DBNull, whose ToString is "".
 						objCom.Parameters.AddWithValue("@Slot",
-							objActRow["KF_SLOT"].ToString() == "" ? (object)System.DBNull.Value : objActRow["KF_SLOT"]);
+							objActRow["KF_SLOT"].ToString() == "" ? System.DBNull.Value : objActRow["KF_SLOT"]);
 						objCom.Parameters.AddWithValue("@DrivingStatus",
-							objActRow["KF_DRIVING_STATUS"].ToString() == "" ? (object)System.DBNull.Value : objActRow["KF_DRIVING_STATUS"]);
+							objActRow["KF_DRIVING_STATUS"].ToString() == "" ? System.DBNull.Value : objActRow["KF_DRIVING_STATUS"]);
 						objCom.Parameters.AddWithValue("@CardStatus",
 							objActRow["KF_CARD_STATUS"].ToString() == "" ? (object)System.DBNull.Value : objActRow["KF_CARD_STATUS"].ToString());
 

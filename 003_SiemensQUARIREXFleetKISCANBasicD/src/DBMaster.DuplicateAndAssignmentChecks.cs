@@ -29,7 +29,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
                 string selectQuery;
                 DataSet driverDataSet = new DataSet();
-                SqlConnection driverConnection = (SqlConnection)DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
+                SqlConnection driverConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
                 
                 // There are four query shapes, chosen by which optional values are filled. The
                 // surname is always compared. An empty forename is matched against a stored empty
@@ -90,7 +90,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             try
             {
                 DataSet vehicleDataSet = new DataSet();
-                SqlConnection vehicleConnection = (SqlConnection)DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
+                SqlConnection vehicleConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
                 // The upper() on both sides makes the registration match case-insensitive.
                 // Surrounding spaces are not trimmed here, unlike the driver check. inSiteName is
                 // not used, so the duplicate check covers all sites.
@@ -129,7 +129,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             try
             {
                 DataSet siteDataSet = new DataSet();
-                SqlConnection siteConnection = (SqlConnection)DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
+                SqlConnection siteConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
                 string selectQuery = "select kf_site_code from kt_sites where upper(kf_site_id) = upper(N'" + 
 					inSiteReference.Replace("'", "''") + "')";
                 Logger.GetInstance().Log("Query = " + selectQuery, "CheckDuplicateSiteReference", "DBMaster");
@@ -165,7 +165,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 inDriverReference = inDriverReference.Replace("'", "''");
 
                 DataSet siteDataSet = new DataSet();
-                SqlConnection siteConnection = (SqlConnection)DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
+                SqlConnection siteConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
                 string selectQuery = "select kf_drv_id_no from kt_driver where upper(kf_drv_id_no) = upper(N'" + 
 					inDriverReference + "')";
                 Logger.GetInstance().Log("Query = " + selectQuery, "CheckDuplicateDriverReference", "DBMaster");
@@ -198,7 +198,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             try
             {
                 DataSet siteDataSet = new DataSet();
-                SqlConnection siteConnection = (SqlConnection)DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
+                SqlConnection siteConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
                 string selectQuery = "select kf_group_code from kt_configuration_group where upper(kf_group_code) = upper(N'" + 
 					inDriverGrpCode.Replace("'", "''") + "') and kf_group_type=2";
                 Logger.GetInstance().Log("Query = " + selectQuery, "CheckDuplicateDriverGrpCode", "DBMaster");
@@ -230,7 +230,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             try
             {
                 DataSet siteDataSet = new DataSet();
-                SqlConnection siteConnection = (SqlConnection)DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
+                SqlConnection siteConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
                 string selectQuery = "select kf_group_code from kt_configuration_group where upper(kf_group_code) = upper(N'" + 
 					inVehicleGrpCode.Replace("'", "''") + "') and kf_group_type=1";
                 Logger.GetInstance().Log("Query = " + selectQuery, "CheckDuplicateVehicleGrpCode", "DBMaster");
@@ -263,7 +263,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             try
             {
                 DataSet vehicleDataSet = new DataSet();
-                SqlConnection siteConnection = (SqlConnection)DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
+                SqlConnection siteConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
                 string selectQuery = "select kf_veh_id_no from kt_vehicle where upper(kf_veh_id_no) = upper(N'" + 
 					inVehicleCode.Replace("'", "''") + "')";
                 Logger.GetInstance().Log("Query = " + selectQuery, "CheckDuplicateVehicleCode", "DBMaster");
@@ -298,7 +298,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             try
             {
                 DataSet siteDataSet = new DataSet();
-                SqlConnection siteConnection = (SqlConnection)DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
+                SqlConnection siteConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
                 // The site name is compared case-insensitively and untrimmed. Returns 1, 0, or
                 // -195 on error.
                 string selectQuery = "select kf_site_code from kt_sites where upper(kf_site_name) = upper(N'" + inSiteName.Replace("'", "''") + "')";
@@ -334,7 +334,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             try
             {
                 DataSet driverDataSet = new DataSet();
-                SqlConnection driverConnection = (SqlConnection)DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
+                SqlConnection driverConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
                 // The int parameter is placed directly in the SQL, so no quoting is needed.
                 string selectQuery = "select kf_drv_code from kt_driver where kf_site_code = " + inSiteCode;
                 Logger.GetInstance().Log("Query = " + selectQuery, "CheckDriverAssigned", "DBMaster");
@@ -367,7 +367,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             try
             {
                 DataSet driverDataSet = new DataSet();
-                SqlConnection driverConnection = (SqlConnection)DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
+                SqlConnection driverConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
                 string selectQuery = "select kf_drv_code from kt_driver_Config_Group where kf_Group_ID = " + inDrvGrpID;
                 Logger.GetInstance().Log("Query = " + selectQuery, "CheckDriverAssignedtoGroup", "DBMaster");
                 SqlDataAdapter driverDataAdapter = new SqlDataAdapter(selectQuery, driverConnection);
@@ -399,7 +399,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             try
             {
                 DataSet driverDataSet = new DataSet();
-                SqlConnection driverConnection = (SqlConnection)DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
+                SqlConnection driverConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
                 string selectQuery = "select KF_GROUP_ID from kt_driver_Config_Group where KF_DRV_CODE = " + inDrvCode;
                 Logger.GetInstance().Log("Query = " + selectQuery, "CheckDriverGrpAssignedtoDriver", "DBMaster");
                 SqlDataAdapter driverDataAdapter = new SqlDataAdapter(selectQuery, driverConnection);
@@ -431,7 +431,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             try
             {
                 DataSet driverDataSet = new DataSet();
-                SqlConnection driverConnection = (SqlConnection)DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
+                SqlConnection driverConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
                 string selectQuery = "select KF_GROUP_ID from kt_Vehicle_Config_Group where KF_VEH_CODE = " + inVehCode;
                 Logger.GetInstance().Log("Query = " + selectQuery, "CheckVehicleGrpAssignedtoVehicle", "DBMaster");
                 SqlDataAdapter driverDataAdapter = new SqlDataAdapter(selectQuery, driverConnection);
@@ -463,7 +463,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             try
             {
                 DataSet driverDataSet = new DataSet();
-                SqlConnection driverConnection = (SqlConnection)DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
+                SqlConnection driverConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
                 string selectQuery = "select kf_veh_code from kt_vehicle_Config_Group where kf_Group_ID = " + inVehGrpID;
                 Logger.GetInstance().Log("Query = " + selectQuery, "CheckVehicleAssignedtoGroup", "DBMaster");
                 SqlDataAdapter driverDataAdapter = new SqlDataAdapter(selectQuery, driverConnection);
@@ -497,7 +497,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             try
             {
                 DataSet driverDataSet = new DataSet();
-                SqlConnection driverConnection = (SqlConnection)DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
+                SqlConnection driverConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
                 string selectQuery = "select kf_drv_code from kt_driver where kf_veh_code = " + VehicleCode;
                 Logger.GetInstance().Log("Query = " + selectQuery, "CheckVehicleDriverAssigned", "DBMaster");
                 SqlDataAdapter driverDataAdapter = new SqlDataAdapter(selectQuery, driverConnection);
@@ -531,7 +531,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             try
             {
                 DataSet vehicleDataSet = new DataSet();
-                SqlConnection vehicleConnection = (SqlConnection)DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
+                SqlConnection vehicleConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
                 string selectQuery = "select kf_veh_code from kt_vehicle where kf_site_code = " + inSiteCode;
                 Logger.GetInstance().Log("Query = " + selectQuery, "CheckVehicleAssigned", "DBMaster");
                 SqlDataAdapter vehicleDataAdapter = new SqlDataAdapter(selectQuery, vehicleConnection);
@@ -563,7 +563,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             try
             {
                 DataSet chartDataSet = new DataSet();
-                SqlConnection chartConnection = (SqlConnection)DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
+                SqlConnection chartConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
                 string selectQuery = "select kf_chart_code from kt_chart_driver_vehicle where kf_veh_code = " + inVehicleCode;
                 Logger.GetInstance().Log("Query = " + selectQuery, "CheckVehicleAssignedChart", "DBMaster");
                 SqlDataAdapter chartDataAdapter = new SqlDataAdapter(selectQuery, chartConnection);
@@ -594,7 +594,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             try
             {
                 DataSet chartDataSet = new DataSet();
-                SqlConnection chartConnection = (SqlConnection)DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
+                SqlConnection chartConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
                 string selectQuery = "select kf_chart_code from kt_chart_driver_vehicle where kf_drv_code = " + inDriverCode;
                 Logger.GetInstance().Log("Query = " + selectQuery, "CheckDriverAssignedChart", "DBMaster");
                 SqlDataAdapter chartDataAdapter = new SqlDataAdapter(selectQuery, chartConnection);
@@ -628,7 +628,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
             try
             {
-                SqlConnection sqlConnection = (SqlConnection)DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
+                SqlConnection sqlConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
                 // The update runs inside its own transaction on the shared connection. The command
                 // must be given the transaction, because SqlClient rejects commands on a
                 // connection with a pending local transaction unless they carry that transaction.
@@ -679,7 +679,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
             try
             {
-                SqlConnection sqlConnection = (SqlConnection)DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
+                SqlConnection sqlConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
                 sqlTransaction = sqlConnection.BeginTransaction();
 
                 m_command = new SqlCommand();
@@ -763,7 +763,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             try
             {
                 DataSet paramDataSet = new DataSet();
-                SqlConnection paramConnection = (SqlConnection)DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
+                SqlConnection paramConnection = DBConn.GetInstance().GetConnection("CompanyDBSQL","SQLFlag");
                 string selectQuery = "select kf_param_code from kt_app_param where kf_param_cat = @paramCategory";
                 Logger.GetInstance().Log("Query = " + selectQuery, "GetParamCode", "DBMaster");
                 SqlDataAdapter paramDataAdapter = new SqlDataAdapter(selectQuery, paramConnection);

@@ -134,7 +134,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     else
                         chartExists = false;
                 }
-                return ((int)(chartExists ? 1 : 0));
+                return (chartExists ? 1 : 0);
             }
             catch (Exception ex)
             {

@@ -51,12 +51,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                         m_commandSQL.CommandText = "UPDATE KT_VEHICLE SET KF_SITE_CODE = @SiteCode, KF_UPDATE_USER = @UpdateUser, KF_UPDATE_DATE = @UpdateDate WHERE KF_VEH_CODE = @VehicleCode AND KF_SITE_CODE <> @SiteCode";
                         Logger.GetInstance().Log("Query = " + m_commandSQL.CommandText, "UpdateVehicleSite", "DBMaster");
                         m_commandSQL.Connection = Tran.Connection;
-                        m_commandSQL.Parameters.Add(new SqlParameter("@SiteCode", (object)inVOVeh.AssignedSite));
-                        m_commandSQL.Parameters.Add(new SqlParameter("@VehicleCode", (object)dsAssignedVeh.Tables["KT_AVL_VEHICLE"].Rows[iDsetIndex]["KF_VEH_CODE"].ToString().Trim()));
-                        m_commandSQL.Parameters.Add(new SqlParameter("@UpdateUser", (object)dsAssignedVeh.Tables["KT_AVL_VEHICLE"].Rows[iDsetIndex]["KF_UPDATE_USER"].ToString().Trim()));
+                        m_commandSQL.Parameters.Add(new SqlParameter("@SiteCode", inVOVeh.AssignedSite));
+                        m_commandSQL.Parameters.Add(new SqlParameter("@VehicleCode", dsAssignedVeh.Tables["KT_AVL_VEHICLE"].Rows[iDsetIndex]["KF_VEH_CODE"].ToString().Trim()));
+                        m_commandSQL.Parameters.Add(new SqlParameter("@UpdateUser", dsAssignedVeh.Tables["KT_AVL_VEHICLE"].Rows[iDsetIndex]["KF_UPDATE_USER"].ToString().Trim()));
                         // The update date is sent as a MM/dd/yyyy string, so it carries no time of
                         // day.
-                        m_commandSQL.Parameters.Add(new SqlParameter("@UpdateDate", (object)Convert.ToDateTime(dsAssignedVeh.Tables["KT_AVL_VEHICLE"].Rows[iDsetIndex]["KF_UPDATE_DATE"].ToString().Trim()).ToString("MM/dd/yyyy")));
+                        m_commandSQL.Parameters.Add(new SqlParameter("@UpdateDate", Convert.ToDateTime(dsAssignedVeh.Tables["KT_AVL_VEHICLE"].Rows[iDsetIndex]["KF_UPDATE_DATE"].ToString().Trim()).ToString("MM/dd/yyyy")));
                         m_iRetExecuteQry = m_commandSQL.ExecuteNonQuery();
 
                         // Exactly one row must change per vehicle code; zero rows (already moved
@@ -143,7 +143,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 string strSQLQuery = "SELECT KF_DIRECTIVE FROM KT_SITES WHERE KF_SITE_CODE = @SiteCode";
                 Logger.GetInstance().Log("Query = " + strSQLQuery, "CheckWorkingDirectiveAssigned", "DBMaster");
                 SqlDataAdapter daResult = new SqlDataAdapter(strSQLQuery, sqlConnCD);
-                daResult.SelectCommand.Parameters.Add(new SqlParameter("@SiteCode", (object)strSiteCode.Trim()));
+                daResult.SelectCommand.Parameters.Add(new SqlParameter("@SiteCode", strSiteCode.Trim()));
                 daResult.Fill(dsResult,"KT_DIRECTIVE");
                 if (dsResult.Tables["KT_DIRECTIVE"].Rows.Count > 0)
                 {

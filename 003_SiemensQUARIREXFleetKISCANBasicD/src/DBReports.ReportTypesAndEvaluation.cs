@@ -486,17 +486,17 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 Globals.ReportThreadGuid = Guid.NewGuid().ToString().Trim();
 
                 strSqlQuery = "Insert into KT_HLSER_PARAM (KF_ACCOUNT_ID,KF_AP_ST_DT,KF_AP_FN_DT,KF_ANL_RL,KF_DOUBLMAN,KF_EXTENDWEEK,KF_DRV_LIST,KF_STATUS,KF_THREAD_GUID) values (@Account,@ApStartDate,@ApFinDate,@Type,@Double,@Extend,@Driver,@Status,@ThreadGuid)";
-                insertAdminParam.Parameters.Add(new SqlParameter("@Account", (object)strAcc));
+                insertAdminParam.Parameters.Add(new SqlParameter("@Account", strAcc));
                 // The dates are parsed with the current culture. A string that cannot be parsed
                 // throws before the insert, and this returns -123.
-                insertAdminParam.Parameters.Add(new SqlParameter("@ApStartDate", (object)Convert.ToDateTime(m_strStartDate)));
-                insertAdminParam.Parameters.Add(new SqlParameter("@ApFinDate", (object)Convert.ToDateTime(m_strEndDate)));
-                insertAdminParam.Parameters.Add(new SqlParameter("@Type", (object)iType));
-                insertAdminParam.Parameters.Add(new SqlParameter("@Double", (object)iDoubleMan));
-                insertAdminParam.Parameters.Add(new SqlParameter("@Extend", (object)iExtendWeek));
-                insertAdminParam.Parameters.Add(new SqlParameter("@Driver", (object)strDrvLst));
-                insertAdminParam.Parameters.Add(new SqlParameter("@Status", (object)iStatus));
-                insertAdminParam.Parameters.Add(new SqlParameter("@ThreadGuid", (object)Globals.ReportThreadGuid));
+                insertAdminParam.Parameters.Add(new SqlParameter("@ApStartDate", Convert.ToDateTime(m_strStartDate)));
+                insertAdminParam.Parameters.Add(new SqlParameter("@ApFinDate", Convert.ToDateTime(m_strEndDate)));
+                insertAdminParam.Parameters.Add(new SqlParameter("@Type", iType));
+                insertAdminParam.Parameters.Add(new SqlParameter("@Double", iDoubleMan));
+                insertAdminParam.Parameters.Add(new SqlParameter("@Extend", iExtendWeek));
+                insertAdminParam.Parameters.Add(new SqlParameter("@Driver", strDrvLst));
+                insertAdminParam.Parameters.Add(new SqlParameter("@Status", iStatus));
+                insertAdminParam.Parameters.Add(new SqlParameter("@ThreadGuid", Globals.ReportThreadGuid));
 
                 insertAdminParam.CommandText = strSqlQuery;
                 intReturn = insertAdminParam.ExecuteNonQuery();
@@ -672,7 +672,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 deleteParam.CommandText = "DELETE FROM KT_HLSER_PARAM WHERE LTRIM(RTRIM(KF_THREAD_GUID))=@KF_THREAD_GUID and kf_status not in (0,1)";
                 // The GUID value is captured into the parameter here, before the global is cleared
                 // below.
-                deleteParam.Parameters.Add("@KF_THREAD_GUID", (object)Globals.ReportThreadGuid);
+                deleteParam.Parameters.Add("@KF_THREAD_GUID", Globals.ReportThreadGuid);
                 // Since again we will be adding new guid to thread on the each report generation request
                 Globals.ReportThreadGuid = string.Empty;
                 intReturn = deleteParam.ExecuteNonQuery();
@@ -740,7 +740,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 sqlStartHLSProc = new SqlCommand("SP_StartService", sqlCon);
                 sqlStartHLSProc.Transaction = sqlTxn;
                 sqlStartHLSProc.CommandType = CommandType.StoredProcedure;
-                SqlParameter osName = sqlStartHLSProc.Parameters.Add("@Service", (object)serviceName);
+                SqlParameter osName = sqlStartHLSProc.Parameters.Add("@Service", serviceName);
                 osName.Direction = ParameterDirection.Input;
 
                 sqlStartHLSProc.ExecuteNonQuery();

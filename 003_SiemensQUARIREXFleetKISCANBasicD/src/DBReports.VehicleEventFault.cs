@@ -367,7 +367,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer{
                 mySqlDataAdapter.SelectCommand.CommandTimeout = Globals.GetInstance().CommandTimeout;
                 mySqlDataAdapter.Fill(dataset, "KT_Vehicle_Event");
 
-                int iRowCount = (int)dataset.Tables["KT_Vehicle_Event"].Rows.Count;
+                int iRowCount = dataset.Tables["KT_Vehicle_Event"].Rows.Count;
 
                 for (int i = 0; i < iRowCount; i++)
                 {

@@ -800,7 +800,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 objCommand.Parameters.Add(new SqlParameter("@TCOPassive", inVOTachType.TachTypePassive ));
                 objCommand.Parameters.Add(new SqlParameter("@TCORest", inVOTachType.TachTypeRest ));
                 // Types added through this method are always marked with source "M".
-                objCommand.Parameters.Add(new SqlParameter("@TCOSource", (object)"M" ));
+                objCommand.Parameters.Add(new SqlParameter("@TCOSource", "M" ));
                 // The update date is the client's clock, not the server's.
                 objCommand.Parameters.Add(new SqlParameter("@TCODate", DateTime.Now));
                 objCommand.Parameters.Add(new SqlParameter("@TCOUser", Globals.UserCode));

@@ -882,7 +882,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 dAdapter.Fill(dsExisting, "KT_TACHOGRAPH_TYPES");
                 DataTable dtExisting = dsExisting.Tables["KT_TACHOGRAPH_TYPES"];
 
-                DataTable dtUpdated = (DataTable)dsGridNew.Tables["KT_TACHOGRAPH_TYPES"];
+                DataTable dtUpdated = dsGridNew.Tables["KT_TACHOGRAPH_TYPES"];
 
 
 
