@@ -618,8 +618,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				m_commandSQL.CommandText = strSQL;
 				m_commandSQL.Parameters.AddWithValue("@LockStatus", strLockstatus ?? "");
 				m_commandSQL.Parameters.AddWithValue("@DownloadId", strDownloadID ?? "");
-				int ret=m_commandSQL.ExecuteNonQuery();
-				return ret;
+				return m_commandSQL.ExecuteNonQuery();
 				
 			}
 			catch(System.Data.SqlClient.SqlException CommonSQLError)
@@ -685,8 +684,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				m_commandSQL.CommandText = strSQL;
 				m_commandSQL.Parameters.AddWithValue("@DownloadId", arrFileList[0] ?? "");
 				
-				string ret= Convert.ToString(m_commandSQL.ExecuteScalar());
-				return ret;
+				return Convert.ToString(m_commandSQL.ExecuteScalar());
 			}
 			catch(System.Data.SqlClient.SqlException CommonSQLError)
 			{
@@ -1508,8 +1506,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				m_commandSQL.CommandType = System.Data.CommandType.Text;
 				m_commandSQL.CommandText = strSQL;
 				
-				string ret= Convert.ToString(m_commandSQL.ExecuteScalar());
-				return ret;
+				return Convert.ToString(m_commandSQL.ExecuteScalar());
 			}
 			catch(System.Data.SqlClient.SqlException CommonSQLError)
 			{

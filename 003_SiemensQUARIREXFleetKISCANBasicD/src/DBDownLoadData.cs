@@ -97,8 +97,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 m_commandSQL.CommandType = CommandType.Text;
                 m_commandSQL.CommandText = strQry;
                 m_commandSQL.Parameters.AddWithValue("@OriginalFileName", ToParamValue(originalfilename));
-                string strRetValue = Convert.ToString(m_commandSQL.ExecuteScalar());
-                return strRetValue;
+                return Convert.ToString(m_commandSQL.ExecuteScalar());
             }
             catch (SqlException sqlEx)
             {
@@ -144,8 +143,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 m_commandSQL.CommandText = strQry;
                 // The stored value must be text Convert.ToBoolean accepts ("True"/"False");
                 // anything else throws and ends as false.
-                bool ret = Convert.ToBoolean(m_commandSQL.ExecuteScalar());
-                return ret;
+                return Convert.ToBoolean(m_commandSQL.ExecuteScalar());
             }
             catch (SqlException sqlEx)
             {
@@ -430,8 +428,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 m_commandSQL.CommandType = CommandType.Text;
 
                 m_commandSQL.CommandText = strQry;
-                string strRetValue = Convert.ToString(m_commandSQL.ExecuteScalar());
-				return strRetValue;
+                return Convert.ToString(m_commandSQL.ExecuteScalar());
             }
             catch(SqlException sqlEx)
             {
@@ -729,8 +726,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 m_commandSQL.CommandType = CommandType.Text;
                 m_commandSQL.CommandText = strQry;
                 m_commandSQL.Parameters.AddWithValue("@PrevFileName", ToParamValue(originalfilename));
-                string strRetValue = Convert.ToString(m_commandSQL.ExecuteScalar());
-                return strRetValue;
+                return Convert.ToString(m_commandSQL.ExecuteScalar());
             }
             catch (SqlException sqlEx)
             {
@@ -759,8 +755,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 m_commandSQL.CommandType = CommandType.Text;
                 m_commandSQL.CommandText = strQry;
                 m_commandSQL.Parameters.AddWithValue("@OriginalFileName", ToParamValue(originalfilename));
-                string strRetValue = Convert.ToString(m_commandSQL.ExecuteScalar());
-                return strRetValue;
+                return Convert.ToString(m_commandSQL.ExecuteScalar());
             }
             catch (SqlException sqlEx)
             {

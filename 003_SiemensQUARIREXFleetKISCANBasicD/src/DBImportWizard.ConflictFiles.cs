@@ -209,8 +209,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				objSqlCommand.Parameters.AddWithValue("@VRN", (object)instrVRN ?? string.Empty);
 				// Convert.ToInt16 overflows above 32767 matching rows. That OverflowException is
 				// caught and reported as -616, the same code as a database error.
-				int intCount = Convert.ToInt16(objSqlCommand.ExecuteScalar());
-				return intCount;
+				return Convert.ToInt16(objSqlCommand.ExecuteScalar());
 			}
 			catch (SqlException sqlex)
 			{
@@ -371,8 +370,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
 				SqlCommand objSqlCommand = new SqlCommand(strQuery,objSqlConnection);
 				objSqlCommand.Parameters.AddWithValue("@DriverCardNo", (object)instrDriverCardNo ?? string.Empty);
-				int intCount = Convert.ToInt32(objSqlCommand.ExecuteScalar());
-				return intCount; 
+				return Convert.ToInt32(objSqlCommand.ExecuteScalar());
 			}
 			catch (SqlException sqlex)
 			{

@@ -227,8 +227,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer {
 				SqlCommand sqlCommand = new SqlCommand(strSelectQuery,sqlConnection);                
  
 				// Convert.ToInt16 throws past 32767 rows, which ends in the -624 path.
-				short intNumOfRecords = Convert.ToInt16(sqlCommand.ExecuteScalar());
-				return intNumOfRecords;
+				return Convert.ToInt16(sqlCommand.ExecuteScalar());
 			}
 			catch (SqlException dbexpSQLDB)
 			{
@@ -257,8 +256,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer {
             sqlCommand = new SqlCommand(strQry,sqlConnection);
             sqlCommand.CommandType = CommandType.Text;
             sqlCommand.CommandText = strQry;                                
-            string strDriverName = Convert.ToString(sqlCommand.ExecuteScalar());
-            return strDriverName;
+            return Convert.ToString(sqlCommand.ExecuteScalar());
         }
 
         public int GetTISServiceStatus()
@@ -280,8 +278,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer {
                 
                 
                 sqlCommand.ExecuteNonQuery();
-                int iReturnValue = Convert.ToInt32(sqlCommand.Parameters["@RetStatusCode"].Value);
-                return iReturnValue;
+                return Convert.ToInt32(sqlCommand.Parameters["@RetStatusCode"].Value);
             }
             catch (SqlException dbexpSQLDB)
             {

@@ -196,8 +196,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
                 m_command.CommandText = strQry;
 
-                int iDTCOExists = Convert.ToInt32(m_command.ExecuteScalar());
-                return iDTCOExists;
+                return Convert.ToInt32(m_command.ExecuteScalar());
             }
             catch (Exception oEx)
             {
@@ -460,9 +459,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 DataSet dsTable = new DataSet();
                 daTable.Fill(dsTable, "KT_DOWNLOAD_FILES");
 
-                int iReturn = dsTable.Tables["KT_DOWNLOAD_FILES"].Rows.Count;
-
-                return iReturn;
+                return dsTable.Tables["KT_DOWNLOAD_FILES"].Rows.Count;
             }
             catch (Exception oEx)
             {
@@ -493,9 +490,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 DataSet dsTable = new DataSet();
                 daTable.Fill(dsTable, "KT_DOWNLOAD_FILES");
 
-                int iReturn = dsTable.Tables["KT_DOWNLOAD_FILES"].Rows.Count;
-
-                return iReturn;
+                return dsTable.Tables["KT_DOWNLOAD_FILES"].Rows.Count;
             }
             catch (Exception oEx)
             {
@@ -524,9 +519,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 DataSet dsTable = new DataSet();
                 daTable.Fill(dsTable, "KT_DOWNLOAD_FILES");
 
-                int iReturn = dsTable.Tables["KT_DOWNLOAD_FILES"].Rows.Count;
-
-                return iReturn;
+                return dsTable.Tables["KT_DOWNLOAD_FILES"].Rows.Count;
             }
             catch (Exception oEx)
             {
@@ -562,9 +555,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 daTable = new SqlDataAdapter(strQry2, dbConn);
                 daTable.Fill(dsTable, "KT_DOWNLOAD_FILES");
 
-                int iReturn = dsTable.Tables["KT_DOWNLOAD_FILES"].Rows.Count;
-
-                return iReturn;
+                return dsTable.Tables["KT_DOWNLOAD_FILES"].Rows.Count;
             }
             catch (Exception oEx)
             {

@@ -330,8 +330,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 // that into an empty string. An unknown short code therefore yields "", not an
                 // error code. Unlike Fill, ExecuteScalar does not open the connection itself, so a
                 // closed connection ends up in the catch and returns "-463".
-                string sCountry = Convert.ToString(cmd.ExecuteScalar());
-                return sCountry;
+                return Convert.ToString(cmd.ExecuteScalar());
             }
             catch (SqlException ex)
             {

@@ -699,8 +699,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 SqlCmd.CommandText = m_UpdateEquipmentQry;
                 SqlCmd.Connection = inTrans.Connection;
                 AddParameter(SqlCmd, "@VehicleCode", inVOVehicle.VehicleCode);
-                int iRet = SqlCmd.ExecuteNonQuery();
-                return iRet;
+                return SqlCmd.ExecuteNonQuery();
             }
             catch (Exception ex)
             {

@@ -297,8 +297,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
                 command.CommandTimeout = Globals.GetInstance().CommandTimeout;
                 command.ExecuteNonQuery();
-                int status = Convert.ToInt32(command.Parameters["@RetStatusCode"].Value);
-                return status;
+                return Convert.ToInt32(command.Parameters["@RetStatusCode"].Value);
             }
             catch (Exception ex)
             {

@@ -28,8 +28,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 m_DataAdapter.Fill(dsTemp, "KT_SITES");
                 // A site name with no row makes Rows[0] throw, which the catch turns into 0. So 0
                 // means both "not found" and "error".
-                int intSiteCode = Convert.ToInt32(dsTemp.Tables["KT_SITES"].Rows[0][0].ToString());
-                return intSiteCode;
+                return Convert.ToInt32(dsTemp.Tables["KT_SITES"].Rows[0][0].ToString());
             }
             catch (SqlException SQLexc)
             {
@@ -199,8 +198,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 m_DataAdapter.SelectCommand.Parameters.AddWithValue("@VehRegNo", m_vehRegNo);
                 m_DataAdapter.Fill(dsTemp, "KT_VEHICLE");
                 // As in CheckSite, an unknown registration number returns 0, the same as an error.
-                int intSiteCode = Convert.ToInt32(dsTemp.Tables["KT_VEHICLE"].Rows[0][0].ToString());
-                return intSiteCode;
+                return Convert.ToInt32(dsTemp.Tables["KT_VEHICLE"].Rows[0][0].ToString());
             }
             catch (SqlException SQLexc)
             {
