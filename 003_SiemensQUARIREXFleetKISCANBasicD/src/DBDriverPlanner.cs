@@ -524,9 +524,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             sqlCom.CommandText = strQuery;
             object objWorkingDays = sqlCom.ExecuteScalar();
             int iWorkingDays = (objWorkingDays == DBNull.Value) ? 0 : Convert.ToInt32(objWorkingDays);
-            byte[] bWorkingDays = new byte[8];
 
-            bWorkingDays = CommonFunctions.ByteToBits(Convert.ToByte(iWorkingDays));
+            byte[] bWorkingDays = CommonFunctions.ByteToBits(Convert.ToByte(iWorkingDays));
 
             return bWorkingDays;
         }
@@ -1439,8 +1438,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 {
                     if (dsAttestationUsage.Tables["KT_APP_PARAM_SETTINGS"].Rows.Count > 0)
                     {
-                        DataColumn col = null;
-                        col = new DataColumn("KF_PARAM_TEXT", System.Type.GetType("System.String"));
+                        DataColumn col = new DataColumn("KF_PARAM_TEXT", System.Type.GetType("System.String"));
                         dsAttestationUsage.Tables["KT_APP_PARAM_SETTINGS"].Columns.Add(col);
 
                         foreach (DataRow dr in dsAttestationUsage.Tables["KT_APP_PARAM_SETTINGS"].Rows)

@@ -443,8 +443,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
         public DataSet GetCountryShortName()
         {
-            DataSet dtSet = null;
-            dtSet = new DataSet();
+            DataSet dtSet = new DataSet();
 
             // On a failure the DataSet is returned with no table in it. A caller reading Tables[0]
             // would then throw.

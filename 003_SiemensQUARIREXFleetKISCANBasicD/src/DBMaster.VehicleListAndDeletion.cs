@@ -134,7 +134,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
         /// </summary>
         public int UpdateLicense(ref VODriver inVODrvLicense, string inLicenseType, ref SqlTransaction m_trans, string strAuthority, string strState)
         {
-            DataSet DTable = new DataSet();
             DataSet InternalDSet = new DataSet();
             
             try

@@ -23,7 +23,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 			string strSQLCommand1 = null;
 			int iRecordsAffected;
 			SqlTransaction objTransaction = null;
-			DataSet DsInfringement = new DataSet();
            
 			try
 			{
@@ -102,7 +101,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 			string strSQLCommand1 = null;
 			int iRecordsAffected;
 			SqlTransaction objTransaction = null;
-			DataSet DsInfringement = new DataSet();
 		
 			try
 			{

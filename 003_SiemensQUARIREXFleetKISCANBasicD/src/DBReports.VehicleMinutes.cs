@@ -28,8 +28,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             {
                 // The clone carries the schema only, with no rows, so padded and real rows are
                 // added to an empty table of identical shape.
-                DataSet gm = new DataSet();
-                gm = ds.Clone();
+                DataSet gm = ds.Clone();
                 // Row 0 must exist: every block value is seeded from it before the loop, so an
                 // empty KT_VEHICLE_SPEED table throws here and ends in the catch.
                 int ptime = Convert.ToInt32(ds.Tables["KT_VEHICLE_SPEED"].Rows[0]["KF_TIME"]);

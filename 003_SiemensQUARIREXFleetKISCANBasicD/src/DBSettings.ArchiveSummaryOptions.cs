@@ -24,8 +24,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 // FillSchema runs after Fill so the table gets its primary key. Rows.Find below
                 // needs that key and throws when no key is defined.
                 adapter.FillSchema(dataSet, SchemaType.Source, "KT_PARAM_SETTINGS");
-                DataTable table = new DataTable();
-                table = dataSet.Tables["KT_PARAM_SETTINGS"];
+                DataTable table = dataSet.Tables["KT_PARAM_SETTINGS"];
                 // The key is parameter code, parameter name and operator code, in that order. Find
                 // returns null when no row matches, so the BeginEdit that follows throws and the
                 // outer catch returns -261.

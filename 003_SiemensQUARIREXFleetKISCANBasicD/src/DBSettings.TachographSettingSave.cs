@@ -43,8 +43,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 // MissingPrimaryKeyException, which is caught as -261.
                 tachographSetting.FillSchema(dsTachographSetting, SchemaType.Source, "KT_PARAM_SETTINGS");
 
-                DataTable dtTachographSetting = new DataTable();
-                dtTachographSetting = dsTachographSetting.Tables["KT_PARAM_SETTINGS"];
+                DataTable dtTachographSetting = dsTachographSetting.Tables["KT_PARAM_SETTINGS"];
 
                 //Save FleetSummary item parameters
                 titleRow = dtTachographSetting.Rows.Find(new object[] { "5", "ActiveFS", strUserId });

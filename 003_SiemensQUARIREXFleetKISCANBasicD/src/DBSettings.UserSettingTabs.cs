@@ -38,10 +38,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 // throws and SqlCommandBuilder cannot build an UPDATE. Fill runs first, so the
                 // rows are already in the table when the key is applied.
                 adapterNooC.FillSchema(dsNooC, SchemaType.Source, "KT_PARAM_SETTINGS");
-                DataTable dtTachoTable = new DataTable();
 
 
-                dtTachoTable = dsNooC.Tables["KT_PARAM_SETTINGS"];
+                DataTable dtTachoTable = dsNooC.Tables["KT_PARAM_SETTINGS"];
                 // Find takes the key values in primary-key order (param code, param name, operator
                 // code). The key only exists because FillSchema ran just above. Find returns null
                 // when that setting row is missing for this user, and the BeginEdit call then
@@ -253,10 +252,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 DataSet dsNooC = new DataSet();
                 adapterNooC.Fill(dsNooC, "KT_PARAM_SETTINGS");
                 adapterNooC.FillSchema(dsNooC, SchemaType.Source, "KT_PARAM_SETTINGS");
-                DataTable dtTachoTable = new DataTable();
 
 
-                dtTachoTable = dsNooC.Tables["KT_PARAM_SETTINGS"];
+                DataTable dtTachoTable = dsNooC.Tables["KT_PARAM_SETTINGS"];
                 dr = dtTachoTable.Rows.Find(new object[] { "3", "DirDriverReport", strUserID });
                 string dtKF_UPDATE_DATE = dsNooC.Tables["KT_PARAM_SETTINGS"].Rows[0]["KF_UPDATE_DATE"].ToString();
                 DateTime dtTime = Convert.ToDateTime(dtKF_UPDATE_DATE);
@@ -376,10 +374,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 DataSet dsNooC = new DataSet();
                 adapterNooC.Fill(dsNooC, "KT_PARAM_SETTINGS");
                 adapterNooC.FillSchema(dsNooC, SchemaType.Source, "KT_PARAM_SETTINGS");
-                DataTable dtTachoTable = new DataTable();
 
 
-                dtTachoTable = dsNooC.Tables["KT_PARAM_SETTINGS"];
+                DataTable dtTachoTable = dsNooC.Tables["KT_PARAM_SETTINGS"];
                 dr = dtTachoTable.Rows.Find(new object[] { "4", "Goods", strUserID });
                 string dtKF_UPDATE_DATE = dsNooC.Tables["KT_PARAM_SETTINGS"].Rows[0]["KF_UPDATE_DATE"].ToString();
                 DateTime dtTime = Convert.ToDateTime(dtKF_UPDATE_DATE);

@@ -361,8 +361,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				DataSet myDataSet=new DataSet();
 				da.Fill(myDataSet,"KT_PARAM_SETTINGS");
 				da.FillSchema(myDataSet,SchemaType.Source,"KT_PARAM_SETTINGS");
-				System.Data.DataTable dtCompanySettings=new System.Data.DataTable();
-				dtCompanySettings=myDataSet.Tables["KT_PARAM_SETTINGS"];
+				System.Data.DataTable dtCompanySettings = myDataSet.Tables["KT_PARAM_SETTINGS"];
 				Object[] objCurrency = { "1", "CurrencyUnit", "0" };
 				// Find takes values in the order of the primary key that FillSchema read from the
 				// table, here code, name and operator code, for example code "1", name

@@ -469,8 +469,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 columns[0] = objDataTable.Columns["KF_DRV_CODE"];
                 objDataTable.PrimaryKey = columns;
 
-                SqlCommand cmd = null;
-                cmd = new SqlCommand("SP_GetFleetSummary", objConn);
+                SqlCommand cmd = new SqlCommand("SP_GetFleetSummary", objConn);
                 cmd.CommandType = CommandType.StoredProcedure;
 
                 cmd.Parameters.Add("@year", SqlDbType.NVarChar, 4);
