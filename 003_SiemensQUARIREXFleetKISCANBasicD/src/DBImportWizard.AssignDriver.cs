@@ -179,7 +179,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					            // already owns an identical chart, so the same reuse-and-delete
 					            // path as above runs. The lookup here reads the offending chart
 					            // table.
-					            if (SQLExc.Number == 2627)
+					            if (SQLExc.Number == ApplicationConstants.DUPLICATE_PRIMARY_KEY_VIOLATION_ERROR)
 					            {
 					                strSqlCmd = new SqlCommand();
 					                strSqlCmd.Transaction = sqlTransact;

@@ -287,7 +287,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                             }
                             catch (System.Data.SqlClient.SqlException sqlExp)
                             {
-                                if (sqlExp.Number == 2627)
+                                if (sqlExp.Number == ApplicationConstants.DUPLICATE_PRIMARY_KEY_VIOLATION_ERROR)
                                 {
                                     strInsert = "UPDATE KT_CHART_FAULTS SET KF_CHART_CODE = "+ iChartCode.ToString()+ " WHERE KF_CHART_CODE IS NULL AND KF_FAULT_ID = "+ dr["KF_FAULT_ID"].ToString() +" and KF_VEH_CODE= "+ strKF_VEH_CODEFault +" and KF_DRV_CODE= " + dsOffendingChart.Tables["KT_CHART_DRIVER_VEHICLE"].Rows[0]["KF_DRV_CODE"].ToString() + " and KF_EVENT_START_TM = " + dr["KF_EVENT_START_TM"].ToString() +" and KF_EVENT_END_TM = " + dr["KF_EVENT_END_TM"].ToString();
                                   

@@ -614,7 +614,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     m_commandSQL.Parameters.Add(new SqlParameter("@GroupID", inVODrvGrp.DrvGrpID));
                     m_commandSQL.Parameters.Add(new SqlParameter("@GrpCode", inVODrvGrp.DrvGrpCode));
                     // The group type is always written as 2 for driver groups.
-                    m_commandSQL.Parameters.Add(new SqlParameter("@Type", 2));
+                    m_commandSQL.Parameters.Add(new SqlParameter("@Type", (int)GroupType.DRIVER));
                     m_commandSQL.Parameters.Add(new SqlParameter("@Desc", inVODrvGrp.Description));
                     m_commandSQL.Parameters.Add(new SqlParameter("@Usercode", Globals.UserCode));
                     m_commandSQL.Parameters.Add(new SqlParameter("@UpdateDate", System.DateTime.Now));

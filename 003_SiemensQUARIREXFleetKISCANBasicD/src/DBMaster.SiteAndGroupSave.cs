@@ -226,7 +226,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 m_commandSQL.Connection = m_trans.Connection;
                 m_commandSQL.Parameters.Add(new SqlParameter("@GroupID", inVODrvGrp.DrvGrpID));
                 m_commandSQL.Parameters.Add(new SqlParameter("@GrpCode", inVODrvGrp.DrvGrpCode));
-                m_commandSQL.Parameters.Add(new SqlParameter("@Type", 2));
+                m_commandSQL.Parameters.Add(new SqlParameter("@Type", (int)GroupType.DRIVER));
                 m_commandSQL.Parameters.Add(new SqlParameter("@Desc", inVODrvGrp.Description));
                 m_commandSQL.Parameters.Add(new SqlParameter("@Usercode", Globals.UserCode));
                 m_commandSQL.Parameters.Add(new SqlParameter("@UpdateDate", DateTime.Now));
@@ -336,7 +336,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 m_commandSQL.CommandText = m_InsertQuery;
                 m_commandSQL.Connection = m_trans.Connection;
                 m_commandSQL.Parameters.Add(new SqlParameter("@GrpCode", inVOVehGrp.VehGrpCode));
-                m_commandSQL.Parameters.Add(new SqlParameter("@Type", 1));
+                m_commandSQL.Parameters.Add(new SqlParameter("@Type", (int)GroupType.VEHICLE));
                 m_commandSQL.Parameters.Add(new SqlParameter("@Desc", inVOVehGrp.Description));
                 m_commandSQL.Parameters.Add(new SqlParameter("@Usercode", Globals.UserCode));
                 m_commandSQL.Parameters.Add(new SqlParameter("@UpdateDate", DateTime.Now));
