@@ -203,7 +203,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 						Logger.GetInstance().Log(objCom.CommandText, "ShiftExistingChart","DBImportWizard.cs");
 						iRetVal = objCom.ExecuteNonQuery();
 
-						// Addded as a part of fix the bug 1065
 						objCom.CommandText = "select kf_audit_desc from KT_CHART_AUDIT_TYPES where kf_audit_code =5";
 						Logger.GetInstance().Log(objCom.CommandText, "ShiftExistingChart","DBImportWizard.cs");
 						strAuditDesc = Convert.ToString(objCom.ExecuteScalar());
@@ -234,7 +233,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
  
 							if (iRetVal == 0)
 							{
-								//New Code for bug 465 start
 								Logger.GetInstance().Log("Calling the function TransferOffendingChartData to move data from offending charts into normal chart tables", "ShiftExistingChart","DBImportWizard.cs");
 								// The offending chart's data is copied into the normal chart
 								// tables before its staging row is deleted. Deleting first would
@@ -243,7 +241,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
 								if (iRetVal == 0)
 								{
-									//New Code for bug 465 end
 									string strDel = "delete from KT_OFFENDCHART_DRIVER_VEHICLE where KF_CHART_CODE = " + iChartCodeOffending;
 									objCom.CommandText = strDel;
 									Logger.GetInstance().Log(objCom.CommandText, "ShiftExistingChart","DBImportWizard.cs");
@@ -543,13 +540,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
                         if (iRetVal == 0)
                         {
-                            //New Code for bug 465 start
                             Logger.GetInstance().Log("Calling the function TransferOffendingChartData to move data from offending charts into normal chart tables", "ShiftExistingChart", "DBImportWizard.cs");
                             iRetVal = TransferOffendingChartData(iChartCodeOffending, ref objDsChartDataOffending, ref objTran);
 
                             if (iRetVal == 0)
                             {
-                                //New Code for bug 465 end
                                 string strDel = "delete from KT_OFFENDCHART_DRIVER_VEHICLE where KF_CHART_CODE = " + iChartCodeOffending;
                                 objCom.CommandText = strDel;
                                 Logger.GetInstance().Log(objCom.CommandText, "ShiftExistingChart", "DBImportWizard.cs");
