@@ -463,13 +463,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				// or null. For "March, 2024" this gives 03/01/2024 to 03/31/2024.
 				strMonthYear = Convert.ToString(Globals.GetInstance().SessionInfo["EvaluationMonth"]);
 				DateTime dtTemp = Common.CommonFunctions.MonthYearToDate(strMonthYear);
-				int monthyear = dtTemp.Month;
-				int strYear = dtTemp.Year;
+				int month = dtTemp.Month;
+				int year = dtTemp.Year;
 				// DaysInMonth supplies the month end including leap years. For example, February
 				// 2024 ends on day 29.
-				int days = DateTime.DaysInMonth(strYear,monthyear);
-				DateTime startDate = new DateTime(strYear,monthyear, 1);
-				DateTime endDate = new DateTime(strYear,monthyear, days);
+				int days = DateTime.DaysInMonth(year,month);
+				DateTime startDate = new DateTime(year,month, 1);
+				DateTime endDate = new DateTime(year,month, days);
 				string strLastDate = CommonFunctions.DateToString(endDate);
 				string strFirstDate = CommonFunctions.DateToString(startDate);				
 				

@@ -51,10 +51,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 myCommand.Connection = conn;
                 myCommand.CommandType = CommandType.StoredProcedure;
                 myCommand.CommandText = "SP_VUGapCount";
-                DateTime strSDate = Convert.ToDateTime(startDate);
-                DateTime strEDate = Convert.ToDateTime(endDate);
-                myCommand.Parameters.Add(new SqlParameter("@StartDate", strSDate));
-                myCommand.Parameters.Add(new SqlParameter("@EndDate", strEDate));
+                DateTime dtSDate = Convert.ToDateTime(startDate);
+                DateTime dtEDate = Convert.ToDateTime(endDate);
+                myCommand.Parameters.Add(new SqlParameter("@StartDate", dtSDate));
+                myCommand.Parameters.Add(new SqlParameter("@EndDate", dtEDate));
                 myCommand.Parameters.Add(new SqlParameter("@sVehicles", vehCode));
                 
                 // The procedure must run before the two selects, because both read
