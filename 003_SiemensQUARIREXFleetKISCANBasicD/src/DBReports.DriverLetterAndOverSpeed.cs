@@ -174,7 +174,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 			try
 			{
 				string strDrvList=null;
-				string strLanguage = "";
 
 				// This builds a placeholder list such as "@Drv0,@Drv1,@Drv2" for three drivers,
 				// which must line up with the names AddDrvParameters adds. With an empty
@@ -195,7 +194,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				string strSQLCommand = null;
 				string strSQLCommand1 = null;
                 string strRefNameSeq = Siemens.QUARIREX.Fleet.KISCAN.Common.Globals.GetInstance().Settings["DriverReferenceName"].ToString();
-				string strSQLCommand2 = null;
 
 				strSQLCommand = "Select kf_param_name,kf_param_value from KT_PARAM_SETTINGS where kf_param_name in('Exceptions','DriverLetterLanguage') and kf_oper_code=@OperCode order by kf_param_name";
 

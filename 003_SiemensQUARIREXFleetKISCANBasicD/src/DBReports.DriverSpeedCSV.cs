@@ -77,7 +77,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				objDataAdapter1.SelectCommand.CommandTimeout = Globals.GetInstance().CommandTimeout; 
 				objDataAdapter1.Fill(dsDrvSpeedProtocol, "KT_DRIVER_SPEED");
 
-				int ihour = 0;
 				int firstrealspeed = 0;
 
 				DataTable dataTableKT_DRIVER_SPEED = dsDrvSpeedProtocol.Tables["KT_DRIVER_SPEED"];

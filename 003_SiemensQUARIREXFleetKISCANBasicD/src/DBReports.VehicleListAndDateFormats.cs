@@ -36,7 +36,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 string dateOfChartVRTrue = ResourceHandler.GetValue("DateOfChartVR.True", Globals.GetInstance().Culture);
                 string readingDateVRTrue = ResourceHandler.GetValue("ReadingDateVR.True", Globals.GetInstance().Culture);
                 string activityDateOchartDate = null;
-                string startdateOchartDate = null;
 
                 // strDateFormat picks which date each row reports. It is compared with the
                 // localized resource values for the current culture, so it must come from the same
