@@ -45,7 +45,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     // before a transaction is opened.
                     if (System.Convert.ToDateTime(chkDateTime).CompareTo(System.Convert.ToDateTime(AppDateTime)) != 0)
                     {
-                        return -201;
+                        return (int)kpi.ErrorCodes.DB_DATA_CHANGED;
                     }
 
                     SqlConnection objConn = DBConn.GetInstance().GetConnection("CompanyDBSQL", "SQLFlag");
@@ -87,7 +87,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                         else
                         {
                             m_sTrans.Rollback();
-                            return -199;
+                            return (int)kpi.ErrorCodes.DTCO_EXISTS;
                         }
                     }
                     else if (iFlag != (int)mvo.VOVehicle.OPERATION_TYPE.UPDATE)
@@ -135,7 +135,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     }
                 }
                 else
-                    return -200;
+                    return (int)kpi.ErrorCodes.DB_DELETED;
             }
             catch (SqlException sqlex)
             {
@@ -199,7 +199,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     // -201 and nothing is written.
                     if (System.Convert.ToDateTime(chkDateTime).CompareTo(System.Convert.ToDateTime(AppDateTime)) != 0)
                     {
-                        return -201;
+                        return (int)kpi.ErrorCodes.DB_DATA_CHANGED;
                     }
 
                     SqlConnection objConn = DBConn.GetInstance().GetConnection("CompanyDBSQL", "SQLFlag");
@@ -387,11 +387,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                                             kpi.Globals.GetInstance().AssignedSiteChanged = false;
                                             return 0;
                                         }
-                                        else if (ret == -199)
+                                        else if (ret == (int)kpi.ErrorCodes.DTCO_EXISTS)
                                         {
                                             // Returned without Rollback or Commit here, so the
                                             // transaction stays as SaveEquipment leaves it.
-                                            return -199;
+                                            return (int)kpi.ErrorCodes.DTCO_EXISTS;
                                         }
                                         else
                                         {
@@ -446,11 +446,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                                             m_sTrans.Commit();
                                             return 0;
                                         }
-                                        else if (ret == -199)
+                                        else if (ret == (int)kpi.ErrorCodes.DTCO_EXISTS)
                                         {
                                             // Same handling as in the site-changed branch: -199 is
                                             // passed on without Rollback or Commit here.
-                                            return -199;
+                                            return (int)kpi.ErrorCodes.DTCO_EXISTS;
                                         }
                                         else
                                         {
@@ -479,7 +479,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     }
                 }
                 else
-                    return -200;
+                    return (int)kpi.ErrorCodes.DB_DELETED;
             }
             catch (SqlException sqlex)
             {
