@@ -11,8 +11,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 	using Siemens.QUARIREX.Fleet.DORLEVAN.Common;
 	using Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer;
 
-	//KF002 Encoding:Coded with tab insertion and without "cube" characters
-
 	/// <summary>
 	/// Summary description for UIDriverGroupList.
 	/// </summary>
@@ -40,7 +38,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		/// <summary>
 		/// Declaring the dataset.
 		/// </summary>
-		private System.Data.DataSet dsDriverGrpList=null; //KF002
+		private System.Data.DataSet dsDriverGrpList=null;
 		/// <summary>
 		/// Declaring the tooltip variable.
 		/// </summary>
@@ -50,7 +48,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		private ToolTip toolTipDriverList = new ToolTip();
 		private int m_igridRowIndex;
 		private System.Drawing.Font m_strFont;
-		private Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer.BOMasterData m_DrvGrpListBO;//KF027
+		private Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer.BOMasterData m_DrvGrpListBO;
 		private Siemens.QUARIREX.Fleet.KISCAN.Basic.VO.VOPrivileges voPrivs = new Siemens.QUARIREX.Fleet.KISCAN.Basic.VO.VOPrivileges();
 
 		/// <summary>
@@ -61,7 +59,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			ref System.Windows.Forms.Panel inpnlContentNavBar,ref System.Windows.Forms.Panel inpnlCountryIdentifier)
 		{
 			try
-			{//KF004 - S
+			{
 				Logger.GetInstance().Log("Inside the Constructor for the Driver Group List class","UIDriverGroupList","UIDriverGroupList");
 				pnlContent = inpnlContent;
 				pnlContentNavBar = inpnlContentNavBar;
@@ -98,7 +96,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				//
 				// dbgrdDriverGrpList
 				//
-				dbgrdDriverGrpList.CaptionVisible = false;//KF023
+				dbgrdDriverGrpList.CaptionVisible = false;
 				dbgrdDriverGrpList.Font = new Font(Convert.ToString(Globals.GetInstance().FontName["Content"]),(float)Convert.ToDouble(Globals.GetInstance().FontSize["Content"]),FontStyle.Regular, GraphicsUnit.Point, ((System.Byte)(0)));
 
 				dbgrdDriverGrpList.DataMember = "";
@@ -257,7 +255,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				inpnlContent.Scale(new SizeF(currentWidth / 800f,currentHeight / 600f));
 			}
 			catch(Exception err)
-			{//KF004 - E
+			{
 				// Any failure while building the screen is shown once and logged, and the caller
 				// still receives the object.
 				MessageBox.Show(ResourceHandler.GetValue("SiteList.CommonError",Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),MessageBoxButtons.OK,MessageBoxIcon.Error);
@@ -326,14 +324,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			inPanelContentNavigation.Controls.Add(cmdSave);	
 			inPanelContentNavigation.ResumeLayout();
 
-			//KF012 - SC - Start
 			Boolean isHintSelected = Convert.ToBoolean(Globals.GetInstance().Settings["Hint"]);
 			// Tooltips are set again on each attach while hints are on.
 			if(isHintSelected)
 			{
 				SetToolTip();
 			}
-			//KF012 - SC - End
 		}
 	
 		/// <summary>
@@ -342,15 +338,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		private void BindDataGrid()
 		{
 			try
-			{//KF004 - S
+			{
 				Logger.GetInstance().Log("Getting Driver Group Panel List","BindDataGrid","UIDriverGroupList");
 				// Clearing first keeps a reload from appending rows to those already in the
 				// dataset.
 				dsDriverGrpList.Clear();
-				int returnValue = m_DrvGrpListBO.GetDrvGrpList(ref dsDriverGrpList);//KF027
+				int returnValue = m_DrvGrpListBO.GetDrvGrpList(ref dsDriverGrpList);
 				// A failed load is reported, but the grid is still bound to whatever the dataset
 				// holds, possibly nothing.
-				if(returnValue != 0) //KF012 - SC  //KF027
+				if(returnValue != 0)
 				{
 					MessageBox.Show(ResourceHandler.GetValue("DriverList.CommonError"),ResourceHandler.GetValue("Global.AppName"),MessageBoxButtons.OK,MessageBoxIcon.Error);
 					Logger.GetInstance().Log("Could not get Driver Group List","BindDataGrid","UIDriverGroupList.cs");
@@ -363,7 +359,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				HideColumn();
 			}
 			catch(Exception err)
-			{//KF004 - E
+			{
 				MessageBox.Show(ResourceHandler.GetValue("SiteList.CommonError"),ResourceHandler.GetValue("Global.AppName"),MessageBoxButtons.OK,MessageBoxIcon.Error);
 				Logger.GetInstance().Log("Error : "+err.Message,"BindDataGrid","UIDriverGroupList");
 			}
@@ -377,15 +373,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		private void CmdAddClick(object sender, System.EventArgs e)
 		{
 			try
-			{//KF004 - S
+			{
 				Logger.GetInstance().Log("Add button clicked","CmdAddClick","UIDriverGroupList");
 				// CurrentOperation tells the details screen which mode to open in. Add creates it
 				// without passing a row.
 				appWindow.Globals.CurrentOperation = "Add";
-				UIDriverGroupDetails uiDriverGroupDetails = new UIDriverGroupDetails(appWindow,ref pnlContent,ref pnlContentNavBar,ref pnlCountryIdentifier);	//KF022
+				UIDriverGroupDetails uiDriverGroupDetails = new UIDriverGroupDetails(appWindow,ref pnlContent,ref pnlContentNavBar,ref pnlCountryIdentifier);
 			}
 			catch(Exception err)
-			{//KF004 - E
+			{
 				MessageBox.Show(ResourceHandler.GetValue("SiteList.CommonError",Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),MessageBoxButtons.OK,MessageBoxIcon.Error);
 				Logger.GetInstance().Log("Error : "+err.Message,"CmdAddClick","UIDriverGroupList");
 			}
@@ -399,7 +395,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		private void CmdDeleteClick(object sender, System.EventArgs e)
 		{
 			try
-			{//KF004 - S
+			{
 				Logger.GetInstance().Log("Delete button clicked","CmdDeleteClick","UIDriverGrpList");
 				if(dsDriverGrpList.Tables["KT_DRIVER_CONFIG_GROUP"].Rows.Count!=0)
 				{
@@ -428,7 +424,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 								DrvGrpID = Convert.ToInt32(dbgrdDriverGrpList[dbgrdDriverGrpList.CurrentRowIndex,3]);
 							}
 							appWindow.Globals.DriverGrpID = Convert.ToString(DrvGrpID);
-                            //KF027 - S
 							int returnValue =  m_DrvGrpListBO.CheckDriverAssignedtoGroup(Convert.ToInt32(appWindow.Globals.DriverGrpID));
 							if(returnValue == 1)
 							{
@@ -466,7 +461,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 								}
 							}
 							else
-							{//KF027 - E   
+							{
 								// This path covers groups with no assigned drivers, and also any
 								// check result other than 1. It deletes by table row position in
 								// the same way.
@@ -488,7 +483,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 									Logger.GetInstance().Log("Record could not be deleted","CmdDeleteClick","UIDriverGroupList.cs");
 									MessageBox.Show(ErrorHandler.GetErrorMessage(- 171)," TIS",MessageBoxButtons.OK,MessageBoxIcon.Information);
 								}
-							}//KF027
+							}
 						}
 					}
 				}
@@ -498,7 +493,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				}
 			}
 			catch(Exception err)
-			{//KF004 - E
+			{
 				MessageBox.Show(ResourceHandler.GetValue("SiteList.CommonError"),ResourceHandler.GetValue("Global.AppName"),MessageBoxButtons.OK,MessageBoxIcon.Error);
 				Logger.GetInstance().Log("Error : "+err.Message,"CmdDeleteClick","UIDriverGroupList");
 			}
@@ -521,7 +516,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					// row's id is used directly.
 					int DrvGrpID = Convert.ToInt32(dbgrdDriverGrpList[dbgrdDriverGrpList.CurrentRowIndex,3]);
                     appWindow.Globals.DriverGrpID = Convert.ToString(DrvGrpID);
-					UIDriverGroupDetails uiDriverGroupDetails = new UIDriverGroupDetails(appWindow,ref pnlContent,ref pnlContentNavBar,ref pnlCountryIdentifier);	//KF022 //KF027
+					UIDriverGroupDetails uiDriverGroupDetails = new UIDriverGroupDetails(appWindow,ref pnlContent,ref pnlContentNavBar,ref pnlCountryIdentifier);
 					// The details screen receives the same dataset by reference and the table row
 					// position of the chosen group, so changes made there are visible in this
 					// list.
@@ -550,12 +545,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		private void CmdClearClick(object sender, System.EventArgs e)
 		{
 			try
-			{//KF004 - S
+			{
 				Logger.GetInstance().Log("Clear button clicked","CmdClearClick","UIDriverGroupList");
 				// Clear here reloads the list from the business layer. It does not empty the
 				// screen.
 				dsDriverGrpList.Clear();
-				int returnValue = m_DrvGrpListBO.GetDrvGrpList(ref dsDriverGrpList);//KF027
+				int returnValue = m_DrvGrpListBO.GetDrvGrpList(ref dsDriverGrpList);
 				if(returnValue != 0)
 				{
 					MessageBox.Show(ErrorHandler.GetErrorMessage( - 152),ResourceHandler.GetValue("Global.AppName"),MessageBoxButtons.OK,MessageBoxIcon.Error);
@@ -578,7 +573,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				((System.Data.DataView)currencyManager1.List).AllowNew = false;
 			}
 			catch(Exception err)
-			{//KF004 - E
+			{
 				MessageBox.Show(ResourceHandler.GetValue("SiteList.CommonError"),ResourceHandler.GetValue("Global.AppName"),MessageBoxButtons.OK,MessageBoxIcon.Error);
 				Logger.GetInstance().Log("Error : "+err.Message,"CmdClearClick","UIDriverGroupList");
 			}
@@ -593,7 +588,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		{
 			
 			try
-			{//KF004 - S
+			{
 				Logger.GetInstance().Log("DBGrid double clicked","dbgrdDriverGrpListItemDoubleClicked","UIDriverGroupList");
 				// Guards against a current row past the end of the table, which the grid can
 				// report after rows are removed.
@@ -608,7 +603,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						{
 							appWindow.Globals.CurrentOperation = "DoubleClick";
 							int DrvGrpID = Convert.ToInt32(dbgrdDriverGrpList[dbgrdDriverGrpList.CurrentRowIndex,3]);
-							UIDriverGroupDetails uiDriverGroupDetails = new UIDriverGroupDetails(appWindow,ref pnlContent,ref pnlContentNavBar,ref pnlCountryIdentifier);	//KF022
+							UIDriverGroupDetails uiDriverGroupDetails = new UIDriverGroupDetails(appWindow,ref pnlContent,ref pnlContentNavBar,ref pnlCountryIdentifier);
 							uiDriverGroupDetails.Show(ref dsDriverGrpList,GetOriginalRowId(DrvGrpID));
 						}
 					}
@@ -619,7 +614,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				}
 			}
 			catch(Exception err)
-			{//KF004 - E
+			{
 				MessageBox.Show(ResourceHandler.GetValue("SiteList.CommonError",Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),MessageBoxButtons.OK,MessageBoxIcon.Error);
 					Logger.GetInstance().Log("Error : "+err.Message,"dbgrdDriverGrpListItemDoubleClicked","UIDriverGroupList");
 			}
@@ -633,7 +628,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		private void dbgrdDriverGrpListClicked(object sender, System.EventArgs e)
 		{
 			try
-			{//KF004 - S
+			{
 				// An empty grid gives a message on every click and nothing else happens.
 				if(dbgrdDriverGrpList.VisibleRowCount ==0)
 				{
@@ -652,7 +647,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				}
 			}
 			catch(Exception err)
-			{//KF004 - E
+			{
 				MessageBox.Show(ResourceHandler.GetValue("SiteList.CommonError",Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),MessageBoxButtons.OK,MessageBoxIcon.Error);
 				Logger.GetInstance().Log("Error : "+err.Message,"dbgrdDriverGrpListClicked","UIDriverGroupList");
 			}
@@ -664,7 +659,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		private void SetToolTip()
 		{
 			try
-			{//KF004 - S
+			{
 				Logger.GetInstance().Log("Setting the tooltip","SetToolTip","UIDriverGroupList");
 				toolTipDriverList.SetToolTip(cmdAdd,ResourceHandler.GetValue("SiteList.cmdAddToolTip",Globals.GetInstance().Culture));
 				toolTipDriverList.SetToolTip(cmdDelete,ResourceHandler.GetValue("SiteList.cmdDeleteToolTip",Globals.GetInstance().Culture));
@@ -674,7 +669,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				toolTipDriverList.SetToolTip(cmdClear,ResourceHandler.GetValue("SiteList.cmdClearToolTip",Globals.GetInstance().Culture));
 			}
 			catch(Exception err)
-			{//KF004 - E
+			{
 				MessageBox.Show(ResourceHandler.GetValue("SiteList.CommonError",Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),MessageBoxButtons.OK,MessageBoxIcon.Error);
 				Logger.GetInstance().Log("Error : "+err.Message,"SetToolTip","UIDriverGroupList");
 			}
@@ -688,7 +683,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		public int GetOriginalRowId(int inDrvGrpCode)
 		{
 			try
-			{//KF004 - S
+			{
 				// -1 is the not-found result. Callers pass it on to the business layer or test it
 				// before selecting a row.
 				int curRowId=-1;
@@ -704,7 +699,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				return curRowId;
 			}
 			catch(Exception err)
-			{//KF004 - E
+			{
 				MessageBox.Show(ResourceHandler.GetValue("DriverList.CommonError",Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),MessageBoxButtons.OK,MessageBoxIcon.Error);
 				Logger.GetInstance().Log("Error : "+err.Message,"GetOriginalRowId","UIDriverGroupList");
 				return -1;
@@ -717,7 +712,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		private void ShowButtons()
 		{
 			try
-			{//KF004 - S
+			{
 				Logger.GetInstance().Log("Showing the buttons for the previous operation performed","ShowButtons","UIDriverGroupList");
 				// Privileges are looked up under the same MDG key as the help topic. A missing
 				// entry makes the cast or property read fail into the catch.
@@ -744,7 +739,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				cmdSave.Enabled = false;
 			}
 			catch(Exception err)
-			{//KF004 - E
+			{
 				MessageBox.Show(ResourceHandler.GetValue("SiteList.CommonError",Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),MessageBoxButtons.OK,MessageBoxIcon.Error);
 				Logger.GetInstance().Log("Error : "+err.Message,"ShowButtons","UIDriverGroupList");
 			}
@@ -796,16 +791,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				dbgrdDriverGrpList.DataSource = dsDriverGrpList.Tables["KT_DRIVER_CONFIG_GROUP"];
 				dbgrdDriverGrpList.TableStyles[0].GridColumnStyles[0].ReadOnly = true;
 				dbgrdDriverGrpList.TableStyles[0].GridColumnStyles[1].ReadOnly = true;
-				dbgrdDriverGrpList.TableStyles[0].GridColumnStyles[2].ReadOnly = true;//KF027
+				dbgrdDriverGrpList.TableStyles[0].GridColumnStyles[2].ReadOnly = true;
 				dbgrdDriverGrpList.TableStyles[0].GridColumnStyles[3].ReadOnly = true;
-				dbgrdDriverGrpList.TableStyles[0].GridColumnStyles[0].HeaderText = ResourceHandler.GetValue("DriverGrpList.Code",Globals.GetInstance().Culture); //KF012 - SC
-				dbgrdDriverGrpList.TableStyles[0].GridColumnStyles[1].HeaderText = ResourceHandler.GetValue("DriverGrpList.Description",Globals.GetInstance().Culture); //KF012 - SC
-				dbgrdDriverGrpList.TableStyles[0].GridColumnStyles[2].HeaderText = ResourceHandler.GetValue("DriverGrpList.NoOfAssignedDrivers",Globals.GetInstance().Culture); //KF027
-				//CR67 Start
+				dbgrdDriverGrpList.TableStyles[0].GridColumnStyles[0].HeaderText = ResourceHandler.GetValue("DriverGrpList.Code",Globals.GetInstance().Culture);
+				dbgrdDriverGrpList.TableStyles[0].GridColumnStyles[1].HeaderText = ResourceHandler.GetValue("DriverGrpList.Description",Globals.GetInstance().Culture);
+				dbgrdDriverGrpList.TableStyles[0].GridColumnStyles[2].HeaderText = ResourceHandler.GetValue("DriverGrpList.NoOfAssignedDrivers",Globals.GetInstance().Culture);
 				dbgrdDriverGrpList.TableStyles[0].GridColumnStyles[0].Width = (int)(200F * (currentWidth / 800F));
 				dbgrdDriverGrpList.TableStyles[0].GridColumnStyles[1].Width = (int)(200F * (currentWidth / 800F));
 				dbgrdDriverGrpList.TableStyles[0].GridColumnStyles[2].Width = (int)(180F * (currentWidth / 800F));
-				//CR67 End
 				dbgrdDriverGrpList.TableStyles[0].GridColumnStyles[3].Width =0;//BT Code - Column hidden - 21/04/06
 				dbgrdDriverGrpList.TableStyles[0].HeaderBackColor = System.Drawing.Color.DarkGray;
 				// Turning off AllowNew on the bound view removes the grid's empty new row, so row

@@ -14,8 +14,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 	/// <summary>
 	/// Summary description for UIScanTachographChart.
 	/// </summary>
-    /// PKDIAG-8866 ScanTech for Diagnostic/Configuration tool for TN -Start
-    /// PKDIAG-1644 HS-Sprint1 Start
 	public partial class UIScanTachographChart : System.Windows.Forms.Form
 	{
         /// <summary>
@@ -25,7 +23,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         /// </summary>
         public object ReceiveCallback(object objRetVal)
         {
-            //BugFix # 776 - starts
             //Display message box alone when the flag is set [dirty]
             if (m_bDirty == true)
             {
@@ -56,7 +53,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // The main window is hidden while the ini file is checked and shown again
                 // afterwards.
                 myWindow.Hide();
-                //HS-Sprint2 - PKDIAG-2034 Start
                 m_TLogger1.Log(" Before Ini file changes checked in If");
                 // The ini check is skipped once when m_bCheckIniForChange is false. The flag is
                 // then set, so every later call checks again.
@@ -65,7 +61,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 else
                     m_bCheckIniForChange = true;
                 m_TLogger1.Log(" After Ini file changes checked in If");
-                //HS-Sprint2 - PKDIAG-2034 End
                 myWindow.Show();
             }
 
@@ -76,15 +71,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // therefore appears from the second callback on.
                 m_bDirty = true;
                 m_TLogger1.Log("Before Ini file changes checked in else");
-                //HS-Sprint2 - PKDIAG-2034 Start
                 if (m_bCheckIniForChange)
                     CheckForIniFileChanges();
                 else
                     m_bCheckIniForChange = true;
                 m_TLogger1.Log(" After Ini file changes checked in If");
-                //HS-Sprint2 - PKDIAG-2034 End
             }
-                //BugFix # 776 - end
             axSVChartControl.CloseDBInstance();
             m_TLogger1.Close();
             return null;
@@ -106,7 +98,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         /// </summary>
         private void Image4Select()
         {
-            /// PKDIAG-1644 HS-Sprint2 & 3 Start
             if (m_cScanDirection.Equals('Y'))
             {
                 // Only a chart still in the batch can be highlighted. Otherwise every thumbnail
@@ -173,7 +164,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         pictureBox6.Image = new Bitmap(myWindow.GetIconLocation() + "img6_disable.bmp");
                 }
             }
-            /// PKDIAG-1644 HS-Sprint2 & 3 End
 		}
         /// <summary>
         /// Click event of fifth chart
@@ -186,7 +176,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // The selected chart is saved before any change, because the tabs are rebuilt and
                 // that selection must be restored.
                 int iTemp = iCurrentIndex;
-                /// PKDIAG-1644 HS-Sprint2 & 3 Start 
                 if (m_cScanDirection.Equals('N'))
                 {
                     // In normal order pictureBox5 stands for chart 5 (index 4). In reverse order
@@ -237,7 +226,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     // nothing to rebuild.
                     if (iTemp != 1)
                     {
-                        /// PKDIAG-1644 HS-Sprint2 & 3 End
                         CreateChartTabs();
                         ShowCurrentSelectedChart(iTemp);
                         // The chart data is copied with the new chart count and the encoded show
@@ -256,7 +244,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 }
             }
         }
-        /// PKDIAG-1644 HS-Sprint2 & 3 Start
 		private void img5Right_Click(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			// A left click selects the chart's tab. A right click adds the chart to the batch or
@@ -283,11 +270,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					break;
 			}
 		}
-        /// PKDIAG-1644 HS-Sprint2 & 3 End
 
         private void Image5Select()
         {
-            /// PKDIAG-1644 HS-Sprint2 & 3 Start
             if (m_cScanDirection.Equals('Y'))
             {
                 // This mirrors Image4Select for the fifth thumbnail. In reverse order it shows
@@ -354,7 +339,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         pictureBox6.Image = new Bitmap(myWindow.GetIconLocation() + "img6_disable.bmp");
                 }
             }
-            /// PKDIAG-1644 HS-Sprint2 & 3 End
         }
         /// <summary>
         /// Click event of sixth chart
@@ -368,7 +352,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // (index 5, show values 6/12). In reverse order it is chart 1 (index 0, show
                 // values 1/7).
                 int iTemp = iCurrentIndex;
-                /// PKDIAG-1644 HS-Sprint2 & 3 Start 
                 if (m_cScanDirection.Equals('N'))
                 {
                     if (iSixthChart < 7)
@@ -425,7 +408,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 }
             }
         }
-        /// PKDIAG-1644 HS-Sprint2 & 3 Start
 		private void img6Right_Click(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			switch (e.Button)
@@ -447,10 +429,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			}
 
 		}
-        /// PKDIAG-1644 HS-Sprint2 & 3 End
         private void Image6Select()
         {
-            /// PKDIAG-1644 HS-Sprint2 & 3 Start
             if (m_cScanDirection.Equals('Y'))
             {
                 // This mirrors the other select methods. The sixth thumbnail stands for chart 1 in
@@ -519,7 +499,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
                 }
             }
-            /// PKDIAG-1644 HS-Sprint2 & 3 End
         }
         private void tabChart_SelectedIndexChanged(object sender, System.EventArgs e)
         {
@@ -634,7 +613,5 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             return label;
         }
 
-        /// PKDIAG-1644 End
-        /// PKDIAG-8866 ScanTech for Diagnostic/Configuration tool for TN -End
     }
 }

@@ -286,7 +286,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         public UIScanTachographChart()
 		{
 
-			#region "TCO pRODUCT pATCH 180 "
+			#region "Tab size"
 
 			String sTabSize = ResourceHandler.GetValue("TCO.IDS_CHARTNAME", Globals.GetInstance().Culture);
 			
@@ -411,7 +411,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
             try
             {
-				#region "VDOKLOCWORKS-10185 | Remote Read and TCO Mode Switch Login Handling "
+				#region "Remote Read and TCO Mode Switch Login Handling "
 				// Operator and user category are set before SetupClient, and they are set again
 				// after SetUser below.
 				axSVChartControl.Operator = Convert.ToInt32(Globals.OperCode);
@@ -493,7 +493,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				
                 // Added to resolve an issue of 05 hours display.
                     axSVChartControl.SetUser(Globals.UserCode);
-                #region "VDOKLOCWORKS-10185 | Remote Read and TCO Mode Switch Login Handling "
+                #region "Remote Read and TCO Mode Switch Login Handling "
 					axSVChartControl.Operator = Convert.ToInt32(Globals.OperCode);
 					axSVChartControl.CompanyAccount = Convert.ToInt32(Globals.AccountId);
 					axSVChartControl.UserCategory = Globals.UserCategory;

@@ -303,7 +303,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
   			LoadParameters();
 		}
 
-		//This method fills in the field with the standard(DB) values (CR610 TIS Optimization)
+		//This method fills in the field with the standard(DB) values
 		private void cmdStandard_Click(object sender, System.EventArgs e)
 		{
 			// This method fills in only the scanner controls and their cached fields from the
@@ -323,7 +323,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				// shown.
 				if(voPrivilege.Accessible)
 				{
-				#region BOClass call to Get the Default values(for CR610)
+				#region BOClass call to Get the Default values
 	 
  
 				htGetSettings.Clear();//Clearing the hashtable
