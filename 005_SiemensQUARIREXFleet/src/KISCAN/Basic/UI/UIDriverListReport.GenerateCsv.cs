@@ -296,9 +296,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						{
 							// Sub-item 1 holds the name, 2 a date and 3 the driver ID. Drivers are
 							// identified by sub-item 3 in every branch.
-							strDriverName[counter] =(string) this.m_lvwDriverList.Items[index].SubItems[1].Text;
-							strDriverDate[counter] =(string) this.m_lvwDriverList.Items[index].SubItems[2].Text;
-							strDriverIdNumber[counter]=(string) this.m_lvwDriverList.Items[index].SubItems[3].Text;
+							strDriverName[counter] = this.m_lvwDriverList.Items[index].SubItems[1].Text;
+							strDriverDate[counter] = this.m_lvwDriverList.Items[index].SubItems[2].Text;
+							strDriverIdNumber[counter]=this.m_lvwDriverList.Items[index].SubItems[3].Text;
 							counter++;
 						}
 					}
@@ -709,7 +709,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					int counter =0;
 					foreach(int index in this.m_lvwDriverList.CheckedIndices)
 					{
-						strDriverIdNumber[counter] =(string) this.m_lvwDriverList.Items[index].SubItems[3].Text;
+						strDriverIdNumber[counter] = this.m_lvwDriverList.Items[index].SubItems[3].Text;
 						counter++;
 					}
 									
@@ -1118,7 +1118,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					int counter =0;
 					foreach(int index in this.m_lvwDriverList.CheckedIndices)
 					{
-						strDriverIdNumber[counter] =(string) this.m_lvwDriverList.Items[index].SubItems[3].Text;
+						strDriverIdNumber[counter] = this.m_lvwDriverList.Items[index].SubItems[3].Text;
 						counter++;
 					}
 									
@@ -1444,7 +1444,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					int counter =0;
 					foreach(int index in this.m_lvwDriverList.CheckedIndices)
 					{
-						strDriverIdNumber[counter] =(string) this.m_lvwDriverList.Items[index].SubItems[3].Text;
+						strDriverIdNumber[counter] = this.m_lvwDriverList.Items[index].SubItems[3].Text;
 						counter++;
 					}
 					#region EvaluationMonth/Date functionality
@@ -1495,7 +1495,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					int counter =0;
 					foreach(int index in this.m_lvwDriverList.CheckedIndices)
 					{
-						strDriverIdNumber[counter] =(string) this.m_lvwDriverList.Items[index].SubItems[3].Text;
+						strDriverIdNumber[counter] = this.m_lvwDriverList.Items[index].SubItems[3].Text;
 						counter++;
 					}
 					#region EvaluationMonth/Date functionality
@@ -1546,7 +1546,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					int counter =0;
 					foreach(int index in this.m_lvwDriverList.CheckedIndices)
 					{
-						strDriverIdNumber[counter] =(string) this.m_lvwDriverList.Items[index].SubItems[3].Text;
+						strDriverIdNumber[counter] = this.m_lvwDriverList.Items[index].SubItems[3].Text;
 						counter++;
 					}
 					#region EvaluationMonth/Date functionality
@@ -1597,7 +1597,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					int counter =0;
 					foreach(int index in this.m_lvwDriverList.CheckedIndices)
 					{
-						strDriverIdNumber[counter] =(string) this.m_lvwDriverList.Items[index].SubItems[3].Text;
+						strDriverIdNumber[counter] = this.m_lvwDriverList.Items[index].SubItems[3].Text;
 						counter++;
 					}
 					#region EvaluationMonth/Date functionality
@@ -1651,7 +1651,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					int counter =0;
 					foreach(int index in this.m_lvwDriverList.CheckedIndices)
 					{
-						strDriverIdNumber[counter] =(string) this.m_lvwDriverList.Items[index].SubItems[3].Text;
+						strDriverIdNumber[counter] = this.m_lvwDriverList.Items[index].SubItems[3].Text;
 						counter++;
 					}
 					#region EvaluationMonth/Date functionality
@@ -1701,7 +1701,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					int counter =0;
 					foreach(int index in this.m_lvwDriverList.CheckedIndices)
 					{
-						strDriverIdNumber[counter] =(string) this.m_lvwDriverList.Items[index].SubItems[3].Text;
+						strDriverIdNumber[counter] = this.m_lvwDriverList.Items[index].SubItems[3].Text;
 						counter++;
 					}
 
@@ -1753,7 +1753,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					int counter =0;
 					foreach(int index in this.m_lvwDriverList.CheckedIndices)
 					{
-						strDriverIdNumber[counter] =(string) this.m_lvwDriverList.Items[index].SubItems[3].Text;
+						strDriverIdNumber[counter] = this.m_lvwDriverList.Items[index].SubItems[3].Text;
 						counter++;
 					}
 					#region EvaluationMonth/Date functionality
@@ -1804,7 +1804,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					int counter =0;
 					foreach(int index in this.m_lvwDriverList.CheckedIndices)
 					{
-						strDriverIdNumber[counter] =(string) this.m_lvwDriverList.Items[index].SubItems[3].Text;
+						strDriverIdNumber[counter] = this.m_lvwDriverList.Items[index].SubItems[3].Text;
 						counter++;
 					}
 					#region EvaluationMonth/Date functionality

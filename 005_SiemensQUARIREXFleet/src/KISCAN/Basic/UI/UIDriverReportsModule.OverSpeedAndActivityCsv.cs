@@ -63,7 +63,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				else
 				{
 					//Generating the Crystal Reports
-					((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).SetDataSource(dsOverSpeed.Tables["Drv_Over_speed"]);
+					rpt.SetDataSource(dsOverSpeed.Tables["Drv_Over_speed"]);
 					
 					string strRegNo = null;
 					// Quotes are doubled because these values are embedded in single-quoted
@@ -81,30 +81,30 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					strFromTo = ResourceHandler.CrystalGetValue("CrstRpt.PeriodFrom",Globals.GetInstance().Culture) + " " + strStDate + " " + ResourceHandler.CrystalGetValue("CrstRpt.To",Globals.GetInstance().Culture) + " " + strEdDate;
 					
 					//Set Crystal Report Header
-					((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).SummaryInfo.ReportTitle = ResourceHandler.GetValue("DriverReport.DriverOverspeedingProtocol",Globals.GetInstance().Culture);
-					((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).DataDefinition.FormulaFields["CompanyName"].Text = "'" + ResourceHandler.CrystalGetValue("CrstRpt.CompanyName",Globals.GetInstance().Culture) + " " + strAccountDesc + "'";
-					((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).DataDefinition.FormulaFields["PeriodFrom"].Text = "'" + strFromTo + "'";
-					((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).DataDefinition.FormulaFields["DriverName"].Text = "'"+ ResourceHandler.CrystalGetValue("DMRC.DriverName",Globals.GetInstance().Culture) + "'";
-					((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).DataDefinition.FormulaFields["DriverCode"].Text = "'" + ResourceHandler.CrystalGetValue("DMRC.DriverCode",Globals.GetInstance().Culture) + "'";
-                    ((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).DataDefinition.FormulaFields["AnalysedBy"].Text = "'" + ResourceHandler.CrystalGetValue("CrstRpt.AnalysedBy",Globals.GetInstance().Culture) + " " + strUserName + "'";
-					((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).DataDefinition.FormulaFields["ReportDate"].Text = "'" + ResourceHandler.CrystalGetValue("DTCS.ReportDate",Globals.GetInstance().Culture) + "'";
-					((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).DataDefinition.FormulaFields["SiteName"].Text = "'" + strRegNo + " " + strSiteName + "'";
-					((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).DataDefinition.FormulaFields["Page"].Text = "'" + ResourceHandler.CrystalGetValue("LAP.Page",Globals.GetInstance().Culture) + "'";
-					((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).DataDefinition.FormulaFields["Of"].Text = "'" + ResourceHandler.CrystalGetValue("LAP.Of",Globals.GetInstance().Culture) + "'";
+					rpt.SummaryInfo.ReportTitle = ResourceHandler.GetValue("DriverReport.DriverOverspeedingProtocol",Globals.GetInstance().Culture);
+					rpt.DataDefinition.FormulaFields["CompanyName"].Text = "'" + ResourceHandler.CrystalGetValue("CrstRpt.CompanyName",Globals.GetInstance().Culture) + " " + strAccountDesc + "'";
+					rpt.DataDefinition.FormulaFields["PeriodFrom"].Text = "'" + strFromTo + "'";
+					rpt.DataDefinition.FormulaFields["DriverName"].Text = "'"+ ResourceHandler.CrystalGetValue("DMRC.DriverName",Globals.GetInstance().Culture) + "'";
+					rpt.DataDefinition.FormulaFields["DriverCode"].Text = "'" + ResourceHandler.CrystalGetValue("DMRC.DriverCode",Globals.GetInstance().Culture) + "'";
+                    rpt.DataDefinition.FormulaFields["AnalysedBy"].Text = "'" + ResourceHandler.CrystalGetValue("CrstRpt.AnalysedBy",Globals.GetInstance().Culture) + " " + strUserName + "'";
+					rpt.DataDefinition.FormulaFields["ReportDate"].Text = "'" + ResourceHandler.CrystalGetValue("DTCS.ReportDate",Globals.GetInstance().Culture) + "'";
+					rpt.DataDefinition.FormulaFields["SiteName"].Text = "'" + strRegNo + " " + strSiteName + "'";
+					rpt.DataDefinition.FormulaFields["Page"].Text = "'" + ResourceHandler.CrystalGetValue("LAP.Page",Globals.GetInstance().Culture) + "'";
+					rpt.DataDefinition.FormulaFields["Of"].Text = "'" + ResourceHandler.CrystalGetValue("LAP.Of",Globals.GetInstance().Culture) + "'";
 
 					//Set Crystal Report Columns
 
-					((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).DataDefinition.FormulaFields["BeginDate"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.BeginDate",Globals.GetInstance().Culture)+ "'";
-					((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).DataDefinition.FormulaFields["BeginTime"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.BeginTime",Globals.GetInstance().Culture) + "'";
-					((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).DataDefinition.FormulaFields["EndDate"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.EndDate",Globals.GetInstance().Culture) + " '";
-					((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).DataDefinition.FormulaFields["EndTime"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.EndTime",Globals.GetInstance().Culture) + " '";
-					((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).DataDefinition.FormulaFields["Duration"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.Duration",Globals.GetInstance().Culture) + " '";
-					((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).DataDefinition.FormulaFields["VehicleRegNo"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.VehicleRegNo",Globals.GetInstance().Culture) + "'";
-					((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).DataDefinition.FormulaFields["MaxSpeed"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.MaxSpeed",Globals.GetInstance().Culture)+ "'";
-                    ((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).DataDefinition.FormulaFields["AvgSpeed"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.AvgSpeed",Globals.GetInstance().Culture) + "'";
-					((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).DataDefinition.FormulaFields["Distance"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.Distance",Globals.GetInstance().Culture)+ "'";
-					((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).DataDefinition.FormulaFields["RecordingPurpose"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.RecordingPurpose",Globals.GetInstance().Culture)+ "'";
-					((CrystalDecisions.CrystalReports.Engine.ReportDocument)rpt).DataDefinition.FormulaFields["Total"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.Total",Globals.GetInstance().Culture)+ "'";
+					rpt.DataDefinition.FormulaFields["BeginDate"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.BeginDate",Globals.GetInstance().Culture)+ "'";
+					rpt.DataDefinition.FormulaFields["BeginTime"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.BeginTime",Globals.GetInstance().Culture) + "'";
+					rpt.DataDefinition.FormulaFields["EndDate"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.EndDate",Globals.GetInstance().Culture) + " '";
+					rpt.DataDefinition.FormulaFields["EndTime"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.EndTime",Globals.GetInstance().Culture) + " '";
+					rpt.DataDefinition.FormulaFields["Duration"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.Duration",Globals.GetInstance().Culture) + " '";
+					rpt.DataDefinition.FormulaFields["VehicleRegNo"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.VehicleRegNo",Globals.GetInstance().Culture) + "'";
+					rpt.DataDefinition.FormulaFields["MaxSpeed"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.MaxSpeed",Globals.GetInstance().Culture)+ "'";
+                    rpt.DataDefinition.FormulaFields["AvgSpeed"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.AvgSpeed",Globals.GetInstance().Culture) + "'";
+					rpt.DataDefinition.FormulaFields["Distance"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.Distance",Globals.GetInstance().Culture)+ "'";
+					rpt.DataDefinition.FormulaFields["RecordingPurpose"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.RecordingPurpose",Globals.GetInstance().Culture)+ "'";
+					rpt.DataDefinition.FormulaFields["Total"].Text = "'" + ResourceHandler.CrystalGetValue("OverSpeed.Total",Globals.GetInstance().Culture)+ "'";
 					return 0;
 				}
 			}

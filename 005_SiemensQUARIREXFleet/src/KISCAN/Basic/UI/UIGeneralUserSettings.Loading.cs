@@ -605,7 +605,7 @@ public partial class UIGeneralUserSettings
 
                     m_bDirty = false;
                     m_selectedIndexValue = m_tbcGeneralUserSettingsTab.SelectedIndex;
-                    int Size = (int)(dsUserSettings.Tables["KT_PARAM_SETTINGS"].Rows.Count);
+                    int Size = dsUserSettings.Tables["KT_PARAM_SETTINGS"].Rows.Count;
                     // Reads update dates by fixed row positions 25, 0 and 18. This depends on the
                     // row order the data layer returns and needs at least 26 rows; otherwise an
                     // exception sends control to the handler. Convert.ToDateTime also throws on an

@@ -494,7 +494,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         // rows show the defaults.
                         if(dv.Count==1)
                         {
-                            drDC=(DataRowView)dv[0];
+                            drDC=dv[0];
                             SetSummaryListViewRows(1,drDC);
                         }
                         else
@@ -503,7 +503,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         dv.RowFilter="KF_DATA_SOURCE = 'VU'";
                         if(dv.Count==1)
                         {
-                            drDC=(DataRowView)dv[0];
+                            drDC=dv[0];
                             SetSummaryListViewRows(2,drDC);
                         }
                         else
@@ -512,7 +512,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         dv.RowFilter="KF_DATA_SOURCE = 'SV'";
                         if(dv.Count==1)
                         {
-                            drDC=(DataRowView)dv[0];
+                            drDC=dv[0];
                             SetSummaryListViewRows(3,drDC);
                         }
                         else

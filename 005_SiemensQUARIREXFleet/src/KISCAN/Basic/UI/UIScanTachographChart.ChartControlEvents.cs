@@ -649,7 +649,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{
 				// The combo index is used directly as an index into m_ObjSiteArr, so the combo and
 				// the array must be filled in the same order.
-				int siteCd = (int) m_ObjSiteArr[cbxSiteList.SelectedIndex].SiteCode;
+				int siteCd = m_ObjSiteArr[cbxSiteList.SelectedIndex].SiteCode;
 				Globals.GetInstance().SessionInfo["Site"] = siteCd;
 
 				m_strSiteCode = DBGlobals.GetSelectedSiteCode(cbxSiteList,m_SiteDS);

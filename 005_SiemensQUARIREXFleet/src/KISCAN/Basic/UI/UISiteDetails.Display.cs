@@ -301,7 +301,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					m_iCurRec = m_index;
 
 					// Fill all the fields using the changed index
-					this.dCol =(System.Data.DataColumn) 
+					this.dCol =
 						m_dsSiteDetails.Tables["KT_SITES"].Columns["Name"];
 					// Show reads the Name column twice: here to load the drivers and vehicles
 					// assigned to the site, and again below to fill txtName and its baseline.
@@ -319,15 +319,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						int iRowValue = m_SiteDetailsBO.FillAssignedDrivers(
 							strSiteName, ref m_dsSiteDrivers) ;
 						this.dbgrdAssignedDrivers.SetDataBinding
-							((object)m_dsSiteDrivers, "KT_DRIVER");
+							(m_dsSiteDrivers, "KT_DRIVER");
 						m_SiteDetailsBO.FillAssignedVehicles(strSiteName, 
 							ref m_dsSiteVehicles) ;
-						this.dbgrdAssignedVehicles.SetDataBinding((object)m_dsSiteVehicles, 
+						this.dbgrdAssignedVehicles.SetDataBinding(m_dsSiteVehicles, 
 							"KT_VEHICLE");
 						DisableColumns();
 					}
 
-					this.dCol =(System.Data.DataColumn) 
+					this.dCol =
 						m_dsSiteDetails.Tables["KT_SITES"].Columns["kf_site_code"];
 					if (dCol != null)
 					{
@@ -341,7 +341,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						Globals.GetInstance().SessionInfo["Site"] = 
 							appWindow.Globals.SiteCode;
 					}
-					this.dCol =(System.Data.DataColumn) 
+					this.dCol =
 						m_dsSiteDetails.Tables["KT_SITES"].Columns["Reference"];
 					if (dCol != null)
 					{
@@ -354,7 +354,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							ItemArray[(int) dColIndex].ToString();
 						m_strReference = txtReference.Text.Trim() ;
 					}
-					this.dCol =(System.Data.DataColumn) 
+					this.dCol =
 						m_dsSiteDetails.Tables["KT_SITES"].Columns["Name"];
 					if (dCol != null)
 					{
@@ -363,7 +363,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							Rows[m_iCurRec].ItemArray[(int) dColIndex].ToString();
 						m_strName = txtName.Text.Trim() ;
 					}
-					this.dCol =(System.Data.DataColumn) m_dsSiteDetails.Tables
+					this.dCol = m_dsSiteDetails.Tables
 						["KT_SITES"].Columns["kf_txt"];
 					if (dCol != null)
 					{
@@ -372,7 +372,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							Rows[m_iCurRec].ItemArray[(int) dColIndex].ToString();
 						m_strComments = txtComments.Text.Trim() ;
 					}
-					this.dCol =(System.Data.DataColumn) 
+					this.dCol =
 						m_dsSiteDetails.Tables["KT_SITES"].Columns["kf_address_line1"];
 					if (dCol != null)
 					{
@@ -382,7 +382,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							ItemArray[(int) dColIndex].ToString();
 						m_strAddress1 = txtAddress1.Text.Trim() ;
 					}
-					this.dCol =(System.Data.DataColumn) 
+					this.dCol =
 						m_dsSiteDetails.Tables["KT_SITES"].Columns["kf_address_line2"];
 					if (dCol != null)
 					{
@@ -392,7 +392,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							ItemArray[(int) dColIndex].ToString();
 						m_strAddress2 = txtAddress2.Text.Trim() ;
 					}
-					this.dCol =(System.Data.DataColumn) 
+					this.dCol =
 						m_dsSiteDetails.Tables["KT_SITES"].Columns["kf_post_code"];
 					if (dCol != null)
 					{
@@ -402,7 +402,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							ItemArray[(int) dColIndex].ToString();
 						m_strPostalCode = txtPostalCode.Text.Trim() ;
 					}
-					this.dCol =(System.Data.DataColumn) 
+					this.dCol =
 						m_dsSiteDetails.Tables["KT_SITES"].Columns["Location"];
 					if (dCol != null)
 					{
@@ -412,7 +412,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							[(int) dColIndex].ToString();
 						m_strLocation = txtLocation.Text.Trim() ;
 					}
-					this.dCol =(System.Data.DataColumn) m_dsSiteDetails.Tables
+					this.dCol = m_dsSiteDetails.Tables
 						["KT_SITES"].Columns["kf_email_id"];
 					if (dCol != null)
 					{
@@ -421,7 +421,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							Rows[m_iCurRec].ItemArray[(int) dColIndex].ToString();
 						m_strEMail = txtEMail.Text.Trim() ;
 					}
-					this.dCol =(System.Data.DataColumn) 
+					this.dCol =
 						m_dsSiteDetails.Tables["KT_SITES"].Columns
 						["kf_phone_no"];
 					if (dCol != null)
@@ -432,7 +432,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							ItemArray[(int) dColIndex].ToString();
 						m_strTelephone = txtTelephone.Text.Trim() ;
 					}
-					this.dCol =(System.Data.DataColumn) 
+					this.dCol =
 						m_dsSiteDetails.Tables["KT_SITES"].Columns["kf_fax_no"];
 					if (dCol != null)
 					{
@@ -441,7 +441,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							Rows[m_iCurRec].ItemArray[(int) dColIndex].ToString();
 						m_strFax = txtFax.Text.Trim() ;
 					}
-					this.dCol =(System.Data.DataColumn) 
+					this.dCol =
 						m_dsSiteDetails.Tables["KT_SITES"].Columns["Contact"];
 					if (dCol != null)
 					{
@@ -450,7 +450,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							Rows[m_iCurRec].ItemArray[(int) dColIndex].ToString();
 						m_strContact = txtContact.Text.Trim() ;
 					}
-					this.dCol =(System.Data.DataColumn) 
+					this.dCol =
 						m_dsSiteDetails.Tables["KT_SITES"].Columns["kf_working_days"];
 					if (dCol != null)
 					{

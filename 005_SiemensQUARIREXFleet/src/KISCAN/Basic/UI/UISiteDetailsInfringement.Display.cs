@@ -476,7 +476,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                     // The reference period must parse as an integer. It must also
                                     // lie within the numeric control's Minimum and Maximum, or
                                     // setting Value throws.
-                                    m_numMaxLength.Value = (decimal)Convert.ToInt32(m_dsSiteDetails.Tables["KT_SITES"].Rows[m_iCurRec].ItemArray[dColIndex].ToString());
+                                    m_numMaxLength.Value = Convert.ToInt32(m_dsSiteDetails.Tables["KT_SITES"].Rows[m_iCurRec].ItemArray[dColIndex].ToString());
                                     m_strRefPeriod = m_numMaxLength.Value.ToString();
                                 }
 

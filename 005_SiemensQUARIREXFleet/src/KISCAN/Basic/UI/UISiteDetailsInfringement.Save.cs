@@ -133,7 +133,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							// A name that already exists is accepted only when it matches,
 							// ignoring case, the name the screen loaded. That way, saving an
 							// edited site under its own name is not rejected as a duplicate.
-							if ((String)(txtName.Text.Trim()).ToUpper(CultureInfo.InvariantCulture) != m_strName.Trim().ToUpper(CultureInfo.InvariantCulture))
+							if (txtName.Text.Trim().ToUpper(CultureInfo.InvariantCulture) != m_strName.Trim().ToUpper(CultureInfo.InvariantCulture))
 							{
 								MessageBox.Show(ResourceHandler.GetValue("SiteDetails.SameName", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 								SetSendToOriginal(0);

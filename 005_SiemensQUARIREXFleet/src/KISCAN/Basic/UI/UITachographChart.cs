@@ -1608,7 +1608,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     // The chart code is stored in Tag, and OnChartIDSelected reads it back from
                     // there. The hidden zero-width third column holds the same code as text.
                     oListViewItem.Tag = m_ObjChartArr[i].ChartCode;
-                    int iType = (int)m_ObjChartArr[i].ReadingDevice;
+                    int iType = m_ObjChartArr[i].ReadingDevice;
                     int iSourceDC = m_ObjChartArr[i].SourceDC;
                     int iChartCode = m_ObjChartArr[i].ChartCode;
                     string sCardStatus = "";

@@ -171,14 +171,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			
 			//Form icon
 			System.Drawing.Icon icon = new Icon(Globals.GetInstance().IconLocation + @"TISOffice.ico");
-			this.Icon = (Icon) icon;
+			this.Icon = icon;
 
 			// 
 			// cmdCancel
 			// 
 			this.cmdCancel.Font = new System.Drawing.Font(Convert.ToString(Globals.GetInstance().FontName["ContentNavBar"]),(float)Convert.ToDouble(Globals.GetInstance().FontSize["ContentNavBar"]),System.Drawing.FontStyle.Regular,GraphicsUnit.Point, ((System.Byte)(0)));				
 
-			this.cmdCancel.Image = (System.Drawing.Image) new System.Drawing.Bitmap(Globals.GetInstance().IconLocation + @"cancel.ico");
+			this.cmdCancel.Image = new System.Drawing.Bitmap(Globals.GetInstance().IconLocation + @"cancel.ico");
 			this.cmdCancel.ImageAlign = System.Drawing.ContentAlignment.TopCenter;
 			this.cmdCancel.Location = new System.Drawing.Point(224, 208);
 			this.cmdCancel.Name = "cmdCancel";
@@ -190,7 +190,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			// cmdOK
 			// 
 			this.cmdOK.Font = new System.Drawing.Font(Convert.ToString(Globals.GetInstance().FontName["ContentNavBar"]),(float)Convert.ToDouble(Globals.GetInstance().FontSize["ContentNavBar"]),System.Drawing.FontStyle.Regular,GraphicsUnit.Point, ((System.Byte)(0)));				
-			this.cmdOK.Image = (System.Drawing.Image)new System.Drawing.Bitmap(Globals.GetInstance().IconLocation + @"OK.ico");
+			this.cmdOK.Image = new System.Drawing.Bitmap(Globals.GetInstance().IconLocation + @"OK.ico");
 			this.cmdOK.ImageAlign = System.Drawing.ContentAlignment.TopCenter;
 			this.cmdOK.Location = new System.Drawing.Point(72, 208);
 			this.cmdOK.Name = "cmdOK";
