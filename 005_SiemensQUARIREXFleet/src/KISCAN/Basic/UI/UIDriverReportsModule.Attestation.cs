@@ -31,7 +31,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             string strSiteCode = Globals.OperCode;
             string strSigDrv = string.Empty;
             DataSet dsAttestation = new dsDrvAttestation();
-            DataSet dsTempLang = new DataSet();
             ///[IN] StartDate (string): Report Start Date
             ///[IN] EndDate (string): Report End Date
             ///[IN] DriverList (string[]): Selected drivers

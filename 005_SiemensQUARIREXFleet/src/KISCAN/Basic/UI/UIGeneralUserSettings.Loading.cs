@@ -94,8 +94,7 @@ public partial class UIGeneralUserSettings
                     //*****************************
                     //Binding Values to ComboBoxes Start
 
-                    ArrayList MainparamList = new ArrayList();
-                    MainparamList = (ArrayList)HtGlobal["MainWindow"];
+                    ArrayList MainparamList = (ArrayList)HtGlobal["MainWindow"];
                     // The array is sized to the full list of choices, and a slot is filled only
                     // when the choice has a resource text. A slot therefore matches the choice's
                     // position in the list, not its position in the combo box, and slots without
@@ -126,8 +125,7 @@ public partial class UIGeneralUserSettings
                     // it with the control.
                     m_strMainWindow = m_cboMainWindow.Text;
 
-                    ArrayList DriverNameparamList = new ArrayList();
-                    DriverNameparamList = (ArrayList)HtGlobal["DriverReferenceName"];
+                    ArrayList DriverNameparamList = (ArrayList)HtGlobal["DriverReferenceName"];
                     m_arrDriverReferenceName = new String[DriverNameparamList.Count];
                     for (int nIndex = 0; nIndex < DriverNameparamList.Count; nIndex++)
                     {
@@ -148,8 +146,7 @@ public partial class UIGeneralUserSettings
                            Globals.GetInstance().Culture);
                     m_strDriverName = m_cboDriverName.Text;
 
-                    ArrayList VehicleparamList = new ArrayList();
-                    VehicleparamList = (ArrayList)HtGlobal["VehicleRegistrationDisplay"];
+                    ArrayList VehicleparamList = (ArrayList)HtGlobal["VehicleRegistrationDisplay"];
                     m_arrVehicleRegistrationDisplay = new String[VehicleparamList.Count];
                     for (int nIndex = 0; nIndex < VehicleparamList.Count; nIndex++)
                     {
@@ -167,8 +164,7 @@ public partial class UIGeneralUserSettings
                           Globals.GetInstance().Culture);
                     m_strVehicleDisplay = m_cboVehicleRegistration.Text;
 
-                    ArrayList SiteparamList = new ArrayList();
-                    SiteparamList = (ArrayList)HtGlobal["SiteDisplay"];
+                    ArrayList SiteparamList = (ArrayList)HtGlobal["SiteDisplay"];
                     m_arrSiteDisplay = new String[SiteparamList.Count];
                     for (int nIndex = 0; nIndex < SiteparamList.Count; nIndex++)
                     {
@@ -187,8 +183,7 @@ public partial class UIGeneralUserSettings
                           Globals.GetInstance().Culture);
                     m_strSiteDisplay = m_cboSiteDisplay.Text;
 
-                    ArrayList FieldSeptparamList = new ArrayList();
-                    FieldSeptparamList = (ArrayList)HtGlobal["FieldSeperator"];
+                    ArrayList FieldSeptparamList = (ArrayList)HtGlobal["FieldSeperator"];
                     m_arrFieldSeperator = new String[FieldSeptparamList.Count];
                     for (int nIndex = 0; nIndex < FieldSeptparamList.Count; nIndex++)
                     {

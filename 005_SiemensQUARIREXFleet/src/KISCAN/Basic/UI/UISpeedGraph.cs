@@ -1719,9 +1719,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             string strDefaultFileName = "";
             SaveFileDialog saveFileDialog1 = new SaveFileDialog();
 
-            TreeNode dndDriver = new TreeNode();
-
-            dndDriver = tvwSpeedGraph.SelectedNode;
+            TreeNode dndDriver = tvwSpeedGraph.SelectedNode;
 
             // if date is selected
             if (dndDriver.Level == 1)
@@ -1739,9 +1737,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 string DriverName = iBracket >= 0 ? dndDriver.Text.Substring(0, iBracket) : dndDriver.Text;
 
                 // to get the date of the driving
-                TreeNode dNode = new TreeNode();
-
-                dNode = dndDriver.Parent;
+                TreeNode dNode = dndDriver.Parent;
 
                 strDefaultFileName = Convert.ToDateTime(dNode.Text).ToString("yyyyMMdd")
                                        + "_SpeedData_" + _objExtractUtility.GetVRN() + "_" + DriverName + ".csv";
@@ -1942,9 +1938,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     }
                     else
                     {
-                        TreeNode _dtDriverDate = new TreeNode();
-
-                        _dtDriverDate = dndDriver.Parent;
+                        TreeNode _dtDriverDate = dndDriver.Parent;
 
                         DataRow[] objDataRow;
 
