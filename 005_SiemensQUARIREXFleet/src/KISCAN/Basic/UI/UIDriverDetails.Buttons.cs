@@ -329,7 +329,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
                 // Marks that the screen moved away from its original tab; tab index 2 is the
                 // licence tab.
-                m_iSendToOriginalTab = 1;
+                m_iSendToOriginalTab = (int)Globals.SEND_TO_ORIGINAL.SEND;
                 // shifting to LICENSE tab
                 tbcDrvGeneral.SelectedIndex = 2;
 

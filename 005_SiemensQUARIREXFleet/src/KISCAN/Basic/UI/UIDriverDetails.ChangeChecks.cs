@@ -69,7 +69,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				m_iTbLicenseSaved = 0;
 				// Clearing this means no earlier tab is remembered to return to after a save
 				// prompt.
-				m_iSendToOriginalTab = 0;
+				m_iSendToOriginalTab = (int)Globals.SEND_TO_ORIGINAL.DONOT_SEND;
 				
 			}// end of try
 			catch(Exception exc)

@@ -267,7 +267,7 @@ using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 				m_iTbGeneralSaved = 0;
 				m_iTbPersonnelSaved = 0;
 				m_iTbLicenseSaved = 0;
-				m_iSendToOriginalTab = 0;
+				m_iSendToOriginalTab = (int)Globals.SEND_TO_ORIGINAL.DONOT_SEND;
 	
 				EnableAll();
 				txtDriverCode.Focus();

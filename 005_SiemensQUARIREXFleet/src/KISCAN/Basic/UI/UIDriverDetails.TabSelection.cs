@@ -58,7 +58,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         // mode, when the general tab was already saved, and when the tab being
                         // left is not the general tab (index 0). Any other case falls to the else
                         // branch and allows the save.
-                        if (m_bSaveonTabChange && m_iSendToOriginalTab == 0 && appWindow.Globals.CurrentOperation != "DoubleClick" && m_iTbGeneralSaved != 1 && m_iOldTabIndex == 0)
+                        if (m_bSaveonTabChange && m_iSendToOriginalTab == (int)Globals.SEND_TO_ORIGINAL.DONOT_SEND && appWindow.Globals.CurrentOperation != "DoubleClick" && m_iTbGeneralSaved != 1 && m_iOldTabIndex == 0)
                         {
                             try
                             {
@@ -249,7 +249,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         }
 
                         //To check whether license is valid or not on tbcDrvGeneralSelectedIndexChanged event
-                        if (m_bSaveonTabChange && m_iSendToOriginalTab == 0 && appWindow.Globals.CurrentOperation != "DoubleClick")
+                        if (m_bSaveonTabChange && m_iSendToOriginalTab == (int)Globals.SEND_TO_ORIGINAL.DONOT_SEND && appWindow.Globals.CurrentOperation != "DoubleClick")
                         {
                             if (txtNumber.Text.Trim() != "" && m_iOldTabIndex == 2)
                             {
@@ -1343,7 +1343,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                             // A pending bounce-back is cleared here. That way the event raised by
                             // resetting SelectedIndex is handled once, without validating or
                             // saving.
-                            m_iSendToOriginalTab = 0;
+                            m_iSendToOriginalTab = (int)Globals.SEND_TO_ORIGINAL.DONOT_SEND;
                             m_iSaveNow = 0;
                         }
                         // The driver list is always reloaded for the assigned site. When the site

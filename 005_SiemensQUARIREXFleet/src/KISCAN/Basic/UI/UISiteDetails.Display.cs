@@ -102,110 +102,110 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						"CheckModifyDone", "UISiteDetails") ;
 				
 				// Reinitialises the value of iChangesMade back to zero
-				m_iChangesMade = 0 ;
+				m_iChangesMade = Globals.NO ;
 
 				// Each baseline value was stored already trimmed, so the text box is trimmed
 				// before comparing. Changes made only to leading or trailing spaces do not count
 				// as edits.
 				if (m_strReference != txtReference.Text.Trim ())
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (m_strName != txtName.Text.Trim ())
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (m_strComments != txtComments.Text.Trim ())
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (m_strAddress1 != txtAddress1.Text.Trim ())
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (m_strAddress2 != txtAddress2.Text.Trim ())
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (m_strPostalCode != txtPostalCode.Text.Trim ())
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (m_strLocation != txtLocation.Text.Trim ())
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (m_strEMail != txtEMail.Text.Trim ())
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (m_strTelephone != txtTelephone.Text.Trim ())
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (m_strFax != txtFax.Text.Trim ())
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (m_strContact != txtContact.Text.Trim ())
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (chkMonday.Checked && m_strMonday != "true")
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (!chkMonday.Checked && m_strMonday != "false")
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (chkTuesday.Checked && m_strTuesday != "true")
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (!chkTuesday.Checked && m_strTuesday != "false")
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (chkWednesday.Checked && m_strWednesday != "true")
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (!chkWednesday.Checked && m_strWednesday != "false")
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (chkThursday.Checked && m_strThursday != "true")
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (!chkThursday.Checked && m_strThursday != "false")
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (chkFriday.Checked && m_strFriday != "true")
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (!chkFriday.Checked && m_strFriday != "false")
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (chkSaturday.Checked && m_strSaturday != "true")
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (!chkSaturday.Checked && m_strSaturday != "false")
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (chkSunday.Checked && m_strSunday != "true")
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 				else if (!chkSunday.Checked && m_strSunday != "false")
 				{
-					m_iChangesMade = 1 ;
+					m_iChangesMade = Globals.YES ;
 				}
 
 				// The result is also kept in m_iChangesMade, so the last check is still available
@@ -589,11 +589,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				// the moment the changes have been made and sendtooriginal is clicked
                 if (tbcSite.SelectedIndex == tabIndex)
 				{
-					m_iSendToOriginalTab = 0 ;
+					m_iSendToOriginalTab = Globals.NO ;
 				}
 				else 
 				{
-					m_iSendToOriginalTab = 1 ;
+					m_iSendToOriginalTab = Globals.YES ;
 				}
 			}
 			catch(Exception objExcep)

@@ -85,7 +85,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 					/*To save changes before validating in any other tab.Enbles the tabs*/
 					/* To save while on a tab header change */
-					if(m_bSaveonTabChange && m_iSendToOriginalTab == 0 && appWindow.Globals.CurrentOperation != "DoubleClick")
+					if(m_bSaveonTabChange && m_iSendToOriginalTab == Globals.NO && appWindow.Globals.CurrentOperation != "DoubleClick")
 					{
 						/* If General tab is not saved and leaving the tab */
 						if(m_iTbGeneralSaved == 0 && m_iOldTabIndex == Globals.SITE_GENERAL_TAB)

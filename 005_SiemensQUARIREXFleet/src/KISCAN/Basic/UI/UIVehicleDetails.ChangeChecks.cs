@@ -21,143 +21,143 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				Logger.GetInstance().Log("Function called to check if any changes have been made", "CheckForChanges", "UIVehicleDetails");
 				// Reset first, because the field is shared with CheckForTBEquipChanges and may
 				// still hold an earlier result.
-				m_iChangesMade = 0;
+				m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.NO_MODIFICATION;
 				// The chain stops at the first difference found. Comparisons are exact and
 				// case-sensitive, so added spaces count as a change.
 				if (txtRegistrationNo.Text != m_strRegNo &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtVehicleCode.Text != m_strVehCode &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtRegistrationDate.Text != m_strRegDate &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtMake.Text != m_strMake &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtModel.Text != m_strModel &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtVIN.Text != m_strVIN &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtLastOdoEntry.Text != m_strLastODOEntry &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtDtLastOdoEntry.Text != m_strDtLastODOEntry &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
                 else if (cboAssignedSite.Text.Trim() != cboSite.Text.Trim() && m_iTbGeneralSaved == 0)
                 {
-                    m_iChangesMade = 1;
+                    m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
                 }
 				else if (cboTransportType.Text != m_strTransType &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtComments.Text != m_strComments &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtTyreSize.Text != m_strTyreSize &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtPurchaseDate.Text != m_strPuchaseDt &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtDisposalDate.Text != m_strDisposalDt &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (cboRegCountry.SelectedValue != null && 
                     cboRegCountry.SelectedValue.ToString() != m_strRegCountry && m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtHarshBreakBorder.Text != m_strHarshBkBorder &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtFreightCap.Text != m_strFreightCap &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtTargetCons.Text != m_strTargetCons &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtNetLoad.Text != m_strNetLoad &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtMaxWeight.Text != m_strMaxWeight &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtGreenBandMin.Text != m_strGreenBandMin &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtGreenBandMax.Text != m_strGreenBandMax &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtIdleRangeMax.Text != m_strIdleRangeMax &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtIdleRangeMin.Text != m_strIdleRangeMin &&  m_iTbGeneralSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (cboEquipmentType.Text != m_strEquipType &&  m_iTbEquipmentSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (cboTachographType.Text != m_strTCOType &&  m_iTbEquipmentSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (cboUsedTcoChart.Text != m_strUsedTCOChart &&  m_iTbEquipmentSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (cboMeasuringRange.Text != m_strMeasRange &&  m_iTbEquipmentSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtEquipmentComments.Text != m_strEquipComments &&  m_iTbEquipmentSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (cboFuelConsOne.Text != m_strStatusOneValue && txtStatusOne.Text != m_strStatusOneValue &&  m_iTbEquipmentSaved == 0)
 				{
 					if(txtStatusOne.Text != m_strStatusOneValue &&  m_iTbEquipmentSaved == 0)
 					{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 					}
 				}
 				else if (cboFuelConsTwo.Text != m_strStatusTwoValue &&  m_iTbEquipmentSaved == 0)
 				{
 					if(txtStatusTwo.Text != m_strStatusTwoValue &&  m_iTbEquipmentSaved == 0)
 					{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 					}
 				}
 				else
 				{
-				m_iChangesMade = 0;
+				m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.NO_MODIFICATION;
 				}
 
 			}
@@ -184,45 +184,45 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			try
 			{
 				Logger.GetInstance().Log("Function called to check if any changes have been made to the Equipment tab", "CheckForTBEquipChanges", "UIVehicleDetails");
-				m_iChangesMade = 0;
+				m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.NO_MODIFICATION;
 				// Trim makes input that is only whitespace count as empty.
 				if (cboEquipmentType.Text.Trim() != "" &&  m_iTbEquipmentSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (cboTachographType.Text.Trim() != "" &&  m_iTbEquipmentSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (cboUsedTcoChart.Text.Trim() != "" &&  m_iTbEquipmentSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (cboMeasuringRange.Text.Trim() != "" &&  m_iTbEquipmentSaved == 0)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (txtEquipmentComments.Text.Trim() != "" &&  m_iTbEquipmentSaved == 0 && txtEquipmentComments.Enabled==true)
 				{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 				}
 				else if (cboFuelConsOne.Text != m_strStatusOneValue && txtStatusOne.Text != m_strStatusOneValue &&  m_iTbEquipmentSaved == 0)
 				{
 					if(txtStatusOne.Text != m_strStatusOneValue &&  m_iTbEquipmentSaved == 0)
 					{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 					}
 				}
 				else if (cboFuelConsTwo.Text != m_strStatusTwoValue &&  m_iTbEquipmentSaved == 0)
 				{
 					if(txtStatusTwo.Text != m_strStatusTwoValue &&  m_iTbEquipmentSaved == 0)
 					{
-					m_iChangesMade = 1;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.MODIFICATION;
 					}
 				}
 				else
 				{
-					m_iChangesMade = 0;
+					m_iChangesMade = (int)Globals.MODIFICATION_INDICATOR.NO_MODIFICATION;
 				}
 
 			}
@@ -314,7 +314,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			// Equipment comments stay disabled until later, which keeps them out of
 			// CheckForTBEquipChanges.
 			txtEquipmentComments.Enabled = false;
-			m_iSendToOriginalTab = 0;
+			m_iSendToOriginalTab = (int)Globals.SEND_TO_ORIGINAL.DONOT_SEND;
 
 			// Bring focus to the Equipment Tab and to first field
 			tbcVehGeneral.SelectedIndex = 1;

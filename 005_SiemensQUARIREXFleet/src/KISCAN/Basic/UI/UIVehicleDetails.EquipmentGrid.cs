@@ -271,7 +271,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 tbcVehGeneral.SelectedIndex = 0;
                 m_iTbGeneralSaved = 0;
                 m_iTbEquipmentSaved = 0;
-                m_iSendToOriginalTab = 0;
+                m_iSendToOriginalTab = (int)Globals.SEND_TO_ORIGINAL.DONOT_SEND;
             }
             catch (Exception ex)
             {

@@ -46,7 +46,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // saved state from an earlier one.
                 m_iTbGeneralSaved = 0;
                 m_iTbEquipmentSaved = 0;
-                m_iSendToOriginalTab = 0;
+                m_iSendToOriginalTab = (int)Globals.SEND_TO_ORIGINAL.DONOT_SEND;
 
                 // EnableAll runs before the per-control rules below, which then switch specific
                 // fields back off; reversing the order would re-enable them.

@@ -78,7 +78,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     // Saving happens only when save-on-tab-change is on and this call is not the
                     // bounce-back from an earlier failed validation. It is also skipped in
                     // "DoubleClick" mode, where the record is only being viewed.
-                    if ((m_bSaveonTabChange == true) && (m_iSendToOriginalTab == 0) && appWindow.Globals.CurrentOperation != "DoubleClick")
+                    if ((m_bSaveonTabChange == true) && (m_iSendToOriginalTab == (int)Globals.SEND_TO_ORIGINAL.DONOT_SEND) && appWindow.Globals.CurrentOperation != "DoubleClick")
                     {
                         // The general data is checked only while it is still unsaved and the user
                         // is moving away from tab 0.
@@ -2049,7 +2049,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         // This is the nested call raised by switching back after a failed check.
                         // The flag is reset so that the user's next real tab switch is validated
                         // again.
-                        m_iSendToOriginalTab = 0;
+                        m_iSendToOriginalTab = (int)Globals.SEND_TO_ORIGINAL.DONOT_SEND;
                     }
 
                     // The vehicle list is reloaded after every pass, whether or not anything was
