@@ -556,7 +556,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 					DateTime D2 = Convert.ToDateTime(m_strDateTo);
                     m_strEvaluationMonthDate = m_txtEvaluationMonth.Text;
-                    DateTime strEvalMonth = CommonFunctions.MonthYearToDate(m_strEvaluationMonthDate);
+                    DateTime dtEvalMonth = CommonFunctions.MonthYearToDate(m_strEvaluationMonthDate);
 
                     if (D1>D2)
                     {
@@ -644,12 +644,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             }
 
             m_strEvaluationMonthDate = m_txtEvaluationMonth.Text;
-            DateTime strEvalMonth = CommonFunctions.MonthYearToDate(m_strEvaluationMonthDate);
-            int Month = strEvalMonth.Month;
-            int Year  = strEvalMonth.Year;
+            DateTime dtEvalMonth = CommonFunctions.MonthYearToDate(m_strEvaluationMonthDate);
+            int Month = dtEvalMonth.Month;
+            int Year  = dtEvalMonth.Year;
             // January wraps to December of the previous year. For example, "January,2024" gives 1
             // to 31 December 2023.
-            int tempMonth = strEvalMonth.Month -1;
+            int tempMonth = dtEvalMonth.Month -1;
             if (tempMonth==0)
             {
                 tempMonth=12;

@@ -327,7 +327,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						// The date format shown in the combo selects which of the three daily
 						// queries runs. It must equal one of the resource texts loaded at the
 						// start of the click.
-						string dtToday = m_cboDateFormat.Text;
+						string strSelectedDateFormat = m_cboDateFormat.Text;
 						iReturn=0;
 			
 						bool lastdriver=false;
@@ -339,14 +339,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						// the final call returns is used afterwards.
 						for(int i = 0 ; i < strDriverName.Length ; i++)
 						{
-							if( dtToday.Equals(strDateFormatOne) )
+							if( strSelectedDateFormat.Equals(strDateFormatOne) )
 							{
 								if(iArrUBound.Equals(i+1))
 								{
 									lastdriver = true;
 									iReturn = objBusinessLayerBOReports.GetDailyDriverActivityProtocol(strPlcListSpace,
 										driversmissing,i,startDate,endDate,
-										strDriverName, strDriverDate,strDriverChartCode,strDriverIdNumber,dtToday,lastdriver,bSelectInd,out objDSActEvelDDAP);
+										strDriverName, strDriverDate,strDriverChartCode,strDriverIdNumber,strSelectedDateFormat,lastdriver,bSelectInd,out objDSActEvelDDAP);
 								
 								}
 								else
@@ -354,18 +354,18 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 									lastdriver = false;
 									iReturn = objBusinessLayerBOReports.GetDailyDriverActivityProtocol(strPlcListSpace,
 										driversmissing,i,startDate,endDate,
-										strDriverName, strDriverDate,strDriverChartCode,strDriverIdNumber,dtToday,lastdriver,bSelectInd,out objDSActEvelDDAP);
+										strDriverName, strDriverDate,strDriverChartCode,strDriverIdNumber,strSelectedDateFormat,lastdriver,bSelectInd,out objDSActEvelDDAP);
 								
 								}
 							}
-							else if( dtToday.Equals(strDateFormatTwo) )
+							else if( strSelectedDateFormat.Equals(strDateFormatTwo) )
 							{
 								if(iArrUBound.Equals(i+1))
 								{
 									lastdriver = true;
 									iReturn = objBusinessLayerBOReports.GetDailyDriverDateOfChart(strPlcListSpace,
 										driversmissing,i,startDate,endDate,
-										strDriverName, strDriverDate,strDriverChartCode,strDriverIdNumber,dtToday,lastdriver,bSelectInd,out objDSActEvelDDAP);
+										strDriverName, strDriverDate,strDriverChartCode,strDriverIdNumber,strSelectedDateFormat,lastdriver,bSelectInd,out objDSActEvelDDAP);
 								
 								}
 								else
@@ -373,26 +373,26 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 									lastdriver = false;
 									iReturn = objBusinessLayerBOReports.GetDailyDriverDateOfChart(strPlcListSpace,
 										driversmissing,i,startDate,endDate,
-										strDriverName, strDriverDate,strDriverChartCode,strDriverIdNumber,dtToday,lastdriver,bSelectInd,out objDSActEvelDDAP);
+										strDriverName, strDriverDate,strDriverChartCode,strDriverIdNumber,strSelectedDateFormat,lastdriver,bSelectInd,out objDSActEvelDDAP);
 								
 								}
 								
 							}
-							else if( dtToday.Equals(strDateFormatThree) )
+							else if( strSelectedDateFormat.Equals(strDateFormatThree) )
 							{
 								if(iArrUBound.Equals(i+1))
 								{
 									lastdriver = true;
 									iReturn = objBusinessLayerBOReports.GetDailyDriverReadingDate(strPlcListSpace,
 										driversmissing,i,startDate,endDate,
-										strDriverName, strDriverDate,strDriverChartCode,strDriverIdNumber,dtToday,lastdriver,bSelectInd,out objDSActEvelDDAP);							
+										strDriverName, strDriverDate,strDriverChartCode,strDriverIdNumber,strSelectedDateFormat,lastdriver,bSelectInd,out objDSActEvelDDAP);							
 								}
 								else
 								{
 									lastdriver = false;
 									iReturn = objBusinessLayerBOReports.GetDailyDriverReadingDate(strPlcListSpace,
 										driversmissing,i,startDate,endDate,
-										strDriverName, strDriverDate,strDriverChartCode,strDriverIdNumber,dtToday,lastdriver,bSelectInd,out objDSActEvelDDAP);							
+										strDriverName, strDriverDate,strDriverChartCode,strDriverIdNumber,strSelectedDateFormat,lastdriver,bSelectInd,out objDSActEvelDDAP);							
 								}
 								
 							}

@@ -564,7 +564,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 					DateTime D2 = Convert.ToDateTime(m_strDateTo);
                     m_strEvaluationMonthDate = m_txtEvaluationMonth.Text;
-                    DateTime strEvalMonth = CommonFunctions.MonthYearToDate(m_strEvaluationMonthDate);
+                    DateTime dtEvalMonth = CommonFunctions.MonthYearToDate(m_strEvaluationMonthDate);
 
                     if (D1>D2)
                     {
@@ -637,10 +637,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             }
 
             m_strEvaluationMonthDate = m_txtEvaluationMonth.Text;
-            DateTime strEvalMonth = CommonFunctions.MonthYearToDate(m_strEvaluationMonthDate);
-            int Month = strEvalMonth.Month;
-            int Year  = strEvalMonth.Year;
-            int tempMonth = strEvalMonth.Month -1;
+            DateTime dtEvalMonth = CommonFunctions.MonthYearToDate(m_strEvaluationMonthDate);
+            int Month = dtEvalMonth.Month;
+            int Year  = dtEvalMonth.Year;
+            int tempMonth = dtEvalMonth.Month -1;
             if (tempMonth==0)
             {
                 tempMonth=12;

@@ -26,7 +26,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             string strSiteName, DataSet dsSelLanguage, ref RptDrvAttestation rptAtt)
         {
             BOReports objBOReports = new BOReports();
-            int strRslt = 0;
+            int iRslt = 0;
             string strUserName = Globals.GetInstance().UserName.Replace("'", "''");
             string strSiteCode = Globals.OperCode;
             string strSigDrv = string.Empty;
@@ -36,16 +36,16 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             ///[IN] DriverList (string[]): Selected drivers
             ///[REF] strSigDrv (string):Get the Signature that Driver request to print the attestation
             ///[REF] dsAttestation (DataSet): Get all vaild Driver Attestation result into one table
-            ///[Return] strRslt:Query Result
+            ///[Return] iRslt:Query Result
 
 
-            strRslt = objBOReports.GetDriverAttestationrpt(strStDate, strEdDate, strDrvList,
+            iRslt = objBOReports.GetDriverAttestationrpt(strStDate, strEdDate, strDrvList,
                 ref strSigDrv, ref dsAttestation);
 
             // Only a result of 0 from GetDriverAttestationrpt counts as success; any other value
             // falls through to the failure branch, which logs and returns -1 without touching
             // rptAtt.
-            if (strRslt == 0)
+            if (iRslt == 0)
             {
                 #region To convert report data into respective language
 

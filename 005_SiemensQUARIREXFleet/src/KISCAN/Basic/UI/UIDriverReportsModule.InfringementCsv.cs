@@ -156,17 +156,17 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 								}
 								else if(j==6)
 								{
-									DateTime strDriverOpeningDate;
+									DateTime dtDriverOpeningDate;
 									// Column 6 goes through its text form and is parsed back with
 									// the current culture. DBNull turns into "", and
 									// Convert.ToDateTime("") throws FormatException, so every row
 									// needs a parseable date here.
-									strDriverOpeningDate=Convert.ToDateTime(objDsDrvInf.Tables["KT_Infringement_letter"].Rows[i][j].ToString());
+									dtDriverOpeningDate=Convert.ToDateTime(objDsDrvInf.Tables["KT_Infringement_letter"].Rows[i][j].ToString());
 								
 								
 									// Only the date part is written, in the current culture's
 									// short date pattern.
-									file.Write(strDriverOpeningDate.Date.ToShortDateString());
+									file.Write(dtDriverOpeningDate.Date.ToShortDateString());
 									file.Write(tempindex);
 									continue;
 								}
@@ -183,15 +183,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 								}
 								else if(j==4)
 								{
-									DateTime strComputedDate;
+									DateTime dtComputedDate;
 									// Column 4 is converted as an object rather than as text. A
 									// DBNull here throws InvalidCastException, not
 									// FormatException.
-									strComputedDate = Convert.ToDateTime(objDsDrvInf.Tables["KT_Infringement_letter"].Rows[i][j]);
+									dtComputedDate = Convert.ToDateTime(objDsDrvInf.Tables["KT_Infringement_letter"].Rows[i][j]);
 									// "ddd" writes the abbreviated day name of the current
 									// culture, for example "Mon" under en-US. The date itself from
 									// column 4 is not exported.
-									strData= strComputedDate.ToString("ddd");
+									strData= dtComputedDate.ToString("ddd");
 									file.Write(strData);
 									file.Write(tempindex);
 									continue;

@@ -50,7 +50,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
             // Holds the duration in the form returned by HHMMtoSS. It is reused for every row and
             // every case, so each case must set it before the call.
-            int strTime = 0;
+            int iTime = 0;
 
             try
             {
@@ -81,7 +81,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
                             // Matching is exact and case-sensitive after trimming surrounding
                             // spaces. A code that is not listed below goes to default. To add a
-                            // code, add a case that sets both the filter and strTime.
+                            // code, add a case that sets both the filter and iTime.
                             switch (_rInf["KF_INF_CODE"].ToString().Trim())
                             {
                                 // Codes I01 to I09 take their duration from the cumulative column
@@ -94,8 +94,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                     // Convert.ToInt32 throws when the value returned by HHMMtoSS
                                     // cannot be turned into an Int32. The throw ends the whole
                                     // loop through the catch below, not just this row.
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
 
                                     break;
@@ -106,8 +106,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + inf_11.ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
 
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
 
                                     break;
@@ -120,8 +120,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + inf_12.ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
 
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
                                     break;
                                 // For I04 the range rows are stored under "I04-N", in the same way
@@ -131,31 +131,31 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                     string inf_13 = "I04-N";
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + inf_13.ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
 
                                     break;
                                 case "I05":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
                                     break;
                                 case "I06":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
 
                                     break;
                                 case "I07":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
 
                                     break;
@@ -163,15 +163,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 case "I08":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
 
                                 case "I09":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
 
                                     break;
@@ -181,22 +181,22 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 case "I20":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
 
                                     break;
                                 case "I21":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                    "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
                                 case "I22":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
 
 
@@ -204,38 +204,38 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 case "I24":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                     "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
                                     break;
                                 case "I25":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
 
                                     break;
                                 case "I26":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
 
                                     break;
                                 case "I27":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
                                     break;
                                 case "I28":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
 
 
@@ -243,23 +243,23 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 case "I29":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
 
                                     break;
                                 case "I30":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
                                     break;
                                 case "I31":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
                                 // The I41 filter has no KF_LEVEL condition, so the view may hold
                                 // range rows from any level that were loaded. strLevel is still
@@ -267,21 +267,21 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 case "I41":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
                                 case "I42":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
 
                                 case "I51":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                          "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
 
 
@@ -289,15 +289,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 case "I52":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
 
                                 case "I53":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
 
                                     break;
@@ -306,8 +306,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
                                     // I54 uses the cumulative duration KF_CUM_PD, unlike its
                                     // neighbours I53 and I55.
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
 
 
@@ -315,8 +315,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 case "I55":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                          "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
                                     break;
                                 case "I56":
@@ -324,8 +324,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
                                     // I56 uses the cumulative duration KF_CUM_PD, in the same way
                                     // as I54.
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
 
 
@@ -333,24 +333,24 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 case "I60":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
                                     break;
 
                                 case "I61":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
                                     break;
 
                                 case "I62":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
                                     break;
 
@@ -358,8 +358,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 case "R70":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
 
                                     break;
@@ -368,29 +368,29 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                       "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
                                     // R71, R72 and R73 use KF_CUM_PD, while R70 and R74 use
                                     // KF_ACT_DUR.
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
                                     break;
                                 case "R72":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                        "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
                                     break;
                                 case "R73":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                        "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
 
                                     break;
                                 case "R74":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                        "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
 
                                 // The codes starting with II and ID are looked up by their full
@@ -399,62 +399,62 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 case "II74":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                    "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
                                 case "R75":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                     "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
 
                                 case "II75":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                     "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
                                 case "ID74":
 
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
                                 case "ID75":
 
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                     "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
                                 case "ID76":
 
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
                                 case "ID77":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                     "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
                                 case "ID78":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                       "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
                                 case "II73":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
                                     // II73 uses KF_CUM_PD, unlike the other II and ID codes, which
                                     // use KF_ACT_DUR.
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_CUM_PD"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
 
                                 // Codes ending in "a" share the range rows of the code without the
@@ -465,34 +465,34 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Replace("a", "").Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
                                 case "I24a":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                    "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Replace("a", "").Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
 
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
 
                                 case "I25a":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Replace("a", "").Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
                                 case "I28a":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Replace("a", "").Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
                                 case "I29a":
                                     _dsSeriousness.Tables[0].DefaultView.RowFilter =
                                         "KF_InfringementID = '" + _rInf["KF_INF_CODE"].ToString().Replace("a", "").Trim() + "' AND KF_LEVEL='" + strLevel + "' ";
-                                    strTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
-                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, strTime, strLevel);
+                                    iTime = Convert.ToInt32(HHMMtoSS(_rInf["KF_ACT_DUR"].ToString().Trim()));
+                                    CalculateSerioussnessRange(_dsSeriousness, _rInf, iTime, strLevel);
                                     break;
                                 // Codes that are not listed are passed a duration of 0 and the
                                 // level "0". The view filter is not set here, so it still holds

@@ -517,7 +517,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         /// <returns></returns>
         private bool CheckVehicleExist()
         {
-            bool iBln = false;
+            bool bVehicleExists = false;
             // The vehicle list for the selected site is reloaded into dsVehicleDetails. Callers
             // use this refreshed dataset afterwards. The return code is not checked.
             int iResult = m_VehDetailsBO.GetVehicleList(DBGlobals.GetSelectedSiteCode(cboAssignedSite, dsSite), ref dsVehicleDetails);
@@ -526,16 +526,16 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // References are compared after trimming, so padded database values still match.
                 if (dsVehicleDetails.Tables["KT_VEHICLE"].Rows[iCtr]["Reference"].ToString().Trim() != appWindow.Globals.VehicleCode.Trim())
                 {
-                    iBln = false;
+                    bVehicleExists = false;
                     continue;
                 }
                 else
                 {
-                    iBln = true;
+                    bVehicleExists = true;
                     break;
                 }
             }
-            return iBln;
+            return bVehicleExists;
         }
 
         /// <summary>
