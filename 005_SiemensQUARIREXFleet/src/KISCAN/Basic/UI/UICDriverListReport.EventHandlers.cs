@@ -633,7 +633,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         /// Switches to individual dates and fills the range with the whole month before the
         /// evaluation month.
         /// </summary>
-        private void m_m_optIndividualDate_Click(object sender, System.EventArgs e)
+        private void m_optIndividualDate_Click(object sender, System.EventArgs e)
         {
             GetSelectedDrivers();
 

@@ -375,7 +375,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			m_optIndividualDate.TabIndex = 1;
 			m_optIndividualDate.TabStop = true;
 			m_optIndividualDate.Text = ResourceHandler.GetValue("DriverReport.PeriodIndividual", globals.Culture);
-			m_optIndividualDate.Click += new EventHandler(m_m_optIndividualDate_Click);
+			m_optIndividualDate.Click += new EventHandler(m_optIndividualDate_Click);
 			m_optIndividualDate.Font = new Font(Convert.ToString(globals.FontName["Content"]), (float)Convert.ToDouble(globals.FontSize["Content"]), FontStyle.Regular, GraphicsUnit.Point, 0);
 			m_optIndividualDate.ForeColor = (Color)globals.FontColour["Content"];
 

@@ -433,7 +433,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             this.m_optIndividualDate.TabIndex = 1;
             this.m_optIndividualDate.TabStop = true;
             this.m_optIndividualDate.Text = ResourceHandler.GetValue("DriverReport.PeriodIndividual", Globals.GetInstance().Culture);
-            this.m_optIndividualDate.Click +=new EventHandler(m_m_optIndividualDate_Click);
+            this.m_optIndividualDate.Click +=new EventHandler(m_optIndividualDate_Click);
 			this.m_optIndividualDate.Font = new Font(Convert.ToString(Globals.GetInstance().FontName["Content"]), (float)Convert.ToDouble(Globals.GetInstance().FontSize["Content"]), FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
 
             this.m_optIndividualDate.ForeColor = (Color)Globals.GetInstance().FontColour["Content"]; 

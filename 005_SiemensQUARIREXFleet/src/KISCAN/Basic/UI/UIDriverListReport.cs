@@ -626,7 +626,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             }
         }
 
-        private void m_m_optIndividualDate_Click(object sender, System.EventArgs e)
+        private void m_optIndividualDate_Click(object sender, System.EventArgs e)
         {
             GetSelectedDrivers();
 
