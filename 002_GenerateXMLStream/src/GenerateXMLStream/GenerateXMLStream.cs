@@ -109,10 +109,9 @@ namespace GenerateXMLStream
                     if (ctachocard.ControlActivityBlock)
                     {
                         dcDetails.Overview.ControlActivities.ControlActivityDataRecord = new DCControlActivityDataRecord();
-                        ZentaRio.CDControlActivity cdca = new ZentaRio.CDControlActivity();
                         // Only the first entry of the list is reported. The report holds a single
                         // control record, not a list.
-                        cdca = (ZentaRio.CDControlActivity)ctachocard.ControlActivityList[0];
+                        ZentaRio.CDControlActivity cdca = (ZentaRio.CDControlActivity)ctachocard.ControlActivityList[0];
 
                         System.DateTime dtZero1 = new System.DateTime(1970, 1, 1);
                         // ControlTime is seconds since 1970-01-01. For example, 86400 gives
@@ -230,8 +229,7 @@ namespace GenerateXMLStream
                         ii < dcDetails.Overview.CardVehiclesUsed.CardVehicleRecords.CardVehicleRecord.Length;
                         ii++)
                     {
-                        ZentaRio.CDCVehiclesUsed vu = new ZentaRio.CDCVehiclesUsed();
-                        vu = (ZentaRio.CDCVehiclesUsed)ctachocard.VehicleRecords[ii];
+                        ZentaRio.CDCVehiclesUsed vu = (ZentaRio.CDCVehiclesUsed)ctachocard.VehicleRecords[ii];
                         dcDetails.Overview.CardVehiclesUsed.CardVehicleRecords.CardVehicleRecord[ii] =
                             new DCCardVehicleRecord();
 
@@ -324,8 +322,7 @@ namespace GenerateXMLStream
 
                     for (int index = 0; index < dcDetails.Activities.Activity.Length; index++)
                     {
-                        ZentaRio.CActivityMode cam = new ZentaRio.CActivityMode();
-                        cam = (ZentaRio.CActivityMode)ctachocard.ActivityList[index];
+                        ZentaRio.CActivityMode cam = (ZentaRio.CActivityMode)ctachocard.ActivityList[index];
 
                         // This branch matches on the names of enum values. Renaming a value in the
                         // library would quietly send every change to the other branch.
@@ -497,8 +494,7 @@ namespace GenerateXMLStream
 
                     for (int pRIndex = 0; pRIndex < dcDetails.Activities.PlaceRecords.PlaceRecord.Length; pRIndex++)
                     {
-                        ZentaRio.CDCPlace cdcp = new ZentaRio.CDCPlace();
-                        cdcp = (ZentaRio.CDCPlace)ctachocard.PlaceList[pRIndex];
+                        ZentaRio.CDCPlace cdcp = (ZentaRio.CDCPlace)ctachocard.PlaceList[pRIndex];
 
                         dcDetails.Activities.PlaceRecords.PlaceRecord[pRIndex] = new DCPlaceRecord();
 
@@ -602,8 +598,7 @@ namespace GenerateXMLStream
                     dcDetails.EventsAndFaults.Events.Event = new DCEvent[recordCnt];
                     for (int ii = 0; ii < dcDetails.EventsAndFaults.Events.Event.Length; ii++)
                     {
-                        ZentaRio.CDCEvent cde = new ZentaRio.CDCEvent();
-                        cde = (ZentaRio.CDCEvent)ctachocard.EventList[ii];
+                        ZentaRio.CDCEvent cde = (ZentaRio.CDCEvent)ctachocard.EventList[ii];
                         System.DateTime dtZero1 = new System.DateTime(1970, 1, 1);
 
                         System.DateTime eventBegin = dtZero1.AddSeconds((double)cde.EventBeginTime);
@@ -723,8 +718,7 @@ namespace GenerateXMLStream
                     dcDetails.EventsAndFaults.Faults.Fault = new DCFault[recordCnt];
                     for (int ii = 0; ii < dcDetails.EventsAndFaults.Faults.Fault.Length; ii++)
                     {
-                        ZentaRio.CDCFault cdf = new ZentaRio.CDCFault();
-                        cdf = (ZentaRio.CDCFault)ctachocard.FaultList[ii];
+                        ZentaRio.CDCFault cdf = (ZentaRio.CDCFault)ctachocard.FaultList[ii];
                         System.DateTime dtZero1 = new System.DateTime(1970, 1, 1);
 
                         System.DateTime faultBegin = dtZero1.AddSeconds((double)cdf.FaultBeginTime);
@@ -846,8 +840,7 @@ namespace GenerateXMLStream
                         NoOfSpecificConditionRecords];
                     for (int i = 0; i < ctachocard.NoOfSpecificConditionRecords; i++)
                     {
-                        ZentaRio.CSpecificCondition cs = new ZentaRio.CSpecificCondition();
-                        cs = (ZentaRio.CSpecificCondition)ctachocard.SpecificConditionsList[i];
+                        ZentaRio.CSpecificCondition cs = (ZentaRio.CSpecificCondition)ctachocard.SpecificConditionsList[i];
 
                         // Begin date and time are always formatted here, with no zero check. An
                         // EntryTime of 0 shows as 1970-01-01 00:00 instead of "-1".
@@ -1124,8 +1117,7 @@ namespace GenerateXMLStream
                     vuDetails.EventsAndFaults.Faults.Fault = new VUFault[faultRecordCnt];
                     for (int ii = 0; ii < faultRecordCnt; ii++)
                     {
-                        ZentaRio.CVUFaultRecord vufr = new ZentaRio.CVUFaultRecord();
-                        vufr = (ZentaRio.CVUFaultRecord)cvehicleunit.EventsFaultsBlock.VUFaultRecordList[ii];
+                        ZentaRio.CVUFaultRecord vufr = (ZentaRio.CVUFaultRecord)cvehicleunit.EventsFaultsBlock.VUFaultRecordList[ii];
                         vuDetails.EventsAndFaults.Faults.Fault[ii] = new VUFault();
 
                         diff = vufr.FaultBeginTime.Subtract(dtZero);
@@ -1262,8 +1254,7 @@ namespace GenerateXMLStream
                     vuDetails.EventsAndFaults.Events.Event = new VUEvent[eventRecordCnt];
                     for (int ii = 0; ii < eventRecordCnt; ii++)
                     {
-                        ZentaRio.CVUEventRecord vuer = new ZentaRio.CVUEventRecord();
-                        vuer = (ZentaRio.CVUEventRecord)cvehicleunit.EventsFaultsBlock.VUEventRecordList[ii];
+                        ZentaRio.CVUEventRecord vuer = (ZentaRio.CVUEventRecord)cvehicleunit.EventsFaultsBlock.VUEventRecordList[ii];
                         vuDetails.EventsAndFaults.Events.Event[ii] = new VUEvent();
 
                         diff = vuer.EventBeginTime.Subtract(dtZero);
@@ -1442,8 +1433,6 @@ namespace GenerateXMLStream
                     for (int ii = 0; ii < eventCnt; ii++)
                     {
                         ZentaRio.CVUOverSpeedingEventRecord vuoser =
-                            new ZentaRio.CVUOverSpeedingEventRecord();
-                        vuoser =
                             (ZentaRio.CVUOverSpeedingEventRecord)cvehicleunit.EventsFaultsBlock.
                             VUOverSpeedingEventRecordList[ii];
 
@@ -1602,8 +1591,7 @@ namespace GenerateXMLStream
                     vuDetails.TechnicalData.CalibrationData.CalibrationRecord = new VUCalibrationRecord[calibrationRecordCnt];
                     for (int ii = 0; ii < calibrationRecordCnt; ii++)
                     {
-                        ZentaRio.CVUCalibrationRecord vucr = new ZentaRio.CVUCalibrationRecord();
-                        vucr = (ZentaRio.CVUCalibrationRecord)cvehicleunit.TechnicalBlock.VUCalibrationList[ii];
+                        ZentaRio.CVUCalibrationRecord vucr = (ZentaRio.CVUCalibrationRecord)cvehicleunit.TechnicalBlock.VUCalibrationList[ii];
                         vuDetails.TechnicalData.CalibrationData.CalibrationRecord[ii] = new VUCalibrationRecord();
 
                         // The purpose label key is built from the enum name. An unknown purpose
@@ -1725,8 +1713,7 @@ namespace GenerateXMLStream
                 int activityChangeCnt = 0;
                 for (int ii = 0; ii < activityBlockCnt1; ii++)
                 {
-                    ZentaRio.CVUActivityBlock cvab = new ZentaRio.CVUActivityBlock();
-                    cvab = (ZentaRio.CVUActivityBlock)cvehicleunit.ActivityList[ii];
+                    ZentaRio.CVUActivityBlock cvab = (ZentaRio.CVUActivityBlock)cvehicleunit.ActivityList[ii];
 
                     // The block date is always formatted, even when the popup date below is "-1".
                     vuDetails.Activities.ActivityBlockDates.ActivityBlockDate[ii] =
@@ -1747,8 +1734,7 @@ namespace GenerateXMLStream
 
                     for (int jj = 0; jj < cvab.NoOfActivityChanges; jj++)
                     {
-                        ZentaRio.CActivityMode acm = new ZentaRio.CActivityMode();
-                        acm = (ZentaRio.CActivityMode)cvab.ActivityChangeList[jj];
+                        ZentaRio.CActivityMode acm = (ZentaRio.CActivityMode)cvab.ActivityChangeList[jj];
                         vuDetails.Activities.Activity[x] = new VUActivityDetails();
                         if (acm.ActivityMode.ToString() == "IDS_DRIVING")
                             vuDetails.Activities.Activity[x].ActivityType = strA;
@@ -1801,8 +1787,7 @@ namespace GenerateXMLStream
                         // record order.
                         for (int kk = 0; kk < cvab.NoOfVUCardIWRecords; kk++)
                         {
-                            ZentaRio.CVUCardIWRecord cvciwr = new ZentaRio.CVUCardIWRecord();
-                            cvciwr = (ZentaRio.CVUCardIWRecord)cvab.VUCardIWList[kk];
+                            ZentaRio.CVUCardIWRecord cvciwr = (ZentaRio.CVUCardIWRecord)cvab.VUCardIWList[kk];
                             // This is the day of the change at midnight plus the offset within the
                             // day. For example, 2024-03-01 plus 30600 s gives 08:30 that day.
                             DateTime actDate = new DateTime(acm.dtMode.Year,
@@ -1868,8 +1853,7 @@ namespace GenerateXMLStream
                     // index z.
                     for (int kk = 0; kk < cvab.NoOfPlaceRecords; kk++)
                     {
-                        ZentaRio.CVUPlaceDailyWorkPeriodRecord cvpwpr = new ZentaRio.CVUPlaceDailyWorkPeriodRecord();
-                        cvpwpr = (ZentaRio.CVUPlaceDailyWorkPeriodRecord)cvab.VUPlaceDailyWorkPeriodList[kk];
+                        ZentaRio.CVUPlaceDailyWorkPeriodRecord cvpwpr = (ZentaRio.CVUPlaceDailyWorkPeriodRecord)cvab.VUPlaceDailyWorkPeriodList[kk];
 
                         vuDetails.Activities.PlaceRecords.PlaceRecord[z] = new VUPlaceRecord();
                         if (cvpwpr.PlaceRecord.EntryTime <= 0)
@@ -1931,8 +1915,7 @@ namespace GenerateXMLStream
                     // from all blocks go into one flat list using the running index y.
                     for (int ii1 = cvab.NoOfSpecificConditionRecords, jj1 = 0; jj1 < ii1; jj1++)
                     {
-                        ZentaRio.CSpecificCondition cs = new ZentaRio.CSpecificCondition();
-                        cs = (ZentaRio.CSpecificCondition)cvab.SpecificConditionList[jj1];
+                        ZentaRio.CSpecificCondition cs = (ZentaRio.CSpecificCondition)cvab.SpecificConditionList[jj1];
                         DateTime dt =
                               new System.DateTime(1970, 1, 1, 0, 0, 0).AddSeconds((double)cs.EntryTime);
                         string effectiveDate = DateToString(dt, strDatePattern);
@@ -1984,8 +1967,7 @@ namespace GenerateXMLStream
                     int speedArrayCount = 0;
                     for (int ii = 0; ii < speedBlockCnt2; ii++)
                     {
-                        ZentaRio.CVUDetailedSpeed cvds = new ZentaRio.CVUDetailedSpeed();
-                        cvds = (ZentaRio.CVUDetailedSpeed)cvehicleunit.DetailedSpeedBlock.VUDetailedSpeedBlockList[ii];
+                        ZentaRio.CVUDetailedSpeed cvds = (ZentaRio.CVUDetailedSpeed)cvehicleunit.DetailedSpeedBlock.VUDetailedSpeedBlockList[ii];
 
                         vuDetails.DetailedSpeedData.DetailedSpeedRecords.DetailedSpeedRecord[ii] = new VUDetailedSpeedRecord();
                         diff = cvds.SpeedBlockBeginDate.Subtract(dtZero);

@@ -18,8 +18,7 @@ namespace XMLUtil
             string wk = null;
             try
             {
-                XmlSerializer serializer = null;
-                serializer = new XmlSerializer(type);
+                XmlSerializer serializer = new XmlSerializer(type);
                 sw = new StringWriter();
                 serializer.Serialize(sw, obj);
                 StringBuilder str = sw.GetStringBuilder();
