@@ -327,7 +327,7 @@ namespace ZentaRio
 
 
                     OverviewBlock.VUDownloadActivityData.FullCardNumber.CardIssuingMemberState
-                        = (CNation.eNationNumeric)((int)Data[pointer]);
+                        = (CNation.eNationNumeric)Data[pointer];
                     pointer++;
                     OverviewBlock.VUDownloadActivityData.FullCardNumber.sCardNumber
                         = System.Text.Encoding.Default.GetString(Data, pointer, 16).Trim(cTemp);
@@ -809,7 +809,7 @@ namespace ZentaRio
                         // Minutes become seconds. Example: word 0x8A3C gives slot 1, activity 1
                         // and minute 0x23C = 572, so TimeOfChange is 34320, which is 09:32. Eleven
                         // bits allow up to 2047 minutes.
-                        long lTemp1 = (long)(iTemp & 0x07ff);
+                        long lTemp1 = iTemp & 0x07ff;
                         lTemp1 *= 60;
                         mode.TimeOfChange = lTemp1;
                         activityBlock.ActivityChangeList.Add(mode);

@@ -181,7 +181,7 @@ namespace GenerateXMLStream
                         // The download period times are seconds since 1970-01-01. The cast to
                         // double matches the AddSeconds signature.
                         System.DateTime controldt1 =
-                            dtZero1.AddSeconds((double)cdca.ControlDownloadPeriodBegin);
+                            dtZero1.AddSeconds(cdca.ControlDownloadPeriodBegin);
                         // A begin or end of zero or less gives "-1" for both the date and the
                         // time, each checked on its own.
                         if (cdca.ControlDownloadPeriodBegin <= 0)
@@ -200,7 +200,7 @@ namespace GenerateXMLStream
                                 controldt1.ToString("HH:mm").Replace(timeSeparator, ":");
                         }
 
-                        System.DateTime controldt2 = dtZero1.AddSeconds((double)cdca.ControlDownloadPeriodEnd);
+                        System.DateTime controldt2 = dtZero1.AddSeconds(cdca.ControlDownloadPeriodEnd);
                         if (cdca.ControlDownloadPeriodEnd <= 0)
                         {
                             dcDetails.Overview.ControlActivities.ControlActivityDataRecord.ControlDownloadPeriodEndDate = "-1";
@@ -237,14 +237,14 @@ namespace GenerateXMLStream
                         // First use is always formatted, with no zero check. A stored zero
                         // therefore shows as 1970-01-01 00:00, unlike last use below, which
                         // becomes "-1".
-                        System.DateTime firstUse = dtFirstUse.AddSeconds((double)vu.VehicleFirstUse);
+                        System.DateTime firstUse = dtFirstUse.AddSeconds(vu.VehicleFirstUse);
 
                         dcDetails.Overview.CardVehiclesUsed.CardVehicleRecords.CardVehicleRecord[ii].
                             VehicleFirstUseDate = DateToString(firstUse, strDatePattern);
                         dcDetails.Overview.CardVehiclesUsed.CardVehicleRecords.CardVehicleRecord[ii].
                             VehicleFirstUseTime = firstUse.ToString("HH:mm").Replace(timeSeparator, ":");
 
-                        System.DateTime lastUse = dtFirstUse.AddSeconds((double)vu.VehicleLastUse);
+                        System.DateTime lastUse = dtFirstUse.AddSeconds(vu.VehicleLastUse);
                         if (vu.VehicleLastUse <= 0)
                         {
                             dcDetails.Overview.CardVehiclesUsed.CardVehicleRecords.CardVehicleRecord[ii].
@@ -342,7 +342,7 @@ namespace GenerateXMLStream
                             // dtMode is the day and TimeOfChange is an offset in seconds within
                             // that day. For example, 2024-03-01 plus 30600 gives 2024-03-01 08:30.
                             // A dtMode at or before 1970 gives "-1" whatever the offset is.
-                            System.DateTime actDatePlusTime = cam.dtMode.AddSeconds((double)cam.TimeOfChange);
+                            System.DateTime actDatePlusTime = cam.dtMode.AddSeconds(cam.TimeOfChange);
 
                             diff = cam.dtMode.Subtract(dtZero);
                             if (diff.TotalSeconds <= 0)
@@ -383,7 +383,7 @@ namespace GenerateXMLStream
                             else if (cam.ActivityMode.ToString() == "IDS_REST")
                                 dcDetails.Activities.Activity[x].ActivityType = strD;
 
-                            System.DateTime actDatePlusTime = cam.dtMode.AddSeconds((double)cam.TimeOfChange);
+                            System.DateTime actDatePlusTime = cam.dtMode.AddSeconds(cam.TimeOfChange);
                             diff = cam.dtMode.Subtract(dtZero);
                             if (diff.TotalSeconds <= 0)
                                 dcDetails.Activities.Activity[x].ActivityDate = "-1";
@@ -499,7 +499,7 @@ namespace GenerateXMLStream
                         dcDetails.Activities.PlaceRecords.PlaceRecord[pRIndex] = new DCPlaceRecord();
 
                         System.DateTime dtZero1 = new System.DateTime(1970, 1, 1);
-                        System.DateTime placedt = dtZero1.AddSeconds((double)cdcp.EntryTime);
+                        System.DateTime placedt = dtZero1.AddSeconds(cdcp.EntryTime);
 
                         if (cdcp.EntryTime <= 0)
                         {
@@ -601,7 +601,7 @@ namespace GenerateXMLStream
                         ZentaRio.CDCEvent cde = (ZentaRio.CDCEvent)ctachocard.EventList[ii];
                         System.DateTime dtZero1 = new System.DateTime(1970, 1, 1);
 
-                        System.DateTime eventBegin = dtZero1.AddSeconds((double)cde.EventBeginTime);
+                        System.DateTime eventBegin = dtZero1.AddSeconds(cde.EventBeginTime);
                         dcDetails.EventsAndFaults.Events.Event[ii] = new DCEvent();
                         if (cde.EventBeginTime <= 0)
                         {
@@ -614,7 +614,7 @@ namespace GenerateXMLStream
                             dcDetails.EventsAndFaults.Events.Event[ii].BeginTime = eventBegin.ToString("HH:mm").Replace(timeSeparator, ":");
                         }
 
-                        System.DateTime eventEnd = dtZero1.AddSeconds((double)cde.EventEndTime);
+                        System.DateTime eventEnd = dtZero1.AddSeconds(cde.EventEndTime);
                         if (cde.EventEndTime <= 0)
                         {
                             dcDetails.EventsAndFaults.Events.Event[ii].EndDate = "-1";
@@ -721,7 +721,7 @@ namespace GenerateXMLStream
                         ZentaRio.CDCFault cdf = (ZentaRio.CDCFault)ctachocard.FaultList[ii];
                         System.DateTime dtZero1 = new System.DateTime(1970, 1, 1);
 
-                        System.DateTime faultBegin = dtZero1.AddSeconds((double)cdf.FaultBeginTime);
+                        System.DateTime faultBegin = dtZero1.AddSeconds(cdf.FaultBeginTime);
                         dcDetails.EventsAndFaults.Faults.Fault[ii] = new DCFault();
                         if (cdf.FaultBeginTime <= 0)
                         {
@@ -734,7 +734,7 @@ namespace GenerateXMLStream
                             dcDetails.EventsAndFaults.Faults.Fault[ii].BeginTime = faultBegin.ToString("HH:mm").Replace(timeSeparator, ":");
                         }
 
-                        System.DateTime faultEnd = dtZero1.AddSeconds((double)cdf.FaultEndTime);
+                        System.DateTime faultEnd = dtZero1.AddSeconds(cdf.FaultEndTime);
                         if (cdf.FaultEndTime <= 0)
                         {
                             dcDetails.EventsAndFaults.Faults.Fault[ii].EndDate = "-1";
@@ -844,7 +844,7 @@ namespace GenerateXMLStream
 
                         // Begin date and time are always formatted here, with no zero check. An
                         // EntryTime of 0 shows as 1970-01-01 00:00 instead of "-1".
-                        System.DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0).AddSeconds((double)cs.EntryTime);
+                        System.DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0).AddSeconds(cs.EntryTime);
                         dcDetails.SpecificConditions.SpecificCondition[i] = new DCSpecificCondition();
                         string effectiveDate = DateToString(dt, strDatePattern);
                         string effectiveTime = dt.ToString("HH:mm").Replace(timeSeparator, ":");
@@ -968,10 +968,10 @@ namespace GenerateXMLStream
                     {
                         vuDetails.Overview.CommonData.DownloadablePeriod.MaxDownloadableDate =
                             DateToString(dtZero.AddSeconds(
-                            (double)cvehicleunit.OverviewBlock.VUDownloadablePeriod.MaxDownloadableTime), strDatePattern);
+                            cvehicleunit.OverviewBlock.VUDownloadablePeriod.MaxDownloadableTime), strDatePattern);
                         vuDetails.Overview.CommonData.DownloadablePeriod.MaxDownloadableTime =
                             dtZero.AddSeconds(
-                            (double)cvehicleunit.OverviewBlock.VUDownloadablePeriod.MaxDownloadableTime)
+                            cvehicleunit.OverviewBlock.VUDownloadablePeriod.MaxDownloadableTime)
                             .ToString("HH:mm").Replace(timeSeparator, ":");
                     }
 
@@ -986,10 +986,10 @@ namespace GenerateXMLStream
                     {
                         vuDetails.Overview.CommonData.DownloadablePeriod.MinDownloadableDate =
                             DateToString(dtZero.AddSeconds(
-                            (double)cvehicleunit.OverviewBlock.VUDownloadablePeriod.MinDownloadableTime), strDatePattern);
+                            cvehicleunit.OverviewBlock.VUDownloadablePeriod.MinDownloadableTime), strDatePattern);
                         vuDetails.Overview.CommonData.DownloadablePeriod.MinDownloadableTime =
                             dtZero.AddSeconds(
-                            (double)cvehicleunit.OverviewBlock.VUDownloadablePeriod.MinDownloadableTime)
+                            cvehicleunit.OverviewBlock.VUDownloadablePeriod.MinDownloadableTime)
                             .ToString("HH:mm").Replace(timeSeparator, ":");
                     }
 
@@ -1002,10 +1002,10 @@ namespace GenerateXMLStream
                     {
                         vuDetails.Overview.CommonData.DownloadActivityData.DownloadingDate =
                             DateToString(dtZero.AddSeconds(
-                            (double)cvehicleunit.OverviewBlock.VUDownloadActivityData.DownloadingTime), strDatePattern);
+                            cvehicleunit.OverviewBlock.VUDownloadActivityData.DownloadingTime), strDatePattern);
                         vuDetails.Overview.CommonData.DownloadActivityData.DownloadingTime =
                             dtZero.AddSeconds(
-                            (double)cvehicleunit.OverviewBlock.VUDownloadActivityData.DownloadingTime)
+                            cvehicleunit.OverviewBlock.VUDownloadActivityData.DownloadingTime)
                                 .ToString("HH:mm").Replace(timeSeparator, ":");
                     }
                     // The label key is built from the card type name, for example "FileViewer."
@@ -1032,10 +1032,10 @@ namespace GenerateXMLStream
                     {
                         vuDetails.Overview.CommonData.OtherData.CurrentDate =
                             DateToString(dtZero.AddSeconds(
-                            (double)cvehicleunit.OverviewBlock.CurrentDateTime), strDatePattern);
+                            cvehicleunit.OverviewBlock.CurrentDateTime), strDatePattern);
                         vuDetails.Overview.CommonData.OtherData.CurrentTime =
                             dtZero.AddSeconds(
-                            (double)cvehicleunit.OverviewBlock.CurrentDateTime)
+                            cvehicleunit.OverviewBlock.CurrentDateTime)
                             .ToString("HH:mm").Replace(timeSeparator, ":");
                     }
 
@@ -1756,7 +1756,7 @@ namespace GenerateXMLStream
                             // The time comes from TimeOfChange alone, as seconds from midnight.
                             // For example, 30600 gives "08:30". The date comes from dtMode.
                             vuDetails.Activities.Activity[x].ActivityTime =
-                                dtZero.AddSeconds((double)acm.TimeOfChange).ToString("HH:mm").Replace(timeSeparator, ":");
+                                dtZero.AddSeconds(acm.TimeOfChange).ToString("HH:mm").Replace(timeSeparator, ":");
                         }
                         if (acm.Slot.ToString() == "Driver")
                         {
@@ -1793,7 +1793,7 @@ namespace GenerateXMLStream
                             DateTime actDate = new DateTime(acm.dtMode.Year,
                                 acm.dtMode.Month, acm.dtMode.Day, 0, 0, 0);
 
-                            DateTime activityDate = actDate.AddSeconds((double)acm.TimeOfChange);
+                            DateTime activityDate = actDate.AddSeconds(acm.TimeOfChange);
                             DateTime tmpInsDate = new DateTime(cvciwr.CardInsertionTime.Year,
                             cvciwr.CardInsertionTime.Month, cvciwr.CardInsertionTime.Day,
                             cvciwr.CardInsertionTime.Hour, cvciwr.CardInsertionTime.Minute, 0);
@@ -1866,9 +1866,9 @@ namespace GenerateXMLStream
                         else
                         {
                             vuDetails.Activities.PlaceRecords.PlaceRecord[z].EntryDate =
-                                DateToString(dtZero.AddSeconds((double)cvpwpr.PlaceRecord.EntryTime), strDatePattern);
+                                DateToString(dtZero.AddSeconds(cvpwpr.PlaceRecord.EntryTime), strDatePattern);
                             vuDetails.Activities.PlaceRecords.PlaceRecord[z].EntryTime =
-                                dtZero.AddSeconds((double)cvpwpr.PlaceRecord.EntryTime).
+                                dtZero.AddSeconds(cvpwpr.PlaceRecord.EntryTime).
                                 ToString("HH:mm").Replace(timeSeparator, ":");
                         }
 
@@ -1917,7 +1917,7 @@ namespace GenerateXMLStream
                     {
                         ZentaRio.CSpecificCondition cs = (ZentaRio.CSpecificCondition)cvab.SpecificConditionList[jj1];
                         DateTime dt =
-                              new System.DateTime(1970, 1, 1, 0, 0, 0).AddSeconds((double)cs.EntryTime);
+                              new System.DateTime(1970, 1, 1, 0, 0, 0).AddSeconds(cs.EntryTime);
                         string effectiveDate = DateToString(dt, strDatePattern);
                         string effectiveTime = dt.ToString("HH:mm").Replace(timeSeparator, ":");
                         vuDetails.Activities.SpecificConditions.SpecificCondition[y] = new VUSpecificCondition();
