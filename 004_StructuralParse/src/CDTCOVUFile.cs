@@ -450,11 +450,11 @@ namespace StructuralParse
                             // most 255 records. The MAX_NUMBER constants are not applied here.
                             int iNumCompanyLocks = frameData[iByte];
 
-                            iByte = iByte + (1 + (iNumCompanyLocks * 98));
+                            iByte = iByte + (1 + (iNumCompanyLocks * LENGTH_OF_VU_COMPANY_LOCK_RECORD));
 
                             int iNumControlActivities = frameData[iByte];
 
-                            iByte = iByte + (1 + (iNumControlActivities * 31));
+                            iByte = iByte + (1 + (iNumControlActivities * LENGTH_OF_VU_CONTROL_ACTIVITY_RECORD));
                             iPtrOverviewBlockSignature = iByte;
                             // Signature area size: 128 bytes normally, 38 + 64 = 102 for a 1st
                             // generation Russian file, and 102 + 26 = 128 for a 2nd generation
