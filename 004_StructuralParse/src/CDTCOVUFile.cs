@@ -517,8 +517,7 @@ namespace StructuralParse
                             iByte = iByte + 2 + (iSpecificConditionRecordLength * LENGTH_OF_VU_SPECIFIC_CONDITION_RECORD);
 
 
-                            int iTemp = iByte;
-                            ActivityPointerList.Add(iTemp);
+                            ActivityPointerList.Add(iByte);
 
 
                             if (m_bIsRussianFile)

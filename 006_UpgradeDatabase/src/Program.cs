@@ -303,8 +303,7 @@ namespace Upgrade_Database
                         {
                             dbBuildVer = Convert.ToInt32(ds.Tables["KT_APPSERVERSION"].Rows[0]["KF_SERVERBUILDVER"]);
                         }
-                        string str = Application.StartupPath;
-                        dbPatchFilePath = str + "\\DBScripts";
+                        dbPatchFilePath = Application.StartupPath + "\\DBScripts";
                         XmlTextReader xmlTextReader = new XmlTextReader(dbPatchFilePath + @"\Patch.xml");
                         xmlTextReader.XmlResolver = null;
 
@@ -437,8 +436,7 @@ namespace Upgrade_Database
                                 {
                                     dbBuildVer = Convert.ToInt32(dsN.Tables["KT_APPSERVERSION"].Rows[0]["KF_SERVERBUILDVER"]);
                                 }
-                                string str = Application.StartupPath;
-                                dbPatchFilePath = str + "\\DBScripts";
+                                dbPatchFilePath = Application.StartupPath + "\\DBScripts";
                                 XmlTextReader xmlTextReader = new XmlTextReader(dbPatchFilePath + @"\Patch.xml");
                                 xmlTextReader.XmlResolver = null;
 
