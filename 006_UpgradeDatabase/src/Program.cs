@@ -589,39 +589,39 @@ namespace Upgrade_Database
             try
             {
                 Logger.GetInstance().Log("InitilizeUpgrade Enter", "InitilizeUpgrade", "TISOfficeUpgrade");
-                int retVal64 = -1;
-                int retVal32 = -1;
+                int retVal = -1;
+                int installType = -1;
 
                 // Steps run in order, files first and then the database; each step runs only when
                 // the previous one returned 0.
-                retVal32 = CheckInstallType();
-                if (retVal32 != -1)
+                installType = CheckInstallType();
+                if (installType != -1)
                 {
 
-                    if (retVal32 == 2)
+                    if (installType == 2)
                     {
-                        retVal64 = UpdateCompScripts();
-                        if (retVal64 == 0)
+                        retVal = UpdateCompScripts();
+                        if (retVal == 0)
                         {
-                            retVal64 = updateServer();
+                            retVal = updateServer();
                         }
-                        if (retVal64 == 0)
+                        if (retVal == 0)
                         {
-                            retVal64 = UpdateDB();
+                            retVal = UpdateDB();
                         }
                     }
-                    else if (retVal32 == 0)
+                    else if (installType == 0)
                     {
-                        retVal64 = UpdateCompScripts();
+                        retVal = UpdateCompScripts();
                         // A client-only install never touches the database.
                         Logger.GetInstance().Log("TIS-Office server 2.7 is not installed", "InitilizeUpgrade", "TISOfficeUpgrade");
                     }
-                    else if (retVal32 == 1)
+                    else if (installType == 1)
                     {
-                        retVal64 = updateServer();
-                        if (retVal64 == 0)
+                        retVal = updateServer();
+                        if (retVal == 0)
                         {
-                            retVal64 = UpdateDB();
+                            retVal = UpdateDB();
                         }
                         Logger.GetInstance().Log("TIS-Office client 2.7 is not installed", "InitilizeUpgrade", "TISOfficeUpgrade");
                     }
@@ -632,7 +632,7 @@ namespace Upgrade_Database
                 Logger.GetInstance().Log("InitilizeUpgrade Exit", "InitilizeUpgrade", "TISOfficeUpgrade");
                 // Returns 0 on success, 601 or a SQL error number on failure, and -1 when nothing
                 // is installed. Main passes this value on as the process exit code.
-                return retVal64;
+                return retVal;
             }
             catch (Exception exp)
             {
