@@ -423,17 +423,17 @@ namespace StructuralParse
                             // 103 bytes follow them.
                             if ((m_bIsRussianFile) && (!m_bIs2ndGenRussianFile))
                             {
-                                int iNumCardsInserted = frameData[iByte];
-                                Int32 iCardNumEmbossFieldLength = ((iNumCardsInserted & 0xFF) << 8);
-                                iNumCardsInserted = frameData[iByte + 1];
-                                iCardNumEmbossFieldLength += (iNumCardsInserted & 0xFF);
+                                int iLengthByte = frameData[iByte];
+                                Int32 iCardNumEmbossFieldLength = ((iLengthByte & 0xFF) << 8);
+                                iLengthByte = frameData[iByte + 1];
+                                iCardNumEmbossFieldLength += (iLengthByte & 0xFF);
                                 iByte = iByte + iCardNumEmbossFieldLength + 2;
 
 
-                                iNumCardsInserted = frameData[iByte];
-                                Int32 iControllingBodyNameLength = ((iNumCardsInserted & 0xFF) << 8);
-                                iNumCardsInserted = frameData[iByte + 1];
-                                iControllingBodyNameLength += (iNumCardsInserted & 0xFF);
+                                iLengthByte = frameData[iByte];
+                                Int32 iControllingBodyNameLength = ((iLengthByte & 0xFF) << 8);
+                                iLengthByte = frameData[iByte + 1];
+                                iControllingBodyNameLength += (iLengthByte & 0xFF);
                                 iByte = iByte + iControllingBodyNameLength + 2;
 
                                 iByte = iByte + 103;
@@ -509,9 +509,9 @@ namespace StructuralParse
 
                             // The place record count is a single byte, unlike the 2-byte counts
                             // around it.
-                            int iVUCardRecordLength = frameData[iByte];
+                            int iNumPlaceRecords = frameData[iByte];
 
-                            iByte = iByte + 1 + (iVUCardRecordLength * LENGTH_OF_VU_PLACE_DAILY_WORK_PERIOD_RECORD);
+                            iByte = iByte + 1 + (iNumPlaceRecords * LENGTH_OF_VU_PLACE_DAILY_WORK_PERIOD_RECORD);
 
                             int iSpecificConditionRecordLength = ((frameData[iByte] & 0xff) << 8) + (frameData[iByte + 1] & 0xff);
                             iByte = iByte + 2 + (iSpecificConditionRecordLength * LENGTH_OF_VU_SPECIFIC_CONDITION_RECORD);
