@@ -1953,7 +1953,7 @@ namespace GenerateXMLStream
                     vuDetails.DetailedSpeedData.DetailedSpeedRecords.DetailedSpeedRecord = new VUDetailedSpeedRecord[speedBlockCnt2];
                     int intSpeedMinValue = 0;
                     int intSpeedMaxValue = 0;
-                    double intSumValue = 0;
+                    double dblSumValue = 0;
                     DateTime tableSpeedDate = new DateTime(1970, 1, 1);
                     // This starts at 1970-01-01, so the first block always counts as a new day,
                     // unless the block itself is dated 1970-01-01.
@@ -2011,13 +2011,13 @@ namespace GenerateXMLStream
                             {
                                 intSpeedMaxValue = Convert.ToInt32(cvds.SpeedsPerSecond[jj]);
                                 intSpeedMinValue = Convert.ToInt32(cvds.SpeedsPerSecond[jj]);
-                                intSumValue = 0;
+                                dblSumValue = 0;
                             }
                             if (Convert.ToInt32(cvds.SpeedsPerSecond[jj]) > intSpeedMaxValue)
                                 intSpeedMaxValue = Convert.ToInt32(cvds.SpeedsPerSecond[jj]);
                             if (Convert.ToInt32(cvds.SpeedsPerSecond[jj]) < intSpeedMinValue)
                                 intSpeedMinValue = Convert.ToInt32(cvds.SpeedsPerSecond[jj]);
-                            intSumValue = intSumValue + Convert.ToDouble(cvds.SpeedsPerSecond[jj]);
+                            dblSumValue = dblSumValue + Convert.ToDouble(cvds.SpeedsPerSecond[jj]);
                         }
 
                         vuDetails.DetailedSpeedData.DetailedSpeedRecords.DetailedSpeedRecord[ii].SpeedValueMin =
@@ -2025,7 +2025,7 @@ namespace GenerateXMLStream
                         vuDetails.DetailedSpeedData.DetailedSpeedRecords.DetailedSpeedRecord[ii].SpeedValueMax =
                             Convert.ToString(intSpeedMaxValue);
                         vuDetails.DetailedSpeedData.DetailedSpeedRecords.DetailedSpeedRecord[ii].SpeedValueAvg =
-                            Convert.ToString(Math.Round(Convert.ToDouble(intSumValue / 60)));
+                            Convert.ToString(Math.Round(Convert.ToDouble(dblSumValue / 60)));
 
 
                         fileSpeedDate = tableSpeedDate;
