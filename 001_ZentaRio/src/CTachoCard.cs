@@ -88,8 +88,8 @@ namespace ZentaRio
             m_yNoOfCardPlaceRecords = 0x0;
             m_iNoOfCardActivityRecords = 0x0;
             m_bControlActivityBlock = false;
-            m_sCardCertificate = new byte[194];
-            m_sMemberStateCertificate = new byte[194];
+            m_sCardCertificate = new byte[ZentaRio.MAX_CERTIFICATE_SIZE];
+            m_sMemberStateCertificate = new byte[ZentaRio.MAX_CERTIFICATE_SIZE];
             m_yCardIssuingMemberState = CNation.eNationNumeric.NoInformationAvailable;
             m_sCardNumber = "";
             m_sCardIssuingAuthorityName = "";
@@ -702,8 +702,8 @@ namespace ZentaRio
         public void Extract_EF_CA_Certificate(int Pointer, byte[] Data)
         {
 
-            MemberStateCertificate = new byte[194];
-            Array.Copy(Data, Pointer, MemberStateCertificate, 0, 194);
+            MemberStateCertificate = new byte[ZentaRio.MAX_CERTIFICATE_SIZE];
+            Array.Copy(Data, Pointer, MemberStateCertificate, 0, ZentaRio.MAX_CERTIFICATE_SIZE);
         }
 
         /// <summary>
@@ -711,8 +711,8 @@ namespace ZentaRio
         /// </summary>
         public void Extract_EF_Card_Certificate(int Pointer, byte[] Data)
         {
-            CardCertificate = new byte[194];
-            Array.Copy(Data, Pointer, CardCertificate, 0, 194);
+            CardCertificate = new byte[ZentaRio.MAX_CERTIFICATE_SIZE];
+            Array.Copy(Data, Pointer, CardCertificate, 0, ZentaRio.MAX_CERTIFICATE_SIZE);
         }
 
         /// <summary>

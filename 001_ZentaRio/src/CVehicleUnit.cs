@@ -160,9 +160,9 @@ namespace ZentaRio
                     else
                     {
                         // All other files use a fixed 194-byte certificate.
-                        strTemp = System.Text.Encoding.Default.GetString(Data, pointer, 194);
-                        OverviewBlock.MemberStateCertificate = CopyBytes(Data, pointer, 194);
-                        pointer += 194;
+                        strTemp = System.Text.Encoding.Default.GetString(Data, pointer, ZentaRio.MAX_CERTIFICATE_SIZE);
+                        OverviewBlock.MemberStateCertificate = CopyBytes(Data, pointer, ZentaRio.MAX_CERTIFICATE_SIZE);
+                        pointer += ZentaRio.MAX_CERTIFICATE_SIZE;
                     }
 
                     // This follows the same length-prefixed versus fixed-194 rule as the
@@ -179,9 +179,9 @@ namespace ZentaRio
                     }
                     else
                     {
-                        strTemp1 = System.Text.Encoding.Default.GetString(Data, pointer, 194);
-                        OverviewBlock.VUCertificate = CopyBytes(Data, pointer, 194);
-                        pointer += 194;
+                        strTemp1 = System.Text.Encoding.Default.GetString(Data, pointer, ZentaRio.MAX_CERTIFICATE_SIZE);
+                        OverviewBlock.VUCertificate = CopyBytes(Data, pointer, ZentaRio.MAX_CERTIFICATE_SIZE);
+                        pointer += ZentaRio.MAX_CERTIFICATE_SIZE;
                     }
 
 
@@ -411,12 +411,12 @@ namespace ZentaRio
                         // The Russian trailer is 38 bytes of NCM data and a 64-byte signature. The
                         // signature is skipped here because its length depends on the authority
                         // that issued it.
-                        pointer += 38;
+                        pointer += ZentaRio.VEH_NCM_DATA_RUSSIAN_LEN;
 
                         //According to signed certificate no need to read the certificate here. Certificate length will differ 
                         //from each authority
 
-                        pointer += 64;
+                        pointer += ZentaRio.VEH_SIGNATURE_RUSSIAN_LEN;
 
                         // Second-generation Russian files add a 2-byte length and a 24-byte signed
                         // object after the signature.
@@ -429,7 +429,7 @@ namespace ZentaRio
                     {
                         // Non-Russian files end the block with a 128-byte signature. It is skipped
                         // here, not stored.
-                        pointer += 128;
+                        pointer += ZentaRio.MAX_SIGNATURE_SIZE;
                     }
                 }
             }
@@ -515,7 +515,7 @@ namespace ZentaRio
 
                     EventsFaultsBlock.VUFaultRecordList.Add(rec);
 
-                    pointer += 82;
+                    pointer += ZentaRio.LENGTH_OF_VU_FAULT_RECORD;
 
                     iFaultActualCount++;
                 }
@@ -577,7 +577,7 @@ namespace ZentaRio
 
                     EventsFaultsBlock.VUEventRecordList.Add(rec);
 
-                    pointer += 83;
+                    pointer += ZentaRio.LENGTH_OF_VU_EVENT_RECORD;
 
                     iEventActualCount++;
                 }
@@ -652,18 +652,18 @@ namespace ZentaRio
                         EventsFaultsBlock.VUOverSpeedingEventRecordList.Add(rec);
                     }
 
-                    pointer += 31;
+                    pointer += ZentaRio.LENGTH_OF_VU_OVERSPEEDING_EVENT_RECORD;
                 }
 
                 // Unlike the overview, this block stores the NCM data and the signature. The
                 // destination arrays must hold at least 38, 64 and 128 bytes.
                 if (bIsRussianFile)
                 {
-                    Array.Copy(Data, pointer, EventsFaultsBlock.NCMDataRussian, 0, 38);
-                    pointer += 38;
+                    Array.Copy(Data, pointer, EventsFaultsBlock.NCMDataRussian, 0, ZentaRio.VEH_NCM_DATA_RUSSIAN_LEN);
+                    pointer += ZentaRio.VEH_NCM_DATA_RUSSIAN_LEN;
 
-                    Array.Copy(Data, pointer, EventsFaultsBlock.SignatureRussian, 0, 64);
-                    pointer += 64;
+                    Array.Copy(Data, pointer, EventsFaultsBlock.SignatureRussian, 0, ZentaRio.VEH_SIGNATURE_RUSSIAN_LEN);
+                    pointer += ZentaRio.VEH_SIGNATURE_RUSSIAN_LEN;
 
                     if (m_bIs2ndGenRussianFile)
                     {
@@ -672,7 +672,7 @@ namespace ZentaRio
                 }
                 else
                 {
-                    Array.Copy(Data, pointer, EventsFaultsBlock.Signature, 0, 128);
+                    Array.Copy(Data, pointer, EventsFaultsBlock.Signature, 0, ZentaRio.MAX_SIGNATURE_SIZE);
                 }
             }
             catch (Exception)
@@ -883,10 +883,10 @@ namespace ZentaRio
                     // through this pointer.
                     if (bIsRussianFile)
                     {
-                        Array.Copy(Data, pointer, activityBlock.NCMDataRussian, 0, 38);
-                        pointer += 38;
-                        Array.Copy(Data, pointer, activityBlock.SignatureRussian, 0, 64);
-                        pointer += 64;
+                        Array.Copy(Data, pointer, activityBlock.NCMDataRussian, 0, ZentaRio.VEH_NCM_DATA_RUSSIAN_LEN);
+                        pointer += ZentaRio.VEH_NCM_DATA_RUSSIAN_LEN;
+                        Array.Copy(Data, pointer, activityBlock.SignatureRussian, 0, ZentaRio.VEH_SIGNATURE_RUSSIAN_LEN);
+                        pointer += ZentaRio.VEH_SIGNATURE_RUSSIAN_LEN;
 
                         if (m_bIs2ndGenRussianFile)
                         {
@@ -895,7 +895,7 @@ namespace ZentaRio
                     }
                     else
                     {
-                        Array.Copy(Data, pointer, activityBlock.Signature, 0, 128);
+                        Array.Copy(Data, pointer, activityBlock.Signature, 0, ZentaRio.MAX_SIGNATURE_SIZE);
                     }
 
                     ActivityList.Add(activityBlock);
@@ -947,11 +947,11 @@ namespace ZentaRio
 
                 if (bIsRussianFile)
                 {
-                    Array.Copy(Data, pointer, DetailedSpeedBlock.NCMDataRussian, 0, 38);
-                    pointer += 38;
+                    Array.Copy(Data, pointer, DetailedSpeedBlock.NCMDataRussian, 0, ZentaRio.VEH_NCM_DATA_RUSSIAN_LEN);
+                    pointer += ZentaRio.VEH_NCM_DATA_RUSSIAN_LEN;
 
-                    Array.Copy(Data, pointer, DetailedSpeedBlock.SignatureRussian, 0, 64);
-                    pointer += 64;
+                    Array.Copy(Data, pointer, DetailedSpeedBlock.SignatureRussian, 0, ZentaRio.VEH_SIGNATURE_RUSSIAN_LEN);
+                    pointer += ZentaRio.VEH_SIGNATURE_RUSSIAN_LEN;
 
                     if (m_bIs2ndGenRussianFile)
                     {
@@ -960,7 +960,7 @@ namespace ZentaRio
                 }
                 else
                 {
-                    Array.Copy(Data, pointer, DetailedSpeedBlock.Signature, 0, 128);
+                    Array.Copy(Data, pointer, DetailedSpeedBlock.Signature, 0, ZentaRio.MAX_SIGNATURE_SIZE);
                 }
             }
             catch (Exception)
@@ -1226,11 +1226,11 @@ namespace ZentaRio
                 // 128-byte signature into TechnicalBlock.Signature.
                 if (bIsRussianFile)
                 {
-                    Array.Copy(Data, pointer, TechnicalBlock.NCMDataRussian, 0, 38);
-                    pointer += 38;
+                    Array.Copy(Data, pointer, TechnicalBlock.NCMDataRussian, 0, ZentaRio.VEH_NCM_DATA_RUSSIAN_LEN);
+                    pointer += ZentaRio.VEH_NCM_DATA_RUSSIAN_LEN;
 
-                    Array.Copy(Data, pointer, TechnicalBlock.SignatureRussian, 0, 64);
-                    pointer += 64;
+                    Array.Copy(Data, pointer, TechnicalBlock.SignatureRussian, 0, ZentaRio.VEH_SIGNATURE_RUSSIAN_LEN);
+                    pointer += ZentaRio.VEH_SIGNATURE_RUSSIAN_LEN;
 
                     if (m_bIs2ndGenRussianFile)
                     {
@@ -1239,7 +1239,7 @@ namespace ZentaRio
                 }
                 else
                 {
-                    Array.Copy(Data, pointer, TechnicalBlock.Signature, 0, 128);
+                    Array.Copy(Data, pointer, TechnicalBlock.Signature, 0, ZentaRio.MAX_SIGNATURE_SIZE);
                 }
             }
             catch (Exception)
