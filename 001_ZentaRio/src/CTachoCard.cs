@@ -1068,7 +1068,7 @@ namespace ZentaRio
             try
             {
                 int unOldestDayRecPrevRecLength, unNewestDayRecLen;
-                Int64 lDateBCD, lActivityChangeInfo;
+                Int64 lRecordDate, lActivityChangeInfo;
 
                 int m_iAcitvityPointer = iPointer;
                 int m_iActivityLen = iLenActivityData;
@@ -1126,11 +1126,11 @@ namespace ZentaRio
                     unOldestDayRecPrevRecLength = ((activitybytearray[m_iAcitvityPointer + 4] & 0xFF) << 8) + (activitybytearray[m_iAcitvityPointer + 5] & 0xFF);
                     unNewestDayRecLen = ((activitybytearray[m_iAcitvityPointer + 6] & 0xFF) << 8) + (activitybytearray[m_iAcitvityPointer + 7] & 0xFF);
 
-                    lDateBCD = (((activitybytearray[m_iAcitvityPointer + 8] & 0xFF) << 24) + ((activitybytearray[m_iAcitvityPointer + 9] & 0xFF) << 16) + ((activitybytearray[m_iAcitvityPointer + 10] & 0xFF) << 8) + (activitybytearray[m_iAcitvityPointer + 11] & 0xFF));
+                    lRecordDate = (((activitybytearray[m_iAcitvityPointer + 8] & 0xFF) << 24) + ((activitybytearray[m_iAcitvityPointer + 9] & 0xFF) << 16) + ((activitybytearray[m_iAcitvityPointer + 10] & 0xFF) << 8) + (activitybytearray[m_iAcitvityPointer + 11] & 0xFF));
                     System.DateTime _dTime = new System.DateTime(1970, 1, 1, 0, 0, 0, 0);
-                    System.DateTime dTime = _dTime.AddSeconds(lDateBCD);
+                    System.DateTime dTime = _dTime.AddSeconds(lRecordDate);
                     dTime.ToString();
-                    if (lDateBCD == 0)
+                    if (lRecordDate == 0)
                     {
                         if (unNewestDayRecLen == 0)
                         {
@@ -1142,7 +1142,7 @@ namespace ZentaRio
                         if (unNewestDayRecLen == 0)
                             break;
 
-                        m_cActivityDailyRecord.ActivityRecordDate = lDateBCD;
+                        m_cActivityDailyRecord.ActivityRecordDate = lRecordDate;
                         m_cActivityDailyRecord.ActivityPreviousRecordLength = unOldestDayRecPrevRecLength;
                         m_cActivityDailyRecord.ActivityRecordLength = unNewestDayRecLen;
                         int lACtivityDailyPresenceCounter = ((activitybytearray[m_iAcitvityPointer + 12] & 0xFF) << 8) + (activitybytearray[m_iAcitvityPointer + 13] & 0xFF);
@@ -1488,7 +1488,7 @@ namespace ZentaRio
             try
             {
                 int m_iOldestDayRecPrevRecLength, m_iNewestDayRecLen;
-                Int64 lDateBCD, lActivityChangeInfo;
+                Int64 lRecordDate, lActivityChangeInfo;
                 bool isfirst = true;
                 int m_iAcitvityPointer = iPointer;
                 int m_iActivityLen = iLenActivityData;
@@ -1550,9 +1550,9 @@ namespace ZentaRio
                     if (m_iAcitvityPointer + 12 > tempactivitybyte)
                         break;
 
-                    lDateBCD = (((activitybytearray[m_iAcitvityPointer + 8] & 0xFF) << 24) + ((activitybytearray[m_iAcitvityPointer + 9] & 0xFF) << 16) + ((activitybytearray[m_iAcitvityPointer + 10] & 0xFF) << 8) + (activitybytearray[m_iAcitvityPointer + 11] & 0xFF));
+                    lRecordDate = (((activitybytearray[m_iAcitvityPointer + 8] & 0xFF) << 24) + ((activitybytearray[m_iAcitvityPointer + 9] & 0xFF) << 16) + ((activitybytearray[m_iAcitvityPointer + 10] & 0xFF) << 8) + (activitybytearray[m_iAcitvityPointer + 11] & 0xFF));
 
-                    if (lDateBCD == 0)
+                    if (lRecordDate == 0)
                     {
                         iLoop2 += 12;
                         m_iAcitvityPointer += 12;
@@ -1574,22 +1574,22 @@ namespace ZentaRio
                             {
                                 if (isfirst)
                                 {
-                                    inextonepoint = lDateBCD + lActivityChangeInfo * 60;
+                                    inextonepoint = lRecordDate + lActivityChangeInfo * 60;
                                     FirstActivityDate = inextonepoint;
                                     isfirst = false;
                                 }
                                 else
                                 {
-                                    if ((lDateBCD + lActivityChangeInfo * 60) < inextonepoint)
+                                    if ((lRecordDate + lActivityChangeInfo * 60) < inextonepoint)
                                     {
-                                        inextonepoint = lDateBCD + lActivityChangeInfo * 60;
+                                        inextonepoint = lRecordDate + lActivityChangeInfo * 60;
                                         LastActivityDate = ilastonepoint;
                                     }
                                     else
                                     {
-                                        if ((lDateBCD + lActivityChangeInfo * 60) > ilastonepoint)
+                                        if ((lRecordDate + lActivityChangeInfo * 60) > ilastonepoint)
                                         {
-                                            ilastonepoint = lDateBCD + lActivityChangeInfo * 60;
+                                            ilastonepoint = lRecordDate + lActivityChangeInfo * 60;
                                             LastActivityDate = ilastonepoint;
                                         }
                                     }
