@@ -95,7 +95,7 @@ namespace ZentaRio
             DateTime tm = new DateTime(1970, 1, 1);
             DateTime dtValue;
             long lTime = 0;
-            long lOdometerValue = 0;
+            long lTimeValue = 0;
             long lOldTimeValue = 0;
             // The record count is a single byte, so at most 255 records are walked; zero skips the
             // loop and leaves the installation date unchanged.
@@ -110,7 +110,7 @@ namespace ZentaRio
             for (int i = 0; i < yNoOfVUCalibrationRecords; i++)
             {
                 //From here on, variables may be
-                //reused. e.g. 'lOdometerValue' 
+                //reused. e.g. 'lTimeValue' 
                 System.Console.WriteLine("\n\tVUCalibrationRecord:" + i.ToString());
 
                 byte CalibrationPurpose = Data[iOffset];
@@ -130,9 +130,9 @@ namespace ZentaRio
                 // Four bytes read big-endian as seconds since 1970. The byte shifted by 24 is
                 // widened to int first, so a top byte of 0x80 or more gives a negative value and a
                 // date before 1970.
-                lOdometerValue = ((Data[iOffset + 91] & 0xff) << 24) + ((Data[iOffset + 92] & 0xff) << 16) +
+                lTimeValue = ((Data[iOffset + 91] & 0xff) << 24) + ((Data[iOffset + 92] & 0xff) << 16) +
                         ((Data[iOffset + 93] & 0xff) << 8) + (Data[iOffset + 94] & 0xff);
-                dtValue = tm.AddSeconds(lOdometerValue);
+                dtValue = tm.AddSeconds(lTimeValue);
                 System.Console.WriteLine("WorkshopCardExpiryDate: " + dtValue.ToString());
 
                 int wVehicleCharacteristicConstant =
@@ -167,14 +167,14 @@ namespace ZentaRio
                 dtValue = tm.AddSeconds(lOldTimeValue);
                 System.Console.WriteLine("OldTimeValue: " + dtValue.ToString());
 
-                lOdometerValue = ((Data[iOffset + 159] & 0xff) << 24) + ((Data[iOffset + 160] & 0xff) << 16) +
+                lTimeValue = ((Data[iOffset + 159] & 0xff) << 24) + ((Data[iOffset + 160] & 0xff) << 16) +
                         ((Data[iOffset + 161] & 0xff) << 8) + (Data[iOffset + 162] & 0xff);
-                dtValue = tm.AddSeconds(lOdometerValue);
+                dtValue = tm.AddSeconds(lTimeValue);
                 System.Console.WriteLine("NewTimeValue: " + dtValue.ToString());
 
-                lOdometerValue = ((Data[iOffset + 163] & 0xff) << 24) + ((Data[iOffset + 164] & 0xff) << 16) +
+                lTimeValue = ((Data[iOffset + 163] & 0xff) << 24) + ((Data[iOffset + 164] & 0xff) << 16) +
                         ((Data[iOffset + 165] & 0xff) << 8) + (Data[iOffset + 166] & 0xff);
-                dtValue = tm.AddSeconds(lOdometerValue);
+                dtValue = tm.AddSeconds(lTimeValue);
                 System.Console.WriteLine("NextCalibrationDate: " + dtValue.ToString());
 
                 // Moves to the next record; every offset above is relative to the start of the
