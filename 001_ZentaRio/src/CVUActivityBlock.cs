@@ -52,12 +52,12 @@ namespace ZentaRio
             m_VUPlaceDailyWorkPeriodList = new ArrayList();
             m_iNoOfSpecificConditionRecords = 0;
             m_SpecificConditionList = new ArrayList();
-            m_sSignature = new byte[128];
+            m_sSignature = new byte[ZentaRio.MAX_SIGNATURE_SIZE];
 
             // The buffers are allocated even for non-Russian downloads, so they are never null.
             // That makes them useless as a sign of which variant was read.
-            m_sNCMDataRussian = new byte[38];
-            m_sSignatureRussian = new byte[64];
+            m_sNCMDataRussian = new byte[ZentaRio.VEH_NCM_DATA_RUSSIAN_LEN];
+            m_sSignatureRussian = new byte[ZentaRio.MAX_SIGNATURE_SIZE_RUSSIAN];
         }
 
         public DateTime TimeReal

@@ -46,8 +46,8 @@ namespace ZentaRio
 
         public CVUOverviewBlock()
         {
-            m_sMemberStateCertificate = new byte[194];
-            m_sVUCertificate = new byte[194];
+            m_sMemberStateCertificate = new byte[ZentaRio.MAX_CERTIFICATE_SIZE];
+            m_sVUCertificate = new byte[ZentaRio.MAX_CERTIFICATE_SIZE];
             m_VehicleRegistrationIdentification = new CVehicleRegistrationIdentification();
             m_sVehicleIdentificationNumber = "";
             m_lCurrentDateTime = 0;
@@ -59,7 +59,7 @@ namespace ZentaRio
             m_VUCompanyLockList = new ArrayList();
             m_yNoOfControls = 0;
             m_VUControlActivityList = new ArrayList();
-            m_sSignature = new byte[128];
+            m_sSignature = new byte[ZentaRio.MAX_SIGNATURE_SIZE];
         }
 
         public byte[] VUCertificate

@@ -8,9 +8,9 @@ namespace ZentaRio
         {
             // Signature buffers are allocated at fixed sizes; a setter may swap in an array of
             // another length.
-            m_sSignature = new byte[128];
-            m_sNCMDataRussian = new byte[38];
-            m_sSignatureRussian = new byte[64];
+            m_sSignature = new byte[ZentaRio.MAX_SIGNATURE_SIZE];
+            m_sNCMDataRussian = new byte[ZentaRio.VEH_NCM_DATA_RUSSIAN_LEN];
+            m_sSignatureRussian = new byte[ZentaRio.MAX_SIGNATURE_SIZE_RUSSIAN];
             m_VUIdentification = new CVUIdentification();
             m_SensorPaired = new CSensorPaired();
             m_yNoOfVUCalibrationRecords = 0;

@@ -76,13 +76,13 @@ namespace ZentaRio
             m_VUTimeAdjustmentRecordList = new ArrayList();
 
             // Signature
-            m_sSignature = new byte[128];
+            m_sSignature = new byte[ZentaRio.MAX_SIGNATURE_SIZE];
 
             // optional data replacing parts of the public key id and certificate sequence number
-            m_sNCMDataRussian = new byte[38];
+            m_sNCMDataRussian = new byte[ZentaRio.VEH_NCM_DATA_RUSSIAN_LEN];
 
             // optional digital signature for sNCMDataRussian
-            m_sSignatureRussian = new byte[64];
+            m_sSignatureRussian = new byte[ZentaRio.MAX_SIGNATURE_SIZE_RUSSIAN];
         }
 
 
