@@ -189,26 +189,26 @@ namespace Upgrade_Database
                 string strAppUpgradeScriptsFolderPath = strServerInstallPath + "\\DBUpgrades\\Application Upgrade\\2.7";
 
                 Logger.GetInstance().Log("Creating/Replacing AppVersion.XML", "UpdateCompScripts", "TISOfficeUpgrade");
-                FileInfo infoCompPatch1 = new FileInfo(strUpgradePath + @"\AppVersion.XML");
+                FileInfo infoAppVersion = new FileInfo(strUpgradePath + @"\AppVersion.XML");
                 // The server receives AppVersion.XML and the patches only in the application
                 // upgrade folder; NewCompany.XML and the Phase 2.7 copies are client-only.
-                infoCompPatch1.CopyTo(strServerInstallPath + @"\DBUpgrades\AppVersion.XML", true);
+                infoAppVersion.CopyTo(strServerInstallPath + @"\DBUpgrades\AppVersion.XML", true);
 
                 Logger.GetInstance().Log("Creating/Replacing PatchCompanyDB2.7.1.sql", "UpdateCompScripts", "TISOfficeUpgrade");
-                FileInfo infoCompPatch2 = new FileInfo(strUpgradePath + @"\PatchCompanyDB2.7.1.sql");
-                infoCompPatch2.CopyTo(strAppUpgradeScriptsFolderPath + @"\PatchCompanyDB2.7.1.sql", true);
+                FileInfo infoCompPatch1 = new FileInfo(strUpgradePath + @"\PatchCompanyDB2.7.1.sql");
+                infoCompPatch1.CopyTo(strAppUpgradeScriptsFolderPath + @"\PatchCompanyDB2.7.1.sql", true);
 
                 Logger.GetInstance().Log("Creating/Replacing PatchAdminDB2.7.1.sql", "UpdateCompScripts", "TISOfficeUpgrade");
-                FileInfo infoAdminPatch2 = new FileInfo(strUpgradePath + @"\PatchAdminDB2.7.1.sql");
-                infoAdminPatch2.CopyTo(strAppUpgradeScriptsFolderPath + @"\PatchAdminDB2.7.1.sql", true);
+                FileInfo infoAdminPatch1 = new FileInfo(strUpgradePath + @"\PatchAdminDB2.7.1.sql");
+                infoAdminPatch1.CopyTo(strAppUpgradeScriptsFolderPath + @"\PatchAdminDB2.7.1.sql", true);
 
                 Logger.GetInstance().Log("Creating/Replacing PatchCompanyDB2.7.2.sql", "UpdateCompScripts", "TISOfficeUpgrade");
-                FileInfo infoCompPatch22 = new FileInfo(strUpgradePath2 + @"\PatchCompanyDB2.7.2.sql");
-                infoCompPatch22.CopyTo(strAppUpgradeScriptsFolderPath + @"\PatchCompanyDB2.7.2.sql", true);
+                FileInfo infoCompPatch2 = new FileInfo(strUpgradePath2 + @"\PatchCompanyDB2.7.2.sql");
+                infoCompPatch2.CopyTo(strAppUpgradeScriptsFolderPath + @"\PatchCompanyDB2.7.2.sql", true);
 
                 Logger.GetInstance().Log("Creating/Replacing PatchAdminDB2.7.2.sql", "UpdateCompScripts", "TISOfficeUpgrade");
-                FileInfo infoAdminPatch22 = new FileInfo(strUpgradePath2 + @"\PatchAdminDB2.7.2.sql");
-                infoAdminPatch22.CopyTo(strAppUpgradeScriptsFolderPath + @"\PatchAdminDB2.7.2.sql", true);
+                FileInfo infoAdminPatch2 = new FileInfo(strUpgradePath2 + @"\PatchAdminDB2.7.2.sql");
+                infoAdminPatch2.CopyTo(strAppUpgradeScriptsFolderPath + @"\PatchAdminDB2.7.2.sql", true);
 
                 Logger.GetInstance().Log("Creating/Replacing PatchCompanyDB2.7.3.sql", "UpdateCompScripts", "TISOfficeUpgrade");
                 FileInfo infoCompPatch3 = new FileInfo(strUpgradePath3 + @"\PatchCompanyDB2.7.3.sql");
