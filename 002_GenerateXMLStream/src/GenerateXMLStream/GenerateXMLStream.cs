@@ -300,18 +300,18 @@ namespace GenerateXMLStream
                     int x = 0;
                     int y = 0;
 
-                    string strA = objResourceHandlerXML.GetValue("FileViewer.IDS_DRIVING", strCulture);
-                    string strB = objResourceHandlerXML.GetValue("FileViewer.IDS_ACTIVE", strCulture);
-                    string strC = objResourceHandlerXML.GetValue("FileViewer.IDS_PASSIVE", strCulture);
-                    string strD = objResourceHandlerXML.GetValue("FileViewer.IDS_REST", strCulture);
-                    string strE = objResourceHandlerXML.GetValue("FileViewer.Inserted", strCulture);
-                    string strF = objResourceHandlerXML.GetValue("FileViewer.Not_Inserted", strCulture);
-                    string strG = objResourceHandlerXML.GetValue("FileViewer.Driver", strCulture);
-                    string strH = objResourceHandlerXML.GetValue("FileViewer.Codriver", strCulture);
-                    string strI = objResourceHandlerXML.GetValue("FileViewer.Single", strCulture);
-                    string strJ = objResourceHandlerXML.GetValue("FileViewer.Double", strCulture);
-                    string strK = objResourceHandlerXML.GetValue("FileViewer.Known", strCulture);
-                    string strL = objResourceHandlerXML.GetValue("FileViewer.Unknown", strCulture);
+                    string strDriving = objResourceHandlerXML.GetValue("FileViewer.IDS_DRIVING", strCulture);
+                    string strActive = objResourceHandlerXML.GetValue("FileViewer.IDS_ACTIVE", strCulture);
+                    string strPassive = objResourceHandlerXML.GetValue("FileViewer.IDS_PASSIVE", strCulture);
+                    string strRest = objResourceHandlerXML.GetValue("FileViewer.IDS_REST", strCulture);
+                    string strInserted = objResourceHandlerXML.GetValue("FileViewer.Inserted", strCulture);
+                    string strNotInserted = objResourceHandlerXML.GetValue("FileViewer.Not_Inserted", strCulture);
+                    string strDriver = objResourceHandlerXML.GetValue("FileViewer.Driver", strCulture);
+                    string strCodriver = objResourceHandlerXML.GetValue("FileViewer.Codriver", strCulture);
+                    string strSingle = objResourceHandlerXML.GetValue("FileViewer.Single", strCulture);
+                    string strDouble = objResourceHandlerXML.GetValue("FileViewer.Double", strCulture);
+                    string strKnown = objResourceHandlerXML.GetValue("FileViewer.Known", strCulture);
+                    string strUnknown = objResourceHandlerXML.GetValue("FileViewer.Unknown", strCulture);
                     // fileActivityDate is the day currently being counted and tableActivityDate is
                     // the day of the current row. tableActivityCount counts rows seen for that
                     // day, and tableArrayCount is the next popup slot to fill.
@@ -331,13 +331,13 @@ namespace GenerateXMLStream
                             dcDetails.Activities.ManualActivities.ManualActivity[y] = new DCManualActivity();
 
                             if (cam.ActivityMode.ToString() == "IDS_DRIVING")
-                                dcDetails.Activities.ManualActivities.ManualActivity[y].ActivityType = strA;
+                                dcDetails.Activities.ManualActivities.ManualActivity[y].ActivityType = strDriving;
                             else if (cam.ActivityMode.ToString() == "IDS_ACTIVE")
-                                dcDetails.Activities.ManualActivities.ManualActivity[y].ActivityType = strB;
+                                dcDetails.Activities.ManualActivities.ManualActivity[y].ActivityType = strActive;
                             else if (cam.ActivityMode.ToString() == "IDS_PASSIVE")
-                                dcDetails.Activities.ManualActivities.ManualActivity[y].ActivityType = strC;
+                                dcDetails.Activities.ManualActivities.ManualActivity[y].ActivityType = strPassive;
                             else if (cam.ActivityMode.ToString() == "IDS_REST")
-                                dcDetails.Activities.ManualActivities.ManualActivity[y].ActivityType = strD;
+                                dcDetails.Activities.ManualActivities.ManualActivity[y].ActivityType = strRest;
 
                             // dtMode is the day and TimeOfChange is an offset in seconds within
                             // that day. For example, 2024-03-01 plus 30600 gives 2024-03-01 08:30.
@@ -359,15 +359,15 @@ namespace GenerateXMLStream
                             }
 
                             if (cam.Slot.ToString() == "Driver")
-                                dcDetails.Activities.ManualActivities.ManualActivity[y].CardSlot = strG;
+                                dcDetails.Activities.ManualActivities.ManualActivity[y].CardSlot = strDriver;
                             else if (cam.Slot.ToString() == "Codriver")
-                                dcDetails.Activities.ManualActivities.ManualActivity[y].CardSlot = strH;
+                                dcDetails.Activities.ManualActivities.ManualActivity[y].CardSlot = strCodriver;
 
                             // Rows in this branch always have no card inserted and a "Double"
                             // driving status. The labels are therefore fixed here: "Not inserted"
-                            // and the label looked up with the key "FileViewer.Known" (strK).
-                            dcDetails.Activities.ManualActivities.ManualActivity[y].CardStatus = strF;
-                            dcDetails.Activities.ManualActivities.ManualActivity[y].DrivingStatus = strK;
+                            // and the label looked up with the key "FileViewer.Known" (strKnown).
+                            dcDetails.Activities.ManualActivities.ManualActivity[y].CardStatus = strNotInserted;
+                            dcDetails.Activities.ManualActivities.ManualActivity[y].DrivingStatus = strKnown;
                             y++;
                         }
                         else
@@ -375,13 +375,13 @@ namespace GenerateXMLStream
                             dcDetails.Activities.Activity[x] = new DCActivityDetails();
 
                             if (cam.ActivityMode.ToString() == "IDS_DRIVING")
-                                dcDetails.Activities.Activity[x].ActivityType = strA;
+                                dcDetails.Activities.Activity[x].ActivityType = strDriving;
                             else if (cam.ActivityMode.ToString() == "IDS_ACTIVE")
-                                dcDetails.Activities.Activity[x].ActivityType = strB;
+                                dcDetails.Activities.Activity[x].ActivityType = strActive;
                             else if (cam.ActivityMode.ToString() == "IDS_PASSIVE")
-                                dcDetails.Activities.Activity[x].ActivityType = strC;
+                                dcDetails.Activities.Activity[x].ActivityType = strPassive;
                             else if (cam.ActivityMode.ToString() == "IDS_REST")
-                                dcDetails.Activities.Activity[x].ActivityType = strD;
+                                dcDetails.Activities.Activity[x].ActivityType = strRest;
 
                             System.DateTime actDatePlusTime = cam.dtMode.AddSeconds(cam.TimeOfChange);
                             diff = cam.dtMode.Subtract(dtZero);
@@ -401,24 +401,24 @@ namespace GenerateXMLStream
                             else
                                 dcDetails.Activities.Activity[x].ActivityTime = actDatePlusTime.ToString("HH:mm").Replace(timeSeparator, ":");
                             if (cam.Slot.ToString() == "Driver")
-                                dcDetails.Activities.Activity[x].CardSlot = strG;
+                                dcDetails.Activities.Activity[x].CardSlot = strDriver;
                             else if (cam.Slot.ToString() == "Codriver")
-                                dcDetails.Activities.Activity[x].CardSlot = strH;
+                                dcDetails.Activities.Activity[x].CardSlot = strCodriver;
 
                             if (cam.DriverCardStatus.ToString() == "Not_Inserted")
-                                dcDetails.Activities.Activity[x].CardStatus = strF;
+                                dcDetails.Activities.Activity[x].CardStatus = strNotInserted;
                             else if (cam.DriverCardStatus.ToString() == "Inserted")
-                                dcDetails.Activities.Activity[x].CardStatus = strE;
+                                dcDetails.Activities.Activity[x].CardStatus = strInserted;
                             // A single driver with no card is labelled with the text looked up
-                            // under "FileViewer.Unknown" (strL). Any other "Single" row gets the
+                            // under "FileViewer.Unknown" (strUnknown). Any other "Single" row gets the
                             // single label, and "Double" gets the double label.
                             if ((cam.DriverCardStatus.ToString() == "Not_Inserted") &&
                                 (cam.DrivingStatus.ToString() == "Single"))
-                                dcDetails.Activities.Activity[x].DrivingStatus = strL;
+                                dcDetails.Activities.Activity[x].DrivingStatus = strUnknown;
                             else if (cam.DrivingStatus.ToString() == "Single")
-                                dcDetails.Activities.Activity[x].DrivingStatus = strI;
+                                dcDetails.Activities.Activity[x].DrivingStatus = strSingle;
                             else if (cam.DrivingStatus.ToString() == "Double")
-                                dcDetails.Activities.Activity[x].DrivingStatus = strJ;
+                                dcDetails.Activities.Activity[x].DrivingStatus = strDouble;
 
                             // x is increased before the day grouping. ActivityPrev below is
                             // therefore worked out from the count that already includes this row.
@@ -828,11 +828,11 @@ namespace GenerateXMLStream
                 // The specific condition labels are only loaded when the block exists.
                 if (objDTCODCFile.LengthOfEF_Specific_Conditions != 0)
                 {
-                    string strSCA = objResourceHandlerXML.GetValue("2", strCulture);
-                    string strSCB = objResourceHandlerXML.GetValue("FileViewer.OutOfScopeBegin", strCulture);
-                    string strSCC = objResourceHandlerXML.GetValue("FileViewer.OutOfScopeEnd", strCulture);
-                    string strSCD = objResourceHandlerXML.GetValue("FileViewer.FerryTrainCrossing", strCulture);
-                    string strSCE = objResourceHandlerXML.GetValue("FileViewer.FerryTrainCrossingEnd", strCulture);
+                    string strSCRFU = objResourceHandlerXML.GetValue("2", strCulture);
+                    string strSCOutOfScopeBegin = objResourceHandlerXML.GetValue("FileViewer.OutOfScopeBegin", strCulture);
+                    string strSCOutOfScopeEnd = objResourceHandlerXML.GetValue("FileViewer.OutOfScopeEnd", strCulture);
+                    string strSCFerryTrainCrossing = objResourceHandlerXML.GetValue("FileViewer.FerryTrainCrossing", strCulture);
+                    string strSCFerryTrainCrossingEnd = objResourceHandlerXML.GetValue("FileViewer.FerryTrainCrossingEnd", strCulture);
 
                     ctachocard.Extract_EF_Specific_Conditions(objDTCODCFile.m_iPtrEF_Specific_Conditions, fileContents,
                                                               objDTCODCFile.LengthOfEF_Specific_Conditions);
@@ -855,23 +855,23 @@ namespace GenerateXMLStream
                         // unset.
                         if (cs.SpecificConditionType.ToString() == "RFU")
                         {
-                            dcDetails.SpecificConditions.SpecificCondition[i].SpecificConditionType = strSCA;
+                            dcDetails.SpecificConditions.SpecificCondition[i].SpecificConditionType = strSCRFU;
                         }
                         if (cs.SpecificConditionType.ToString() == "OutOfScopeBegin")
                         {
-                            dcDetails.SpecificConditions.SpecificCondition[i].SpecificConditionType = strSCB;
+                            dcDetails.SpecificConditions.SpecificCondition[i].SpecificConditionType = strSCOutOfScopeBegin;
                         }
                         if (cs.SpecificConditionType.ToString() == "OutOfScopeEnd")
                         {
-                            dcDetails.SpecificConditions.SpecificCondition[i].SpecificConditionType = strSCC;
+                            dcDetails.SpecificConditions.SpecificCondition[i].SpecificConditionType = strSCOutOfScopeEnd;
                         }
                         if (cs.SpecificConditionType.ToString() == "FerryTrainCrossing")
                         {
-                            dcDetails.SpecificConditions.SpecificCondition[i].SpecificConditionType = strSCD;
+                            dcDetails.SpecificConditions.SpecificCondition[i].SpecificConditionType = strSCFerryTrainCrossing;
                         }
                         if (cs.SpecificConditionType.ToString() == "FerryTrainCrossingEnd")
                         {
-                            dcDetails.SpecificConditions.SpecificCondition[i].SpecificConditionType = strSCE;
+                            dcDetails.SpecificConditions.SpecificCondition[i].SpecificConditionType = strSCFerryTrainCrossingEnd;
                         }
                     }
                 }
@@ -1099,17 +1099,17 @@ namespace GenerateXMLStream
                     string strIDFAULTS53 = objResourceHandlerXML.GetValue("FileViewer.IDS_FAULTS53", strCulture);
                     string strIDFAULTS64 = objResourceHandlerXML.GetValue("FileViewer.IDS_FAULTS64", strCulture);
                     string strRFU = objResourceHandlerXML.GetValue("FileViewer.RFU", strCulture);
-                    string strA = objResourceHandlerXML.GetValue("FileViewer.OneOfThe10MostRecentEventsFaults", strCulture);
-                    string strB = objResourceHandlerXML.GetValue("FileViewer.LongestEventForOneOfTheLast10Days", strCulture);
-                    string strC = objResourceHandlerXML.GetValue("FileViewer.OneOfThe5LongestEventsOverTheLast365Days",
+                    string strOneOf10MostRecent = objResourceHandlerXML.GetValue("FileViewer.OneOfThe10MostRecentEventsFaults", strCulture);
+                    string strLongestOfLast10Days = objResourceHandlerXML.GetValue("FileViewer.LongestEventForOneOfTheLast10Days", strCulture);
+                    string strOneOf5LongestOfLast365Days = objResourceHandlerXML.GetValue("FileViewer.OneOfThe5LongestEventsOverTheLast365Days",
                                                                  strCulture);
-                    string strD = objResourceHandlerXML.GetValue("FileViewer.LastEventForOneOfTheLast10Days", strCulture);
-                    string strE = objResourceHandlerXML.GetValue("FileViewer.MostSeriousEventForOneOfTheLast10Days",
+                    string strLastOfLast10Days = objResourceHandlerXML.GetValue("FileViewer.LastEventForOneOfTheLast10Days", strCulture);
+                    string strMostSeriousOfLast10Days = objResourceHandlerXML.GetValue("FileViewer.MostSeriousEventForOneOfTheLast10Days",
                                                                  strCulture);
-                    string strF = objResourceHandlerXML.GetValue("FileViewer.OneOfThe5MostSeriousEventsOverTheLast365Days",
+                    string strOneOf5MostSeriousOfLast365Days = objResourceHandlerXML.GetValue("FileViewer.OneOfThe5MostSeriousEventsOverTheLast365Days",
                                                                  strCulture);
-                    string strG = objResourceHandlerXML.GetValue("FileViewer.FirstEventOrFaultHavingOccurredAfterLastCalibration", strCulture);
-                    string strH = objResourceHandlerXML.GetValue("FileViewer.ActiveOngoingEventFault", strCulture);
+                    string strFirstAfterLastCalibration = objResourceHandlerXML.GetValue("FileViewer.FirstEventOrFaultHavingOccurredAfterLastCalibration", strCulture);
+                    string strActiveOngoing = objResourceHandlerXML.GetValue("FileViewer.ActiveOngoingEventFault", strCulture);
 
                     // Unlike the card file, VU fault and event times are already DateTime values.
                     // They are checked against the 1970 reference rather than as raw seconds.
@@ -1218,23 +1218,23 @@ namespace GenerateXMLStream
                         // The record purpose is matched by enum name. An unlisted purpose is
                         // written as its raw name.
                         if (vufr.FaultRecordPurpose.ToString().Equals("OneOfThe10MostRecentEventsFaults"))
-                            vuDetails.EventsAndFaults.Faults.Fault[ii].FaultRecordPurpose = strA;
+                            vuDetails.EventsAndFaults.Faults.Fault[ii].FaultRecordPurpose = strOneOf10MostRecent;
                         else if (vufr.FaultRecordPurpose.ToString().Equals("LongestEventForOneOfTheLast10Days"))
-                            vuDetails.EventsAndFaults.Faults.Fault[ii].FaultRecordPurpose = strB;
+                            vuDetails.EventsAndFaults.Faults.Fault[ii].FaultRecordPurpose = strLongestOfLast10Days;
                         else if (
                             vufr.FaultRecordPurpose.ToString().Equals("OneOfThe5LongestEventsOverTheLast365Days"))
-                            vuDetails.EventsAndFaults.Faults.Fault[ii].FaultRecordPurpose = strC;
+                            vuDetails.EventsAndFaults.Faults.Fault[ii].FaultRecordPurpose = strOneOf5LongestOfLast365Days;
                         else if (vufr.FaultRecordPurpose.ToString().Equals("LastEventForOneOfTheLast10Days"))
-                            vuDetails.EventsAndFaults.Faults.Fault[ii].FaultRecordPurpose = strD;
+                            vuDetails.EventsAndFaults.Faults.Fault[ii].FaultRecordPurpose = strLastOfLast10Days;
                         else if (vufr.FaultRecordPurpose.ToString().Equals("MostSeriousEventForOneOfTheLast10Days"))
-                            vuDetails.EventsAndFaults.Faults.Fault[ii].FaultRecordPurpose = strE;
+                            vuDetails.EventsAndFaults.Faults.Fault[ii].FaultRecordPurpose = strMostSeriousOfLast10Days;
                         else if (
                             vufr.FaultRecordPurpose.ToString().Equals("OneOfThe5MostSeriousEventsOverTheLast365Days"))
-                            vuDetails.EventsAndFaults.Faults.Fault[ii].FaultRecordPurpose = strF;
+                            vuDetails.EventsAndFaults.Faults.Fault[ii].FaultRecordPurpose = strOneOf5MostSeriousOfLast365Days;
                         else if (vufr.FaultRecordPurpose.ToString().Equals("FirstEventOrFaultHavingOccurredAfterLastCalibration"))
-                            vuDetails.EventsAndFaults.Faults.Fault[ii].FaultRecordPurpose = strG;
+                            vuDetails.EventsAndFaults.Faults.Fault[ii].FaultRecordPurpose = strFirstAfterLastCalibration;
                         else if (vufr.FaultRecordPurpose.ToString().Equals("ActiveOngoingEventFault"))
-                            vuDetails.EventsAndFaults.Faults.Fault[ii].FaultRecordPurpose = strH;
+                            vuDetails.EventsAndFaults.Faults.Fault[ii].FaultRecordPurpose = strActiveOngoing;
                         else
                             vuDetails.EventsAndFaults.Faults.Fault[ii].FaultRecordPurpose =
                                 vufr.FaultRecordPurpose.ToString();
@@ -1353,23 +1353,23 @@ namespace GenerateXMLStream
                             vuDetails.EventsAndFaults.Events.Event[ii].EventType = vuer.EventType.ToString();
 
                         if (vuer.EventRecordPurpose.ToString().ToString().Equals("OneOfThe10MostRecentEventsFaults"))
-                            vuDetails.EventsAndFaults.Events.Event[ii].EventRecordPurpose = strA;
+                            vuDetails.EventsAndFaults.Events.Event[ii].EventRecordPurpose = strOneOf10MostRecent;
                         else if (vuer.EventRecordPurpose.ToString().Equals("LongestEventForOneOfTheLast10Days"))
-                            vuDetails.EventsAndFaults.Events.Event[ii].EventRecordPurpose = strB;
+                            vuDetails.EventsAndFaults.Events.Event[ii].EventRecordPurpose = strLongestOfLast10Days;
                         else if (
                             vuer.EventRecordPurpose.ToString().Equals("OneOfThe5LongestEventsOverTheLast365Days"))
-                            vuDetails.EventsAndFaults.Events.Event[ii].EventRecordPurpose = strC;
+                            vuDetails.EventsAndFaults.Events.Event[ii].EventRecordPurpose = strOneOf5LongestOfLast365Days;
                         else if (vuer.EventRecordPurpose.ToString().Equals("LastEventForOneOfTheLast10Days"))
-                            vuDetails.EventsAndFaults.Events.Event[ii].EventRecordPurpose = strD;
+                            vuDetails.EventsAndFaults.Events.Event[ii].EventRecordPurpose = strLastOfLast10Days;
                         else if (vuer.EventRecordPurpose.ToString().Equals("MostSeriousEventForOneOfTheLast10Days"))
-                            vuDetails.EventsAndFaults.Events.Event[ii].EventRecordPurpose = strE;
+                            vuDetails.EventsAndFaults.Events.Event[ii].EventRecordPurpose = strMostSeriousOfLast10Days;
                         else if (
                             vuer.EventRecordPurpose.ToString().Equals("OneOfThe5MostSeriousEventsOverTheLast365Days"))
-                            vuDetails.EventsAndFaults.Events.Event[ii].EventRecordPurpose = strF;
+                            vuDetails.EventsAndFaults.Events.Event[ii].EventRecordPurpose = strOneOf5MostSeriousOfLast365Days;
                         else if (vuer.EventRecordPurpose.ToString().Equals("FirstEventOrFaultHavingOccurredAfterLastCalibration"))
-                            vuDetails.EventsAndFaults.Events.Event[ii].EventRecordPurpose = strG;
+                            vuDetails.EventsAndFaults.Events.Event[ii].EventRecordPurpose = strFirstAfterLastCalibration;
                         else if (vuer.EventRecordPurpose.ToString().Equals("ActiveOngoingEventFault"))
-                            vuDetails.EventsAndFaults.Events.Event[ii].EventRecordPurpose = strH;
+                            vuDetails.EventsAndFaults.Events.Event[ii].EventRecordPurpose = strActiveOngoing;
                         else
                             vuDetails.EventsAndFaults.Events.Event[ii].EventRecordPurpose = vuer.EventRecordPurpose.ToString();
                         vuDetails.EventsAndFaults.Events.Event[ii].CardNumberDriverSlotBegin =
@@ -1683,29 +1683,29 @@ namespace GenerateXMLStream
                 int x = 0;       // vuActivities index - for Table
                 int y = 0;       // OscaSpecificCondition index
                 int z = 0;       // VUPlaceRecord index
-                string strA = objResourceHandlerXML.GetValue("FileViewer.IDS_DRIVING", strCulture);
-                string strB = objResourceHandlerXML.GetValue("FileViewer.IDS_ACTIVE", strCulture);
-                string strC = objResourceHandlerXML.GetValue("FileViewer.IDS_PASSIVE", strCulture);
-                string strD = objResourceHandlerXML.GetValue("FileViewer.IDS_REST", strCulture);
-                string strE = objResourceHandlerXML.GetValue("FileViewer.Inserted", strCulture);
-                string strF = objResourceHandlerXML.GetValue("FileViewer.Not_Inserted", strCulture);
-                string strG = objResourceHandlerXML.GetValue("FileViewer.Driver", strCulture);
-                string strH = objResourceHandlerXML.GetValue("FileViewer.Codriver", strCulture);
-                string strI = objResourceHandlerXML.GetValue("FileViewer.Single", strCulture);
-                string strJ = objResourceHandlerXML.GetValue("FileViewer.Double", strCulture);
-                string strL = objResourceHandlerXML.GetValue("FileViewer.Known", strCulture);
-                string strK = objResourceHandlerXML.GetValue("FileViewer.Unknown", strCulture);
+                string strDriving = objResourceHandlerXML.GetValue("FileViewer.IDS_DRIVING", strCulture);
+                string strActive = objResourceHandlerXML.GetValue("FileViewer.IDS_ACTIVE", strCulture);
+                string strPassive = objResourceHandlerXML.GetValue("FileViewer.IDS_PASSIVE", strCulture);
+                string strRest = objResourceHandlerXML.GetValue("FileViewer.IDS_REST", strCulture);
+                string strInserted = objResourceHandlerXML.GetValue("FileViewer.Inserted", strCulture);
+                string strNotInserted = objResourceHandlerXML.GetValue("FileViewer.Not_Inserted", strCulture);
+                string strDriver = objResourceHandlerXML.GetValue("FileViewer.Driver", strCulture);
+                string strCodriver = objResourceHandlerXML.GetValue("FileViewer.Codriver", strCulture);
+                string strSingle = objResourceHandlerXML.GetValue("FileViewer.Single", strCulture);
+                string strDouble = objResourceHandlerXML.GetValue("FileViewer.Double", strCulture);
+                string strKnown = objResourceHandlerXML.GetValue("FileViewer.Known", strCulture);
+                string strUnknown = objResourceHandlerXML.GetValue("FileViewer.Unknown", strCulture);
                 // This is the slot of the current activity change, 0 for the driver and 1 for the
                 // co-driver. It is compared with each card record's slot number to pick the card
                 // in the same slot. It is only updated for "Driver" or "Codriver" changes, so any
                 // other slot value keeps the previous one.
                 int slot = 0;
 
-                string strIDSCA = objResourceHandlerXML.GetValue("2", strCulture);
-                string strIDSCB = objResourceHandlerXML.GetValue("FileViewer.OutOfScopeBegin", strCulture);
-                string strIDSCC = objResourceHandlerXML.GetValue("FileViewer.OutOfScopeEnd", strCulture);
-                string strIDSCD = objResourceHandlerXML.GetValue("FileViewer.FerryTrainCrossing", strCulture);
-                string strIDSCE = objResourceHandlerXML.GetValue("FileViewer.FerryTrainCrossingEnd", strCulture);
+                string strSCRFU = objResourceHandlerXML.GetValue("2", strCulture);
+                string strSCOutOfScopeBegin = objResourceHandlerXML.GetValue("FileViewer.OutOfScopeBegin", strCulture);
+                string strSCOutOfScopeEnd = objResourceHandlerXML.GetValue("FileViewer.OutOfScopeEnd", strCulture);
+                string strSCFerryTrainCrossing = objResourceHandlerXML.GetValue("FileViewer.FerryTrainCrossing", strCulture);
+                string strSCFerryTrainCrossingEnd = objResourceHandlerXML.GetValue("FileViewer.FerryTrainCrossingEnd", strCulture);
 
                 // This is the running total of activity changes in earlier blocks. It becomes
                 // ActivityPrev, the index of each day's first row in the flat table. For example,
@@ -1737,13 +1737,13 @@ namespace GenerateXMLStream
                         ZentaRio.CActivityMode acm = (ZentaRio.CActivityMode)cvab.ActivityChangeList[jj];
                         vuDetails.Activities.Activity[x] = new VUActivityDetails();
                         if (acm.ActivityMode.ToString() == "IDS_DRIVING")
-                            vuDetails.Activities.Activity[x].ActivityType = strA;
+                            vuDetails.Activities.Activity[x].ActivityType = strDriving;
                         else if (acm.ActivityMode.ToString() == "IDS_ACTIVE")
-                            vuDetails.Activities.Activity[x].ActivityType = strB;
+                            vuDetails.Activities.Activity[x].ActivityType = strActive;
                         else if (acm.ActivityMode.ToString() == "IDS_PASSIVE")
-                            vuDetails.Activities.Activity[x].ActivityType = strC;
+                            vuDetails.Activities.Activity[x].ActivityType = strPassive;
                         else if (acm.ActivityMode.ToString() == "IDS_REST")
-                            vuDetails.Activities.Activity[x].ActivityType = strD;
+                            vuDetails.Activities.Activity[x].ActivityType = strRest;
                         diff = acm.dtMode.Subtract(dtZero);
                         if (diff.TotalSeconds <= 0)
                         {
@@ -1760,25 +1760,25 @@ namespace GenerateXMLStream
                         }
                         if (acm.Slot.ToString() == "Driver")
                         {
-                            vuDetails.Activities.Activity[x].CardSlot = strG;
+                            vuDetails.Activities.Activity[x].CardSlot = strDriver;
                             slot = 0;
                         }
                         else if (acm.Slot.ToString() == "Codriver")
                         {
-                            vuDetails.Activities.Activity[x].CardSlot = strH;
+                            vuDetails.Activities.Activity[x].CardSlot = strCodriver;
                             slot = 1;
                         }
                         if (acm.DriverCardStatus.ToString() == "Inserted")
-                            vuDetails.Activities.Activity[x].CardStatus = strE;
+                            vuDetails.Activities.Activity[x].CardStatus = strInserted;
                         else if (acm.DriverCardStatus.ToString() == "Not_Inserted")
-                            vuDetails.Activities.Activity[x].CardStatus = strF;
+                            vuDetails.Activities.Activity[x].CardStatus = strNotInserted;
                         if ((acm.DriverCardStatus.ToString() == "Not_Inserted") &&
                             (acm.DrivingStatus.ToString() == "Single"))
-                            vuDetails.Activities.Activity[x].DrivingStatus = strK;
+                            vuDetails.Activities.Activity[x].DrivingStatus = strUnknown;
                         else if (acm.DrivingStatus.ToString() == "Single")
-                            vuDetails.Activities.Activity[x].DrivingStatus = strI;
+                            vuDetails.Activities.Activity[x].DrivingStatus = strSingle;
                         else if (acm.DrivingStatus.ToString() == "Double")
-                            vuDetails.Activities.Activity[x].DrivingStatus = strJ;
+                            vuDetails.Activities.Activity[x].DrivingStatus = strDouble;
                         // This looks through the card insertion/withdrawal records for the card
                         // that was in the same slot when this change happened. The insertion time
                         // is cut to the minute so a change at the insertion minute still matches.
@@ -1927,15 +1927,15 @@ namespace GenerateXMLStream
                         // These are independent checks, as in the card report. A type that is not
                         // listed leaves the field unset.
                         if (cs.SpecificConditionType.ToString() == "RFU")
-                            vuDetails.Activities.SpecificConditions.SpecificCondition[y].SpecificConditionType = strIDSCA;
+                            vuDetails.Activities.SpecificConditions.SpecificCondition[y].SpecificConditionType = strSCRFU;
                         if (cs.SpecificConditionType.ToString() == "OutOfScopeBegin")
-                            vuDetails.Activities.SpecificConditions.SpecificCondition[y].SpecificConditionType = strIDSCB;
+                            vuDetails.Activities.SpecificConditions.SpecificCondition[y].SpecificConditionType = strSCOutOfScopeBegin;
                         if (cs.SpecificConditionType.ToString() == "OutOfScopeEnd")
-                            vuDetails.Activities.SpecificConditions.SpecificCondition[y].SpecificConditionType = strIDSCC;
+                            vuDetails.Activities.SpecificConditions.SpecificCondition[y].SpecificConditionType = strSCOutOfScopeEnd;
                         if (cs.SpecificConditionType.ToString() == "FerryTrainCrossing")
-                            vuDetails.Activities.SpecificConditions.SpecificCondition[y].SpecificConditionType = strIDSCD;
+                            vuDetails.Activities.SpecificConditions.SpecificCondition[y].SpecificConditionType = strSCFerryTrainCrossing;
                         if (cs.SpecificConditionType.ToString() == "FerryTrainCrossingEnd")
-                            vuDetails.Activities.SpecificConditions.SpecificCondition[y].SpecificConditionType = strIDSCE;
+                            vuDetails.Activities.SpecificConditions.SpecificCondition[y].SpecificConditionType = strSCFerryTrainCrossingEnd;
                         y++;
                     }
                 }
