@@ -438,7 +438,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
 				// The privilege lookup only logs when "UST" is not accessible. Loading goes on
 				// either way. A missing "UST" entry gives null and throws into the catch.
-				VOPrivileges voPrivilege1 = (VOPrivileges)Globals.GetInstance().Privileges[(object)"UST"];
+				VOPrivileges voPrivilege1 = (VOPrivileges)Globals.GetInstance().Privileges["UST"];
 				if (voPrivilege1.Accessible)
 				{
 

@@ -2324,7 +2324,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			// If it's the left mouse button nothing is disabled or selected
 			if ( e.Button == System.Windows.Forms.MouseButtons.Left )
 			{
-				if ( ! (bool)ConfirmSave() )
+				if ( ! ConfirmSave() )
 				{
 					SetHomePage();
 				}
@@ -2337,7 +2337,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			// If it's the left mouse button nothing is disabled or selected
 			if ( e.Button == System.Windows.Forms.MouseButtons.Left )
 			{
-				if ( ! (bool)ConfirmSave() )
+				if ( ! ConfirmSave() )
 				{
 					SetMainMenuPage();
 				}
@@ -2370,7 +2370,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 //30Nov05 start
                 TimerExit();
                 //30Nov05 End
-                if ( ! (bool)ConfirmSave() )
+                if ( ! ConfirmSave() )
                 {
                     // Session, global session and audit data are written only for a logged-in
                     // user. Each failure is logged but does not stop the exit.

@@ -318,7 +318,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
             // In Modify mode the event code is stored before PopulateDetails runs, because that
             // method loads the event by this code.
-            if ((string)Globals.GetInstance().CurrentOperation == "Modify")
+            if (Globals.GetInstance().CurrentOperation == "Modify")
             {
                 m_strEventCode = strEventCode;
 
@@ -630,13 +630,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
                     if (intRetVal == 0)
                     {
-                        if ((string)Globals.GetInstance().CurrentOperation == "Add")
+                        if (Globals.GetInstance().CurrentOperation == "Add")
                             intRetVal = new BODriverPlanner().AddEvent(Convert.ToInt32(m_cboEvent.SelectedValue),
                                                                         m_txtStartDate.Text, intStartTime,
                                                                         m_txtEndDate.Text, intEndTime,
                                                                         m_txtComment.Text, intDriver,
                                                                         ref strDriverFirstName, ref strDriverLastName);
-                        else if ((string)Globals.GetInstance().CurrentOperation == "Modify")
+                        else if (Globals.GetInstance().CurrentOperation == "Modify")
                             intRetVal = new BODriverPlanner().ModifyEvent(Convert.ToInt32(m_cboEvent.SelectedValue),
                                                                             m_txtStartDate.Text, intStartTime, 
                                                                             m_txtEndDate.Text, intEndTime,
@@ -694,13 +694,13 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         // Answering No leaves the dialog open with nothing saved.
                         if (drRes == DialogResult.Yes)
                         {
-                            if ((string)Globals.GetInstance().CurrentOperation == "Add")
+                            if (Globals.GetInstance().CurrentOperation == "Add")
                                 intRetVal = new BODriverPlanner().AddEvent(Convert.ToInt32(m_cboEvent.SelectedValue),
                                                                             m_txtStartDate.Text, intStartTime,
                                                                             m_txtEndDate.Text, intEndTime,
                                                                             m_txtComment.Text, intDriver,
                                                                             ref strDriverFirstName, ref strDriverLastName);
-                            else if ((string)Globals.GetInstance().CurrentOperation == "Modify")
+                            else if (Globals.GetInstance().CurrentOperation == "Modify")
                             {
 
                                 intRetVal = new BODriverPlanner().ModifyEvent(Convert.ToInt32(m_cboEvent.SelectedValue),

@@ -307,12 +307,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     (float)Convert.ToDouble(Globals.GetInstance().FontSize["Content"]),
                     FontStyle.Regular, GraphicsUnit.Point, ((System.Byte)(0)));
                 m_grpDCDownloadfiles.ForeColor = (Color)Globals.GetInstance().FontColour["Content"];
-                m_grpDCDownloadfiles.Controls.Add((Control)m_rdbAll);
-                m_grpDCDownloadfiles.Controls.Add((Control)m_rdbIndividual);
-                m_grpDCDownloadfiles.Controls.Add((Control)m_rdbNone);
+                m_grpDCDownloadfiles.Controls.Add(m_rdbAll);
+                m_grpDCDownloadfiles.Controls.Add(m_rdbIndividual);
+                m_grpDCDownloadfiles.Controls.Add(m_rdbNone);
 
                 m_cmdStart.BackColor = System.Drawing.SystemColors.ActiveBorder;
-                m_cmdStart.Image = (System.Drawing.Image)new Bitmap(Globals.GetInstance().IconLocation + "OK.ico");
+                m_cmdStart.Image = new Bitmap(Globals.GetInstance().IconLocation + "OK.ico");
                 m_cmdStart.ImageAlign = System.Drawing.ContentAlignment.TopCenter;
                 m_cmdStart.Location = new System.Drawing.Point(113, 9);
                 // The start button keeps the name "m_cmdCancel". Its text and click handler make
@@ -335,7 +335,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     (float)Convert.ToDouble(Globals.GetInstance().FontSize["ContentNavBar"]),
                     FontStyle.Regular, GraphicsUnit.Point, ((System.Byte)(0)));
                 m_cmdBack.ForeColor = (Color)Globals.GetInstance().FontColour["ContentNavBar"];
-                m_cmdBack.Image = (System.Drawing.Image)new Bitmap(inAppWindow.GetIconLocation() + "ARW04LT.ICO");
+                m_cmdBack.Image = new Bitmap(inAppWindow.GetIconLocation() + "ARW04LT.ICO");
                 m_cmdBack.ImageAlign = System.Drawing.ContentAlignment.TopCenter;
                 m_cmdBack.Location = new System.Drawing.Point(21, 9);
                 m_cmdBack.Name = "m_cmdBack";
@@ -397,7 +397,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     (float)Convert.ToDouble(Globals.GetInstance().FontSize["ContentNavBar"]),
                     FontStyle.Regular, GraphicsUnit.Point, ((System.Byte)(0)));
                 pnlContentNavBar.ForeColor = (Color)Globals.GetInstance().FontColour["ContentNavBar"];
-                pnlContentNavBar.Controls.Add((Control)m_cmdBack);
+                pnlContentNavBar.Controls.Add(m_cmdBack);
 
                 // A control can have only one parent, so adding the controls to the host panels
                 // moves them out of the local pnlContent. The host panels are the ones actually

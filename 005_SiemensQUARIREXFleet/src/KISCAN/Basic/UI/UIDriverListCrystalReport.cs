@@ -418,7 +418,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     // ShowDialog blocks until the language dialog is closed. Its language list is
                     // read only afterwards.
                     oSelLang.ShowDialog();
-                    DataSet dsLangCodes = (DataSet)oSelLang.dsLanguageList;
+                    DataSet dsLangCodes = oSelLang.dsLanguageList;
                     Globals.GetInstance().HelpContextId = Convert.ToString(Globals.GetInstance().HelpTopics["DAR"]);
                     // With no tables, m_iErr becomes -1 and the constructor returns. With an empty
                     // KT_LANGUAGE table it returns without touching m_iErr. Either return leaves

@@ -641,15 +641,15 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 									// lines.
 									if (cnt == 0) 
 									{
-										actRect = new Rectangle(rects[i, j].X, (rects[i, j].Y + (int)(rects[i, j].Height * 0.2)), (int)(rects[i, j].Width), (int)(rects[i, j].Height * 0.2) + 1);
+										actRect = new Rectangle(rects[i, j].X, (rects[i, j].Y + (int)(rects[i, j].Height * 0.2)), rects[i, j].Width, (int)(rects[i, j].Height * 0.2) + 1);
 									} 
 									else if (cnt == 1) 
 									{
-										actRect = new Rectangle(rects[i, j].X, (rects[i, j].Y + (int)(rects[i, j].Height * 0.2) * 2 + 1), (int)(rects[i, j].Width), (int)(rects[i, j].Height * 0.2) + 1);
+										actRect = new Rectangle(rects[i, j].X, (rects[i, j].Y + (int)(rects[i, j].Height * 0.2) * 2 + 1), rects[i, j].Width, (int)(rects[i, j].Height * 0.2) + 1);
 									} 
 									else if (cnt == 2) 
 									{
-										actRect = new Rectangle(rects[i, j].X, (rects[i, j].Y + (int)(rects[i, j].Height * 0.2) * 3 + 2), (int)(rects[i, j].Width), (int)(rects[i, j].Height * 0.2) + 1); 
+										actRect = new Rectangle(rects[i, j].X, (rects[i, j].Y + (int)(rects[i, j].Height * 0.2) * 3 + 2), rects[i, j].Width, (int)(rects[i, j].Height * 0.2) + 1); 
 									} 
 									else 
 									{

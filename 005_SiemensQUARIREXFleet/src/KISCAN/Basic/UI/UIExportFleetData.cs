@@ -244,8 +244,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			//Panel for the Content
 			//
 			this.panelContentNavBar.BackColor=System.Drawing.Color.FromArgb(51,102,153);
-			this.panelContentNavBar.Controls.Add((System.Windows.Forms.Control)this.m_cmdExport);
-			this.panelContentNavBar.Controls.Add((System.Windows.Forms.Control)this.m_cmdCancel);			
+			this.panelContentNavBar.Controls.Add(this.m_cmdExport);
+			this.panelContentNavBar.Controls.Add(this.m_cmdCancel);			
 			this.panelContentNavBar.Location=new System.Drawing.Point(144,90);			
 			this.panelContentNavBar.Name="panelContentNavBar";
 			this.panelContentNavBar.Size=new System.Drawing.Size(666,54);

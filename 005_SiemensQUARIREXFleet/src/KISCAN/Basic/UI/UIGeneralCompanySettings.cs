@@ -706,11 +706,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     m_strConsumption = m_cboConsumption.Text;
 
                     // Max Length
-                    m_numMaxLength.Value = (decimal)Convert.ToInt32(htCompanySetting["MaxLength"]);
+                    m_numMaxLength.Value = Convert.ToInt32(htCompanySetting["MaxLength"]);
                     m_strMaxLength = m_numMaxLength.Value.ToString();
 
                     // Validation Days.
-                    m_numValDays.Value = (decimal)Convert.ToInt32(htCompanySetting["ValidDays"]);
+                    m_numValDays.Value = Convert.ToInt32(htCompanySetting["ValidDays"]);
                     m_strValDays = m_numValDays.Value.ToString();
 
                     // Setting the combos in code must not count as a user change, so the flag is

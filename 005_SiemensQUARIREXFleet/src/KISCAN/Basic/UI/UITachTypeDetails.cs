@@ -772,7 +772,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 																			MessageBoxIcon.Question);
 							// The dialog result is compared through its enum name, which is "Yes"
 							// for DialogResult.Yes.
-							if (((object)result).ToString() == "Yes")
+							if (result.ToString() == "Yes")
 							{
 								// The save may fail validation or hit a duplicate name. In that
 								// case m_bSaveSuccess stays false and the user stays on this
@@ -838,7 +838,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 																			MessageBoxButtons.YesNo,
 																			MessageBoxIcon.Question);
 
-							if (((object)result).ToString() == "Yes")
+							if (result.ToString() == "Yes")
 							{
 								m_bSaveSuccess = false;
 								CmdSaveClick(sender,e);
@@ -1013,7 +1013,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 																			MessageBoxIcon.Question);
 							// A "Yes" goes through the full save path, which can itself refuse on
 							// validation, on a duplicate name or on a concurrency code.
-							if (((object)result).ToString() == "Yes")
+							if (result.ToString() == "Yes")
 							{
 								CmdSaveClick(sender,e);	
 							}
@@ -1040,7 +1040,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 																			MessageBoxButtons.YesNo,
 																			MessageBoxIcon.Question);
 
-							if (((object)result).ToString() == "Yes")
+							if (result.ToString() == "Yes")
 							{
 								m_bSaveSuccess = false;
 								CmdSaveClick(sender,e);
@@ -1266,7 +1266,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 																MessageBoxButtons.YesNo,
 																MessageBoxIcon.Question);
 				// Nothing is touched unless the user confirms.
-				if (((object)result).ToString() == "Yes")
+				if (result.ToString() == "Yes")
 				{
 
 					int size;

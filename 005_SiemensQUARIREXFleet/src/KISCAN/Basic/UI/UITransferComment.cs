@@ -47,7 +47,7 @@ public class UITransferComment : Form
             m_cmdOk.Name="button1";
             m_cmdOk.TabIndex=1;
             // The file name is appended directly, so IconLocation must end with a path separator.
-            m_cmdOk.Image=(Image) new System.Drawing.Bitmap(m_AppWindow.Globals.IconLocation+"ok.ico");
+            m_cmdOk.Image=new System.Drawing.Bitmap(m_AppWindow.Globals.IconLocation+"ok.ico");
             m_cmdOk.ImageAlign = ContentAlignment.TopCenter;
             m_cmdOk.Text=ResourceHandler.GetValue("TransferComment.OK",Globals.GetInstance().Culture);
             m_cmdOk.TextAlign = ContentAlignment.BottomCenter;
@@ -58,7 +58,7 @@ public class UITransferComment : Form
             m_cmdCancel.Size=new Size(68,40);
             m_cmdCancel.Name="m_cmdCancel";
             m_cmdCancel.TabIndex=1;
-            m_cmdCancel.Image=(Image) new System.Drawing.Bitmap(m_AppWindow.Globals.IconLocation+"cancel.ico");
+            m_cmdCancel.Image=new System.Drawing.Bitmap(m_AppWindow.Globals.IconLocation+"cancel.ico");
             m_cmdCancel.ImageAlign = ContentAlignment.TopCenter;
             m_cmdCancel.Text=ResourceHandler.GetValue("Login.Cancel",Globals.GetInstance().Culture);
             m_cmdCancel.TextAlign = ContentAlignment.BottomCenter;

@@ -597,7 +597,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				this.X = e.X;
 				this.Y = e.Y;
 
-				int xx = (int)this.X;
+				int xx = this.X;
 				int startpos = 0;
 				// Finds the column under the click by adding up column widths from the left. A
 				// click exactly on a border matches no column and keeps the previous
@@ -632,7 +632,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		{
 			try
 			{
-				int xx = (int)this.X;
+				int xx = this.X;
 				int startpos = 0;
 				int endpos = 0;
 				for(int indx=0;indx<this.m_lvwDownloadFiles.Columns.Count;indx++)

@@ -146,7 +146,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			// 
 			this.m_cmdBack.BackColor = System.Drawing.SystemColors.ActiveBorder;
 			this.m_cmdBack.Font = new System.Drawing.Font(System.Convert.ToString(Globals.GetInstance().FontName["ContentNavBar"]), (float)System.Convert.ToDouble(Globals.GetInstance().FontSize["ContentNavBar"]), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.m_cmdBack.Image = (System.Drawing.Image)new System.Drawing.Bitmap(Globals.GetInstance().IconLocation + "ARW04LT.ICO");
+			this.m_cmdBack.Image = new System.Drawing.Bitmap(Globals.GetInstance().IconLocation + "ARW04LT.ICO");
 			this.m_cmdBack.ImageAlign = System.Drawing.ContentAlignment.TopCenter;
 			this.m_cmdBack.Location = new System.Drawing.Point(16, 7);
 			this.m_cmdBack.Name = "m_cmdBack";
@@ -172,7 +172,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			// m_cmdMonthValue
 			// 
 			this.m_cmdMonthValue.BackColor = System.Drawing.SystemColors.Control;
-			this.m_cmdMonthValue.Image = (System.Drawing.Image)new System.Drawing.Bitmap(Globals.GetInstance().IconLocation + "Change Month.JPG");
+			this.m_cmdMonthValue.Image = new System.Drawing.Bitmap(Globals.GetInstance().IconLocation + "Change Month.JPG");
 			this.m_cmdMonthValue.Location = new System.Drawing.Point(222, 10);
 			this.m_cmdMonthValue.Name = "m_cmdMonthValue";
 			this.m_cmdMonthValue.Size = new System.Drawing.Size(24, 23);

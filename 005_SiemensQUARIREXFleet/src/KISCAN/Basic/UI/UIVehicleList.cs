@@ -70,7 +70,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				dsSite = new DataSet();
 				m_vehListBO = new BOMasterData();
 				string fontname=Convert.ToString(Globals.GetInstance().FontName["Content"]);
-				float fontsize=(float)Convert.ToDouble(Globals.GetInstance().FontSize[(object)"Content"]);
+				float fontsize=(float)Convert.ToDouble(Globals.GetInstance().FontSize["Content"]);
 				m_Font=new Font(fontname,fontsize);
 
 				System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(UIVehicleList));
