@@ -211,8 +211,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         protected override Size GetPreferredSize(Graphics gr, object value)
         {
             // Fixed 75 by 16 pixels, whatever the cell value.
-            Size cellSize = new Size(75, 16);
-            return cellSize;
+            return new Size(75, 16);
         }
         #endregion
     }

@@ -59,8 +59,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         protected override System.Drawing.Size GetPreferredSize(System.Drawing.Graphics g, object Value)
         {
             // Fixed 75 by 16 regardless of value, matching the 16-pixel icon height.
-            Size PreferredSize = new Size(75, 16);
-            return PreferredSize;
+            return new Size(75, 16);
         }
 
 

@@ -2527,8 +2527,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		public string GetIconLocation()
 		{
 			Globals objGlobal = Globals.GetInstance();
-			string strSiteIconLocation = objGlobal.IconLocation;
-			return strSiteIconLocation;
+			return objGlobal.IconLocation;
 		}
 
 		//Reminder Backup
@@ -2548,8 +2547,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				// last backup time. If that time stays at its default, the day count becomes very
 				// large.
 				iError = objBOUtilities.GetParamValue("DBName", ref strDBName, ref dtLastBackupTime);
-				DateTime dtCurrentDateTime = new DateTime();
-				dtCurrentDateTime = DateTime.Now;
+				DateTime dtCurrentDateTime = DateTime.Now;
 				
                 TimeSpan dtTimeSpan = dtCurrentDateTime.Subtract(dtLastBackupTime);
 				int iNumOfDays = dtTimeSpan.Days;

@@ -1041,8 +1041,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			}
 			// Trim removes the leading space from the first append. It also removes the leading
 			// newline when the first word alone is longer than the limit.
-			text = wordsWrapped.Trim();
-			return text; 
+			return wordsWrapped.Trim(); 
 		}
 
 		private void m_lvwDCAOverview_Click(object sender, EventArgs e)

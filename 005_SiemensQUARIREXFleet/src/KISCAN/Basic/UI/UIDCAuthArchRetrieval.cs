@@ -483,11 +483,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                             m_FileSize = decimal.Round(m_FileSize, 2);
                             li.SubItems.Add(Convert.ToString(m_FileSize) + " KB");
                             strArchiveDate = m_dsFilelist.Tables[0].Rows[counter]["KF_ARCHIVE_DATE"].ToString();
-                            DateTime dt = new DateTime();
                             // The archive date is parsed from its database text with the current
                             // culture and reformatted for display. A text that cannot be parsed
                             // ends the fill through the catch below.
-                            dt = Convert.ToDateTime(strArchiveDate);
+                            DateTime dt = Convert.ToDateTime(strArchiveDate);
                             strArchiveDate = CommonFunctions.DateToString(dt);
                             li.SubItems.Add(strArchiveDate);
                             m_strLockstatus = m_dsFilelist.Tables[0].Rows[counter]["KF_LOCK_STATUS"].ToString();

@@ -2103,7 +2103,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             if (Convert.ToBoolean(Globals.GetInstance().Settings["AutoSave"]))
             {
 
-                object iIndexValue;
                 // The driver card tab is being left, so its time values are checked before its
                 // save.
                 if (m_selectedIndexValue == 0)
@@ -2217,10 +2216,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                          //
                          if (this.m_bStatusTabDC)
                          {
-                             // SelectedIndex is boxed into an object and unboxed back to int, so
-                             // the value passes through unchanged.
-                             iIndexValue = m_tbcImportWizardOpt.SelectedIndex;
-                             this.m_selectedIndexValue = (int)iIndexValue;
+                             this.m_selectedIndexValue = m_tbcImportWizardOpt.SelectedIndex;
                              // The reload refreshes the timestamps for the next save and resets
                              // the baseline.
                              UIImportWizardOption_Load();
@@ -2314,8 +2310,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     // A failed vehicle unit save keeps m_selectedIndexValue at 1.
                     if (this.m_bStatusTabVU)
                     {
-                        iIndexValue = m_tbcImportWizardOpt.SelectedIndex;
-                        this.m_selectedIndexValue = (int)iIndexValue;
+                        this.m_selectedIndexValue = m_tbcImportWizardOpt.SelectedIndex;
                         UIImportWizardOption_Load();
                         if (Globals.GetInstance().ArchiveFlag || Globals.GetInstance().ArchiveFlagP)
                         {                            
@@ -2375,8 +2370,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     
                     if (this.m_bStatusTabSV)
                     {
-                        iIndexValue = m_tbcImportWizardOpt.SelectedIndex;
-                        this.m_selectedIndexValue = (int)iIndexValue;
+                        this.m_selectedIndexValue = m_tbcImportWizardOpt.SelectedIndex;
                         UIImportWizardOption_Load();
                         if (Globals.GetInstance().ArchiveFlag || Globals.GetInstance().ArchiveFlagP)
                         {                            

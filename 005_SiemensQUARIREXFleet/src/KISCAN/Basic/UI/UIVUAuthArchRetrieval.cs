@@ -561,8 +561,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 								// characters and RetriveFile strips two.
 								itemFile.SubItems.Add((Convert.ToString(m_FileSize))+" KB");
 								strArchiveDate = m_dsFilelist.Tables[0].Rows[i]["KF_ARCHIVE_DATE"].ToString();
-								DateTime dtDate = new DateTime();
-								dtDate = Convert.ToDateTime(strArchiveDate);
+								DateTime dtDate = Convert.ToDateTime(strArchiveDate);
 								strArchiveDate = CommonFunctions.DateToString(dtDate);
 								itemFile.SubItems.Add(strArchiveDate);
 								m_strLockstatus = m_dsFilelist.Tables[0].Rows[i]["KF_LOCK_STATUS"].ToString();
