@@ -567,7 +567,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				bVehHisAct=true;
 
 			int l_iRetVal=l_objBOReports.GetVehicleReportType(ref l_objDSVehcile,false,bDailyVehAct,bVehHisAct);
-			if(l_iRetVal==0)
+			if(l_iRetVal==(int)ErrorCodes.Success)
 			{
 			for(int i=0; i <  l_objDSVehcile.Tables["KT_APP_PARAM_SETTINGS"].Rows.Count; i++)
 			{
