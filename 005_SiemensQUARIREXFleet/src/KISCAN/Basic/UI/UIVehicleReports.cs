@@ -1899,9 +1899,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                                             j++;
                                                             strVarTest1 = strVarTest1 + ' ' + l_myDataSet.Tables["V_DVAP1"].Rows[k][j].ToString();
 
-                                                            string strVarTest = null;
-                                                            strVarTest = strVarTest1;
-                                                            sw.Write(strVarTest);
+                                                            sw.Write(strVarTest1);
                                                             sw.Write(strField);
                                                         }
                                                         else
@@ -1910,9 +1908,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                                             j++;
                                                             strVarTest1 = strVarTest1 + ',' + l_myDataSet.Tables["V_DVAP1"].Rows[k][j].ToString();
 
-                                                            string strVarTest = null;
-                                                            strVarTest = strVarTest1;
-                                                            sw.Write(strVarTest);
+                                                            sw.Write(strVarTest1);
                                                             sw.Write(strField);
                                                         }
                                                     }
