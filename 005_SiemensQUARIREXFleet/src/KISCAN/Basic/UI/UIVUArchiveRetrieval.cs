@@ -1595,7 +1595,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							}
 							else
 							{
-								int strResult=0;
+								int iMatchCount=0;
 								for(int j=0;j<dsVehicle.Tables[0].Rows.Count;j++)
 								{
 									// The match counts table 0 rows whose registration equals this
@@ -1603,11 +1603,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 									// from appearing twice.
 									if(strVehicleRegnNo.Equals(dsVehicle.Tables[0].Rows[j][1].ToString()))
 									{
-										strResult++;
+										iMatchCount++;
 									}
 								}
 
-								if(strResult==0)
+								if(iMatchCount==0)
 								{
 									drVehicle = dsVehicleArchive.Tables["VEHICLE"].NewRow();
 									drVehicle["KF_VEH_ID_NO"] = dsVehicle.Tables[1].Rows[i][0];
