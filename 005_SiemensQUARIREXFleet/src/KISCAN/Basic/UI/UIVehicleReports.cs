@@ -1476,16 +1476,16 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         l_obSave.FilterIndex = 1;
                         l_obSave.RestoreDirectory = true;
 
-                        string l_strSourceTargetMap = null;
-                        l_strSourceTargetMap = DBGlobals.GetSelectedSiteCode(m_cboSite, m_SiteDS);
+                        string l_strSiteCode = null;
+                        l_strSiteCode = DBGlobals.GetSelectedSiteCode(m_cboSite, m_SiteDS);
                         if (l_obSave.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                         {
                             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                             // FilterIndex 2 is the *.csv entry, which forces a comma separator
                             // whatever FieldSeperator is set to. strField stays changed for the
                             // rest of this click.
-                            int xyz = l_obSave.FilterIndex;
-                            if(xyz == 2)
+                            int iFilterIndex = l_obSave.FilterIndex;
+                            if(iFilterIndex == 2)
                             {
                                 strField = ",";
                             }
@@ -1518,7 +1518,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
                             // The vehicle list always uses the evaluation month range, whichever
                             // period option is checked.
-                            int iRetVal1 = l_obReport.GetVehicleListCSV( l_strSourceTargetMap, startDate, endDate, out l_myDataSet);
+                            int iRetVal1 = l_obReport.GetVehicleListCSV( l_strSiteCode, startDate, endDate, out l_myDataSet);
                             if (iRetVal1 == (int)ErrorCodes.Success)
                             {
                                 l_objBOReports.WriteCSVHeadersVehicle(strField, m_cboVehicleReportType.Text, "S", ref sw);
@@ -1532,10 +1532,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 {
                                     for (int j = 0; j < l_iaCols; j++)
                                     {
-                                        string strVarTest = null;
-                                        strVarTest = l_myDataSet.Tables[0].Rows[k][j].ToString();
+                                        string strFieldText = null;
+                                        strFieldText = l_myDataSet.Tables[0].Rows[k][j].ToString();
 
-                                        sw.Write(strVarTest);
+                                        sw.Write(strFieldText);
                                         sw.Write(strField);
                                     }
                                     sw.WriteLine();
@@ -1564,14 +1564,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         l_obSave.FilterIndex = 1;
                         l_obSave.RestoreDirectory = true;
 
-                        string l_strSourceTargetMap = null;
-                        l_strSourceTargetMap = DBGlobals.GetSelectedSiteCode(m_cboSite, m_SiteDS);
+                        string l_strSiteCode = null;
+                        l_strSiteCode = DBGlobals.GetSelectedSiteCode(m_cboSite, m_SiteDS);
 
                         if (l_obSave.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                         {
                             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                            int xyz = l_obSave.FilterIndex;
-                            if (xyz == 2)
+                            int iFilterIndex = l_obSave.FilterIndex;
+                            if (iFilterIndex == 2)
                             {
                                 strField = ",";
                             }
@@ -1601,7 +1601,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                             endDate = CommonFunctions.DateToString(End);
                             startDate = CommonFunctions.DateToString(Start);
 
-                            int iRetVal1 = l_obReport.GetCEquipmentListCSV( l_strSourceTargetMap, startDate, endDate, "S", ref l_myDataSet);
+                            int iRetVal1 = l_obReport.GetCEquipmentListCSV( l_strSiteCode, startDate, endDate, "S", ref l_myDataSet);
                             if (iRetVal1 == (int)ErrorCodes.Success)
                             {
                                 l_objBOReports.WriteCSVHeadersVehicle(strField, m_cboVehicleReportType.Text, "S", ref sw);  
@@ -1613,10 +1613,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 {
                                     for (int j = 0; j < l_iaCols; j++)
                                     {
-                                        string strVarTest = null;
-                                        strVarTest = l_myDataSet.Tables[0].Rows[k][j].ToString();
+                                        string strFieldText = null;
+                                        strFieldText = l_myDataSet.Tables[0].Rows[k][j].ToString();
 
-                                        sw.Write(strVarTest);
+                                        sw.Write(strFieldText);
                                         sw.Write(strField);
                                     }
                                     sw.WriteLine();
@@ -1793,8 +1793,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
                                 DataSet l_myDataSet = new DataSet(); 
                                 BOReports l_obReport = new BOReports();
-                                string l_strSourceTargetMap = null;
-                                l_strSourceTargetMap = DBGlobals.GetSelectedSiteCode(m_cboSite, m_SiteDS);
+                                string l_strSiteCode = null;
+                                l_strSiteCode = DBGlobals.GetSelectedSiteCode(m_cboSite, m_SiteDS);
                                 m_strDateFormat = m_cboDateFormat.Text;
 
                                 int l_iRetValDVAP = 0;
@@ -1803,7 +1803,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 // checked and exported.
                                 for (int j = 0; j < strVehicleList.Length; j++)
                                 {
-                                    l_iRetValDVAP = l_obReport.GetDailyVehicleActivityProtocol(l_strSourceTargetMap, j, startDate, endDate, strVehicleList, strVehicleListDate, strVehicleCode, m_strDateFormat, ref l_myDataSet);
+                                    l_iRetValDVAP = l_obReport.GetDailyVehicleActivityProtocol(l_strSiteCode, j, startDate, endDate, strVehicleList, strVehicleListDate, strVehicleCode, m_strDateFormat, ref l_myDataSet);
                                 }
 
                                 if (l_iRetValDVAP == (int)ErrorCodes.Success)
@@ -1828,8 +1828,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                     if (l_obSave.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                                     {
                                         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                                        int xyz = l_obSave.FilterIndex;
-                                        if (xyz == 2)
+                                        int iFilterIndex = l_obSave.FilterIndex;
+                                        if (iFilterIndex == 2)
                                         {
                                             strField = ",";
                                         }
@@ -1879,14 +1879,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                                     // so that row has one field fewer than the header.
                                                     if (j == 0)
                                                     {
-                                                        string strVarTest1 = null;
+                                                        string strFieldText1 = null;
                                                         object l_objChk = l_myDataSet.Tables["V_DVAP1"].Rows[k][j];
 
                                                         if (!l_objChk.Equals(DBNull.Value))
                                                         {
                                                             DateTime l_objCheck = System.Convert.ToDateTime(l_myDataSet.Tables["V_DVAP1"].Rows[k][j].ToString());
-                                                            strVarTest1 = CommonFunctions.DateToString(l_objCheck);
-                                                            sw.Write(strVarTest1);
+                                                            strFieldText1 = CommonFunctions.DateToString(l_objCheck);
+                                                            sw.Write(strFieldText1);
                                                             sw.Write(strField);
                                                         }
                                                     }
@@ -1895,27 +1895,27 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                                     {
                                                         if (strField == ",")
                                                         {
-                                                            string strVarTest1 = l_myDataSet.Tables["V_DVAP1"].Rows[k][j].ToString();
+                                                            string strFieldText1 = l_myDataSet.Tables["V_DVAP1"].Rows[k][j].ToString();
                                                             j++;
-                                                            strVarTest1 = strVarTest1 + ' ' + l_myDataSet.Tables["V_DVAP1"].Rows[k][j].ToString();
+                                                            strFieldText1 = strFieldText1 + ' ' + l_myDataSet.Tables["V_DVAP1"].Rows[k][j].ToString();
 
-                                                            sw.Write(strVarTest1);
+                                                            sw.Write(strFieldText1);
                                                             sw.Write(strField);
                                                         }
                                                         else
                                                         {
-                                                            string strVarTest1 = l_myDataSet.Tables["V_DVAP1"].Rows[k][j].ToString();
+                                                            string strFieldText1 = l_myDataSet.Tables["V_DVAP1"].Rows[k][j].ToString();
                                                             j++;
-                                                            strVarTest1 = strVarTest1 + ',' + l_myDataSet.Tables["V_DVAP1"].Rows[k][j].ToString();
+                                                            strFieldText1 = strFieldText1 + ',' + l_myDataSet.Tables["V_DVAP1"].Rows[k][j].ToString();
 
-                                                            sw.Write(strVarTest1);
+                                                            sw.Write(strFieldText1);
                                                             sw.Write(strField);
                                                         }
                                                     }
                                                     // duration as "HH:MM:SS"
                                                     else if (j == 5)
                                                     {
-                                                        string strVarTest = null;
+                                                        string strFieldText = null;
                                                         object l_objChk = l_myDataSet.Tables["V_DVAP1"].Rows[k][j];
 
                                                         if (!l_objChk.Equals(DBNull.Value))
@@ -1923,48 +1923,48 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                                             DateTime l_objCheck = System.Convert.ToDateTime(l_myDataSet.Tables["V_DVAP1"].Rows[k][j].ToString());
                                                             TimeSpan l_objCheckTimeSpan;
                                                             l_objCheckTimeSpan = l_objCheck.Subtract(l_objCheck.Date);
-                                                            strVarTest = l_objCheckTimeSpan.ToString();
-                                                            sw.Write(strVarTest);
+                                                            strFieldText = l_objCheckTimeSpan.ToString();
+                                                            sw.Write(strFieldText);
                                                             sw.Write(strField);
                                                         }
                                                     }
                                                     else if (j == 21)
                                                     {
-                                                        string strVarTest = null;
+                                                        string strFieldText = null;
                                                         object l_objChk = l_myDataSet.Tables["V_DVAP1"].Rows[k][j];
 
                                                         if (!l_objChk.Equals(DBNull.Value))
                                                         {
                                                             DateTime l_objCheck = System.Convert.ToDateTime(l_myDataSet.Tables["V_DVAP1"].Rows[k][j].ToString());
-                                                            strVarTest = l_objCheck.ToString(CommonFunctions.GetCurrentTimeFormat());
-                                                            sw.Write(strVarTest);
+                                                            strFieldText = l_objCheck.ToString(CommonFunctions.GetCurrentTimeFormat());
+                                                            sw.Write(strFieldText);
                                                             sw.Write(strField);
                                                         }
                                                     }
                                                     else if (j == 25)
                                                     {
-                                                        string strVarTest = null;
-                                                        strVarTest = l_myDataSet.Tables["V_DVAP1"].Rows[k][j].ToString();
-                                                        sw.Write(strVarTest);
+                                                        string strFieldText = null;
+                                                        strFieldText = l_myDataSet.Tables["V_DVAP1"].Rows[k][j].ToString();
+                                                        sw.Write(strFieldText);
                                                         sw.Write(strField);
                                                     }
                                                     else if (j == 26 || j == 27 || j == 28 || j == 29)
                                                     {
-                                                        string strVarTest = null;
+                                                        string strFieldText = null;
                                                         object l_objChk = l_myDataSet.Tables["V_DVAP1"].Rows[k][j];
 
                                                         if (!l_objChk.Equals(DBNull.Value))
                                                         {
-                                                            strVarTest = l_myDataSet.Tables["V_DVAP1"].Rows[k][j].ToString();
-                                                            sw.Write(strVarTest);
+                                                            strFieldText = l_myDataSet.Tables["V_DVAP1"].Rows[k][j].ToString();
+                                                            sw.Write(strFieldText);
                                                             sw.Write(strField);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        string strVarTest = null;
-                                                        strVarTest = l_myDataSet.Tables["V_DVAP1"].Rows[k][j].ToString();
-                                                        sw.Write(strVarTest);
+                                                        string strFieldText = null;
+                                                        strFieldText = l_myDataSet.Tables["V_DVAP1"].Rows[k][j].ToString();
+                                                        sw.Write(strFieldText);
                                                         sw.Write(strField);
                                                     }
                                                 }
@@ -2550,8 +2550,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				if (l_obSave.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 				{
 					System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-					int xyz = l_obSave.FilterIndex;
-					if(xyz == 2)
+					int iFilterIndex = l_obSave.FilterIndex;
+					if(iFilterIndex == 2)
 					{
 						strField = ",";
 					}
@@ -2572,7 +2572,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					l_objBOReports.WriteCSVHeadersVehicle(strField, m_cboVehicleReportType.Text, "S", ref sw);
 					int l_iNumCols = l_dsEvent.Tables["KT_Vehicle_Event"].Rows.Count;
 					int l_iaCols = l_dsEvent.Tables["KT_Vehicle_Event"].Columns.Count;
-					string strVarTest = null;
+					string strFieldText = null;
 					
 					for(int k = 0; k < l_iNumCols; k++)
 					{
@@ -2581,7 +2581,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						{
 							if(j == 6)
 							{
-								strVarTest = null;
+								strFieldText = null;
 								object dur = l_dsEvent.Tables["KT_Vehicle_Event"].Rows[k][j];
 								// Column 6 is a duration in seconds. Zero is written as
 								// "00:00:00". Other values are written as unpadded h:m:s, so 3725
@@ -2590,9 +2590,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 								// nothing, not even the separator.
 								if(dur.Equals(0))
 								{
-									strVarTest = "00:00:00";
+									strFieldText = "00:00:00";
 									
-									sw.Write(strVarTest);
+									sw.Write(strFieldText);
 									sw.Write(strField);
 								}
 								else if(!dur.Equals(DBNull.Value))
@@ -2606,43 +2606,43 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 									iM =(System.Convert.ToInt32(l_dsEvent.Tables["KT_Vehicle_Event"].Rows[k][j]))%3600;
 									iMin = iM/60;
 									iSec = iM%60;
-									strVarTest = iHr.ToString()+":"+iMin.ToString()+":"+iSec.ToString();
+									strFieldText = iHr.ToString()+":"+iMin.ToString()+":"+iSec.ToString();
 							
-									sw.Write(strVarTest);
+									sw.Write(strFieldText);
 									sw.Write(strField);
 								}
 							}
 							else if(j == 7)
 							{
-								string strVarTest1;
+								string strFieldText1;
 								if(strField == ",")
 								{
-									strVarTest1 = l_dsEvent.Tables["KT_Vehicle_Event"].Rows[k][j].ToString();
+									strFieldText1 = l_dsEvent.Tables["KT_Vehicle_Event"].Rows[k][j].ToString();
 									j++;
-									strVarTest1 = strVarTest1+' '+l_dsEvent.Tables["KT_Vehicle_Event"].Rows[k][j].ToString();
+									strFieldText1 = strFieldText1+' '+l_dsEvent.Tables["KT_Vehicle_Event"].Rows[k][j].ToString();
 							
-									strVarTest = null;
-									strVarTest = strVarTest1;
-									sw.Write(strVarTest);
+									strFieldText = null;
+									strFieldText = strFieldText1;
+									sw.Write(strFieldText);
 									sw.Write(strField);
 								}
 								else
 								{
-									strVarTest1 = l_dsEvent.Tables["KT_Vehicle_Event"].Rows[k][j].ToString();
+									strFieldText1 = l_dsEvent.Tables["KT_Vehicle_Event"].Rows[k][j].ToString();
 									j++;
-									strVarTest1 = strVarTest1+','+l_dsEvent.Tables["KT_Vehicle_Event"].Rows[k][j].ToString();
+									strFieldText1 = strFieldText1+','+l_dsEvent.Tables["KT_Vehicle_Event"].Rows[k][j].ToString();
 							
-									strVarTest = null;
-									strVarTest = strVarTest1;
-									sw.Write(strVarTest);
+									strFieldText = null;
+									strFieldText = strFieldText1;
+									sw.Write(strFieldText);
 									sw.Write(strField);
 								}
 							}
 							else if(j <= 10)
 							{
-								strVarTest = null;
-								strVarTest = l_dsEvent.Tables["KT_Vehicle_Event"].Rows[k][j].ToString();
-								sw.Write(strVarTest);
+								strFieldText = null;
+								strFieldText = l_dsEvent.Tables["KT_Vehicle_Event"].Rows[k][j].ToString();
+								sw.Write(strFieldText);
 								sw.Write(strField);
 							}
 						}
@@ -2757,8 +2757,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     {
                         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                         // generate csv file with the user selected delimiter
-                        int xyz = l_obSave.FilterIndex;
-                        if (xyz == 2)
+                        int iFilterIndex = l_obSave.FilterIndex;
+                        if (iFilterIndex == 2)
                         {
                             strField = ",";
                         }
@@ -2781,7 +2781,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
                         int l_iNumCols = dsVehAHistP.Tables["KT_CHART_HISTORY"].Rows.Count;
                         int l_iaCols = dsVehAHistP.Tables["KT_CHART_HISTORY"].Columns.Count;
-                        string strVarTest = null;
+                        string strFieldText = null;
 
                         for (int k = 0; k < l_iNumCols; k++)
                         {
@@ -2795,47 +2795,47 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 // becomes "2:15". A DBNull is passed on as "".
                                 if ((j == 3) || (j == 4) || (j == 5) || (j == 6) || (j == 7))
                                 {
-                                    strVarTest = null;
+                                    strFieldText = null;
                                     int hour = 0;
                                     int minute = 0;
                                     if (!(dsVehAHistP.Tables[0].Rows[k][j] == DBNull.Value))
                                     {
                                         hour = System.Convert.ToInt32(dsVehAHistP.Tables[0].Rows[k][j]) / 60;
                                         minute = System.Convert.ToInt32(dsVehAHistP.Tables[0].Rows[k][j]) % 60;
-                                        strVarTest = hour.ToString() + ":" + minute.ToString();
+                                        strFieldText = hour.ToString() + ":" + minute.ToString();
                                     }
                                     else
-                                        strVarTest = "";
-                                    strVarTest = CommonFunctions.FormatTimeString(strVarTest);
-                                    sw.Write(strVarTest);
+                                        strFieldText = "";
+                                    strFieldText = CommonFunctions.FormatTimeString(strFieldText);
+                                    sw.Write(strFieldText);
                                     sw.Write(strField);
                                 }
                                 else if (j == 8)
                                 {
                                     if (strField == ",")
                                     {
-                                        strVarTest = dsVehAHistP.Tables[0].Rows[k][j].ToString();
+                                        strFieldText = dsVehAHistP.Tables[0].Rows[k][j].ToString();
                                         j++;
-                                        strVarTest = strVarTest + ' ' + dsVehAHistP.Tables[0].Rows[k][j].ToString();
-                                        sw.Write(strVarTest);
+                                        strFieldText = strFieldText + ' ' + dsVehAHistP.Tables[0].Rows[k][j].ToString();
+                                        sw.Write(strFieldText);
                                         sw.Write(strField);
                                     }
                                     else
                                     {
-                                        strVarTest = dsVehAHistP.Tables[0].Rows[k][j].ToString();
+                                        strFieldText = dsVehAHistP.Tables[0].Rows[k][j].ToString();
                                         j++;
-                                        strVarTest = strVarTest + ',' + dsVehAHistP.Tables[0].Rows[k][j].ToString();
-                                        sw.Write(strVarTest);
+                                        strFieldText = strFieldText + ',' + dsVehAHistP.Tables[0].Rows[k][j].ToString();
+                                        sw.Write(strFieldText);
                                         sw.Write(strField);
                                     }
                                 }
                                 else
                                 {
-                                    strVarTest = null;
-                                    strVarTest = dsVehAHistP.Tables[0].Rows[k][j].ToString();
+                                    strFieldText = null;
+                                    strFieldText = dsVehAHistP.Tables[0].Rows[k][j].ToString();
                                     if (!(dsVehAHistP.Tables[0].Rows[k][j] == DBNull.Value))
                                     {
-                                        sw.Write(strVarTest);
+                                        sw.Write(strFieldText);
                                         sw.Write(strField);
                                     }
                                     else
