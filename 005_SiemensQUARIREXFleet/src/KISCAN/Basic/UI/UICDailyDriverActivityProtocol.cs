@@ -938,7 +938,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					float y=System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
 					// Scales the viewer against a 1024x768 layout. For example, a 1920x1080 screen
 					// gives factors of 1.875 by 1.40625.
-					m_crystalReportViewer1.Scale(new System.Drawing.SizeF((float)(x/1024),(float)(y/768)));
+					m_crystalReportViewer1.Scale(new System.Drawing.SizeF(x/1024,y/768));
             }
             catch (System.Exception ex)
             {

@@ -159,10 +159,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             // example, 1280x1024 gives factors of 1.25 and about 1.33. This happens after
             // ShowReport, and it scales the viewer's current size, so scaling it again would
             // multiply the effect.
-            float Width1 = (float)System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;
-            float Width = (float)(Width1 / 1024);
-            float Height1 = (float)System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
-            float Height = (float)(Height1/768);
+            float Width1 = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;
+            float Width = Width1 / 1024;
+            float Height1 = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
+            float Height = Height1/768;
             m_crystalReportViewer.Scale(new SizeF((Width), (Height)));            
         }
 

@@ -464,7 +464,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 float fScreenWidth = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;
                 float fScreenHeight = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
 
-                this.m_crystalReportViewer.Scale(new SizeF((float)(fScreenWidth / 1024), (float)(fScreenHeight / 768)));
+                this.m_crystalReportViewer.Scale(new SizeF(fScreenWidth / 1024, fScreenHeight / 768));
             }
             catch (Exception ex)
             {

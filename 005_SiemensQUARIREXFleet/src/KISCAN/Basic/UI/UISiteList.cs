@@ -266,7 +266,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				yDimension=System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
 				// Scales the content panel from an 800x600 design to the primary screen. For
 				// example, 1024x768 gives factors of 1.28 and 1.28.
-				inpnlContent.Scale(new SizeF((float)(xDimension/800),(float)(yDimension/600)));
+				inpnlContent.Scale(new SizeF(xDimension/800,yDimension/600));
 				
 			}
 			catch(Exception ex)

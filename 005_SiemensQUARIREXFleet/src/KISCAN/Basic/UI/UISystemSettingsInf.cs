@@ -484,7 +484,7 @@ using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 			// 1600x1200 doubles both dimensions.
 			float local_width=System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;
 			float local_height=System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
-			this.tabInfringementandDriverLetter.Scale((float)(local_width / 800), (float)(local_height / 600));
+			this.tabInfringementandDriverLetter.Scale(local_width / 800, local_height / 600);
 			// The main window uses these delegates to ask about unsaved changes and to read the
 			// save result.
 			m_MainWindow.CallbackListener=new CallbackDelegate(this.ReceiveCallback);

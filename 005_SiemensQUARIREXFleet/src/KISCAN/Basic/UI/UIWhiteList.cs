@@ -110,7 +110,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             widthRatio = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;
             heightRatio = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
             // Scales from an 800x600 design size; on 1600x1200 both factors are 2.0.
-            this.Scale(widthRatio / (float)(800), heightRatio / (float)(600));
+            this.Scale(widthRatio / 800, heightRatio / 600);
 		
             // Keeps the single column 5 pixels narrower than the scaled list.
             this.lstMessages.Columns[0].Width = this.lstMessages.Width - 5;
