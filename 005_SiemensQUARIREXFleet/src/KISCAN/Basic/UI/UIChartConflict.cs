@@ -204,7 +204,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             cboTimeShift.Text = Siemens.QUARIREX.Fleet.KISCAN.Common.ResourceHandler.GetValue("ChartConflict.Earlier", Siemens.QUARIREX.Fleet.KISCAN.Common.Globals.GetInstance().Culture);
             cboTimeShift.SelectedIndexChanged += new EventHandler(this.txtTime_Selected);
 
-            cmdOk.Image = (System.Drawing.Bitmap)new System.Drawing.Bitmap(Siemens.QUARIREX.Fleet.KISCAN.Common.Globals.GetInstance().IconLocation + "Ok.ico");
+            cmdOk.Image = new System.Drawing.Bitmap(Siemens.QUARIREX.Fleet.KISCAN.Common.Globals.GetInstance().IconLocation + "Ok.ico");
             cmdOk.ImageAlign = ContentAlignment.TopCenter;
             cmdOk.Location = new Point(270, 425);
             cmdOk.Name = "cmdOk";
