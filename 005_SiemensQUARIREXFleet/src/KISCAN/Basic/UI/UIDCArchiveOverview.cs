@@ -472,7 +472,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 								tempdate=m_dsFileList.Tables[0].Rows[i][1].ToString().Trim();
 								if(tempdate!="")
 								{
-									strFileList[count]=(CommonFunctions.StringToDateTime(m_dsFileList.Tables[0].Rows[i][1].ToString().ToString()));
+									strFileList[count]=(CommonFunctions.StringToDateTime(m_dsFileList.Tables[0].Rows[i][1].ToString()));
 									count++;
 									ht.Add(colcount,typeof(System.String));
 									colcount++;

@@ -717,7 +717,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					// get the graphics module
 					if (ds.Tables["KT_MODULE"].Rows[i][0].ToString() != appSw)
 					{												
-						graphicsModuleSw = Convert.ToString(ds.Tables["KT_MODULE"].Rows[i][0].ToString());
+						graphicsModuleSw = ds.Tables["KT_MODULE"].Rows[i][0].ToString();
 						// Setting the index to the row count ends the loop after the first
 						// differing row, so later rows cannot overwrite graphicsModuleSw with an
 						// empty string.

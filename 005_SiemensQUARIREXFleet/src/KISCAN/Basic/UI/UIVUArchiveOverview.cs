@@ -755,7 +755,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 								string ss = m_dsFileList.Tables[0].Rows[i][1].ToString().Trim();
 								if (ss != "")
 								{
-									strListItem[i1] = CommonFunctions.StringToDateTime(m_dsFileList.Tables[0].Rows[i][1].ToString().ToString());
+									strListItem[i1] = CommonFunctions.StringToDateTime(m_dsFileList.Tables[0].Rows[i][1].ToString());
 									i1++;			
 									ht.Add(columnIndex, typeof(string));
 									columnIndex++;
