@@ -603,7 +603,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 {
                                     // Distance is average speed times seconds divided by 3600,
                                     // rounded. For example, 90 over 1800 s gives 45.
-                                    iVehicleDistance = Convert.ToInt32( Math.Round(Convert.ToDouble(dAvgSpeed * iDuration) / 3600,0));
+                                    iVehicleDistance = Convert.ToInt32( Math.Round(Convert.ToDouble(dAvgSpeed * iDuration) / HOURS_TO_SECONDS,0));
                                     
                                     csvFile.Write(iVehicleDistance.ToString());
                                 }
