@@ -719,7 +719,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					Logger.GetInstance().Log("Error :+Problem with Saving values","SaveParameters","UITCOSetting.cs");
 					// -201 gets its own concurrency message. Every other nonzero code shows the
 					// general message for error -261.
-					if(retValue==-201)
+					if(retValue==(int)ErrorCodes.DB_DATA_CHANGED)
 					{
 						MessageBox.Show(ResourceHandler.GetValue("Conncurrency.error",Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),MessageBoxButtons.OK,MessageBoxIcon.Information);
 					}

@@ -407,7 +407,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 Logger.GetInstance().Log("Record deleted successfully", "CmdDeleteClick", "UICompanyList.cs");
                                 MessageBox.Show(ResourceHandler.GetValue("CompanyList.DeleteSuccess", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }
-                            else if (liRetVal == -200)
+                            else if (liRetVal == (int)ErrorCodes.DB_DELETED)
                             {
                                 // For this code the user sees the concurrency message, and the
                                 // list is reloaded so the grid shows the current stored state

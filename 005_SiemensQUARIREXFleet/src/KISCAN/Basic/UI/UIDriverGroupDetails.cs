@@ -1351,7 +1351,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         }	
                         FetchNewTimeStamp();
                     }
-                    else if (delRecordStatus == -200)
+                    else if (delRecordStatus == (int)ErrorCodes.DB_DELETED)
                     {
 
                         MessageBox.Show(ResourceHandler.GetValue("Conncurrency.delete", Globals.GetInstance().Culture),
@@ -1633,7 +1633,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         }
                         //if this error comes then, its assumed that record has been deleted from another system
                         //set the page to double click mode
-                        else if (result == -200)
+                        else if (result == (int)ErrorCodes.DB_DELETED)
                         {
                             MessageBox.Show(ResourceHandler.GetValue("Conncurrency.delete", Globals.GetInstance().Culture),
                             ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -1685,7 +1685,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
  
                         }
                         //if some other error occurs
-                        else if (result == -201)
+                        else if (result == (int)ErrorCodes.DB_DATA_CHANGED)
                         {
                             MessageBox.Show(ResourceHandler.GetValue("Conncurrency.error", Globals.GetInstance().Culture),
                                 ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Information);

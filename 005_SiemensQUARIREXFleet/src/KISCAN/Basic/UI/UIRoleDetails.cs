@@ -823,7 +823,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					{
 						// A return of -200 is reported with the concurrent-delete message. The
 						// list is reloaded and the nearest remaining role is shown read-only.
-						if(ret == -200) // Means someone had modified the record before this user tried to modify the same record -  lets catch this and do the modification work after displaying the 'Conncurrency' error message to the user
+						if(ret == (int)ErrorCodes.DB_DELETED) // Means someone had modified the record before this user tried to modify the same record -  lets catch this and do the modification work after displaying the 'Conncurrency' error message to the user
 						{
 							
 							MessageBox.Show(ResourceHandler.GetValue("Conncurrency.delete", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture),  MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -1883,7 +1883,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							// A return of -201 is reported as a concurrent change. The flag set
 							// here makes the block below reload the role list and show the role
 							// read-only.
-							if(iRetVal == -201)
+							if(iRetVal == (int)ErrorCodes.DB_DATA_CHANGED)
 							{
 								MessageBox.Show(ResourceHandler.GetValue("Conncurrency.error", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture),  MessageBoxButtons.OK, MessageBoxIcon.Information);
 								blnTimeStampError=true;
@@ -2146,7 +2146,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					}
 					else
 					{
-						if(iRetVal == -201)
+						if(iRetVal == (int)ErrorCodes.DB_DATA_CHANGED)
 						{
 							MessageBox.Show(ResourceHandler.GetValue("Conncurrency.error", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture),  MessageBoxButtons.OK, MessageBoxIcon.Information);
 							blnTimeStampError=true;
@@ -3509,7 +3509,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							}
 							else
 							{
-								if(iRetVal == -201)
+								if(iRetVal == (int)ErrorCodes.DB_DATA_CHANGED)
 								{
 									MessageBox.Show(ResourceHandler.GetValue("Conncurrency.error", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture),  MessageBoxButtons.OK, MessageBoxIcon.Information);
 									blnTimeStampError=true;
@@ -3590,7 +3590,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							// A return of -200 is reported with the concurrent-delete message. The
 							// view moves to the last role in the reloaded list, or back to the
 							// role list when none remain.
-							if(iRetVal == -200)
+							if(iRetVal == (int)ErrorCodes.DB_DELETED)
 							{
 								MessageBox.Show(ResourceHandler.GetValue("Conncurrency.delete", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture),  MessageBoxButtons.OK, MessageBoxIcon.Information);
 								blnTimeStampError=true;
@@ -3639,7 +3639,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							}
 							else
 							{
-								if(iRetVal == -201)
+								if(iRetVal == (int)ErrorCodes.DB_DATA_CHANGED)
 								{
 									MessageBox.Show(ResourceHandler.GetValue("Conncurrency.error", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture),  MessageBoxButtons.OK, MessageBoxIcon.Information);
 									blnTimeStampError=true;

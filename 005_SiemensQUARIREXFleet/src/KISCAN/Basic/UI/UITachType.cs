@@ -475,7 +475,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							else
 							{
 								//Check for concurrency
-								if( intReturn == -200 )
+								if( intReturn == (int)ErrorCodes.DB_DELETED )
 								{
 									MessageBox.Show(ResourceHandler.GetValue("Conncurrency.delete",Globals.GetInstance().Culture),ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
 									// Bind the records to the DataSet

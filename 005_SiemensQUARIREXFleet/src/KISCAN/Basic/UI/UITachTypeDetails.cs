@@ -1341,7 +1341,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							Show(ref m_dsTCOTypeDetails,m_iCurRec);
 						}
 					}
-					else if(iNow == -200)
+					else if(iNow == (int)ErrorCodes.DB_DELETED)
 					{
 						MessageBox.Show(ResourceHandler.GetValue("Conncurrency.delete",Globals.GetInstance().Culture),
 							ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture),
@@ -2037,7 +2037,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 								Show(ref m_dsTCOTypeDetails,m_iCurRec);
 								m_iPageSaved = 1;
 							}
-							else if(iSaveSuccessful == -200)
+							else if(iSaveSuccessful == (int)ErrorCodes.DB_DELETED)
 							{
 								MessageBox.Show(ResourceHandler.GetValue("Conncurrency.delete",Globals.GetInstance().Culture),
 									ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture), 
@@ -2090,7 +2090,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 									return;
 								}
 							}
-							else if(iSaveSuccessful == -201)
+							else if(iSaveSuccessful == (int)ErrorCodes.DB_DATA_CHANGED)
 							{
 								MessageBox.Show(ResourceHandler.GetValue("Conncurrency.error",Globals.GetInstance().Culture),
 									ResourceHandler.GetValue("Global.AppName",Globals.GetInstance().Culture), 

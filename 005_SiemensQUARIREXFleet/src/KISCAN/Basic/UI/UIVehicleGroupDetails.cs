@@ -1397,7 +1397,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							}
 							FetchNewTimeStamp();
 						}
-						else if(iStatus == -200)
+						else if(iStatus == (int)ErrorCodes.DB_DELETED)
 						{
 							System.Windows.Forms.MessageBox.Show(ResourceHandler.GetValue("Conncurrency.delete", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
 							// On a concurrency conflict the screen drops to read-only view mode
@@ -1461,7 +1461,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							}
 							FetchNewTimeStamp();
 						}
-						else if(iStatus == -200)
+						else if(iStatus == (int)ErrorCodes.DB_DELETED)
 						{
 							System.Windows.Forms.MessageBox.Show(ResourceHandler.GetValue("Conncurrency.delete", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
 							blnTimeStampError = true;
@@ -1732,7 +1732,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							// discarded edit.
 							m_iPageSaved = 1;
 						}
-						else if(iStatus == -200)
+						else if(iStatus == (int)ErrorCodes.DB_DELETED)
 						{
 							// -200: the group was removed by another user. All groups are reloaded
 							// and positioned on the last one; if none remain, the screen moves to
@@ -1769,7 +1769,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							}
 							return;
 						}
-						else if (iStatus == -201)
+						else if (iStatus == (int)ErrorCodes.DB_DATA_CHANGED)
 						{
 							System.Windows.Forms.MessageBox.Show(ResourceHandler.GetValue("Conncurrency.error", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
 							blnTimeStampError = true;

@@ -353,7 +353,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                         Logger.GetInstance().Log("Record deleted successfully", "CmdDeleteClick", "UIVehicleGroupList.cs");
                                         MessageBox.Show(ResourceHandler.GetValue("VehicleGrpDetails.DeleteSuccess", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Information);
                                     }
-                                    else if (x == -200)
+                                    else if (x == (int)ErrorCodes.DB_DELETED)
                                     {
                                         MessageBox.Show(ResourceHandler.GetValue("Conncurrency.delete", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Information);
                                         BindDataGrid();
@@ -376,7 +376,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                     Logger.GetInstance().Log("Record deleted successfully", "CmdDeleteClick", "UIVehicleGroupList.cs");
                                     MessageBox.Show(ResourceHandler.GetValue("VehicleGrpDetails.DeleteSuccess", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 }
-                                else if (i == -200)
+                                else if (i == (int)ErrorCodes.DB_DELETED)
                                 {
                                     MessageBox.Show(ResourceHandler.GetValue("Conncurrency.delete", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Information);
                                     BindDataGrid();
