@@ -101,8 +101,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 {
                     try
                     {
-                        string intModule = i.ToString();
-                        m_DetailsBO.GetAppName(ref intModule, ref strAppDisplay);
+                        string strModule = i.ToString();
+                        m_DetailsBO.GetAppName(ref strModule, ref strAppDisplay);
                         addButton(strAppDisplay, xPos, yPos);
                         // A failed lookup skips this step, so the next button takes the failed
                         // one's slot. With a start of 80 and spacing of 120, two good modules sit

@@ -732,8 +732,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 								}
 								// A row with no internal file name gets the blank icon, so
 								// clicking it does not open the overview.
-								string intImport = m_dsFileList.Tables[0].Rows[i][10].ToString().Trim();
-								if(intImport == "")
+								string strImport = m_dsFileList.Tables[0].Rows[i][10].ToString().Trim();
+								if(strImport == "")
 									l=1;
 
 								flag =Convert.ToBoolean(Globals.GetInstance().Settings["VUArchFileNameSumm"]);
