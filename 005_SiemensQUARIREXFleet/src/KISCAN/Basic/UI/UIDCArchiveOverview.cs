@@ -1019,17 +1019,14 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			// Text is wrapped on spaces so that line n ends before about 15 × n characters. For
 			// example, "Fleet office archive file" becomes "Fleet office\narchive file". A single
 			// word longer than 15 characters stays on its own line and is not split.
-			const int maxWidth = m_maxWidth;
-			string text = actualText;
-
-			string[] words = text.Split(' ');
+			string[] words = actualText.Split(' ');
 			string wordsWrapped = string.Empty;
 			int column = 1;
 			foreach (string word in words)
 			{
 				// The limit is measured against the total wrapped length so far, including earlier
 				// line breaks, and not against the current line alone.
-				if (wordsWrapped.Length + word.Length > maxWidth * column) 
+				if (wordsWrapped.Length + word.Length > m_maxWidth * column) 
 				{
 					wordsWrapped += "\n" + word;
 					column++;

@@ -603,8 +603,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         /// <returns></returns>
         private string WrapWords(string actualText)
         {
-            string draftText = actualText;
-            string[] words = draftText.Split(new char[] { ' ' });
+            string[] words = actualText.Split(new char[] { ' ' });
             string lines = string.Empty;
             int x = 1;
             foreach (string word in words)

@@ -2185,8 +2185,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         /// </summary>
         private string WrapWords(string actualText)
         {
-            string text = actualText;
-            string[] wordsToWrap = text.Split(' ');
+            string[] wordsToWrap = actualText.Split(' ');
             string wrappedText = "";
             int lineLength = 1;
             foreach (string word in wordsToWrap)

@@ -428,12 +428,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         /// <returns></returns>
 		private string WrapWords(string actualText)
 		{
-			string strActualText = actualText;
 			string[] words;
 			string text;
 			int lineNumber;
-			string newText;
-			words = strActualText.Split(' ');
+			words = actualText.Split(' ');
 
 			text = string.Empty;
 			lineNumber = 1;
@@ -451,9 +449,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				}
 			}
   
-			newText = text.Trim();
+			return text.Trim();
 			 
-			return newText;
 		}
 		#endregion
 		#region loadform event

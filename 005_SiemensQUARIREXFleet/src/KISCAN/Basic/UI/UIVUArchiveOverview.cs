@@ -1134,10 +1134,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		/// <returns></returns>
 		private String WrapWords(String actualText) 
 		{
-			String textToWrap = actualText;
 
 			string[] arr;
-			arr = textToWrap.Split(new char[] {' '});
+			arr = actualText.Split(new char[] {' '});
 			String buildText = String.Empty;
 			int counter=1;
 			foreach (string word in arr) 

@@ -1778,9 +1778,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		/// <returns></returns>
 		private string WrapWords(string actualText)
 		{
-			string retVal = actualText;
 
-			string[] words = retVal.Split(' ');
+			string[] words = actualText.Split(' ');
 			string actualString = string.Empty;
 			int iWordCount = 1;
 			foreach (string currentWord in words)

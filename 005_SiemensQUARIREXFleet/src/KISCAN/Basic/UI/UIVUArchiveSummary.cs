@@ -985,31 +985,28 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		/// </summary>
 		private string WrapWords(string actualText)
 		{
-			string tempText = actualText;
 			string[] words;
 			string displayString;
 			int displayLength;
-			string tempWord;
 			char[] chars = new char[1]{' '};
 			
-			words = tempText.Split(chars);
+			words = actualText.Split(chars);
 			displayString = string.Empty;
 			displayLength = 1;
 			
 			// Running thru each word
 			foreach(string word in words)
 			{
-				tempWord = word;
 				// If current word will be added to the textbox it will cross the limit 
 				// then replace the text with "+\n" and update the value of next limit (i.e. maxWidth * 2)
-				if(displayString.Length + tempWord.Length > (m_maxWidth * displayLength))
+				if(displayString.Length + word.Length > (m_maxWidth * displayLength))
 				{
-					displayString += "\n" + tempWord;
+					displayString += "\n" + word;
 					displayLength++;
 				}
 				else
 				{
-					displayString += ' ' + tempWord;
+					displayString += ' ' + word;
 				}
 			}
 			return displayString.Trim();

@@ -670,8 +670,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		/// To wrap the Long text
 		private string WrapWords(string actualText)
 		{
-			string argtext = actualText;
-			string[] split = argtext. Split(' ');
+			string[] split = actualText. Split(' ');
 			string resultTemp = string. Empty;
 			int width = 1;
 			foreach(string word in split)
