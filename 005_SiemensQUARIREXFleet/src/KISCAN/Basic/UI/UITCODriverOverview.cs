@@ -994,7 +994,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // The site is read back from the combo rather than reusing m_strSiteCode, so a
                 // different site chosen in the other view gives this view's own chart list.
                 strChangedSiteCode = DBGlobals.GetSelectedSiteCode(m_cboSiteList, m_SiteDS);
-                string sMonthYear = month;
                 BOTachograph businessObj = new BOTachograph();
                 SqlDataReader dataReader = null;
                 m_lvwDriveOverview.Items.Clear();

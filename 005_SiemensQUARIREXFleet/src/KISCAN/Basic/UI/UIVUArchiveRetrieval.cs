@@ -1450,8 +1450,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 			{
 				m_optEvaluationMonth.Checked = m_blnEval;
 				string DateValue = m_txtEvaluationMonth.Text;
-				string strValue = DateValue;
-				DateTime dt = CommonFunctions.MonthYearToDate(strValue);
+				DateTime dt = CommonFunctions.MonthYearToDate(DateValue);
 				int intMonth = dt.Month;
 				int intYear = dt.Year;
 				int intDays = DateTime.DaysInMonth(intYear,intMonth);
