@@ -9,7 +9,6 @@ using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.UI;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {

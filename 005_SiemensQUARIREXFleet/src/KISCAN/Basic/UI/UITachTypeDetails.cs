@@ -10,7 +10,6 @@ using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.UI;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
-using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
 #endregion
 
 namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
