@@ -31,7 +31,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         private System.Windows.Forms.Panel pnlCountryIdentifier;
         private System.Windows.Forms.DataGridTableStyle tsCompanyList = new DataGridTableStyle();
         private int m_igridRowIndex = 0;
-        private Font m_strFont;
+        private Font m_Font;
         private BOUtilities m_CompanyListBO;		
         private VOPrivileges voPrivs = new VOPrivileges();
         private System.Windows.Forms.ToolTip toolTipCompanyList = new System.Windows.Forms.ToolTip();
@@ -55,8 +55,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 m_CompanyListBO = new BOUtilities();
                 string fontName = Convert.ToString(Globals.GetInstance().FontName["Content"]);
                 float fontSize = (float)Convert.ToDouble(Globals.GetInstance().FontSize["Content"]);
-                m_strFont = new Font(fontName, fontSize);
-                Logger.GetInstance().Log("Set the font size as " + m_strFont, "UICompanyList", "UICompanyList.cs");
+                m_Font = new Font(fontName, fontSize);
+                Logger.GetInstance().Log("Set the font size as " + m_Font, "UICompanyList", "UICompanyList.cs");
                 ResourceManager resMan = new ResourceManager(typeof(UICompanyList));
 
                 //Initialize Controls.

@@ -56,7 +56,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		/// was not found.
 		/// </summary>
 		private int m_igridRowIndex;
-		private Font m_strFont;
+		private Font m_Font;
 		private ToolTip toolTipDriverList=new ToolTip();
 		private BOMasterData m_SiteListBO;
 		private VOPrivileges voPrivs=new VOPrivileges();
@@ -85,8 +85,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				// Set the font size.
 				string fontName = Convert.ToString(Globals.GetInstance().FontName["Content"]);
 				float fontSize =  (float)Convert.ToDouble(Globals.GetInstance().FontSize["Content"]);
-				m_strFont=new Font(fontName,fontSize);
-				Logger.GetInstance().Log("Set the font size as "+m_strFont,"UISiteList","UISiteList.cs");
+				m_Font=new Font(fontName,fontSize);
+				Logger.GetInstance().Log("Set the font size as "+m_Font,"UISiteList","UISiteList.cs");
 
 				ResourceManager resourceManager = new ResourceManager(typeof(UISiteList));
 				dbgrdSiteList = new UIDataGrid();

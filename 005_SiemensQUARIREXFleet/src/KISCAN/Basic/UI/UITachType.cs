@@ -41,7 +41,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		Panel pnlContentNavBar;
 		Panel pnlCountryIdentifier;
 		int m_igridRowIndex = 0;
-		Font m_strFont;
+		Font m_Font;
 		BOSettings m_TachographTypeBO;
 		private System.ComponentModel.Container components = null;
 		#endregion
@@ -83,8 +83,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				// Set the Application font
 				string strFName = System.Convert.ToString(Globals.GetInstance().FontName["Content"]);
 				float intFSize = (float)System.Convert.ToDouble(Globals.GetInstance().FontSize["Content"]);
-				m_strFont = new Font(strFName,intFSize);
-				Logger.GetInstance().Log("Set the font size as " + m_strFont,"UITachType","UITachType.cs");		
+				m_Font = new Font(strFName,intFSize);
+				Logger.GetInstance().Log("Set the font size as " + m_Font,"UITachType","UITachType.cs");		
 
 
 				// Suspend and Add controls to the panels

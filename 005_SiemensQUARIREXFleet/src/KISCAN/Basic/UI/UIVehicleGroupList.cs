@@ -35,7 +35,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
         private DataGridTableStyle tsVehGrpList = new DataGridTableStyle();
         private Siemens.QUARIREX.Fleet.KISCAN.Basic.VO.VOPrivileges voPrivs = new Siemens.QUARIREX.Fleet.KISCAN.Basic.VO.VOPrivileges();
         private ToolTip toolTipVehicleList = new ToolTip();
-        private System.Drawing.Font m_strFont;
+        private System.Drawing.Font m_Font;
         private System.Windows.Forms.Panel pnlContent;
         private Panel pnlContentNavBar;
         private Panel pnlCountryIdentifier;
@@ -56,8 +56,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // The font name and size come from the global "Content" entries. A missing or
                 // non-numeric size makes the conversion throw, and the outer catch reports the
                 // error.
-                m_strFont = new System.Drawing.Font(System.Convert.ToString(Siemens.QUARIREX.Fleet.KISCAN.Common.Globals.GetInstance().FontName["Content"]), (float)System.Convert.ToDouble(Siemens.QUARIREX.Fleet.KISCAN.Common.Globals.GetInstance().FontSize["Content"]));
-                Logger.GetInstance().Log("Set the font size as " + m_strFont, "UIVehicleGroupList", "UIVehicleGroupList.cs");
+                m_Font = new System.Drawing.Font(System.Convert.ToString(Siemens.QUARIREX.Fleet.KISCAN.Common.Globals.GetInstance().FontName["Content"]), (float)System.Convert.ToDouble(Siemens.QUARIREX.Fleet.KISCAN.Common.Globals.GetInstance().FontSize["Content"]));
+                Logger.GetInstance().Log("Set the font size as " + m_Font, "UIVehicleGroupList", "UIVehicleGroupList.cs");
                 System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(UISiteList));
                 dbgrdVehicleGrpList = new UIDataGrid();
                 cmdSave = new System.Windows.Forms.Button();
