@@ -489,7 +489,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					appWindow.Globals.CurrentOperation="Modify";
 					// Column 6 of the grid row holds the site code. GetOriginalRowId reads the
 					// same position from the table.
-					int iSitecode=Convert.ToInt32(dbgrdSiteList[dbgrdSiteList.CurrentRowIndex,6]);
+					int iSitecode=Convert.ToInt32(dbgrdSiteList[dbgrdSiteList.CurrentRowIndex,(int)FieldPositionForDgrid.kfSite]);
 					appWindow.Globals.SiteCode=iSitecode.ToString();
 					if((Globals.GetInstance().InfringementFlag) || (Globals.GetInstance().InfringementFlagP))
 					{
@@ -591,7 +591,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						if(dsSiteList.Tables["KT_SITES"].Rows[dbgrdSiteList.CurrentRowIndex].ItemArray[(int)dColIndex].ToString()!="")
 						{
 							appWindow.Globals.CurrentOperation="DoubleClick";
-							int iSitecode=Convert.ToInt32(dbgrdSiteList[dbgrdSiteList.CurrentRowIndex,6]);
+							int iSitecode=Convert.ToInt32(dbgrdSiteList[dbgrdSiteList.CurrentRowIndex,(int)FieldPositionForDgrid.kfSite]);
 							if((Globals.GetInstance().InfringementFlag) || (Globals.GetInstance().InfringementFlagP))
 							{
 								UISiteDetailsInfringement objSiteDetailsInfringement=new UISiteDetailsInfringement(appWindow,ref pnlContent,ref pnlContentNavBar,ref pnlCountryIdentifier);
@@ -631,7 +631,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				if(dbgrdSiteList.CurrentRowIndex<=dsSiteList.Tables["KT_SITES"].Rows.Count-1 && dbgrdSiteList.CurrentRowIndex >= 0)
 				{
 					Logger.GetInstance().Log("DBGrid item row clicked","DbgrdSiteListClicked","UISiteList");
-					int iSitecode=Convert.ToInt32(dbgrdSiteList[dbgrdSiteList.CurrentRowIndex,6]);
+					int iSitecode=Convert.ToInt32(dbgrdSiteList[dbgrdSiteList.CurrentRowIndex,(int)FieldPositionForDgrid.kfSite]);
 					appWindow.Globals.SiteCode=Convert.ToString(iSitecode);
 					m_igridRowIndex=GetOriginalRowId(iSitecode);
 					m_SiteSelected=iSitecode;
