@@ -735,7 +735,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     byte[] bytestream = null;
                     bytestream = objBinaryStream.GetBinarystreamFromFile(fileaddress);
 
-                    string x = Globals.GetInstance().Culture;
+                    string strCulture = Globals.GetInstance().Culture;
                     string lFileName = RegistryHandler.ReadValueLM("LanguageFileName", "SOFTWARE\\QUARIREX\\TISOffice\\Common");
                     string ResPath = RegistryHandler.ReadValueLM("ResourcePath", "SOFTWARE\\QUARIREX\\TISOffice\\Common");
                     string sDateFormat = CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern;
@@ -753,11 +753,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 
                     if (m_lvwDownloadFiles.Items[selectedLV].SubItems[7].Text.Equals("VU"))
                     {
-                        xmlData = objGenerateXMLStream.GetVUXMLStream(bytestream, x, lFileName, ResPath, sDateFormat, strLanguageObj);
+                        xmlData = objGenerateXMLStream.GetVUXMLStream(bytestream, strCulture, lFileName, ResPath, sDateFormat, strLanguageObj);
                     }
                     else if (m_lvwDownloadFiles.Items[selectedLV].SubItems[7].Text.Equals("DC"))
                     {
-                        xmlData = objGenerateXMLStream.GetDCXMLStream(bytestream, x, lFileName, ResPath, sDateFormat, strLanguageObj);
+                        xmlData = objGenerateXMLStream.GetDCXMLStream(bytestream, strCulture, lFileName, ResPath, sDateFormat, strLanguageObj);
                     }
 
                     if (xmlData == "")
