@@ -457,7 +457,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                         // is not used.
                         if (retVal == 0) // in case of no exception
                         {
-                            int s = dataReader.FieldCount;
+                            int iFieldCount = dataReader.FieldCount;
                             if (dataReader.HasRows)
                             {
                                 #region changes done on 04/10/2007
@@ -473,7 +473,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                     // the four hidden codes. Up to twelve visible values plus four
                                     // codes need at most 17 slots, so the reader must return at
                                     // least 16 fields.
-                                    string[] items = new string[s + 1];
+                                    string[] items = new string[iFieldCount + 1];
                                     // i starts at 1 because slot 0 belongs to the empty icon
                                     // column added first in the constructor. The order of the
                                     // blocks below must match the order in which the constructor
@@ -1002,7 +1002,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     int retVal = businessObj.GetDriverOverview(m_strDriverCode, month, strChangedSiteCode, ref dataReader);
                     if (retVal == 0) // in case of no exception
                     {
-                        int s = dataReader.FieldCount;
+                        int iFieldCount = dataReader.FieldCount;
                         if (dataReader.HasRows)
                         {
                             #region changes done on 04/10/2007
@@ -1013,7 +1013,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                             m_arrDriverCodes3.Clear();
                             while (dataReader.Read())
                             {
-                                string[] items = new string[s + 1];
+                                string[] items = new string[iFieldCount + 1];
                                 int i = 1;
                                 int count = 0;
                                 bool bShowDetails = false;
