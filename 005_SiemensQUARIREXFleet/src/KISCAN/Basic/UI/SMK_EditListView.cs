@@ -118,7 +118,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                     editBox.Hide();
                 }
                 // Escape hides the box without writing the text back here.
-                if (e.KeyChar == (char)27)//escape
+                if (e.KeyChar == (char)Keys.Escape)//escape
                     editBox.Hide();
                 // This runs for every key press, so any typing marks the row checked.
                 li.Checked = true;
