@@ -47,7 +47,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		private DataGridTableStyle tsDrvGrpList = new DataGridTableStyle();
 		private ToolTip toolTipDriverList = new ToolTip();
 		private int m_igridRowIndex;
-		private System.Drawing.Font m_strFont;
+		private System.Drawing.Font m_Font;
 		private Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer.BOMasterData m_DrvGrpListBO;
 		private Siemens.QUARIREX.Fleet.KISCAN.Basic.VO.VOPrivileges voPrivs = new Siemens.QUARIREX.Fleet.KISCAN.Basic.VO.VOPrivileges();
 
@@ -69,8 +69,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				m_DrvGrpListBO = new Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer.BOMasterData();
 				String strFontName = Convert.ToString(Globals.GetInstance().FontName["Content"]);
 				Single fontSize = (Single)Convert.ToDouble(Globals.GetInstance().FontSize["Content"]);
-				m_strFont = new Font(strFontName,fontSize); 
-				Logger.GetInstance().Log("Set the font size as "+m_strFont,"UIDriverGroupList","UIDriverGroupList.cs");
+				m_Font = new Font(strFontName,fontSize); 
+				Logger.GetInstance().Log("Set the font size as "+m_Font,"UIDriverGroupList","UIDriverGroupList.cs");
 				//Do not remove this line. It is required to make sure that this component is loaded from proper library thatcomes with .net framework.
 				System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(UISiteList));
 				dbgrdDriverGrpList = new UIDataGrid();

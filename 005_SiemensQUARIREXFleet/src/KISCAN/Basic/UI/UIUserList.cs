@@ -94,7 +94,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 		/// <summary>
 		/// font
 		/// </summary>
-		private	System.Drawing.Font		m_strFont;
+		private	System.Drawing.Font		m_Font;
 
 		private Siemens.QUARIREX.Fleet.DORLEVAN.Basic.BusinessLayer.BOSecurity m_UserListBO;
 		
@@ -134,9 +134,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				// throws and goes to the catch.
 				string fName = Convert.ToString(Globals.GetInstance().FontName["Content"]);
 				float fSize = (float)Convert.ToDouble(Globals.GetInstance().FontSize["Content"]);
-				m_strFont = new System.Drawing.Font(fName, fSize);
+				m_Font = new System.Drawing.Font(fName, fSize);
 
-				Logger.GetInstance().Log("Set the font size as " + m_strFont, "UIUserList", "UIUserList.cs");
+				Logger.GetInstance().Log("Set the font size as " + m_Font, "UIUserList", "UIUserList.cs");
 
 				ResourceManager resources = new ResourceManager(typeof(UIUserList));
 
