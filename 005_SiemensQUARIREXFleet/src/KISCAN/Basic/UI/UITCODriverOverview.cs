@@ -1289,7 +1289,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
             }
             BOTachograph boObject;
             int nRet;
-            //Fault Tolerance:Bug No 6854
+            //Fault Tolerance
             try
             {
                 // The driver code and chart code are read from hidden subitems past the last

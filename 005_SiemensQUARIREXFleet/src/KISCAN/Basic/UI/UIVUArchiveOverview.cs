@@ -719,7 +719,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							ht.Add(columnIndex, typeof(string));
 							columnIndex++;
 
-							// Hide DEVICE ID (Bug 5334: UIArchive Analysis Blank Instead of null)
+							// Hide DEVICE ID
 							strListItem[i1] =m_dsFileList.Tables[0].Rows[i][13].ToString();
 							i1++;			
 							ht.Add(columnIndex, typeof(string));
