@@ -1506,11 +1506,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						txtCompanyCode.Text = txtCompanyCode.Text.Replace("\"", "");
 					}
 
-					if(sCompCode.Trim() == "")//SCR1217042
+					if(sCompCode.Trim() == "")
 					{
                         MessageBox.Show(ResourceHandler.GetValue("UtilityUser.mandatory", Globals.GetInstance().Culture),
-                            ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Error);//SCR1217042
-                        return;//SCR1217042
+                            ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
 					}
 
 					if(txtCompanyCode.Text.Trim() == "")
@@ -1564,11 +1564,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						txtCompanyDesc.Text = txtCompanyDesc.Text.Replace("\"", "");
 					}
 
-					if(sCompDesc.Trim() == "")//SCR1217042
+					if(sCompDesc.Trim() == "")
 					{
                         MessageBox.Show(ResourceHandler.GetValue("UtilityUser.mandatory", Globals.GetInstance().Culture),
-                            ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Error);//SCR1217042
-                        return;//SCR1217042
+                            ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
 					}
 
 					if(txtCompanyDesc.Text.Trim() == "")
@@ -1814,7 +1814,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				else
 				{
 					string strTemp = TimeZoneValue.Substring(iPos ,TimeZoneValue.Length-iPos);
-                    //SCR-1216906
 					strTemp = strTemp.Trim();
 					// The offset is cut from the text of the chosen time zone, starting at its
 					// first '+' or '-'. Spaces are then removed and dots become colons, so a

@@ -250,7 +250,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							SaveScreenValues();
 							// Calling a function to fill all the VO's with the saved data
 							GetDSSaveOnAdd();
-							//Bug id: 6875 - To avoid display messgage box for modules
+							//To avoid display messgage box for modules
 							m_bSaveSuccess = true;
 
 						}
@@ -278,7 +278,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							appWindow.Globals.CurrentOperation="SaveOnModify";
 							SetButtons();
 							SaveScreenValues();
-							//Bug id: 6875 - To avoid display messgage box for modules
+							//To avoid display messgage box for modules
 							m_bSaveSuccess = true;
 						}
                         else if (iExists == -200)
