@@ -130,12 +130,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				objSqlCommand.Dispose();	
 
 
-				strSelect="SELECT LD.KF_OPER_CODE AS KF_OPER_CODE,LD.KF_ACCOUNT_ID AS KF_ACCOUNT_ID,LD.KF_ROLE_CODE AS KF_ROLE_CODE, LD.KF_LANG_CODE AS KF_LANG_CODE,LD.KF_USER_NAME, LD.KF_USER_CATEGORY FROM KT_LOGIN_DETAILS LD,KT_ACCOUNT A WHERE LD.KF_ACCOUNT_ID=A.KF_ACCOUNT_ID AND upper(ltrim(rtrim(A.KF_COMPANY_CODE)))= @CompanyCode AND upper(ltrim(rtrim(LD.KF_USER_CODE)))= @UserCode AND upper(ltrim(rtrim(LD.KF_PASSWORD)))= @Password AND upper(ltrim(rtrim(LD.KF_OPER_STATUS)))='A'";
+				strSelect="SELECT LD.KF_OPER_CODE AS KF_OPER_CODE,LD.KF_ACCOUNT_ID AS KF_ACCOUNT_ID,LD.KF_ROLE_CODE AS KF_ROLE_CODE, LD.KF_LANG_CODE AS KF_LANG_CODE,LD.KF_USER_NAME, LD.KF_USER_CATEGORY FROM KT_LOGIN_DETAILS LD,KT_ACCOUNT A WHERE LD.KF_ACCOUNT_ID=A.KF_ACCOUNT_ID AND upper(ltrim(rtrim(A.KF_COMPANY_CODE)))= @CompanyCode AND upper(ltrim(rtrim(LD.KF_USER_CODE)))= @UserCode AND LD.KF_PASSWORD = @Password AND upper(ltrim(rtrim(LD.KF_OPER_STATUS)))='A'";
 
 				objSqlCommand        = objSqlConnection.CreateCommand();
 				objSqlCommand.Parameters.Add(new SqlParameter("@CompanyCode",voUser.CompanyCode.Trim().ToUpper(System.Globalization.CultureInfo.InvariantCulture))); 
 				objSqlCommand.Parameters.Add(new SqlParameter("@UserCode",voUser.UserCode.Trim().ToUpper(System.Globalization.CultureInfo.InvariantCulture))); 
-				objSqlCommand.Parameters.Add(new SqlParameter("@Password",voUser.Password.Trim().ToUpper(System.Globalization.CultureInfo.InvariantCulture))); 
+				objSqlCommand.Parameters.Add(new SqlParameter("@Password",voUser.Password)); 
 				objSqlCommand.CommandText = strSelect;
 				m_objSqlDataReader   = objSqlCommand.ExecuteReader();
 		
