@@ -253,18 +253,18 @@ namespace ZentaRio
                     OverviewBlock.VUDownloadablePeriod.MaxDownloadableTime = lMaxDownloadableTime;
                     pointer += 4;
 
-                    // The byte is formatted as hex, and that text is parsed as a decimal number.
+                    // The byte is formatted as hex, and each hex digit is one slot status.
                     // Example: 0x21 gives "21", so the digits '2' and '1' become the two slot
-                    // statuses. A hex letter, as in 0x2A, makes Int32.Parse throw, and the outer
-                    // catch ends the overview there.
+                    // statuses. A hex letter, as in 0x2A, gives the status 10 to 15, which has no
+                    // member.
                     string strCardStatus;
-                    strCardStatus = (Int32.Parse(Data[pointer].ToString("x"))).ToString();
+                    strCardStatus = Data[pointer].ToString("x");
                     // With two digits, the first digit is slot 1 and the second is slot 2.
                     if (strCardStatus.Length > 1)
                     {
                         if (Convert.ToInt32(strCardStatus[0]) > 7)
                         {
-                            OverviewBlock.CardSlotsStatus1 = (CEquipmentType.eEquipmentType)Convert.ToInt32(strCardStatus[0].ToString());
+                            OverviewBlock.CardSlotsStatus1 = (CEquipmentType.eEquipmentType)Convert.ToInt32(strCardStatus[0].ToString(), 16);
                         }
                         else
                         {
@@ -273,7 +273,7 @@ namespace ZentaRio
 
                         if ((strCardStatus.Length > 1) && (Convert.ToInt32(strCardStatus[1]) > 7))
                         {
-                            OverviewBlock.CardSlotsStatus2 = (CEquipmentType.eEquipmentType)Convert.ToInt32(strCardStatus[1].ToString());
+                            OverviewBlock.CardSlotsStatus2 = (CEquipmentType.eEquipmentType)Convert.ToInt32(strCardStatus[1].ToString(), 16);
 
                         }
                         else
@@ -285,7 +285,7 @@ namespace ZentaRio
                     {
                         if (Convert.ToInt32(strCardStatus[0]) > 7)
                         {
-                            OverviewBlock.CardSlotsStatus2 = (CEquipmentType.eEquipmentType)Convert.ToInt32(strCardStatus[0].ToString());
+                            OverviewBlock.CardSlotsStatus2 = (CEquipmentType.eEquipmentType)Convert.ToInt32(strCardStatus[0].ToString(), 16);
                         }
                         else
                         {
@@ -294,7 +294,7 @@ namespace ZentaRio
 
                         if ((strCardStatus.Length > 1) && (Convert.ToInt32(strCardStatus[1]) > 7))
                         {
-                            OverviewBlock.CardSlotsStatus1 = (CEquipmentType.eEquipmentType)Convert.ToInt32(strCardStatus[1].ToString());
+                            OverviewBlock.CardSlotsStatus1 = (CEquipmentType.eEquipmentType)Convert.ToInt32(strCardStatus[1].ToString(), 16);
 
                         }
                         else

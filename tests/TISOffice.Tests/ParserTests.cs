@@ -228,6 +228,23 @@ public class ParserTests
 	}
 
 	[Fact]
+	public void VehicleUnitOverviewIsReadPastAHexLetterInTheCardSlotsStatus()
+	{
+		byte[] file = BuildVUFile();
+		file[2 + 2 * 194 + 17 + 1 + 1 + 13 + 3 * 4] = 0xA1;   // co-driver slot 0xA, driver card in the driver slot
+		CDTCOVUFile vuFile = new CDTCOVUFile();
+		vuFile.StructuralParse(file);
+		CVehicleUnit vu = new CVehicleUnit();
+
+		vu.ExtractOverview(vuFile.PtrOverviewBlock, file, vuFile.LengthOfOverviewBlock, vuFile.IsRussianFile);
+
+		Assert.Equal(10, (int)vu.OverviewBlock.CardSlotsStatus1);
+		Assert.Equal(CEquipmentType.eEquipmentType.Driver_Card, vu.OverviewBlock.CardSlotsStatus2);
+		Assert.Equal(Company, vu.OverviewBlock.VUDownloadActivityData.CompanyOrWorkshopName.Name);
+		Assert.Single(vu.OverviewBlock.VUControlActivityList);
+	}
+
+	[Fact]
 	public void DriverCardXMLHoldsTheFileValues()
 	{
 		string xml = new GenerateXMLStream.GenerateXMLStream().GetDCXMLStream(BuildCardFile(), "en-GB", "FileViewer",
