@@ -225,4 +225,37 @@ public class UserPagesTests
 		Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM KT_LOGIN_DETAILS WHERE KF_USER_CODE = @Code", "NOCONFIRM")));
 		Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM KT_LOGIN_DETAILS WHERE UPPER(KF_USER_CODE) = @Code", "ADMIN")));
 	}
+
+	/// <summary>
+	/// A driver group that another user deleted meanwhile: the delete says so and lists the groups
+	/// again as the page first lists them, four columns with the group id hidden and no empty new row.
+	/// </summary>
+	[Fact]
+	public void ADriverGroupDeletedMeanwhileIsListedAgainAsBefore()
+	{
+		try
+		{
+			PageKit.Run(() =>
+			{
+				PageKit.Query("INSERT INTO KT_CONFIGURATION_GROUP (KF_GROUP_CODE, KF_GROUP_DESC, KF_GROUP_TYPE) VALUES ('UPGone', 'Gone', 2)", false);
+				PageKit.Reply = text => "Yes";
+				PageKit.Open("DriverGroup");
+				DataGrid grid = PageKit.Find<DataGrid>("dbgrdDriverGrpList");
+				DataView rows = PageKit.GridRows(grid);
+				for (int i = 0; i < rows.Count; i++)
+					if (Convert.ToString(rows[i]["Code"]) == "UPGone")
+						grid.CurrentRowIndex = i;
+				PageKit.Query("DELETE FROM KT_CONFIGURATION_GROUP WHERE KF_GROUP_CODE = 'UPGone'", false);
+				PageKit.Click("cmdDelete");
+				Assert.Contains(ResourceHandler.GetValue("Conncurrency.delete"), PageKit.Messages);
+				Assert.Equal(4, grid.TableStyles[0].GridColumnStyles.Count);
+				Assert.Equal(0, grid.TableStyles[0].GridColumnStyles[3].Width);
+				Assert.False(PageKit.GridRows(grid).AllowNew);
+			});
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_CONFIGURATION_GROUP WHERE KF_GROUP_CODE = 'UPGone'", false);
+		}
+	}
 }

@@ -756,6 +756,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				// MappingName is taken from the current DataMember so the style applies to the
 				// bound table.
 				tsDrvGrpList.MappingName = dbgrdDriverGrpList.DataMember;
+				// BindDataGrid runs again after a delete that another user got to first: the
+				// style is then filled anew and stays added once.
+				tsDrvGrpList.GridColumnStyles.Clear();
 
 				float currentWidth = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;
  
@@ -785,9 +788,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 				tbGroupId.Width =0;
 				tsDrvGrpList.GridColumnStyles.Add(tbGroupId);
 
-				// Each call adds the four column styles to the same table style again. Positions 0
-				// to 3 used below refer to the first four added.
-				dbgrdDriverGrpList.TableStyles.Add(tsDrvGrpList);
+				// Positions 0 to 3 used below refer to the four column styles added above.
+				if (!dbgrdDriverGrpList.TableStyles.Contains(tsDrvGrpList))
+					dbgrdDriverGrpList.TableStyles.Add(tsDrvGrpList);
 				dbgrdDriverGrpList.DataSource = dsDriverGrpList.Tables["KT_DRIVER_CONFIG_GROUP"];
 				dbgrdDriverGrpList.TableStyles[0].GridColumnStyles[0].ReadOnly = true;
 				dbgrdDriverGrpList.TableStyles[0].GridColumnStyles[1].ReadOnly = true;
