@@ -207,6 +207,39 @@ public class SettingsPagesTests
 		});
 	}
 
+	/// <summary>A proxy saved on Contact TIS-Web settings is shown on reopening and kept by the next save.</summary>
+	[Fact]
+	public void ContactTISWebSettingsKeepTheStoredProxy()
+	{
+		try
+		{
+			Run(() =>
+			{
+				for (int i = 0; i < 2; i++)
+				{
+					PageKit.Open("ContactTISWebSetting");
+					if (i == 0)
+					{
+						Field<TextBox>("m_txtProxyHost").Text = "proxy.invalid";
+						Field<TextBox>("m_txtProxyPort").Text = "8080";
+					}
+					Assert.Equal("proxy.invalid", Field<TextBox>("m_txtProxyHost").Text);
+					Assert.Equal("8080", Field<TextBox>("m_txtProxyPort").Text);
+					Field<TextBox>("m_txtUrl").Text = "http://tis.invalid/proxy";
+					Field<TextBox>("m_txtXmlDirectory").Text = Path.GetTempPath();
+					Field<Button>("m_cmdOk").PerformClick();
+					PageKit.Wait(200);
+					Assert.Equal("proxy.invalid", Setting(9, "ProxyHost"));
+					Assert.Equal("8080", Setting(9, "ProxyPort"));
+				}
+			});
+		}
+		finally
+		{
+			PageKit.Query("UPDATE KT_PARAM_SETTINGS SET KF_PARAM_VALUE = '' WHERE KF_PARAM_CODE = 9 AND KF_PARAM_NAME IN ('ProxyHost', 'ProxyPort')", false);
+		}
+	}
+
 	/// <summary>Contact web opens with no message; Create (master data, XML folder given in the dialog) ends in its result message.</summary>
 	[Fact]
 	public void ContactWebOpensWithItsSiteList()

@@ -577,24 +577,25 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 						m_strXmlDirectory = m_txtXmlDirectory.Text;
 					}
 
-					// ProxyHost
-
+					// ProxyHost: the stored host and port; the system's default proxy only where no
+					// host is stored.
+					string strStoredProxyHost = Convert.ToString(htResultTISWeb["ProxyHost"]);
 					System.Net.WebProxy objWeb = System.Net.WebProxy.GetDefaultProxy();
 				
-					if(objWeb.Address != null)
+					if(objWeb.Address != null && strStoredProxyHost == "")
 					{
 						strProxyHost = objWeb.Address.Host;
 						Globals.GetInstance().Settings["ProxyHost"]			= strProxyHost;
 					}
 					else
 					{
-						strProxyHost = ""; 
+						strProxyHost = strStoredProxyHost; 
 					}
 					m_txtProxyHost.Text					= strProxyHost ;
 					m_strProxyHost = m_txtProxyHost.Text;
 
 					// ProxyPort
-					if(objWeb.Address != null)
+					if(objWeb.Address != null && strStoredProxyHost == "")
 					{
 						strProxyPort = Convert.ToString(objWeb.Address.Port);
 						Globals.GetInstance().Settings["ProxyPort"]			= strProxyPort;
@@ -602,7 +603,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 					}
 					else
 					{
-						strProxyPort	=	"";
+						strProxyPort	=	Convert.ToString(htResultTISWeb["ProxyPort"]);
 					}
 					m_txtProxyPort.Text					= strProxyPort;
 					m_strProxyPort = m_txtProxyPort.Text;
