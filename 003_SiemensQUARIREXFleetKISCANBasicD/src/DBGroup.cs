@@ -24,15 +24,17 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 		private const string ALL_VEHICLES =
 			"select v.kf_veh_code, row_number() over (order by v.kf_veh_reg_no, v.kf_veh_code) as KF_ROW_NO from kt_vehicle v";
 
-		public void DSGetGroup(int p_nGroupId, int p_nFromVehicleNum)
+		public DataSet DSGetGroup(int p_nGroupId, int p_nFromVehicleNum)
 		{
-			DataSetGetGroup(p_nGroupId, p_nFromVehicleNum);
+			return DataSetGetGroup(p_nGroupId, p_nFromVehicleNum);
 		}
 
-		public void DSGetMembersOfGroup(int p_nGroupId, int p_nFromVehicleNum)
+		public DataSet DSGetMembersOfGroup(int p_nGroupId, int p_nFromVehicleNum)
 		{
+			DataSet dsMembers = new DataSet();
 			Fill("DSGetMembersOfGroup", "select * from (" + GROUP_VEHICLES + ") m where m.KF_ROW_NO >= @FromNum order by m.KF_ROW_NO",
-				new DataSet(), "KT_VEHICLE_CONFIG_GROUP", new SqlParameter("@GroupID", p_nGroupId), new SqlParameter("@FromNum", p_nFromVehicleNum));
+				dsMembers, "KT_VEHICLE_CONFIG_GROUP", new SqlParameter("@GroupID", p_nGroupId), new SqlParameter("@FromNum", p_nFromVehicleNum));
+			return dsMembers;
 		}
 
 		/// <summary>

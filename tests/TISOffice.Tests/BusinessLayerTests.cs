@@ -1,6 +1,8 @@
 using System;
 using System.Data;
+using System.Linq;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer;
+using Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer;
 using Siemens.QUARIREX.Fleet.KISCAN.Basic.VO;
 using Siemens.QUARIREX.Fleet.KISCAN.Common;
 using Xunit;
@@ -92,5 +94,36 @@ public class BusinessLayerTests
 		BOLogin boLogin = new BOLogin();
 		Assert.Equal(0, boLogin.GetAllKeyDetails(ref dsModule));
 		Assert.False(boLogin.ValidateLoginKey(0, "0", 2, ref dsModule));
+	}
+
+	/// <summary>A vehicle group's row and its vehicles, and its vehicles from a row number on, as BOGroup hands them back.</summary>
+	[Fact]
+	public void GroupDataAndMembersAreHandedBack()
+	{
+		VOUser voUser = User("TIS", "ADMIN", "ADMIN");
+		Assert.Equal(0, new BOLogin().ValidateLogin(ref voUser));
+		if (DBConn.AccountId != voUser.AccountId)
+			DBConn.AccountId = voUser.AccountId;
+		try
+		{
+			for (int n = 1; n <= 2; n++)
+				PageKit.Query("INSERT INTO KT_VEHICLE (KF_VEH_CODE, KF_VEH_ID_NO, KF_VEH_REG_NO, KF_SITE_CODE) VALUES (@P0, @P1, @P2, 1)", false, 9220 + n, "BLG-V" + n, "BLG " + n);
+			PageKit.Query("INSERT INTO KT_CONFIGURATION_GROUP (KF_GROUP_CODE, KF_GROUP_DESC, KF_GROUP_TYPE) VALUES ('BLG-VG', 'Group vehicles', 1)", false);
+			int nGroupId = Convert.ToInt32(PageKit.Scalar("SELECT KF_GROUP_ID FROM KT_CONFIGURATION_GROUP WHERE KF_GROUP_CODE = 'BLG-VG'", false));
+			PageKit.Query("INSERT INTO KT_VEHICLE_CONFIG_GROUP (KF_VEH_CODE, KF_GROUP_ID) VALUES (9221, @P0), (9222, @P0)", false, nGroupId);
+
+			BOGroup boGroup = new BOGroup();
+			DataSet dsGroup = boGroup.DSGetGroup(nGroupId, 1);
+			Assert.Equal("BLG-VG", Convert.ToString(dsGroup.Tables["KT_CONFIGURATION_GROUP"].Rows[0]["kf_group_code"]));
+			Assert.Equal(2, dsGroup.Tables["KT_VEHICLE_CONFIG_GROUP"].Rows.Count);
+			DataSet dsMembers = boGroup.DSGetMembersOfGroup(nGroupId, 2);
+			Assert.Equal("BLG 2", Convert.ToString(dsMembers.Tables["KT_VEHICLE_CONFIG_GROUP"].Rows.Cast<DataRow>().Single()["kf_veh_reg_no"]));
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_VEHICLE_CONFIG_GROUP WHERE KF_VEH_CODE IN (9221, 9222)", false);
+			PageKit.Query("DELETE FROM KT_CONFIGURATION_GROUP WHERE KF_GROUP_CODE = 'BLG-VG'", false);
+			PageKit.Query("DELETE FROM KT_VEHICLE WHERE KF_VEH_CODE IN (9221, 9222)", false);
+		}
 	}
 }

@@ -15,28 +15,28 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer
 
 
         /// <summary>
-        /// Forwards to the data layer and returns nothing, so any result of the call is not passed
-        /// back to the caller.
+        /// The group row and its vehicles from row number p_nFromVehicleNum on, as the data layer
+        /// returns them.
         /// </summary>
-        public void DSGetGroup(int p_nGroupId, int p_nFromVehicleNum)
+        public DataSet DSGetGroup(int p_nGroupId, int p_nFromVehicleNum)
         {
             DBGroup dbCall = new DBGroup();
 
-            dbCall.DSGetGroup(p_nGroupId, p_nFromVehicleNum);
+            return (dbCall.DSGetGroup(p_nGroupId, p_nFromVehicleNum));
 
         }
 
 
 
         /// <summary>
-        /// Forwards to the data layer and returns nothing, so any result of the call is not passed
-        /// back to the caller.
+        /// The group's vehicles from row number p_nFromVehicleNum on, as the data layer returns
+        /// them.
         /// </summary>
-        public void DSGetMembersOfGroup(int p_nGroupId, int p_nFromVehicleNum)
+        public DataSet DSGetMembersOfGroup(int p_nGroupId, int p_nFromVehicleNum)
         {
             DBGroup dbCall = new DBGroup();
 
-            dbCall.DSGetMembersOfGroup(p_nGroupId, p_nFromVehicleNum);
+            return (dbCall.DSGetMembersOfGroup(p_nGroupId, p_nFromVehicleNum));
         }
 
 
