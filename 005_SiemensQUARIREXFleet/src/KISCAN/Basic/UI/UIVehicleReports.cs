@@ -1798,12 +1798,16 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                                 m_strDateFormat = m_cboDateFormat.Text;
 
                                 int l_iRetValDVAP = 0;
-                                // Each call overwrites l_myDataSet and l_iRetValDVAP, so only the
-                                // result for the last checked vehicle, index Length - 1, is
-                                // checked and exported.
+                                // Each call adds the rows of one checked vehicle to l_myDataSet.
+                                // The loop stops at the first failure, whose code then decides
+                                // the message, so no export leaves out a vehicle that failed.
                                 for (int j = 0; j < strVehicleList.Length; j++)
                                 {
                                     l_iRetValDVAP = l_obReport.GetDailyVehicleActivityProtocol(l_strSiteCode, j, startDate, endDate, strVehicleList, strVehicleListDate, strVehicleCode, m_strDateFormat, ref l_myDataSet);
+                                    if (l_iRetValDVAP != (int)ErrorCodes.Success)
+                                    {
+                                        break;
+                                    }
                                 }
 
                                 if (l_iRetValDVAP == (int)ErrorCodes.Success)
