@@ -374,4 +374,28 @@ public class MasterDataTests
 			PageKit.Query("DELETE FROM KT_TACHOGRAPH_TYPES WHERE KF_TCO_TYPE = 'MB tach'", false);
 		}
 	}
+
+	/// <summary>A site page left with unsaved input and answered No leaves no pending changes to the next site page.</summary>
+	[Fact]
+	public void ASitePageLeftUnsavedLeavesTheNextOneClean()
+	{
+		List<string> messages = PageKit.Run(() =>
+		{
+			PageKit.Reply = text => "No";
+			foreach (bool infringement in new[] { false, true })
+			{
+				Globals.GetInstance().InfringementFlag = infringement;
+				PageKit.Open("Sites");
+				PageKit.Click("cmdAdd");
+				PageKit.Set("txtName", "Unsaved");
+				PageKit.Open("Sites");
+				DataGrid list = PageKit.Find<DataGrid>("dbgrdSiteList");
+				list.CurrentRowIndex = 0;
+				PageKit.Invoke(list, "OnDoubleClick", EventArgs.Empty);
+				// The site is only viewed, so leaving it asks nothing.
+				PageKit.Open("Sites");
+			}
+		});
+		Assert.Equal(new[] { T("Common.CallBackSave"), T("Common.CallBackSave") }, messages);
+	}
 }

@@ -16,10 +16,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 	{
 		#region Control Declaration
 		/// <summary>
-		/// Static, so one dirty flag is shared by every open UISiteDetails form; clearing it in one
-		/// instance clears it for all.
+		/// Each UISiteDetails form keeps its own dirty flag.
 		/// </summary>
-		private static bool m_bDirty = false;
+		private bool m_bDirty = false;
 
 		#endregion
 		#region To Enable All Controls

@@ -12,7 +12,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 {
     public partial class UISiteDetailsInfringement : Form
     {
-        private static bool m_bDirty = false;
+        private bool m_bDirty = false;
 
         public void DisableColumns()
         {
