@@ -398,4 +398,36 @@ public class MasterDataTests
 		});
 		Assert.Equal(new[] { T("Common.CallBackSave"), T("Common.CallBackSave") }, messages);
 	}
+
+	/// <summary>A site saved on a tab change with a reference is held to the same start and finish range as one without.</summary>
+	[Fact]
+	public void ASiteSavedOnATabChangeWithAReferenceKeepsItsTimesInRange()
+	{
+		object count = PageKit.Scalar("SELECT KF_SITECOUNT FROM KT_SITECOUNT", true);
+		PageKit.Query("UPDATE KT_SITECOUNT SET KF_SITECOUNT = 0", true);
+		try
+		{
+			List<string> messages = PageKit.Run(() =>
+			{
+				Globals.GetInstance().InfringementFlag = true;
+				Globals.GetInstance().Settings["AutoSave"] = "True";
+				PageKit.Open("Sites");
+				PageKit.Click("cmdAdd");
+				PageKit.Set("txtReference", "MDTAB");
+				PageKit.Set("txtName", "Night depot");
+				PageKit.Set("txtLocation", "Hull");
+				PageKit.Set("txtFinishtime", "08:00");
+				PageKit.Find<TabControl>("tbcSite").SelectedIndex = 1;
+				PageKit.Wait(100);
+			});
+			Assert.Equal(new[] { T("SiteDetails.RangePCV") }, messages);
+			Assert.Null(PageKit.Scalar("SELECT KF_SITE_CODE FROM KT_SITES WHERE KF_SITE_ID = @P0", false, "MDTAB"));
+		}
+		finally
+		{
+			Globals.GetInstance().Settings["AutoSave"] = "False";
+			PageKit.Query("DELETE FROM KT_SITES WHERE KF_SITE_ID = @P0", false, "MDTAB");
+			PageKit.Query("UPDATE KT_SITECOUNT SET KF_SITECOUNT = @P0", true, count);
+		}
+	}
 }

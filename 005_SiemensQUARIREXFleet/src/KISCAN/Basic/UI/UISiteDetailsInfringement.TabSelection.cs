@@ -304,9 +304,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 								if(txtReference.Text.Trim() != "")
 								{
 									// A duplicate reference is rejected unless it equals this
-									// site's stored reference, compared case-insensitively. When
-									// the reference is accepted, the range and four-hour checks in
-									// the else branch below are not run.
+									// site's stored reference, compared case-insensitively. The
+									// range and four-hour checks below run with or without a
+									// reference.
 									if((m_SiteDetailsBO.CheckDuplicateSiteReference(txtReference.Text.Trim()) == 1) && (txtReference.Text.Trim().ToUpper(CultureInfo.InvariantCulture) != m_strReference.ToUpper(CultureInfo.InvariantCulture)))
 									{
 										MessageBox.Show(ResourceHandler.GetValue("SiteDetails.SameRefNo", Globals.GetInstance().Culture), ResourceHandler.GetValue("Global.AppName", Globals.GetInstance().Culture), MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -322,7 +322,6 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 										MakeTextForSaving();
 									}
 								}
-								else
 								{
 									// The times are in seconds after ConvertToSeconds. Each must
 									// lie from 0 to 25200 seconds (7 hours) inclusive. A value
