@@ -227,20 +227,22 @@ public class UserPagesTests
 	}
 
 	/// <summary>
-	/// A driver group that another user deleted meanwhile: the delete says so and lists the groups
-	/// again as the page first lists them, four columns with the group id hidden and no empty new row.
+	/// A driver or vehicle group that another user deleted meanwhile: the delete says so and lists the
+	/// groups again as the page first lists them, four columns with the group id hidden and no empty new row.
 	/// </summary>
-	[Fact]
-	public void ADriverGroupDeletedMeanwhileIsListedAgainAsBefore()
+	[Theory]
+	[InlineData("DriverGroup", "dbgrdDriverGrpList", 2)]
+	[InlineData("VehicleGroup", "dbgrdVehicleGrpList", 1)]
+	public void AGroupDeletedMeanwhileIsListedAgainAsBefore(string menu, string gridName, int groupType)
 	{
 		try
 		{
 			PageKit.Run(() =>
 			{
-				PageKit.Query("INSERT INTO KT_CONFIGURATION_GROUP (KF_GROUP_CODE, KF_GROUP_DESC, KF_GROUP_TYPE) VALUES ('UPGone', 'Gone', 2)", false);
+				PageKit.Query("INSERT INTO KT_CONFIGURATION_GROUP (KF_GROUP_CODE, KF_GROUP_DESC, KF_GROUP_TYPE) VALUES ('UPGone', 'Gone', @P0)", false, groupType);
 				PageKit.Reply = text => "Yes";
-				PageKit.Open("DriverGroup");
-				DataGrid grid = PageKit.Find<DataGrid>("dbgrdDriverGrpList");
+				PageKit.Open(menu);
+				DataGrid grid = PageKit.Find<DataGrid>(gridName);
 				DataView rows = PageKit.GridRows(grid);
 				for (int i = 0; i < rows.Count; i++)
 					if (Convert.ToString(rows[i]["Code"]) == "UPGone")

@@ -653,6 +653,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // The style is matched to the table through DataMember, so SetDataBinding must run
                 // before this method, as BindDataGrid does.
                 tsVehGrpList.MappingName = dbgrdVehicleGrpList.DataMember;
+                // BindDataGrid runs again after a delete that another user got to first: the
+                // style is then filled anew and stays added once.
+                tsVehGrpList.GridColumnStyles.Clear();
                 float width = Screen.PrimaryScreen.Bounds.Width;
                 DataGridTextBoxColumn textboxcolumn = new DataGridTextBoxColumn();
                 textboxcolumn.MappingName = "Code";
@@ -677,7 +680,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
                 // order of these four styles must not change.
                 textboxcolumn4.Width = 0;
                 tsVehGrpList.GridColumnStyles.Add(textboxcolumn4);
-                dbgrdVehicleGrpList.TableStyles.Add(tsVehGrpList);
+                if (!dbgrdVehicleGrpList.TableStyles.Contains(tsVehGrpList))
+                    dbgrdVehicleGrpList.TableStyles.Add(tsVehGrpList);
                 dbgrdVehicleGrpList.DataSource = dsVehicleGrpList.Tables["KT_VEHICLE_CONFIG_GROUP"];
                 // All four styles are read-only, so the grid is used only for viewing and
                 // selection.
