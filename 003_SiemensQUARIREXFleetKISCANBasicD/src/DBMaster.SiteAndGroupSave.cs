@@ -499,7 +499,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     ",Replace(@TargetCons, ',', '.'),@FreightCap" +
                     ",Replace(@NetLoad, ',', '.'),Replace(@MaxWeight" +
                     ",',','.'),@GreenBandMin,@GreenBandMax," +
-                    "@IdleRangeMax,@GreenBandMin)";
+                    "@IdleRangeMax,@IdleRangeMin)";
                 
                 Logger.GetInstance().Log("Query = " + m_InsertQuery, "SaveTBGeneral", "DBMaster");
                 m_command = new SqlCommand();
@@ -527,6 +527,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 m_command.Parameters.Add(new SqlParameter("@GreenBandMin", ToDbText(inVOVehicle.GreenBandMin)));
                 m_command.Parameters.Add(new SqlParameter("@GreenBandMax", ToDbText(inVOVehicle.GreenBandMax)));
                 m_command.Parameters.Add(new SqlParameter("@IdleRangeMax", ToDbText(inVOVehicle.IdleRangeMax)));
+                m_command.Parameters.Add(new SqlParameter("@IdleRangeMin", ToDbText(inVOVehicle.IdleRangeMin)));
                 m_iRetExecuteQry = m_command.ExecuteNonQuery();
                 // The vehicle insert must affect exactly one row. Anything else rolls back and
                 // returns -174, the vehicle-save failure code.

@@ -222,4 +222,30 @@ public class DataLayerTests
 		voOptions.dtIWAOpt = stamp;
 		Assert.Equal(-613, dbWizard.SaveIWizardArchDC(Globals.OperCode, voOptions));
 	}
+
+	[Fact]
+	public void AVehicleSavedFromItsGeneralTabKeepsItsIdleRangeMinimum()
+	{
+		OpenCompany();
+		VOVehicle vehicle = new VOVehicle();
+		vehicle.VehicleCode = "990002";
+		vehicle.RegistrationNumber = "DLIDLE";
+		vehicle.RegistrationDate = vehicle.LastODOEntry = vehicle.DateOfLastODOEntry = vehicle.PurchaseDate = vehicle.DisposalDate = "";
+		vehicle.AssignedSite = vehicle.VehicleType = "1";
+		vehicle.TargetCons = vehicle.FreightCap = vehicle.NetLoad = vehicle.MaxWeight = "0";
+		// The page's defaults: green band 800 to 1200, idle range 250 to 500.
+		vehicle.GreenBandMin = "800";
+		vehicle.GreenBandMax = "1200";
+		vehicle.IdleRangeMin = "250";
+		vehicle.IdleRangeMax = "500";
+		try
+		{
+			Assert.Equal(0, new DBMaster().SaveTBGeneral(ref vehicle));
+			Assert.Equal(250, Convert.ToInt32(PageKit.Scalar("SELECT KF_IDLERANGE_RPMMIN FROM KT_VEHICLE WHERE KF_VEH_CODE = 990002", false)));
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_VEHICLE WHERE KF_VEH_CODE = 990002", false);
+		}
+	}
 }
