@@ -166,10 +166,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 else
                 {
                     // Date of birth is parsed with the current culture, rebuilt through its long
-                    // date string, then sent as MM/dd/yyyy. It is converted with style 120, unlike
-                    // the style 103 used for the other dates.
+                    // date string, then sent as MM/dd/yyyy. It is converted with the matching style
+                    // 101, unlike the style 103 used for the other dates.
                     DateTime DOB = Convert.ToDateTime(inVODriver.DateOfBirth);
-                    m_UpdateQuery = m_UpdateQuery + "kf_dob = Convert(datetime,@DOB,120),";
+                    m_UpdateQuery = m_UpdateQuery + "kf_dob = Convert(datetime,@DOB,101),";
                     AddQueryParameter(Params, "@DOB", CommonFunctions.StringToDate_Long(DOB.ToLongDateString()).ToString("MM/dd/yyyy"));
                 }
 

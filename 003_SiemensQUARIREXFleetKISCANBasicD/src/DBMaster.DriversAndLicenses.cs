@@ -452,7 +452,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 else
                 {
                     DateTime dt = Convert.ToDateTime(inVODriver.DateOfBirth);
-                    m_InsertQuery = m_InsertQuery + "Convert(datetime,'" + CommonFunctions.StringToDate_Long(dt.ToLongDateString()).ToString("MM/dd/yyyy") + "',120),";
+                    m_InsertQuery = m_InsertQuery + "Convert(datetime,'" + CommonFunctions.StringToDate_Long(dt.ToLongDateString()).ToString("MM/dd/yyyy") + "',101),";
                 }
                 m_InsertQuery += AddSqlParameter(parameters, "@MaritalStatus", inVODriver.MaritalStatus) +
                 "," + AddSqlParameter(parameters, "@BirthPlace", inVODriver.BirthPlace) +

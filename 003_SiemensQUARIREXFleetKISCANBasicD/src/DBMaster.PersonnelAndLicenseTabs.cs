@@ -208,7 +208,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     else
                     {
                         DateTime date = Convert.ToDateTime(inVODriver.DateOfBirth);
-                        m_UpdateQuery += "kf_dob = Convert(datetime,'" + CommonFunctions.StringToDate_Long(date.ToLongDateString()).ToString("MM/dd/yyyy") + "',120)";
+                        m_UpdateQuery += "kf_dob = Convert(datetime,'" + CommonFunctions.StringToDate_Long(date.ToLongDateString()).ToString("MM/dd/yyyy") + "',101)";
                     }
                     m_UpdateQuery += ",kf_mar_status = @MaritalStatus, kf_birthplace = @BirthPlace," +
                                      "kf_no_children = ";

@@ -248,4 +248,30 @@ public class DataLayerTests
 			PageKit.Query("DELETE FROM KT_VEHICLE WHERE KF_VEH_CODE = 990002", false);
 		}
 	}
+
+	[Fact]
+	public void ADriverDateOfBirthIsStoredAsEnteredOnADayFirstServer()
+	{
+		OpenCompany();
+		VODriver driver = new VODriver();
+		driver.DriverCode = "990014";
+		driver.DriverID = "DLDOB";
+		driver.Forename = "Ann";
+		driver.Surname = "Born";
+		driver.AssignedSite = "1";
+		driver.AssignedVehicle = driver.HiringDate = driver.LeavingDate = driver.Nationality = driver.Children = driver.NativeCountry = "";
+		driver.DateOfBirth = new DateTime(1980, 3, 25).ToShortDateString();
+		// A server whose language is British English reads dates day first.
+		PageKit.Query("SET LANGUAGE british", false);
+		try
+		{
+			Assert.Equal(0, new DBMaster().SaveDriver(ref driver));
+			Assert.Equal(new DateTime(1980, 3, 25), Convert.ToDateTime(PageKit.Scalar("SELECT KF_DOB FROM KT_DRIVER WHERE KF_DRV_CODE = 990014", false)));
+		}
+		finally
+		{
+			PageKit.Query("SET LANGUAGE us_english", false);
+			PageKit.Query("DELETE FROM KT_DRIVER WHERE KF_DRV_CODE = 990014", false);
+		}
+	}
 }
