@@ -836,7 +836,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
             {
 
                 SqlConnection objConn = DBConn.GetInstance().GetConnection("CompanyDBSQL", "SQLFlag");
-                string queryString = "SELECT KF_TCO_TYPE, KF_MIN_DIST_FROM_CENTRE,KF_MAX_DIST_FROM_CENTRE,KF_MIN_DIST_FOR_MODES,KF_MAX_DIST_FOR_MODES,KF_MIN_CONSUMPTION,KF_MAX_CONSUMPTION,KF_CONSUMPTION,KF_DRIVING_WIDTH,KF_ACTIVE_WIDTH,KF_PASSIVE_WIDTH,KF_REST_WIDTH FROM KT_TACHOGRAPH_TYPES order by 1";
+                string queryString = "SELECT KF_TCO_TYPE, KF_MIN_DIST_FROM_CENTRE,KF_MAX_DIST_FROM_CENTRE,KF_MIN_DIST_FOR_MODES,KF_MAX_DIST_FOR_MODES,KF_MIN_CONSUMPTION,KF_MAX_CONSUMPTION,KF_CONSUMPTION,KF_DRIVING_WIDTH,KF_ACTIVE_WIDTH,KF_PASSIVE_WIDTH,KF_REST_WIDTH,KF_TCO_ID FROM KT_TACHOGRAPH_TYPES order by 1";
 
                 SqlDataAdapter dAdapter = new SqlDataAdapter(queryString, objConn);
                 dAdapter = new SqlDataAdapter(queryString, objConn);
@@ -898,8 +898,12 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 for (int i = 0; i < rowsUpdated; i++)
                 {
 
-                    key[0] = dtExisting.Rows[i][0];
+                    // The grid lists every type by name; each row is written to the stored row
+                    // with its id, and only the system types (source S) are written.
+                    key[0] = dtUpdated.Rows[i]["KF_TCO_ID"];
                     DataRow dr = dtExisting.Rows.Find(key);
+                    if (dr == null)
+                        continue;
 
                     dr.BeginEdit();
                     dr["KF_TCO_TYPE"] = dtUpdated.Rows[i]["KF_TCO_TYPE"];

@@ -274,4 +274,29 @@ public class DataLayerTests
 			PageKit.Query("DELETE FROM KT_DRIVER WHERE KF_DRV_CODE = 990014", false);
 		}
 	}
+
+	[Fact]
+	public void EditedTachographTypeSettingsReachTheirOwnRows()
+	{
+		OpenCompany();
+		// A type added by hand (source M) sorts before the two seeded ones (source S).
+		PageKit.Query("INSERT INTO KT_TACHOGRAPH_TYPES (KF_TCO_TYPE, KF_REST_WIDTH, KF_SOURCE) VALUES (@P0, 1, 'M')", false, "A DL tach");
+		try
+		{
+			DataSet dsGrid = new DataSet();
+			DBTachograph dbTachograph = new DBTachograph();
+			Assert.Equal(0, dbTachograph.GetTachographTypeSettings(ref dsGrid));
+			dsGrid.Tables["KT_TACHOGRAPH_TYPES"].Select("KF_TCO_TYPE = 'Standard 140 km/h'")[0]["KF_REST_WIDTH"] = 5;
+			Assert.Equal(0, dbTachograph.SetTachographTypeSettings(ref dsGrid));
+			string width = "SELECT KF_REST_WIDTH FROM KT_TACHOGRAPH_TYPES WHERE KF_TCO_TYPE = @P0";
+			Assert.Equal(5, Convert.ToInt32(PageKit.Scalar(width, false, "Standard 140 km/h")));
+			Assert.Equal(1, Convert.ToInt32(PageKit.Scalar(width, false, "Standard 125 km/h")));
+			Assert.Equal("M", PageKit.Scalar("SELECT KF_SOURCE FROM KT_TACHOGRAPH_TYPES WHERE KF_TCO_TYPE = @P0", false, "A DL tach"));
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_TACHOGRAPH_TYPES WHERE KF_TCO_TYPE = @P0", false, "A DL tach");
+			PageKit.Query("UPDATE KT_TACHOGRAPH_TYPES SET KF_REST_WIDTH = 1 WHERE KF_TCO_TYPE = @P0", false, "Standard 140 km/h");
+		}
+	}
 }
