@@ -961,9 +961,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     }
                 }
 
-                // The maxima are returned crossed, as in CheckOverlap.
-                iForwardShift = iMaxReverseShift;
-                iReverseShift = iMaxForwardShift;
+                // As in CheckOverlap, the caller subtracts the returned iReverseShift and adds
+                // the returned iForwardShift.
+                iForwardShift = iMaxForwardShift;
+                iReverseShift = iMaxReverseShift;
             }
             catch (Exception e)
             {

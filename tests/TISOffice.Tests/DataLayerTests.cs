@@ -299,4 +299,25 @@ public class DataLayerTests
 			PageKit.Query("UPDATE KT_TACHOGRAPH_TYPES SET KF_REST_WIDTH = 1 WHERE KF_TCO_TYPE = @P0", false, "Standard 140 km/h");
 		}
 	}
+
+	[Fact]
+	public void AnEventChartOverlappingTheStartOfAnotherChartIsMovedEarlier()
+	{
+		OpenCompany();
+		// The driver's stored chart runs 09:30 to 12:00; the event runs 08:00 to 10:00.
+		DateTime day = new DateTime(2021, 3, 10);
+		PageKit.Query("INSERT INTO KT_CHART_DRIVER_VEHICLE (KF_CHART_CODE, KF_DRV_CODE, KF_CHART_ST_DT, KF_CHART_ST_TM, KF_CHART_FN_DT, KF_CHART_FN_TM) VALUES (990013, 990013, @P0, 570, @P0, 720)", false, day);
+		SqlTransaction trans = DBConn.GetInstance().GetConnection("CompanyDBSQL", "SQLFlag").BeginTransaction();
+		try
+		{
+			int adjust = 0;
+			Assert.True(new DBImportWizard().CheckEventOverlapWithOtherCharts(0, "990013", day, 480, day, 600, trans, true, 60, ref adjust));
+			Assert.Equal(-30, adjust);
+		}
+		finally
+		{
+			trans.Rollback();
+			PageKit.Query("DELETE FROM KT_CHART_DRIVER_VEHICLE WHERE KF_CHART_CODE = 990013", false);
+		}
+	}
 }
