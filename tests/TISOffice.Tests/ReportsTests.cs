@@ -330,4 +330,47 @@ public class ReportsTests : IDisposable
 			Assert.Empty(users.Select("KF_USER_CODE = 'TISOFFICEDBA'"));
 		});
 	}
+
+	/// <summary>The company's setting of the given name holds value while body runs.</summary>
+	private static void WithSetting(string name, object value, Action body)
+	{
+		object old = Globals.GetInstance().Settings[name];
+		Globals.GetInstance().Settings[name] = value;
+		try { body(); }
+		finally { Globals.GetInstance().Settings[name] = old; }
+	}
+
+	private static string Day(int d) { return CommonFunctions.DateToString(Day1.AddDays(d)); }
+
+	[Fact]
+	public void DriverCardReminderListsADriverWhoseDownloadsWereDeleted()
+	{
+		PageKit.Run(() =>
+		{
+			Charts();
+			try
+			{
+				// Ash's only download was deleted from the archive, Birch's was archived
+				for (int n = 1; n <= 2; n++)
+				{
+					PageKit.Query("INSERT INTO KT_DRIVER_CARD (KF_DRV_CODE, KF_DRIVERCARD_NO) VALUES (@P0, @P1)", false, 9100 + n, "RPTCARD" + n);
+					PageKit.Query("INSERT INTO KT_DOWNLOAD_FILES (KF_ORIGINAL_FILENAME, KF_FILE_FORMAT, KF_ARCHIVE_STATUS) VALUES (@P0, 'B', @P1)", false, "RptCard" + n + ".DDD", n == 1 ? "deleted" : "success");
+					PageKit.Query("INSERT INTO KT_DCFILE_DETAIL (KF_DOWNLOAD_ID, KF_DRV_CODE, KF_DRIVERCARD_NO, KF_LASTDOWNLOAD_DATE) SELECT KF_DOWNLOAD_ID, @P0, @P1, @P2 FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME = @P3",
+						false, 9100 + n, "RPTCARD" + n, Day1, "RptCard" + n + ".DDD");
+				}
+				WithSetting("DCADowlloadReminder", "28", () =>
+				{
+					DataTable due = new Siemens.QUARIREX.Fleet.KISCAN.Basic.UI.Dataset_DownloadReminder.KT_DRIVER_CARDDataTable();
+					Assert.Equal(0, new Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer.BOReports().GetADrvDownloadReminder(ref due));
+					Assert.Equal(new[] { "RPT-D1", "RPT-D2" }, due.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["drv_code"])).Where(i => i.StartsWith("RPT-D")).OrderBy(i => i).ToArray());
+				});
+			}
+			finally
+			{
+				PageKit.Query("DELETE FROM KT_DCFILE_DETAIL WHERE KF_DRV_CODE IN (9101, 9102)", false);
+				PageKit.Query("DELETE FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME IN ('RptCard1.DDD', 'RptCard2.DDD')", false);
+				PageKit.Query("DELETE FROM KT_DRIVER_CARD WHERE KF_DRV_CODE IN (9101, 9102)", false);
+			}
+		});
+	}
 }
