@@ -343,6 +343,26 @@ public class ReportsTests : IDisposable
 	private static string Day(int d) { return CommonFunctions.DateToString(Day1.AddDays(d)); }
 
 	[Fact]
+	public void DailyDriverReadingDateListsOnlyInactiveDriversOfTheSiteOrGroup()
+	{
+		PageKit.Run(() =>
+		{
+			Charts();
+			// Birch left long ago and is in no group; a month without readings leaves Ash without activity
+			PageKit.Query("UPDATE KT_DRIVER SET KF_LEAVING_DT = @P0 WHERE KF_DRV_CODE = 9102", false, new DateTime(2001, 1, 1));
+			var reports = new Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer.BOReports();
+			string group = Convert.ToString(PageKit.Scalar("SELECT KF_GROUP_ID FROM KT_CONFIGURATION_GROUP WHERE KF_GROUP_CODE = 'RPT-DG'", false));
+			string[] name = { "Ash,Rpt" }, code = { "9101" }, none = { "" };
+			foreach (string[] list in new[] { new[] { "S", "1" }, new[] { "D", group } })
+			{
+				DataSet ds;
+				Assert.Equal(0, reports.GetDailyDriverReadingDate(list[1], list[0], 0, Day(40), Day(42), name, none, none, code, "", true, false, out ds));
+				Assert.Equal(new[] { "RPT-D1" }, ds.Tables["V_DDAP21"].Rows.Cast<DataRow>().Select(r => Convert.ToString(r["KF_DRV_ID_NO"])).Where(i => i.StartsWith("RPT-D")).ToArray());
+			}
+		});
+	}
+
+	[Fact]
 	public void DriverCardReminderListsADriverWhoseDownloadsWereDeleted()
 	{
 		PageKit.Run(() =>
