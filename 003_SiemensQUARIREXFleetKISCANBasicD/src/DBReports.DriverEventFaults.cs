@@ -178,10 +178,9 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					{
 						// Lists drivers employed for part of the period, hired by its end and
 						// leaving on or after its start, who have no chart fault starting in it. A
-						// null KF_LEAVING_DT fails the >= test here, so such drivers are not
-						// listed in this mode.
+						// null KF_LEAVING_DT counts as still employed.
 						strSQLView = "select dr.KF_SUR_NM, dr.KF_FOR_NM,dr.KF_DRV_ID_NO from KT_DRIVER dr where convert(datetime,convert(char(10),dr.KF_HIRING_DT,101),101) <= convert(datetime,'"+DateTime.Parse(endDate).ToString("MM/dd/yyyy")+"',101) "+ 
-							"AND convert(datetime,convert(char(10),dr.KF_LEAVING_DT,101),101) >= convert(datetime,'"+DateTime.Parse(startDate).ToString("MM/dd/yyyy")+"',101) "+
+							"AND (dr.KF_LEAVING_DT IS NULL OR convert(datetime,convert(char(10),dr.KF_LEAVING_DT,101),101) >= convert(datetime,'"+DateTime.Parse(startDate).ToString("MM/dd/yyyy")+"',101)) "+
 							" and dr.KF_DRV_CODE NOT IN (select b.KF_DRV_CODE from  KT_DRIVER b, KT_CHART_FAULTS c "+
 							" where b.KF_DRV_CODE = c.KF_DRV_CODE AND convert(datetime,convert(datetime,c.KF_EVENT_START_DT),101) "+
 							" between convert(datetime,'"+DateTime.Parse(startDate).ToString("MM/dd/yyyy")+"',101) and convert(datetime,'"+DateTime.Parse(endDate).ToString("MM/dd/yyyy")+"',101)) "+
@@ -191,7 +190,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					{
 						strSQLView = "select dr.KF_SUR_NM, dr.KF_FOR_NM,dr.KF_DRV_ID_NO from KT_DRIVER dr, KT_DRIVER_CONFIG_GROUP s where dr.KF_DRV_CODE = s.KF_DRV_CODE AND "+
 							" convert(datetime,convert(char(10),dr.KF_HIRING_DT,101),101) <= convert(datetime,'"+DateTime.Parse(endDate).ToString("MM/dd/yyyy")+"',101) "+ 
-							" AND convert(datetime,convert(char(10),dr.KF_LEAVING_DT,101),101) >= convert(datetime,'"+DateTime.Parse(startDate).ToString("MM/dd/yyyy")+"',101) "+
+							" AND (dr.KF_LEAVING_DT IS NULL OR convert(datetime,convert(char(10),dr.KF_LEAVING_DT,101),101) >= convert(datetime,'"+DateTime.Parse(startDate).ToString("MM/dd/yyyy")+"',101)) "+
 							" and dr.KF_DRV_CODE NOT IN (select b.KF_DRV_CODE from  KT_DRIVER b, KT_CHART_FAULTS c "+
 							" where b.KF_DRV_CODE = c.KF_DRV_CODE AND convert(datetime,convert(datetime,c.KF_EVENT_START_DT),101) "+
 							" between convert(datetime,'"+DateTime.Parse(startDate).ToString("MM/dd/yyyy")+"',101) and convert(datetime,'"+DateTime.Parse(endDate).ToString("MM/dd/yyyy")+"',101)) "+

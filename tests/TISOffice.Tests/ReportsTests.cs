@@ -393,4 +393,23 @@ public class ReportsTests : IDisposable
 			}
 		});
 	}
+
+	[Fact]
+	public void DriverEventAndFaultListHoldsDriversWithoutALeavingDate()
+	{
+		PageKit.Run(() =>
+		{
+			Charts();
+			// Ash, in the driver group, is still employed with no leaving date; neither driver has faults the next month
+			PageKit.Query("UPDATE KT_DRIVER SET KF_LEAVING_DT = NULL WHERE KF_DRV_CODE = 9101", false);
+			int group = Convert.ToInt32(PageKit.Scalar("SELECT KF_GROUP_ID FROM KT_CONFIGURATION_GROUP WHERE KF_GROUP_CODE = 'RPT-DG'", false));
+			foreach (var list in new[] { Tuple.Create("S", 1, new[] { "RPT-D1", "RPT-D2" }), Tuple.Create("D", group, new[] { "RPT-D1" }) })
+			{
+				DataSet ds = new BribeRix.dsDrvEventFault();
+				Assert.Equal(0, new Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer.BOReports().GetDrvEventFaultReport(CommonFunctions.DateToString(Day1.AddMonths(1)),
+					CommonFunctions.DateToString(Day1.AddMonths(1).AddDays(2)), Text("ActivityDateDR.True"), new[] { "9101", "9102" }, list.Item1, list.Item2, false, ref ds));
+				Assert.Equal(list.Item3, ds.Tables["KT_DRIVER"].Rows.Cast<DataRow>().Select(r => Convert.ToString(r["KF_DRV_ID_NO"])).Where(i => i.StartsWith("RPT-D")).OrderBy(i => i).ToArray());
+			}
+		});
+	}
 }
