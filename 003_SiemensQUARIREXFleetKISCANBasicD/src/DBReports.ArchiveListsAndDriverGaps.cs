@@ -84,10 +84,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 // Unlike faults, an overspeed with a null start or end date fails the comparison
                 // and is not counted.
                 strSQL += "isNull((select Count(isnull(b1.KF_OVERSPEED_ID,0))  from KT_OVERSPEED_PROTOCOL b1, KT_DRIVER a1 where a1.KF_DRV_CODE = f.KF_DRV_CODE and b1.KF_DRV_CODE = a1.KF_DRV_CODE  and  convert(datetime,convert(datetime,b1.KF_EVNT_ST_DT),101) <= convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,convert(datetime,b1.KF_EVNT_ED_DT),101) >= convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101)), 0) as cntOverspeed ";
-                // The setting row named here decides which infringement codes are left out of the
-                // count.
-                strSQL += ", isNull((select Count(isnull(b1.KF_INF_ID,0))  from KT_INF_INFRINGEMENT b1, KT_PARAM_SETTINGS a1 where b1.KF_DRV_CODE = f.KF_DRV_CODE and a1.KF_PARAM_NAME='IncludePassiveAsRestActivity' ";
-                // A setting value of 1 excludes I21 and I31; any other value excludes I20 and I30.
+                // The system's setting row named here (operator code 0, where the infringement
+                // settings are kept) decides which infringement codes are left out of the count.
+                strSQL += ", isNull((select Count(isnull(b1.KF_INF_ID,0))  from KT_INF_INFRINGEMENT b1 left join KT_PARAM_SETTINGS a1 on a1.KF_PARAM_NAME='IncludePassiveAsRestActivity' and a1.KF_OPER_CODE=0 where b1.KF_DRV_CODE = f.KF_DRV_CODE ";
+                // A setting value of 1 excludes I21 and I31; any other value, or no row, excludes
+                // I20 and I30.
                 // The infringement date must lie within the period, and BETWEEN includes both
                 // ends.
                 strSQL += " and b1.KF_INF_CODE not in (Select case  a1.KF_PARAM_VALUE   when  1 then 'I21' else 'I20' end) and b1.KF_INF_CODE not in (Select case  a1.KF_PARAM_VALUE   when  1 then 'I31' else 'I30' end) and convert(datetime,convert(datetime,b1.KF_INF_DT),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101)), 0) ";

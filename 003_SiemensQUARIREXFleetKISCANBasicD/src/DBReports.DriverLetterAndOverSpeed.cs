@@ -229,10 +229,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 
 
 					// This query lists the selected drivers who have no infringement in the range,
-					// apart from the codes I20/I21 and I30/I31. The 'IncludePassiveAsRestActivity'
-					// setting decides which of each pair is excluded: value 1 excludes I21 and
-					// I31, any other value excludes I20 and I30.
-					strSQLCommand1 ="select  dr.KF_SUR_NM, dr.KF_FOR_NM,isnull(dr.KF_DRV_ID_NO,'') as KF_DRV_ID_NO from KT_DRIVER dr where dr.KF_DRV_CODE IN (" + strDrvList + ") and dr.KF_DRV_CODE NOT IN (select b.KF_DRV_CODE from  KT_DRIVER a, KT_INF_INFRINGEMENT b, KT_PARAM_SETTINGS e where e.KF_PARAM_NAME='IncludePassiveAsRestActivity' and b.KF_DRV_CODE = a.KF_DRV_CODE and  a.KF_DRV_CODE IN (" + strDrvList + ") and b.KF_INF_CODE not in (Select case  e.KF_PARAM_VALUE   when  1 then 'I21' else 'I20' end) and b.KF_INF_CODE not in (Select case  e.KF_PARAM_VALUE   when  1 then 'I31' else 'I30' end) and convert(datetime,convert(nvarchar(10),b.KF_INF_DT,101),101) between convert(datetime,'" + System.DateTime.Parse(strStartDate).ToString("MM/dd/yyyy")+ "',101) and  convert(datetime,'" + System.DateTime.Parse(strEndDate).ToString("MM/dd/yyyy")+ "',101)) ";
+					// apart from the codes I20/I21 and I30/I31. The system's (operator code 0)
+					// 'IncludePassiveAsRestActivity' setting decides which of each pair is excluded:
+					// value 1 excludes I21 and I31, any other value or no row excludes I20 and I30.
+					strSQLCommand1 ="select  dr.KF_SUR_NM, dr.KF_FOR_NM,isnull(dr.KF_DRV_ID_NO,'') as KF_DRV_ID_NO from KT_DRIVER dr where dr.KF_DRV_CODE IN (" + strDrvList + ") and dr.KF_DRV_CODE NOT IN (select b.KF_DRV_CODE from  KT_DRIVER a, KT_INF_INFRINGEMENT b left join KT_PARAM_SETTINGS e on e.KF_PARAM_NAME='IncludePassiveAsRestActivity' and e.KF_OPER_CODE=0 where b.KF_DRV_CODE = a.KF_DRV_CODE and  a.KF_DRV_CODE IN (" + strDrvList + ") and b.KF_INF_CODE not in (Select case  e.KF_PARAM_VALUE   when  1 then 'I21' else 'I20' end) and b.KF_INF_CODE not in (Select case  e.KF_PARAM_VALUE   when  1 then 'I31' else 'I30' end) and convert(datetime,convert(nvarchar(10),b.KF_INF_DT,101),101) between convert(datetime,'" + System.DateTime.Parse(strStartDate).ToString("MM/dd/yyyy")+ "',101) and  convert(datetime,'" + System.DateTime.Parse(strEndDate).ToString("MM/dd/yyyy")+ "',101)) ";
 
 					// The sort is chosen by exact text match on the stored setting, including the
 					// double space in the second value. If neither value matches, no ORDER BY is

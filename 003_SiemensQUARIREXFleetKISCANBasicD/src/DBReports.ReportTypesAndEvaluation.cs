@@ -285,10 +285,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                 // 101.
                 strRetQuery = "select * from V_INFRINGEMENT a where a.KF_DRV_CODE IN (" + strDrvlist + ") and  convert(datetime,convert(nvarchar(10),a.KF_INF_DT,101),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and  convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101)";
                 // These are drivers from the list who have no infringement in the range, apart
-                // from the two codes that the IncludePassiveAsRestActivity setting excludes. The
-                // setting value 1 picks I21/I31; any other value picks I20/I30. ID number null is
-                // returned as an empty string.
-                strRetQuery2 = "select  dr.KF_SUR_NM, dr.KF_FOR_NM,isnull(dr.KF_DRV_ID_NO,'') as KF_DRV_ID_NO from KT_DRIVER dr where dr.KF_DRV_CODE IN (" + strDrvlist + ") and dr.KF_DRV_CODE NOT IN (select b.KF_DRV_CODE from  KT_DRIVER a,KT_INF_INFRINGEMENT b,KT_PARAM_SETTINGS e where e.KF_PARAM_NAME='IncludePassiveAsRestActivity' AND b.KF_DRV_CODE = a.KF_DRV_CODE and  a.KF_DRV_CODE IN (" + strDrvlist + ") and b.KF_INF_CODE not in (Select case  e.KF_PARAM_VALUE   when  1 then 'I21' else 'I20' end) and b.KF_INF_CODE not in (Select case  e.KF_PARAM_VALUE   when  1 then 'I31' else 'I30' end) and  convert(datetime,convert(nvarchar(10),b.KF_INF_DT,101),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101)  and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101)) ";
+                // from the two codes that the system's (operator code 0) IncludePassiveAsRestActivity
+                // setting excludes. The setting value 1 picks I21/I31; any other value or no row
+                // picks I20/I30. ID number null is returned as an empty string.
+                strRetQuery2 = "select  dr.KF_SUR_NM, dr.KF_FOR_NM,isnull(dr.KF_DRV_ID_NO,'') as KF_DRV_ID_NO from KT_DRIVER dr where dr.KF_DRV_CODE IN (" + strDrvlist + ") and dr.KF_DRV_CODE NOT IN (select b.KF_DRV_CODE from  KT_DRIVER a,KT_INF_INFRINGEMENT b left join KT_PARAM_SETTINGS e on e.KF_PARAM_NAME='IncludePassiveAsRestActivity' AND e.KF_OPER_CODE=0 where b.KF_DRV_CODE = a.KF_DRV_CODE and  a.KF_DRV_CODE IN (" + strDrvlist + ") and b.KF_INF_CODE not in (Select case  e.KF_PARAM_VALUE   when  1 then 'I21' else 'I20' end) and b.KF_INF_CODE not in (Select case  e.KF_PARAM_VALUE   when  1 then 'I31' else 'I30' end) and  convert(datetime,convert(nvarchar(10),b.KF_INF_DT,101),101) between convert(datetime,'" + DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101)  and convert(datetime,'" + DateTime.Parse(endDate).ToString("MM/dd/yyyy") + "',101)) ";
 
 
                 // The sort order is chosen only by these two exact setting strings, including

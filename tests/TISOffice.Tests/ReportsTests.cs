@@ -394,6 +394,54 @@ public class ReportsTests : IDisposable
 		});
 	}
 
+	/// <summary>
+	/// Ash has an I20 infringement on day 1, Birch an I10; beside the system's passive-rest setting (0: passive
+	/// time is work, I20 is left out) the user's operator has a row of its own (1) while body runs.
+	/// </summary>
+	private static void PassiveRestInfringements(Action body)
+	{
+		object setting = PageKit.Scalar("SELECT KF_PARAM_VALUE FROM KT_PARAM_SETTINGS WHERE KF_PARAM_NAME = 'IncludePassiveAsRestActivity' AND KF_OPER_CODE = 0", false);
+		try
+		{
+			PageKit.Query("INSERT INTO KT_PARAM_SETTINGS (KF_PARAM_CODE, KF_PARAM_NAME, KF_OPER_CODE, KF_PARAM_VALUE) VALUES (21, 'IncludePassiveAsRestActivity', @P0, '1')", false, Convert.ToString(Globals.OperCode));
+			PageKit.Query("INSERT INTO KT_INF_INFRINGEMENT (KF_DRV_CODE, KF_INF_CODE, KF_INF_DT, KF_INF_TM) VALUES (9101, 'I20', @P0, '08:00')", false, Day1);
+			PageKit.Query("INSERT INTO KT_INF_INFRINGEMENT (KF_DRV_CODE, KF_INF_CODE, KF_INF_DT, KF_INF_TM) VALUES (9102, 'I10', @P0, '08:00')", false, Day1);
+			body();
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_INF_INFRINGEMENT WHERE KF_DRV_CODE IN (9101, 9102)", false);
+			PageKit.Query("DELETE FROM KT_PARAM_SETTINGS WHERE KF_PARAM_NAME = 'IncludePassiveAsRestActivity'", false);
+			PageKit.Query("INSERT INTO KT_PARAM_SETTINGS (KF_PARAM_CODE, KF_PARAM_NAME, KF_OPER_CODE, KF_PARAM_VALUE, KF_UPDATE_USER, KF_UPDATE_DATE) VALUES (21, 'IncludePassiveAsRestActivity', 0, @P0, 'ADMIN', GETDATE())", false, setting);
+		}
+	}
+
+	[Fact]
+	public void DriversWithoutInfringementsFollowTheSystemPassiveRestSetting()
+	{
+		PageKit.Run(() =>
+		{
+			Charts();
+			PassiveRestInfringements(() =>
+			{
+				var reports = new Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer.BOReports();
+				string[] drivers = { "9101", "9102" };
+				string mode = Text("ActivityDateDR.True");
+				Func<DataSet, string[]> clean = ds => ds.Tables["KT_Sub_infringement"].Rows.Cast<DataRow>().Select(r => Convert.ToString(r["KF_DRV_ID_NO"])).ToArray();
+				DataSet letter = new DataSet(), infringements = new DataSet();
+				Assert.Equal(0, reports.GetDriverLetterrpt(Day(0), Day(2), mode, false, drivers, ref letter));
+				Assert.Equal(0, reports.GetDriverInfringementrpt(Day(0), Day(2), drivers, false, ref infringements));
+				Assert.Equal(new[] { "RPT-D1" }, clean(letter));
+				Assert.Equal(new[] { "RPT-D1" }, clean(infringements));
+				// without any setting row I20 is still left out, and I10 still counts
+				PageKit.Query("DELETE FROM KT_PARAM_SETTINGS WHERE KF_PARAM_NAME = 'IncludePassiveAsRestActivity'", false);
+				letter = new DataSet();
+				Assert.Equal(0, reports.GetDriverLetterrpt(Day(0), Day(2), mode, false, drivers, ref letter));
+				Assert.Equal(new[] { "RPT-D1" }, clean(letter));
+			});
+		});
+	}
+
 	[Fact]
 	public void DriverEventAndFaultListHoldsDriversWithoutALeavingDate()
 	{
