@@ -85,8 +85,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 			        strVolumeSet = ResourceHandler.GetValue("DDAP.LitreG", Globals.GetInstance().Culture);
 			    }
 
-			    // Average speed in the query is scaled with distancecnv, so the factor chosen here
-			    // does not enter the SQL.
+			    // Average speed in the query is scaled with the factor chosen here.
 			    if (Convert.ToString(Globals.GetInstance().Settings["Speed"]) == "Km/hr")
 			    {
 			        strSpeed = ResourceHandler.GetValue("DDAP.AvgSpdK", Globals.GetInstance().Culture);
@@ -132,7 +131,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					distancecnv + "',',','.'))) end) END as KF_ST_ODO,dbo.GetOvernightFnLoc(b.kf_act_st_dt,b.kf_chart_code) AS KF_FN_LOC,case when(a.kf_chart_st_dt = a.kf_chart_fn_dt) then(Convert(float(8),kf_fn_odo)*(Replace('" + distancecnv +
 					"',',','.'))) else(CASE b.kf_act_st_dt WHEN a.kf_chart_st_dt THEN (case when(kf_st_odo = -1 OR kf_fn_odo = -1) then(-1) else(Convert(float(8),(convert(integer,floor(kf_st_odo + ISNULL((select sum(kf_act_dur) from V_DDAP2 c where c.kf_chart_code=b.kf_chart_code and c.kf_act_st_dt=b.kf_act_st_dt and c.act='D'),0)* (convert(float,(kf_fn_odo - kf_st_odo)) / (Select ISNULL((CASE kf_tot_driving WHEN 0 THEN 1 ELSE kf_tot_driving END),1) FROM V_CHARTSUMMARY cc WHERE cc.kf_chart_code=b.kf_chart_code and cc.kf_chart_st_dt=a.kf_chart_st_dt))))))*(Replace('" +
 					distancecnv + "',',','.'))) end) ELSE (Convert(float(8),kf_fn_odo)*(Replace('" + distancecnv + "',',','.'))) END) end as KF_FN_ODO,b.ST,b.ET,b.Act,b.DT,b.AT,b.PT,b.RT,CAST(b.Dst as float(8))*(Replace('" + distancecnv +
-					"',',','.')) as Dst,CAST(b.FC as float(8))*(Replace('" + volumecnv + "',',','.')) as FC,CAST(b.AvgSpd as float(8))*(Replace('" + distancecnv +
+					"',',','.')) as Dst,CAST(b.FC as float(8))*(Replace('" + volumecnv + "',',','.')) as FC,CAST(b.AvgSpd as float(8))*(Replace('" + speedcnv +
 					"',',','.')) as AvgSpd,b.KF_SLOT,b.KF_DRIVING_STATUS,b.KF_CARD_STATUS FROM V_DDAP1 a,V_DDAP2 b WHERE a.KF_CHART_CODE = b.KF_CHART_CODE AND convert(datetime,convert(char(10),KF_CHART_ST_DT ,101),101) between convert(datetime,'" +
 					System.DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + System.DateTime.Parse(endDate).ToString("MM/dd/yyyy") +
 					"',101) AND KF_DRV_CODE = @DriverCode AND ";
@@ -325,7 +324,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     distancecnv +
                     "',',','.')) as KF_ST_ODO,a.KF_FN_LOC,CAST(a.KF_FN_ODO as float(8))*(Replace('" + distancecnv + "',',','.')) as KF_FN_ODO,b.ST,b.ET,b.Act,b.DT,b.AT,b.PT,b.RT,CAST(b.Dst as float(8))*(Replace('" +
                     distancecnv + "',',','.')) as Dst,CAST(b.FC as float(8))*(Replace('" + volumecnv + "',',','.')) as FC,CAST(b.AvgSpd as float(8))*(Replace('" +
-                    distancecnv +
+                    speedcnv +
                     "',',','.')) as AvgSpd,b.KF_SLOT,b.KF_DRIVING_STATUS,b.KF_CARD_STATUS,b.kf_act_st_dt FROM V_DDAP1 a,V_DDAP2 b WHERE a.KF_CHART_CODE = b.KF_CHART_CODE AND convert(datetime,convert(char(10),KF_CHART_ST_DT ,101),101) between convert(datetime,'" +
                     System.DateTime.Parse(startDate).ToString("MM/dd/yyyy") + "',101) and convert(datetime,'" + System.DateTime.Parse(endDate).ToString("MM/dd/yyyy") +
                     "',101) AND KF_DRV_CODE = @DriverCode AND ";

@@ -343,6 +343,27 @@ public class ReportsTests : IDisposable
 	private static string Day(int d) { return CommonFunctions.DateToString(Day1.AddDays(d)); }
 
 	[Fact]
+	public void DailyDriverActivityShowsAverageSpeedInTheSpeedUnit()
+	{
+		PageKit.Run(() =>
+		{
+			Charts();
+			// distances in km, speeds in miles an hour: 200 km driven in 240 minutes is 50 km/h, 31.07 mph
+			WithSetting("Speed", "Miles/hr", () =>
+			{
+				var reports = new Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer.BOReports();
+				string[] name = { "Ash,Rpt" }, code = { "9101" }, none = { "" };
+				DataSet reading, activity, chart;
+				Assert.Equal(0, reports.GetDailyDriverReadingDate("1", "S", 0, Day(0), Day(2), name, none, none, code, "", false, true, out reading));
+				Assert.Equal(0, reports.GetDailyDriverActivityProtocol("1", "S", 0, Day(0), Day(2), name, none, none, code, "", false, true, out activity));
+				Assert.Equal(0, reports.GetDailyDriverDateOfChart("1", "S", 0, Day(0), Day(2), name, none, none, code, "", false, true, out chart));
+				foreach (DataSet ds in new[] { reading, activity, chart })
+					Assert.Equal(31.07, ds.Tables["V_DDAP2"].Rows.Cast<DataRow>().Max(r => Convert.ToDouble(r["AvgSpd"])), 2);
+			});
+		});
+	}
+
+	[Fact]
 	public void DailyDriverReadingDateListsOnlyInactiveDriversOfTheSiteOrGroup()
 	{
 		PageKit.Run(() =>
