@@ -339,8 +339,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 				double m_distance = 0;
 				string distance = System.Convert.ToString (Globals.GetInstance().Settings["Distance"]);
 				// Speeds are stored in km/h. Any setting other than "Km" multiplies them by 0.621
-				// to give mph, so 100 becomes 62.1. The factor is concatenated into the SQL text,
-				// so a culture that uses a decimal comma would produce "0,621" in the query.
+				// to give mph, so 100 becomes 62.1. The factor is written into the SQL text with a
+				// decimal point whatever the culture.
 				if ( distance == "Km" )
 				{
 					m_distance = 1;
@@ -360,8 +360,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					"ISNULL(a.KF_SUR_NM, 'UNKNOWN') as drv_Sur_nm, " +
 					"ISNULL(a.KF_FOR_NM, 'UNKNOWN') as drv_fore_nm," +
 					"b.KF_EVNT_ST_DT  as Veh_Begin_DT,b.KF_EVNT_ED_DT as End_DT," +
-					"b.KF_REC_PURPOSE_DEC as Record_purp , b.KF_MAX_SPD * " + m_distance + " as max_speed, " +   
-					"isnull(b.KF_AVG_SPD, '0') * " + m_distance + " as avg_speed," +
+					"b.KF_REC_PURPOSE_DEC as Record_purp , b.KF_MAX_SPD * " + m_distance.ToString(System.Globalization.CultureInfo.InvariantCulture) + " as max_speed, " +   
+					"isnull(b.KF_AVG_SPD, '0') * " + m_distance.ToString(System.Globalization.CultureInfo.InvariantCulture) + " as avg_speed," +
 					"ISNULL(c.KF_VEH_REG_NO,' ') as veh_Reg_No," +
 					"ISNULL(c.KF_VEH_ID_NO, ' ') as Veh_ID_No " +
 					"FROM " +
@@ -479,8 +479,8 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
 					"a.kf_for_nm as Drv_Fore_NM, " +
 					"isnull(a.kf_drv_id_no, '') as Drv_Code ," +
 					"b.KF_EVNT_ST_DT  as Begin_Date,b.KF_EVNT_ED_DT as End_Date," +
-					"b.KF_REC_PURPOSE_DEC as Record_Purp , b.KF_MAX_SPD * " + m_distance3 + " as Max_Speed, " +
-					"isnull(b.KF_AVG_SPD, '0') * " + m_distance3 + " as Avg_Speed," +
+					"b.KF_REC_PURPOSE_DEC as Record_Purp , b.KF_MAX_SPD * " + m_distance3.ToString(System.Globalization.CultureInfo.InvariantCulture) + " as Max_Speed, " +
+					"isnull(b.KF_AVG_SPD, '0') * " + m_distance3.ToString(System.Globalization.CultureInfo.InvariantCulture) + " as Avg_Speed," +
 					"c.KF_VEH_REG_NO as Veh_Reg_No " +
 					"FROM " +
 					" kt_driver a, " +

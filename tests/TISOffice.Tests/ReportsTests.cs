@@ -415,6 +415,38 @@ public class ReportsTests : IDisposable
 		});
 	}
 
+	[Fact]
+	public void OverSpeedProtocolsInMilesUnderADecimalComma()
+	{
+		PageKit.Run(() =>
+		{
+			Charts();
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				// 98 and 92 km/h are 60.86 and 57.13 mph
+				WithSetting("Distance", "Miles", () =>
+				{
+					var reports = new Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer.BOReports();
+					string from = Day1.ToString("d"), to = Day1.AddDays(2).ToString("d");
+					DataSet vehicle = new Siemens.QUARIREX.Fleet.KISCAN.Basic.UI.dsVehicleOverSpeed();
+					Assert.Equal(0, reports.GetVehicleOverSpeedProtocol(from, to, new[] { "RPT 1" }, "S", "1", ref vehicle));
+					DataRow v = vehicle.Tables["Vehicle_Over_speed"].Rows.Cast<DataRow>().Single();
+					Assert.Equal(new[] { 60.86, 57.13 }, new[] { Math.Round(Convert.ToDouble(v["max_speed"]), 2), Math.Round(Convert.ToDouble(v["avg_speed"]), 2) });
+					DataSet driver = new Siemens.QUARIREX.Fleet.KISCAN.Basic.UI.dsDrvOverSpeed();
+					Assert.Equal(0, reports.GetDriverOverSpeedRpt(from, to, new[] { "9101" }, ref driver));
+					DataRow d = driver.Tables["Drv_Over_speed"].Rows.Cast<DataRow>().Single();
+					Assert.Equal(new[] { 60.86, 57.13 }, new[] { Math.Round(Convert.ToDouble(d["Max_Speed"]), 2), Math.Round(Convert.ToDouble(d["Avg_Speed"]), 2) });
+				});
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+		});
+	}
+
 	/// <summary>
 	/// Ash has an I20 infringement on day 1, Birch an I10; beside the system's passive-rest setting (0: passive
 	/// time is work, I20 is left out) the user's operator has a row of its own (1) while body runs.
