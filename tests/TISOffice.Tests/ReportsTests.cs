@@ -470,6 +470,24 @@ public class ReportsTests : IDisposable
 	}
 
 	[Fact]
+	public void FaultAndInfringementCountsFollowTheSystemPassiveRestSetting()
+	{
+		PageKit.Run(() =>
+		{
+			Charts();
+			PassiveRestInfringements(() =>
+			{
+				// the tables the report's data set holds before the query fills them
+				DataSet counts = new DataSet();
+				counts.Tables.Add("KT_Fault_Infringement").Columns.Add("Count", typeof(int));
+				counts.Tables.Add("KT_SUB_FAULTINF");
+				Assert.Equal(0, new Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer.BOReports().GetDrvFaultInfringement(Day(0), Day(2), new[] { "9101", "9102" }, false, ref counts));
+				Assert.Equal(new[] { "9101,0", "9102,1" }, counts.Tables["KT_Fault_Infringement"].Rows.Cast<DataRow>().Select(r => r["KF_DRV_CODE"] + "," + r["cntTotInf"]).OrderBy(r => r).ToArray());
+			});
+		});
+	}
+
+	[Fact]
 	public void DriversWithoutInfringementsFollowTheSystemPassiveRestSetting()
 	{
 		PageKit.Run(() =>
