@@ -477,10 +477,8 @@ public class ReportsTests : IDisposable
 			Charts();
 			PassiveRestInfringements(() =>
 			{
-				// the tables the report's data set holds before the query fills them
-				DataSet counts = new DataSet();
-				counts.Tables.Add("KT_Fault_Infringement").Columns.Add("Count", typeof(int));
-				counts.Tables.Add("KT_SUB_FAULTINF");
+				// the report's own data set, as the driver reports page creates it
+				DataSet counts = new Siemens.QUARIREX.Fleet.KISCAN.Basic.UI.dsDrvFaultInf();
 				Assert.Equal(0, new Siemens.QUARIREX.Fleet.KISCAN.Basic.BusinessLayer.BOReports().GetDrvFaultInfringement(Day(0), Day(2), new[] { "9101", "9102" }, false, ref counts));
 				Assert.Equal(new[] { "9101,0", "9102,1" }, counts.Tables["KT_Fault_Infringement"].Rows.Cast<DataRow>().Select(r => r["KF_DRV_CODE"] + "," + r["cntTotInf"]).OrderBy(r => r).ToArray());
 			});
