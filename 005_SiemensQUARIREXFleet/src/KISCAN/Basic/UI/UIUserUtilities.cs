@@ -277,7 +277,7 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.UI
 							strList[iColsCount] = dsMasterFeatures.Tables[0].Rows[iRowsCount][iColsCount].ToString(); 
 														
 							// Column 0 is the group key, 1 starts a master entry, 2 is the master
-							// resource name, 3 the master key, 4 the sub-feature name and 5 the
+							// resource name, 3 the sub-feature code, 4 the sub-feature name and 5 the
 							// sub-feature resource name. Columns 2, 3 and 5 are read by index from
 							// other cases, so they need no case of their own.
 							switch (iColsCount)
