@@ -50,9 +50,10 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                         objSqlCmd.Transaction = objTrans;
                         objSqlCmd.Connection = objTrans.Connection;
                         string strQuery = "";
-                        if (instrFileType.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == "SV")
+                        if (instrFileType.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == "SV" && Siemens.QUARIREX.Fleet.KISCAN.Common.Globals.GetInstance().ProcessSelected != "A")
                         {
-                            // To delete the service file detail.
+                            // To delete the service file detail. Archive-only runs keep it, as they
+                            // keep the download row or only mark it.
                             strQuery = "DELETE FROM KT_SVFILE_DETAIL WHERE KF_DOWNLOAD_ID =" + inintDownloadID.ToString();
                             Siemens.QUARIREX.Fleet.KISCAN.Common.Logger.GetInstance().Log("Query = " + strQuery, "DeleteDownloadFile", "DBImportWizard");
                             objSqlCmd.CommandText = strQuery;

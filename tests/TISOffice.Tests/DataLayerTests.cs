@@ -320,4 +320,29 @@ public class DataLayerTests
 			PageKit.Query("DELETE FROM KT_CHART_DRIVER_VEHICLE WHERE KF_CHART_CODE = 990013", false);
 		}
 	}
+
+	[Fact]
+	public void AServiceFileDeletedByAnArchiveOnlyRunKeepsItsDetail()
+	{
+		OpenCompany();
+		DateTime stamp = new DateTime(2021, 3, 10, 8, 0, 0);
+		PageKit.Query("INSERT INTO KT_DOWNLOAD_FILES (KF_DATA_SOURCE, KF_ORIGINAL_FILENAME, KF_FILE_FORMAT, KF_UPDATE_DATE) VALUES ('SV', 'dl-service.DDD', 'E', @P0)", false, stamp);
+		object id = PageKit.Scalar("SELECT MAX(KF_DOWNLOAD_ID) FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME = 'dl-service.DDD'", false);
+		PageKit.Query("INSERT INTO KT_SVFILE_DETAIL (KF_DOWNLOAD_ID, KF_LASTDOWNLOAD_DATE) VALUES (@P0, @P1)", false, id, stamp);
+		string process = Globals.GetInstance().ProcessSelected;
+		Globals.GetInstance().ProcessSelected = "A";
+		try
+		{
+			// Archive only: the download row (format E, as the wizard lists service files) stays, and
+			// so does its service detail.
+			Assert.Equal(0, new DBImportWizard().DeleteDownloadFile(Convert.ToInt32(id), "SV", "E", stamp));
+			Assert.Equal(1, Convert.ToInt32(PageKit.Scalar("SELECT COUNT(*) FROM KT_DOWNLOAD_FILES WHERE KF_DOWNLOAD_ID = @P0", false, id)));
+			Assert.Equal(1, Convert.ToInt32(PageKit.Scalar("SELECT COUNT(*) FROM KT_SVFILE_DETAIL WHERE KF_DOWNLOAD_ID = @P0", false, id)));
+		}
+		finally
+		{
+			Globals.GetInstance().ProcessSelected = process;
+			PageKit.Query("DELETE FROM KT_SVFILE_DETAIL WHERE KF_DOWNLOAD_ID = @P0; DELETE FROM KT_DOWNLOAD_FILES WHERE KF_DOWNLOAD_ID = @P0", false, id);
+		}
+	}
 }
