@@ -331,11 +331,11 @@ namespace Siemens.QUARIREX.Fleet.KISCAN.Basic.DBLayer
                     {
                         
                             // DC fallback when the first activity date is NULL: the date carried
-                            // in the data stream, field 10.
-                            dtDate = Convert.ToDateTime(a_sdata[10]);
-                            // A DateTime never formats to an empty string, so this fallback to the
-                            // last download date only runs if that formatting changes.
-                            if(dtDate.ToString() == "")
+                            // in the data stream, field 10 (the card's start date).
+                            if(a_sdata[10].Trim() != string.Empty)
+                                dtDate = Convert.ToDateTime(a_sdata[10]);
+                            // An empty field 10 falls back to the last download date.
+                            else
                             {
                                 strSQL = "SELECT KF_LASTDOWNLOAD_DATE FROM KT_DCFILE_DETAIL WHERE KF_DOWNLOAD_ID = " + intDownloadID.ToString();
                                 Siemens.QUARIREX.Fleet.KISCAN.Common.Logger.GetInstance().Log("Query = " + strSQL, "GetDriverStartDate", "DBImportWizard");

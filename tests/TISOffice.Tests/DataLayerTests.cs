@@ -345,4 +345,25 @@ public class DataLayerTests
 			PageKit.Query("DELETE FROM KT_SVFILE_DETAIL WHERE KF_DOWNLOAD_ID = @P0; DELETE FROM KT_DOWNLOAD_FILES WHERE KF_DOWNLOAD_ID = @P0", false, id);
 		}
 	}
+
+	[Fact]
+	public void ADriverStartDateFallsBackToTheLastDownloadWhenTheCardHasNoStartDate()
+	{
+		OpenCompany();
+		DateTime lastDownload = new DateTime(2021, 3, 10);
+		PageKit.Query("INSERT INTO KT_DOWNLOAD_FILES (KF_DATA_SOURCE, KF_ORIGINAL_FILENAME) VALUES ('DC', 'dl-start.DDD')", false);
+		object id = PageKit.Scalar("SELECT MAX(KF_DOWNLOAD_ID) FROM KT_DOWNLOAD_FILES WHERE KF_ORIGINAL_FILENAME = 'dl-start.DDD'", false);
+		PageKit.Query("INSERT INTO KT_DCFILE_DETAIL (KF_DOWNLOAD_ID, KF_DRIVERCARD_NO, KF_LASTDOWNLOAD_DATE, KF_SITE_CODE) VALUES (@P0, 'DF000000123456', @P1, 1)", false, id, lastDownload);
+		// A card's fields as the conflict keeps them (DC layout, see SaveAssignDriver), field 10
+		// the card's start date, here empty; no first activity date is stored.
+		string stream = "~DF00000012345601~D~MUSTERMANN~MAX~01/01/1980~AB12CDE~01/03/2020~KBA~1~~01/03/2025~0~0~0~10/03/2021~0~0";
+		try
+		{
+			Assert.Equal(lastDownload, new DBImportWizard().GetDriverStartDate("DC", Convert.ToInt32(id), stream));
+		}
+		finally
+		{
+			PageKit.Query("DELETE FROM KT_DCFILE_DETAIL WHERE KF_DOWNLOAD_ID = @P0; DELETE FROM KT_DOWNLOAD_FILES WHERE KF_DOWNLOAD_ID = @P0", false, id);
+		}
+	}
 }
