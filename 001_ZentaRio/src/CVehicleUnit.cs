@@ -449,7 +449,7 @@ namespace ZentaRio
         {
             // This reads the fault, event and overspeed sections in a fixed order, each one led by
             // a one-byte count. The Russian or standard trailer comes last. An exception stops the
-            // reading, and the records already added stay in the lists.
+            // reading and reaches the caller.
             int pointer = 0;            // Pointer handler
 
             long lTemp = 0;
@@ -677,7 +677,7 @@ namespace ZentaRio
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 
@@ -689,8 +689,8 @@ namespace ZentaRio
         {
             // ActivityPointers holds groups of three entries per day. Entry i is the start offset
             // and entry i + 2 is the length, and entry i + 1 is not read here. A count that is not
-            // a multiple of 3 makes the last group read past the end, and the catch ends the loop
-            // there.
+            // a multiple of 3 makes the last group read past the end, and that error reaches the
+            // caller.
             DateTime RefTime = new DateTime(1970, 1, 1);
             char[] cTemp = { ' ', '\0' };
 
@@ -903,6 +903,7 @@ namespace ZentaRio
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -965,7 +966,7 @@ namespace ZentaRio
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 
@@ -978,8 +979,9 @@ namespace ZentaRio
         public void ExtractTechnical(int ptrPointer, byte[] Data, int iLenTechnicalBlock, bool bIsRussianFile)
         {
             // This reads the VU identification, the paired sensor and the calibration records,
-            // then the trailer. An exception stops the reading, and the calibration records
-            // already added stay in the list.
+            // then the trailer. An exception stops the reading and reaches the caller, except a code
+            // page that the runtime cannot decode, which ends the reading quietly with the records
+            // already added.
             try
             {
                 int pointer = 0;							// Pointer Handler
@@ -1242,7 +1244,7 @@ namespace ZentaRio
                     Array.Copy(Data, pointer, TechnicalBlock.Signature, 0, ZentaRio.MAX_SIGNATURE_SIZE);
                 }
             }
-            catch (Exception)
+            catch (NotSupportedException)
             {
             }
         }

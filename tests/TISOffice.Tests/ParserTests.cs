@@ -200,6 +200,31 @@ public class ParserTests
 		Assert.Equal(CDTCOVUFile.eParseStatus.ePrematureEndOfFile, new CDTCOVUFile().StructuralParse(file));
 	}
 
+	[Theory]
+	[InlineData(2)]     // activities
+	[InlineData(3)]     // events and faults
+	[InlineData(4)]     // detailed speed
+	[InlineData(5)]     // technical data
+	public void VehicleUnitBlockCutShortIsReported(int block)
+	{
+		// The download that DownloadFiles builds, with an events and faults block of one fault added, cut off ten bytes into the block.
+		byte[] full = DownloadFiles.VU(VIN, VRN, "MUSTERMANN", "MAX", DriverCard, Day);
+		byte[] file = new Bytes().Part(full, 0, full.Length).U8(0x76).U8(0x03).U8(1).Fill(82, 0).U8(0).Fill(9, 0).U8(0).U8(0).Fill(128, 0x77).ToArray();
+		CDTCOVUFile vuFile = new CDTCOVUFile();
+		vuFile.StructuralParse(file);
+		int[] start = { 0, 0, (int)vuFile.ActivityPointers[0], vuFile.PtrEventsFaultsBlock, vuFile.PtrDetailedSpeedBlock, vuFile.PtrTechnicalBlock };
+		Array.Resize(ref file, start[block] + 10);
+		CVehicleUnit vu = new CVehicleUnit();
+
+		Assert.ThrowsAny<SystemException>(() =>
+		{
+			if (block == 2) vu.ExtractActivities(file, vuFile.ActivityPointers, false);
+			if (block == 3) vu.ExtractEventsFaults(vuFile.PtrEventsFaultsBlock, file, vuFile.LengthOfEventsFaultsBlock, false);
+			if (block == 4) vu.ExtractSpeed(vuFile.PtrDetailedSpeedBlock, file, vuFile.LengthOfDetailedSpeedBlock, false);
+			if (block == 5) vu.ExtractTechnical(vuFile.PtrTechnicalBlock, file, vuFile.LengthOfTechnicalBlock, false);
+		});
+	}
+
 	private static string ResourceDirectory()
 	{
 		return Path.GetDirectoryName(new Uri(typeof(GenerateXMLStream.GenerateXMLStream).Assembly.CodeBase).LocalPath);
