@@ -136,8 +136,9 @@ namespace ZentaRio
             string strTemp = string.Empty, strTemp1 = string.Empty;
             int iLen = 0;
 
-            // Any exception, such as an index past the end of Data, is swallowed here. Fields read
-            // before the failure keep their values and the rest keep their defaults.
+            // An exception, such as an index past the end of Data, reaches the caller, except a code
+            // page that the runtime cannot decode, which ends the reading quietly: fields read
+            // before it keep their values and the rest keep their defaults.
             try
             {
 
@@ -433,7 +434,7 @@ namespace ZentaRio
                     }
                 }
             }
-            catch (Exception)
+            catch (NotSupportedException)
             {
 
             }

@@ -201,6 +201,7 @@ public class ParserTests
 	}
 
 	[Theory]
+	[InlineData(1)]     // overview
 	[InlineData(2)]     // activities
 	[InlineData(3)]     // events and faults
 	[InlineData(4)]     // detailed speed
@@ -212,12 +213,13 @@ public class ParserTests
 		byte[] file = new Bytes().Part(full, 0, full.Length).U8(0x76).U8(0x03).U8(1).Fill(82, 0).U8(0).Fill(9, 0).U8(0).U8(0).Fill(128, 0x77).ToArray();
 		CDTCOVUFile vuFile = new CDTCOVUFile();
 		vuFile.StructuralParse(file);
-		int[] start = { 0, 0, (int)vuFile.ActivityPointers[0], vuFile.PtrEventsFaultsBlock, vuFile.PtrDetailedSpeedBlock, vuFile.PtrTechnicalBlock };
+		int[] start = { 0, vuFile.PtrOverviewBlock, (int)vuFile.ActivityPointers[0], vuFile.PtrEventsFaultsBlock, vuFile.PtrDetailedSpeedBlock, vuFile.PtrTechnicalBlock };
 		Array.Resize(ref file, start[block] + 10);
 		CVehicleUnit vu = new CVehicleUnit();
 
 		Assert.ThrowsAny<SystemException>(() =>
 		{
+			if (block == 1) vu.ExtractOverview(vuFile.PtrOverviewBlock, file, vuFile.LengthOfOverviewBlock, false);
 			if (block == 2) vu.ExtractActivities(file, vuFile.ActivityPointers, false);
 			if (block == 3) vu.ExtractEventsFaults(vuFile.PtrEventsFaultsBlock, file, vuFile.LengthOfEventsFaultsBlock, false);
 			if (block == 4) vu.ExtractSpeed(vuFile.PtrDetailedSpeedBlock, file, vuFile.LengthOfDetailedSpeedBlock, false);
